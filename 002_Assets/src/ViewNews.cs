@@ -1,0 +1,17 @@
+using GodzillaLib;
+using UnityEngine;
+
+public class ViewNews : MonoBehaviour
+{
+    public ViewNews()
+    {
+    }
+
+    public void Start()
+    {
+    }
+
+    private void Update()
+    {
+    }
+}
