@@ -90,7 +90,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel {
 			// existing record set, so zero survives a round trip only if that initial value is
 			// zero.
 			if (value != default(long)) {
-				ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt64(value, writer);
 			}
 		}
@@ -173,35 +173,35 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel {
 		{
 			var value = obj.PvpMatchingGroup;
 			if (value != default(long)) {
-				ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt64(value, writer);
 			}
 		}
 		{
 			var value = obj.StartRanking;
 			if (value != default(int)) {
-				ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt32(value, writer);
 			}
 		}
 		{
 			var value = obj.EndRanking;
 			if (value != default(int)) {
-				ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt32(value, writer);
 			}
 		}
 		{
 			var value = obj.PartyPoint;
 			if (value != default(int)) {
-				ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt32(value, writer);
 			}
 		}
 		{
 			var value = obj.ExpUser;
 			if (value != default(int)) {
-				ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt32(value, writer);
 			}
 		}
@@ -288,14 +288,14 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel {
 		{
 			var value = obj.UserId;
 			if (value != default(long)) {
-				ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt64(value, writer);
 			}
 		}
 		{
 			var value = obj.DummyPartyPoint;
 			if (value != default(int)) {
-				ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt32(value, writer);
 			}
 		}
@@ -352,7 +352,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel {
 		{
 			var value = obj.RewardGroupMasterId;
 			if (value != default(long)) {
-				ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt64(value, writer);
 			}
 		}
@@ -375,7 +375,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel {
 		{
 			var value = obj.Limit;
 			if (value != default(int)) {
-				ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt32(value, writer);
 			}
 		}
@@ -479,42 +479,42 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel {
 		{
 			var value = obj.RewardGroupMasterId;
 			if (value != default(long)) {
-				ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt64(value, writer);
 			}
 		}
 		{
 			var value = obj.RewardItemId;
 			if (value != default(long)) {
-				ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt64(value, writer);
 			}
 		}
 		{
 			var value = obj.ItemMasterId;
 			if (value != default(long)) {
-				ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt64(value, writer);
 			}
 		}
 		{
 			var value = obj.ItemNum;
 			if (value != default(int)) {
-				ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt32(value, writer);
 			}
 		}
 		{
 			var value = obj.Param1;
 			if (value != default(long)) {
-				ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt64(value, writer);
 			}
 		}
 		{
 			var value = obj.Param2;
 			if (value != default(long)) {
-				ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt64(value, writer);
 			}
 		}
@@ -630,7 +630,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel {
 		{
 			var value = obj.UserId;
 			if (value != default(long)) {
-				ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt64(value, writer);
 			}
 		}
@@ -695,7 +695,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel {
 		{
 			var value = obj.ShopBonusMasterId;
 			if (value != default(long)) {
-				ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt64(value, writer);
 			}
 		}
@@ -709,7 +709,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel {
 		{
 			var value = obj.RewardGroupMasterId;
 			if (value != default(long)) {
-				ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt64(value, writer);
 			}
 		}
@@ -777,7 +777,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel {
 		{
 			var value = obj.ShopBonusMasterId;
 			if (value != default(long)) {
-				ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt64(value, writer);
 			}
 		}

@@ -24,7 +24,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		long skillNameMasterId = instance.SkillNameMasterId;
 		if (skillNameMasterId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(skillNameMasterId, dest);
 		}
 
@@ -139,7 +139,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		long skillStatusMasterId = instance.SkillStatusMasterId;
 		if (skillStatusMasterId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(skillStatusMasterId, dest);
 		}
 
@@ -148,63 +148,63 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		int maxLevel = instance.MaxLevel;
 		if (maxLevel != 0)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(maxLevel, dest);
 		}
 
 		int standbyTurn = instance.StandbyTurn;
 		if (standbyTurn != 0)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(standbyTurn, dest);
 		}
 
 		int duration = instance.Duration;
 		if (duration != 0)
 		{
-			ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(duration, dest);
 		}
 
 		int skillAttributeId = instance.SkillAttributeId;
 		if (skillAttributeId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(skillAttributeId, dest);
 		}
 
 		int commandRate = instance.CommandRate;
 		if (commandRate != 0)
 		{
-			ProtoWriter.WriteFieldHeader(6, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(commandRate, dest);
 		}
 
 		int triggerType = instance.TriggerType;
 		if (triggerType != 0)
 		{
-			ProtoWriter.WriteFieldHeader(7, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(triggerType, dest);
 		}
 
 		int triggerParam = instance.TriggerParam;
 		if (triggerParam != 0)
 		{
-			ProtoWriter.WriteFieldHeader(8, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(8, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(triggerParam, dest);
 		}
 
 		int costType = instance.CostType;
 		if (costType != 0)
 		{
-			ProtoWriter.WriteFieldHeader(9, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(9, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(costType, dest);
 		}
 
 		int costParam = instance.CostParam;
 		if (costParam != 0)
 		{
-			ProtoWriter.WriteFieldHeader(10, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(10, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(costParam, dest);
 		}
 	}
@@ -400,21 +400,21 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		long skillTargetMasterId = instance.SkillTargetMasterId;
 		if (skillTargetMasterId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(skillTargetMasterId, dest);
 		}
 
 		int targetParamType = instance.TargetParamType;
 		if (targetParamType != 0)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(targetParamType, dest);
 		}
 
 		int targetElementMasterId = instance.TargetElementMasterId;
 		if (targetElementMasterId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(targetElementMasterId, dest);
 		}
 	}
@@ -511,7 +511,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		long spSkillListMasterId = instance.SpSkillListMasterId;
 		if (spSkillListMasterId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(spSkillListMasterId, dest);
 		}
 
@@ -521,7 +521,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		if (leaderSkillId.HasValue)
 		{
 			var value = leaderSkillId.GetValueOrDefault();
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(value, dest);
 		}
 
@@ -555,7 +555,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		if (leaderSkillId.HasValue)
 		{
 			var value = leaderSkillId.GetValueOrDefault();
-			ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(value, dest);
 		}
 
@@ -587,7 +587,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		if (leaderSkillId.HasValue)
 		{
 			var value = leaderSkillId.GetValueOrDefault();
-			ProtoWriter.WriteFieldHeader(8, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(8, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(value, dest);
 		}
 
@@ -595,7 +595,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		if (leaderSkillId.HasValue)
 		{
 			var value = leaderSkillId.GetValueOrDefault();
-			ProtoWriter.WriteFieldHeader(9, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(9, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(value, dest);
 		}
 
@@ -603,7 +603,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		if (leaderSkillId.HasValue)
 		{
 			var value = leaderSkillId.GetValueOrDefault();
-			ProtoWriter.WriteFieldHeader(10, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(10, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(value, dest);
 		}
 
@@ -883,7 +883,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		long targetElementMasterId = instance.TargetElementMasterId;
 		if (targetElementMasterId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(targetElementMasterId, dest);
 		}
 
@@ -892,35 +892,35 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		sbyte berserk = instance.Berserk;
 		if (berserk != 0)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 			ProtoWriter.WriteSByte(berserk, dest);
 		}
 
 		sbyte cunning = instance.Cunning;
 		if (cunning != 0)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 			ProtoWriter.WriteSByte(cunning, dest);
 		}
 
 		sbyte carefully = instance.Carefully;
 		if (carefully != 0)
 		{
-			ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
 			ProtoWriter.WriteSByte(carefully, dest);
 		}
 
 		sbyte wild = instance.Wild;
 		if (wild != 0)
 		{
-			ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
 			ProtoWriter.WriteSByte(wild, dest);
 		}
 
 		sbyte noble = instance.Noble;
 		if (noble != 0)
 		{
-			ProtoWriter.WriteFieldHeader(6, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest);
 			ProtoWriter.WriteSByte(noble, dest);
 		}
 	}

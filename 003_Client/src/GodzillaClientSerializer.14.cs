@@ -20,52 +20,52 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel {
         if (obj.UserId != default(long)) {
             // Field 1 uses the Varint wire type to match ReadInt64 in Read; changing the number or
             // the wire type on one side only would break decoding of stored data.
-            ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             ProtoWriter.WriteInt64(obj.UserId, writer);
         }
 
         if (obj.UserKaijuId != default(long)) {
-            ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
             ProtoWriter.WriteInt64(obj.UserKaijuId, writer);
         }
 
         if (obj.Skill0 != default(int)) {
-            ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
             ProtoWriter.WriteInt32(obj.Skill0, writer);
         }
 
         if (obj.Skill1 != default(int)) {
-            ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, writer);
             ProtoWriter.WriteInt32(obj.Skill1, writer);
         }
 
         if (obj.Skill2 != default(int)) {
-            ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, writer);
             ProtoWriter.WriteInt32(obj.Skill2, writer);
         }
 
         if (obj.Skill3 != default(int)) {
-            ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, writer);
             ProtoWriter.WriteInt32(obj.Skill3, writer);
         }
 
         if (obj.Skill4 != default(int)) {
-            ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, writer);
             ProtoWriter.WriteInt32(obj.Skill4, writer);
         }
 
         if (obj.LeaderSkill != default(int)) {
-            ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Variant, writer);
             ProtoWriter.WriteInt32(obj.LeaderSkill, writer);
         }
 
         if (obj.CombinationSkill != default(int)) {
-            ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.Variant, writer);
             ProtoWriter.WriteInt32(obj.CombinationSkill, writer);
         }
 
         if (obj.PvpSkill != default(int)) {
-            ProtoWriter.WriteFieldHeader(10, ProtoBuf.WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(10, ProtoBuf.WireType.Variant, writer);
             ProtoWriter.WriteInt32(obj.PvpSkill, writer);
         }
     }
@@ -136,12 +136,12 @@ return obj;
     private static void Write(Ixvorio.GProject.Client.Models.UserKeyWordItem obj, ProtoWriter writer) {
         if (obj.GetType() != typeof(Ixvorio.GProject.Client.Models.UserKeyWordItem)) ThrowUnexpectedSubtype(typeof(Ixvorio.GProject.Client.Models.UserKeyWordItem), obj.GetType());
         if (obj.UserId != default(long)) {
-            ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             ProtoWriter.WriteInt64(obj.UserId, writer);
         }
 
         if (obj.KeyWordItemMasterId != default(int)) {
-            ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
             ProtoWriter.WriteInt32(obj.KeyWordItemMasterId, writer);
         }
 
@@ -187,27 +187,27 @@ return obj;
     private static void Write(Ixvorio.GProject.Client.Models.UserMission obj, ProtoWriter writer) {
         if (obj.GetType() != typeof(Ixvorio.GProject.Client.Models.UserMission)) ThrowUnexpectedSubtype(typeof(Ixvorio.GProject.Client.Models.UserMission), obj.GetType());
         if (obj.UserId != default(long)) {
-            ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             ProtoWriter.WriteInt64(obj.UserId, writer);
         }
 
         if (obj.PointMasterId != default(long)) {
-            ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
             ProtoWriter.WriteInt64(obj.PointMasterId, writer);
         }
 
         if (obj.CanChallenge != default(int)) {
-            ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
             ProtoWriter.WriteInt32(obj.CanChallenge, writer);
         }
 
         if (obj.ChallengeCount != default(int)) {
-            ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, writer);
             ProtoWriter.WriteInt32(obj.ChallengeCount, writer);
         }
 
         if (obj.ClearCount != default(int)) {
-            ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, writer);
             ProtoWriter.WriteInt32(obj.ClearCount, writer);
         }
     }
@@ -252,17 +252,17 @@ return obj;
     private static void Write(Ixvorio.GProject.Client.Models.UserMissionContinue obj, ProtoWriter writer) {
         if (obj.GetType() != typeof(Ixvorio.GProject.Client.Models.UserMissionContinue)) ThrowUnexpectedSubtype(typeof(Ixvorio.GProject.Client.Models.UserMissionContinue), obj.GetType());
         if (obj.UserId != default(long)) {
-            ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             ProtoWriter.WriteInt64(obj.UserId, writer);
         }
 
         if (obj.PointMasterId != default(long)) {
-            ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
             ProtoWriter.WriteInt64(obj.PointMasterId, writer);
         }
 
         if (obj.Wave != default(int)) {
-            ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
             ProtoWriter.WriteInt32(obj.Wave, writer);
         }
 
@@ -319,12 +319,12 @@ return obj;
     private static void Write(Ixvorio.GProject.Client.Models.UserMissionData obj, ProtoWriter writer) {
         if (obj.GetType() != typeof(Ixvorio.GProject.Client.Models.UserMissionData)) ThrowUnexpectedSubtype(typeof(Ixvorio.GProject.Client.Models.UserMissionData), obj.GetType());
         if (obj.UserId != default(long)) {
-            ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             ProtoWriter.WriteInt64(obj.UserId, writer);
         }
 
         if (obj.PointMasterId != default(long)) {
-            ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
             ProtoWriter.WriteInt64(obj.PointMasterId, writer);
         }
 
@@ -335,7 +335,7 @@ return obj;
               ProtoWriter.WriteString(obj.MissionData, writer);
         }
         if (obj.MissionStatus != default(int)) {
-            ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, writer);
             ProtoWriter.WriteInt32(obj.MissionStatus, writer);
         }
 
@@ -385,12 +385,12 @@ return obj;
     private static void Write(Ixvorio.GProject.Client.Models.UserMissionFriend obj, ProtoWriter writer) {
         if (obj.GetType() != typeof(Ixvorio.GProject.Client.Models.UserMissionFriend)) ThrowUnexpectedSubtype(typeof(Ixvorio.GProject.Client.Models.UserMissionFriend), obj.GetType());
         if (obj.UserId != default(long)) {
-            ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             ProtoWriter.WriteInt64(obj.UserId, writer);
         }
 
         if (obj.FriendUserId != default(long)) {
-            ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
             ProtoWriter.WriteInt64(obj.FriendUserId, writer);
         }
 
@@ -432,14 +432,14 @@ return obj;
     private static void Write(Ixvorio.GProject.Client.Models.UserModelChange obj, ProtoWriter writer) {
         if (obj.GetType() != typeof(Ixvorio.GProject.Client.Models.UserModelChange)) ThrowUnexpectedSubtype(typeof(Ixvorio.GProject.Client.Models.UserModelChange), obj.GetType());
         if (obj.UserId != default(long)) {
-            ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             ProtoWriter.WriteInt64(obj.UserId, writer);
         }
 
         // Password is an int encoded as a varint and is left out when zero, like the other numeric
         // fields.
         if (obj.Password != default(int)) {
-            ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
             ProtoWriter.WriteInt32(obj.Password, writer);
         }
 
@@ -487,7 +487,7 @@ return obj;
     private static void Write(Ixvorio.GProject.Client.Models.UserNews obj, ProtoWriter writer) {
         if (obj.GetType() != typeof(Ixvorio.GProject.Client.Models.UserNews)) ThrowUnexpectedSubtype(typeof(Ixvorio.GProject.Client.Models.UserNews), obj.GetType());
         if (obj.UserId != default(long)) {
-            ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             ProtoWriter.WriteInt64(obj.UserId, writer);
         }
 
@@ -498,7 +498,7 @@ return obj;
               ProtoWriter.WriteString(obj.UserNewsId, writer);
         }
         if (obj.Count != default(int)) {
-            ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
             ProtoWriter.WriteInt32(obj.Count, writer);
         }
     }

@@ -10,7 +10,7 @@ public sealed partial class GodzillaClientSerializer : global::ProtoBuf.Meta.Typ
         // two-byte header-and-value pair plus its varint.
         if (__key_UserId != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(__key_UserId, dest);
         }
         // The date has no default check and is always written, even when it holds
@@ -24,13 +24,13 @@ public sealed partial class GodzillaClientSerializer : global::ProtoBuf.Meta.Typ
         // target already held, which is 0 for a new instance.
         if (__value_WinCount != default(int))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt32(__value_WinCount, dest);
         }
         var __value_LoseCount = instance.LoseCount;
         if (__value_LoseCount != default(int))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt32(__value_LoseCount, dest);
         }
     }
@@ -88,7 +88,7 @@ public sealed partial class GodzillaClientSerializer : global::ProtoBuf.Meta.Typ
         var __key_UserId = instance.UserId;
         if (__key_UserId != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(__key_UserId, dest);
         }
         var __value_PvpDate = instance.PvpDate;
@@ -99,13 +99,13 @@ public sealed partial class GodzillaClientSerializer : global::ProtoBuf.Meta.Typ
         var __value_WinCount = instance.WinCount;
         if (__value_WinCount != default(int))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt32(__value_WinCount, dest);
         }
         var __value_LoseCount = instance.LoseCount;
         if (__value_LoseCount != default(int))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt32(__value_LoseCount, dest);
         }
     }
@@ -153,13 +153,13 @@ public sealed partial class GodzillaClientSerializer : global::ProtoBuf.Meta.Typ
         var __key_UserId = instance.UserId;
         if (__key_UserId != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(__key_UserId, dest);
         }
         var __value_PvpDefenceDeckId = instance.PvpDefenceDeckId;
         if (__value_PvpDefenceDeckId != default(int))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt32(__value_PvpDefenceDeckId, dest);
         }
         // The six slots map to fixed field numbers: 00 to 3, 01 to 4, up to 05 to 8. Moving a slot
@@ -167,37 +167,37 @@ public sealed partial class GodzillaClientSerializer : global::ProtoBuf.Meta.Typ
         var __value_UserKaijuId00 = instance.UserKaijuId00;
         if (__value_UserKaijuId00 != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(__value_UserKaijuId00, dest);
         }
         var __value_UserKaijuId01 = instance.UserKaijuId01;
         if (__value_UserKaijuId01 != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(__value_UserKaijuId01, dest);
         }
         var __value_UserKaijuId02 = instance.UserKaijuId02;
         if (__value_UserKaijuId02 != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(__value_UserKaijuId02, dest);
         }
         var __value_UserKaijuId03 = instance.UserKaijuId03;
         if (__value_UserKaijuId03 != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(__value_UserKaijuId03, dest);
         }
         var __value_UserKaijuId04 = instance.UserKaijuId04;
         if (__value_UserKaijuId04 != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(__value_UserKaijuId04, dest);
         }
         var __value_UserKaijuId05 = instance.UserKaijuId05;
         if (__value_UserKaijuId05 != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(__value_UserKaijuId05, dest);
         }
     }
@@ -259,19 +259,19 @@ public sealed partial class GodzillaClientSerializer : global::ProtoBuf.Meta.Typ
         var __key_UserId = instance.UserId;
         if (__key_UserId != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(__key_UserId, dest);
         }
         var __value_WinCount = instance.WinCount;
         if (__value_WinCount != default(int))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt32(__value_WinCount, dest);
         }
         var __value_LoseCount = instance.LoseCount;
         if (__value_LoseCount != default(int))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt32(__value_LoseCount, dest);
         }
     }
@@ -311,25 +311,25 @@ public sealed partial class GodzillaClientSerializer : global::ProtoBuf.Meta.Typ
         var __key_UserId = instance.UserId;
         if (__key_UserId != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(__key_UserId, dest);
         }
         var __value_PvpMasterId = instance.PvpMasterId;
         if (__value_PvpMasterId != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(__value_PvpMasterId, dest);
         }
         var __value_WinsCount = instance.WinsCount;
         if (__value_WinsCount != default(int))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt32(__value_WinsCount, dest);
         }
         var __value_WinsMaxCount = instance.WinsMaxCount;
         if (__value_WinsMaxCount != default(int))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt32(__value_WinsMaxCount, dest);
         }
         // Updated is written last and unconditionally. Reading does not depend on field order,
@@ -383,19 +383,19 @@ public sealed partial class GodzillaClientSerializer : global::ProtoBuf.Meta.Typ
         var __key_UserId = instance.UserId;
         if (__key_UserId != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(__key_UserId, dest);
         }
         var __value_WinCount = instance.WinCount;
         if (__value_WinCount != default(int))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt32(__value_WinCount, dest);
         }
         var __value_LoseCount = instance.LoseCount;
         if (__value_LoseCount != default(int))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt32(__value_LoseCount, dest);
         }
     }
@@ -435,13 +435,13 @@ public sealed partial class GodzillaClientSerializer : global::ProtoBuf.Meta.Typ
         var __key_UserId = instance.UserId;
         if (__key_UserId != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(__key_UserId, dest);
         }
         var __value_ShopDisplayMasterId = instance.ShopDisplayMasterId;
         if (__value_ShopDisplayMasterId != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(__value_ShopDisplayMasterId, dest);
         }
         var __value_BuyDate = instance.BuyDate;
@@ -450,7 +450,7 @@ public sealed partial class GodzillaClientSerializer : global::ProtoBuf.Meta.Typ
         var __value_Count = instance.Count;
         if (__value_Count != default(int))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt32(__value_Count, dest);
         }
     }

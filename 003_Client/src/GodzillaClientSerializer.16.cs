@@ -22,70 +22,70 @@ public sealed partial class GodzillaClientSerializer : TypeModel {
 			// explicit zero from an absent field.
 			if(obj.UserId != 0L)
 			{
-				ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 				
 			ProtoWriter.WriteInt64(obj.UserId, dest);
 			}
 			
 			if(obj.St != 0)
 			{
-				ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 				
 			ProtoWriter.WriteInt32(obj.St, dest);
 			}
 			
 			if(obj.MaxSt != 0)
 			{
-				ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 				
 			ProtoWriter.WriteInt32(obj.MaxSt, dest);
 			}
 			
 			if(obj.OverSt != 0)
 			{
-				ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
 				
 			ProtoWriter.WriteInt32(obj.OverSt, dest);
 			}
 			
 			if(obj.PvpSt != 0)
 			{
-				ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
 				
 			ProtoWriter.WriteInt32(obj.PvpSt, dest);
 			}
 			
 			if(obj.MaxPvpSt != 0)
 			{
-				ProtoWriter.WriteFieldHeader(6, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest);
 				
 			ProtoWriter.WriteInt32(obj.MaxPvpSt, dest);
 			}
 			
 			if(obj.OverPvpSt != 0)
 			{
-				ProtoWriter.WriteFieldHeader(7, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
 				
 			ProtoWriter.WriteInt32(obj.OverPvpSt, dest);
 			}
 			
 			if(obj.Exp != 0L)
 			{
-				ProtoWriter.WriteFieldHeader(8, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(8, WireType.Variant, dest);
 				
 			ProtoWriter.WriteInt64(obj.Exp, dest);
 			}
 			
 			if(obj.OverExp != 0L)
 			{
-				ProtoWriter.WriteFieldHeader(9, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(9, WireType.Variant, dest);
 				
 			ProtoWriter.WriteInt64(obj.OverExp, dest);
 			}
 			
 			if(obj.GoldPoint != 0)
 			{
-				ProtoWriter.WriteFieldHeader(10, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(10, WireType.Variant, dest);
 				
 			ProtoWriter.WriteInt32(obj.GoldPoint, dest);
 			}
@@ -100,77 +100,77 @@ public sealed partial class GodzillaClientSerializer : TypeModel {
 				
 			if(obj.MoneyPoint != 0L)
 			{
-				ProtoWriter.WriteFieldHeader(12, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(12, WireType.Variant, dest);
 				
 			ProtoWriter.WriteInt64(obj.MoneyPoint, dest);
 			}
 			
 			if(obj.LoginCount != 0)
 			{
-				ProtoWriter.WriteFieldHeader(13, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(13, WireType.Variant, dest);
 				
 			ProtoWriter.WriteInt32(obj.LoginCount, dest);
 			}
 			
 			if(obj.LoginContinuousCount != 0)
 			{
-				ProtoWriter.WriteFieldHeader(14, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(14, WireType.Variant, dest);
 				
 			ProtoWriter.WriteInt32(obj.LoginContinuousCount, dest);
 			}
 			
 			if(obj.LoginBonusScheduleMasterId != 0L)
 			{
-				ProtoWriter.WriteFieldHeader(15, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(15, WireType.Variant, dest);
 				
 			ProtoWriter.WriteInt64(obj.LoginBonusScheduleMasterId, dest);
 			}
 			
 			if(obj.LoginBonusCount != 0)
 			{
-				ProtoWriter.WriteFieldHeader(16, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(16, WireType.Variant, dest);
 				
 			ProtoWriter.WriteInt32(obj.LoginBonusCount, dest);
 			}
 			
 			if(obj.LastStRecoverTime != 0)
 			{
-				ProtoWriter.WriteFieldHeader(17, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(17, WireType.Variant, dest);
 				
 			ProtoWriter.WriteInt32(obj.LastStRecoverTime, dest);
 			}
 			
 			if(obj.LastPvpStRecoverTime != 0)
 			{
-				ProtoWriter.WriteFieldHeader(18, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(18, WireType.Variant, dest);
 				
 			ProtoWriter.WriteInt32(obj.LastPvpStRecoverTime, dest);
 			}
 			
 			if(obj.LastLoginBonusReceived != 0)
 			{
-				ProtoWriter.WriteFieldHeader(19, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(19, WireType.Variant, dest);
 				
 			ProtoWriter.WriteInt32(obj.LastLoginBonusReceived, dest);
 			}
 			
 			if(obj.BoxLimit != 0)
 			{
-				ProtoWriter.WriteFieldHeader(20, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(20, WireType.Variant, dest);
 				
 			ProtoWriter.WriteInt32(obj.BoxLimit, dest);
 			}
 			
 			if(obj.BoxLimitAdd != 0)
 			{
-				ProtoWriter.WriteFieldHeader(21, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(21, WireType.Variant, dest);
 				
 			ProtoWriter.WriteInt32(obj.BoxLimitAdd, dest);
 			}
 			
 			if(obj.FriendPoint != 0L)
 			{
-				ProtoWriter.WriteFieldHeader(22, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(22, WireType.Variant, dest);
 				
 			ProtoWriter.WriteInt64(obj.FriendPoint, dest);
 			}
@@ -183,14 +183,14 @@ public sealed partial class GodzillaClientSerializer : TypeModel {
 				
 			if(obj.TutorialState != 0)
 			{
-				ProtoWriter.WriteFieldHeader(24, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(24, WireType.Variant, dest);
 				
 			ProtoWriter.WriteInt32(obj.TutorialState, dest);
 			}
 			
 			if(obj.InviteCount != 0)
 			{
-				ProtoWriter.WriteFieldHeader(25, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(25, WireType.Variant, dest);
 				
 			ProtoWriter.WriteInt32(obj.InviteCount, dest);
 			}
@@ -660,7 +660,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel {
 		
 			if(obj.UserId != 0L)
 			{
-				ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 				
 			ProtoWriter.WriteInt64(obj.UserId, dest);
 			}
@@ -756,14 +756,14 @@ public sealed partial class GodzillaClientSerializer : TypeModel {
 		
 			if(obj.UserId != 0L)
 			{
-				ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 				
 			ProtoWriter.WriteInt64(obj.UserId, dest);
 			}
 			
 			if(obj.UserViewId != 0L)
 			{
-				ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 				
 			ProtoWriter.WriteInt64(obj.UserViewId, dest);
 			}
@@ -853,7 +853,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel {
 		
 			if(obj.UserId != 0L)
 			{
-				ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 				
 			ProtoWriter.WriteInt64(obj.UserId, dest);
 			}
@@ -959,14 +959,14 @@ public sealed partial class GodzillaClientSerializer : TypeModel {
 		
 			if(obj.UserId != 0L)
 			{
-				ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 				
 			ProtoWriter.WriteInt64(obj.UserId, dest);
 			}
 			
 			if(obj.NoahId != 0L)
 			{
-				ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 				
 			ProtoWriter.WriteInt64(obj.NoahId, dest);
 			}
@@ -1059,21 +1059,21 @@ public sealed partial class GodzillaClientSerializer : TypeModel {
 		
 			if(obj.WaveMasterId != 0L)
 			{
-				ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 				
 			ProtoWriter.WriteInt64(obj.WaveMasterId, dest);
 			}
 			
 			if(obj.WaveGroupId != 0L)
 			{
-				ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 				
 			ProtoWriter.WriteInt64(obj.WaveGroupId, dest);
 			}
 			
 			if(obj.Wave != 0)
 			{
-				ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 				
 			ProtoWriter.WriteInt32(obj.Wave, dest);
 			}
@@ -1082,21 +1082,21 @@ public sealed partial class GodzillaClientSerializer : TypeModel {
 			// value, negative included, is written.
 			if(((int)obj.IsFront) != 0)
 			{
-				ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
 				
 			ProtoWriter.WriteSByte(obj.IsFront, dest);
 			}
 			
 			if(obj.WaveEnemyMax != 0)
 			{
-				ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
 				
 			ProtoWriter.WriteInt32(obj.WaveEnemyMax, dest);
 			}
 			
 			if(obj.EnemyGroupId != 0L)
 			{
-				ProtoWriter.WriteFieldHeader(6, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest);
 				
 			ProtoWriter.WriteInt64(obj.EnemyGroupId, dest);
 			}
@@ -1105,7 +1105,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel {
 			// Weight it already holds.
 			if(obj.Weight != 0)
 			{
-				ProtoWriter.WriteFieldHeader(7, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
 				
 			ProtoWriter.WriteInt32(obj.Weight, dest);
 			}

@@ -13,7 +13,7 @@ public sealed partial class GodzillaClientSerializer : global::ProtoBuf.Meta.Typ
     /// <summary>
     /// デシリアライズ
     /// </summary>
-    protected internal override object Deserialize(int num, object value, ProtoReader source)
+    protected override object Deserialize(int num, object value, ProtoReader source)
     {
         // The number is the key that the static constructor stores for each type in knownTypes, so
         // each case label here must match the value registered for the same type there. If the two
@@ -74,7 +74,7 @@ public sealed partial class GodzillaClientSerializer : global::ProtoBuf.Meta.Typ
                         case 17:
                             return Read((DestroyObjectWeightMaster)value, source);
                         case 18:
-                            return Read((Device)value, source);
+                            return Read((Ixvorio.GProject.Client.Models.Device)value, source);
                         case 19:
                             return Read((DownloadList2Master)value, source);
                         case 20:
@@ -356,7 +356,7 @@ public sealed partial class GodzillaClientSerializer : global::ProtoBuf.Meta.Typ
         // Dictionary.Add throws ArgumentException on a duplicate type. Registering the same class
         // twice would make the type initializer fail, and every later use of this class would then
         // throw TypeInitializationException.
-        knownTypes.Add(typeof(Device), 18);
+        knownTypes.Add(typeof(Ixvorio.GProject.Client.Models.Device), 18);
         knownTypes.Add(typeof(DownloadList2Master), 19);
         knownTypes.Add(typeof(DownloadListMaster), 20);
         knownTypes.Add(typeof(DownloadMastersMaster), 21);

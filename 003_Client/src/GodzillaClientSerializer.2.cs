@@ -168,7 +168,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		long blockMasterId = value.BlockMasterId;
 		if (blockMasterId != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			// Int64 values are written as varints, so small ids stay short. For example, 300 takes
 			// 2 bytes, while a negative value takes 10.
 			ProtoWriter.WriteInt64(blockMasterId, dest);
@@ -182,7 +182,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		long worldMasterId = value.WorldMasterId;
 		if (worldMasterId != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(worldMasterId, dest);
 		}
 	}
@@ -267,13 +267,13 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		long characterMasterId = value.CharacterMasterId;
 		if (characterMasterId != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(characterMasterId, dest);
 		}
 		long variationId = value.VariationId;
 		if (variationId != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(variationId, dest);
 		}
 		string characterName = value.CharacterName;
@@ -291,14 +291,14 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		int moveType = value.MoveType;
 		if (moveType != 0)
 		{
-			ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(moveType, dest);
 		}
 		// AttackEffectMasterId0 is not nullable, so a value of 0 is omitted like any other zero.
 		long attackEffectMasterId = value.AttackEffectMasterId0;
 		if (attackEffectMasterId != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(6, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(attackEffectMasterId, dest);
 		}
 		// The nullable ids are written whenever they hold a value, including 0. This lets a reader
@@ -307,20 +307,20 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		if (attackEffectMasterId2 != null)
 		{
 			long valueOrDefault = attackEffectMasterId2.GetValueOrDefault();
-			ProtoWriter.WriteFieldHeader(7, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(valueOrDefault, dest);
 		}
 		attackEffectMasterId2 = value.AttackEffectMasterId2;
 		if (attackEffectMasterId2 != null)
 		{
 			long valueOrDefault = attackEffectMasterId2.GetValueOrDefault();
-			ProtoWriter.WriteFieldHeader(8, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(8, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(valueOrDefault, dest);
 		}
 		long knockoutEffectMasterId = value.KnockoutEffectMasterId;
 		if (knockoutEffectMasterId != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(9, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(9, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(knockoutEffectMasterId, dest);
 		}
 		string imageName = value.ImageName;
@@ -558,19 +558,19 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		int rank = value.Rank;
 		if (rank != 0)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(rank, dest);
 		}
 		int trainingCostBase = value.TrainingCostBase;
 		if (trainingCostBase != 0)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(trainingCostBase, dest);
 		}
 		int evolutionCostBase = value.EvolutionCostBase;
 		if (evolutionCostBase != 0)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(evolutionCostBase, dest);
 		}
 	}
@@ -651,13 +651,13 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		long destroyModeDropMasterId = value.DestroyModeDropMasterId;
 		if (destroyModeDropMasterId != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(destroyModeDropMasterId, dest);
 		}
 		long dropGroupId = value.DropGroupId;
 		if (dropGroupId != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(dropGroupId, dest);
 		}
 		// This field is an Int32, while the neighbouring ids are Int64.
@@ -665,20 +665,20 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		int destroyModeRankMasterId = value.DestroyModeRankMasterId;
 		if (destroyModeRankMasterId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(destroyModeRankMasterId, dest);
 		}
 		long rewardGroupMasterId = value.RewardGroupMasterId;
 		if (rewardGroupMasterId != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(rewardGroupMasterId, dest);
 		}
 		int weight = value.Weight;
 		// A Weight of 0 is omitted from the output, like every other zero scalar.
 		if (weight != 0)
 		{
-			ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(weight, dest);
 		}
 	}
@@ -784,13 +784,13 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		int destroyModeRankMasterId = value.DestroyModeRankMasterId;
 		if (destroyModeRankMasterId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(destroyModeRankMasterId, dest);
 		}
 		int destroyModeRankGroupId = value.DestroyModeRankGroupId;
 		if (destroyModeRankGroupId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(destroyModeRankGroupId, dest);
 		}
 		string rankName = value.RankName;
@@ -802,19 +802,19 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		int moneyPoint = value.MoneyPoint;
 		if (moneyPoint != 0)
 		{
-			ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(moneyPoint, dest);
 		}
 		int timeRate = value.TimeRate;
 		if (timeRate != 0)
 		{
-			ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(timeRate, dest);
 		}
 		int hpRate = value.HpRate;
 		if (hpRate != 0)
 		{
-			ProtoWriter.WriteFieldHeader(6, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(hpRate, dest);
 		}
 	}
@@ -939,7 +939,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		long destroyObjectMasterId = value.DestroyObjectMasterId;
 		if (destroyObjectMasterId != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(destroyObjectMasterId, dest);
 		}
 		string imageName = value.ImageName;
@@ -951,13 +951,13 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		int hp = value.Hp;
 		if (hp != 0)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(hp, dest);
 		}
 		int defense = value.Defense;
 		if (defense != 0)
 		{
-			ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(defense, dest);
 		}
 		// TimeWeight1, TimeWeight2 and TimeWeight3 take fields 5, 6 and 7 in that order. Any
@@ -965,26 +965,26 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		int timeWeight = value.TimeWeight1;
 		if (timeWeight != 0)
 		{
-			ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(timeWeight, dest);
 		}
 		int timeWeight2 = value.TimeWeight2;
 		if (timeWeight2 != 0)
 		{
-			ProtoWriter.WriteFieldHeader(6, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(timeWeight2, dest);
 		}
 		int timeWeight3 = value.TimeWeight3;
 		if (timeWeight3 != 0)
 		{
-			ProtoWriter.WriteFieldHeader(7, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(timeWeight3, dest);
 		}
 		// DropGroupId is an Int64 on this record, the same as in DestroyModeDropMaster.
 		long dropGroupId = value.DropGroupId;
 		if (dropGroupId != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(8, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(8, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(dropGroupId, dest);
 		}
 		// DestroyModeRankGroupId is written as an Int32, the same width used in
@@ -992,7 +992,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		int destroyModeRankGroupId = value.DestroyModeRankGroupId;
 		if (destroyModeRankGroupId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(9, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(9, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(destroyModeRankGroupId, dest);
 		}
 	}

@@ -168,25 +168,25 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		{
 			// The numbers 1 to 4 used here are the wire contract. They must match the cases in the
 			// matching Read.
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(destroyObjectRateMasterId, dest);
 		}
 		long destroyObjectMasterId = value.DestroyObjectMasterId;
 		if (destroyObjectMasterId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(destroyObjectMasterId, dest);
 		}
 		long destroyObjectGroupId = value.DestroyObjectGroupId;
 		if (destroyObjectGroupId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(destroyObjectGroupId, dest);
 		}
 		int weight = value.Weight;
 		if (weight != 0)
 		{
-			ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
 			// A negative Int32 is encoded as a 10-byte varint under protobuf rules. For example,
 			// -1 takes 10 bytes, while 1 takes 1 byte.
 			ProtoWriter.WriteInt32(weight, dest);
@@ -271,16 +271,16 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 	/// fields are written only when they are non-zero. Nullable fields are written only when they
 	/// have a value.
 	/// </summary>
-	private static void Write(Device value, ProtoWriter dest)
+	private static void Write(Ixvorio.GProject.Client.Models.Device value, ProtoWriter dest)
 	{
-		if (((object)value).GetType() != typeof(Device))
+		if (((object)value).GetType() != typeof(Ixvorio.GProject.Client.Models.Device))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(Device), ((object)value).GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(Ixvorio.GProject.Client.Models.Device), ((object)value).GetType());
 		}
 		long deviceId = value.DeviceId;
 		if (deviceId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(deviceId, dest);
 		}
 		string encedUid = value.EncedUid;
@@ -298,7 +298,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		long userId = value.UserId;
 		if (userId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(userId, dest);
 		}
 		string ua = value.Ua;
@@ -355,7 +355,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		if (value.OldUserId.HasValue)
 		{
 			long value4 = value.OldUserId.GetValueOrDefault();
-			ProtoWriter.WriteFieldHeader(13, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(13, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(value4, dest);
 		}
 	}
@@ -364,7 +364,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 	/// Reads the device record. Fields that are absent keep their initial values, so nullable
 	/// members stay null unless their field is present.
 	/// </summary>
-	private static Device Read(Device value, ProtoReader source)
+	private static Ixvorio.GProject.Client.Models.Device Read(Ixvorio.GProject.Client.Models.Device value, ProtoReader source)
 	{
 		int num;
 		while ((num = source.ReadFieldHeader()) > 0)
@@ -374,7 +374,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 			default:
 				if (value == null)
 				{
-					value = new Device();
+					value = new Ixvorio.GProject.Client.Models.Device();
 					ProtoReader.NoteObject(value, source);
 				}
 				source.SkipField();
@@ -383,7 +383,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 			{
 				if (value == null)
 				{
-					value = new Device();
+					value = new Ixvorio.GProject.Client.Models.Device();
 					ProtoReader.NoteObject(value, source);
 				}
 				long num2 = source.ReadInt64();
@@ -394,7 +394,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 			{
 				if (value == null)
 				{
-					value = new Device();
+					value = new Ixvorio.GProject.Client.Models.Device();
 					ProtoReader.NoteObject(value, source);
 				}
 				string text2 = source.ReadString();
@@ -408,7 +408,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 			{
 				if (value == null)
 				{
-					value = new Device();
+					value = new Ixvorio.GProject.Client.Models.Device();
 					ProtoReader.NoteObject(value, source);
 				}
 				string text3 = source.ReadString();
@@ -422,7 +422,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 			{
 				if (value == null)
 				{
-					value = new Device();
+					value = new Ixvorio.GProject.Client.Models.Device();
 					ProtoReader.NoteObject(value, source);
 				}
 				long num2 = source.ReadInt64();
@@ -433,7 +433,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 			{
 				if (value == null)
 				{
-					value = new Device();
+					value = new Ixvorio.GProject.Client.Models.Device();
 					ProtoReader.NoteObject(value, source);
 				}
 				string text = source.ReadString();
@@ -447,7 +447,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 			{
 				if (value == null)
 				{
-					value = new Device();
+					value = new Ixvorio.GProject.Client.Models.Device();
 					ProtoReader.NoteObject(value, source);
 				}
 				string text5 = source.ReadString();
@@ -461,7 +461,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 			{
 				if (value == null)
 				{
-					value = new Device();
+					value = new Ixvorio.GProject.Client.Models.Device();
 					ProtoReader.NoteObject(value, source);
 				}
 				string text4 = source.ReadString();
@@ -475,7 +475,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 			{
 				if (value == null)
 				{
-					value = new Device();
+					value = new Ixvorio.GProject.Client.Models.Device();
 					ProtoReader.NoteObject(value, source);
 				}
 				string text3 = source.ReadString();
@@ -489,7 +489,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 			{
 				if (value == null)
 				{
-					value = new Device();
+					value = new Ixvorio.GProject.Client.Models.Device();
 					ProtoReader.NoteObject(value, source);
 				}
 				string text2 = source.ReadString();
@@ -503,7 +503,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 			{
 				if (value == null)
 				{
-					value = new Device();
+					value = new Ixvorio.GProject.Client.Models.Device();
 					ProtoReader.NoteObject(value, source);
 				}
 				// The date is read into a nullable. A record without field 10 leaves Lastlogin
@@ -516,7 +516,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 			{
 				if (value == null)
 				{
-					value = new Device();
+					value = new Ixvorio.GProject.Client.Models.Device();
 					ProtoReader.NoteObject(value, source);
 				}
 				// Field 11 is read into a non-nullable DateTime. A record without it keeps Created
@@ -529,7 +529,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 			{
 				if (value == null)
 				{
-					value = new Device();
+					value = new Ixvorio.GProject.Client.Models.Device();
 					ProtoReader.NoteObject(value, source);
 				}
 				DateTime? rebindTime = BclHelpers.ReadDateTime(source);
@@ -540,7 +540,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 			{
 				if (value == null)
 				{
-					value = new Device();
+					value = new Ixvorio.GProject.Client.Models.Device();
 					ProtoReader.NoteObject(value, source);
 				}
 				// The long is widened into long?, so a present field 13 always gives a value, even
@@ -553,7 +553,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		}
 		if (value == null)
 		{
-			value = new Device();
+			value = new Ixvorio.GProject.Client.Models.Device();
 			ProtoReader.NoteObject(value, source);
 		}
 		return value;
@@ -586,13 +586,13 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		int dlcVersion = value.DlcVersion;
 		if (dlcVersion != 0)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(dlcVersion, dest);
 		}
 		int required = value.Required;
 		if (required != 0)
 		{
-			ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(required, dest);
 		}
 	}
@@ -701,13 +701,13 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		int dlcVersion = value.DlcVersion;
 		if (dlcVersion != 0)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(dlcVersion, dest);
 		}
 		int required = value.Required;
 		if (required != 0)
 		{
-			ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(required, dest);
 		}
 	}
@@ -808,7 +808,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		int version = value.Version;
 		if (version != 0)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(version, dest);
 		}
 	}
@@ -880,7 +880,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		long effectMasterId = value.EffectMasterId;
 		if (effectMasterId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(effectMasterId, dest);
 		}
 		string effectFileName = value.EffectFileName0;
@@ -900,7 +900,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		if (value.EffectTimming0.HasValue)
 		{
 			int value2 = value.EffectTimming0.GetValueOrDefault();
-			ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(value2, dest);
 		}
 		string effectFileName2 = value.EffectFileName1;
@@ -918,7 +918,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		if (value.EffectTimming1.HasValue)
 		{
 			int value3 = value.EffectTimming1.GetValueOrDefault();
-			ProtoWriter.WriteFieldHeader(7, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(value3, dest);
 		}
 		string effectFileName3 = value.EffectFileName2;
@@ -936,7 +936,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		if (value.EffectTimming2.HasValue)
 		{
 			int value4 = value.EffectTimming2.GetValueOrDefault();
-			ProtoWriter.WriteFieldHeader(10, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(10, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(value4, dest);
 		}
 		// Fields 11 and 12 come after the three slots. Adding a slot would need new numbers after

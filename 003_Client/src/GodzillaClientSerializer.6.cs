@@ -122,55 +122,55 @@ private static void Write(global::Ixvorio.GProject.Client.Models.KaijuLevelMaste
 	// wire.
 	if (attributeId != 0)
 	{
-		ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 		ProtoWriter.WriteInt32(attributeId, dest);
 	}
 	int level = value.Level;
 	if (level != 0)
 	{
-		ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
 		ProtoWriter.WriteInt32(level, dest);
 	}
 	int hp = value.Hp;
 	if (hp != 0)
 	{
-		ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
 		ProtoWriter.WriteInt32(hp, dest);
 	}
 	int attack = value.Attack;
 	if (attack != 0)
 	{
-		ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
 		ProtoWriter.WriteInt32(attack, dest);
 	}
 	int defense = value.Defense;
 	if (defense != 0)
 	{
-		ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, dest);
 		ProtoWriter.WriteInt32(defense, dest);
 	}
 	int exp = value.Exp;
 	if (exp != 0)
 	{
-		ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, dest);
 		ProtoWriter.WriteInt32(exp, dest);
 	}
 	int expAdd = value.ExpAdd;
 	if (expAdd != 0)
 	{
-		ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Variant, dest);
 		ProtoWriter.WriteInt32(expAdd, dest);
 	}
 	int trainingCostRate = value.TrainingCostRate;
 	if (trainingCostRate != 0)
 	{
-		ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Variant, dest);
 		ProtoWriter.WriteInt32(trainingCostRate, dest);
 	}
 	int sellPrice = value.SellPrice;
 	if (sellPrice != 0)
 	{
-		ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Variant, dest);
 		ProtoWriter.WriteInt32(sellPrice, dest);
 	}
 }
@@ -318,37 +318,37 @@ private static void Write(global::Ixvorio.GProject.Client.Models.KaijuMaster val
 	long kaijuMasterId = value.KaijuMasterId;
 	if (kaijuMasterId != 0L)
 	{
-		ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 		ProtoWriter.WriteInt64(kaijuMasterId, dest);
 	}
 	long characterMasterId = value.CharacterMasterId;
 	if (characterMasterId != 0L)
 	{
-		ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
 		ProtoWriter.WriteInt64(characterMasterId, dest);
 	}
 	long variationId = value.VariationId;
 	if (variationId != 0L)
 	{
-		ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
 		ProtoWriter.WriteInt64(variationId, dest);
 	}
 	int elementId = value.ElementId;
 	if (elementId != 0)
 	{
-		ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
 		ProtoWriter.WriteInt32(elementId, dest);
 	}
 	long elementEffectId = value.ElementEffectId;
 	if (elementEffectId != 0L)
 	{
-		ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, dest);
 		ProtoWriter.WriteInt64(elementEffectId, dest);
 	}
 	int attributeId = value.AttributeId;
 	if (attributeId != 0)
 	{
-		ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, dest);
 		ProtoWriter.WriteInt32(attributeId, dest);
 	}
 	// A null Name is left out. Any non-null string, including one of zero length, is written with
@@ -362,67 +362,67 @@ private static void Write(global::Ixvorio.GProject.Client.Models.KaijuMaster val
 	int rank = value.Rank;
 	if (rank != 0)
 	{
-		ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Variant, dest);
 		ProtoWriter.WriteInt32(rank, dest);
 	}
 	int maxRank = value.MaxRank;
 	if (maxRank != 0)
 	{
-		ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Variant, dest);
 		ProtoWriter.WriteInt32(maxRank, dest);
 	}
 	int maxLevel = value.MaxLevel;
 	if (maxLevel != 0)
 	{
-		ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.Variant, dest);
 		ProtoWriter.WriteInt32(maxLevel, dest);
 	}
 	int hp = value.Hp;
 	if (hp != 0)
 	{
-		ProtoWriter.WriteFieldHeader(11, global::ProtoBuf.WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(11, global::ProtoBuf.WireType.Variant, dest);
 		ProtoWriter.WriteInt32(hp, dest);
 	}
 	int attack = value.Attack;
 	if (attack != 0)
 	{
-		ProtoWriter.WriteFieldHeader(12, global::ProtoBuf.WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(12, global::ProtoBuf.WireType.Variant, dest);
 		ProtoWriter.WriteInt32(attack, dest);
 	}
 	int defense = value.Defense;
 	if (defense != 0)
 	{
-		ProtoWriter.WriteFieldHeader(13, global::ProtoBuf.WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(13, global::ProtoBuf.WireType.Variant, dest);
 		ProtoWriter.WriteInt32(defense, dest);
 	}
 	int speed = value.Speed;
 	if (speed != 0)
 	{
-		ProtoWriter.WriteFieldHeader(14, global::ProtoBuf.WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(14, global::ProtoBuf.WireType.Variant, dest);
 		ProtoWriter.WriteInt32(speed, dest);
 	}
 	int critical = value.Critical;
 	if (critical != 0)
 	{
-		ProtoWriter.WriteFieldHeader(15, global::ProtoBuf.WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(15, global::ProtoBuf.WireType.Variant, dest);
 		ProtoWriter.WriteInt32(critical, dest);
 	}
 	int avoid = value.Avoid;
 	if (avoid != 0)
 	{
-		ProtoWriter.WriteFieldHeader(16, global::ProtoBuf.WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(16, global::ProtoBuf.WireType.Variant, dest);
 		ProtoWriter.WriteInt32(avoid, dest);
 	}
 	long skillListId = value.SkillListId;
 	if (skillListId != 0L)
 	{
-		ProtoWriter.WriteFieldHeader(17, global::ProtoBuf.WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(17, global::ProtoBuf.WireType.Variant, dest);
 		ProtoWriter.WriteInt64(skillListId, dest);
 	}
 	int awakeMax = value.AwakeMax;
 	if (awakeMax != 0)
 	{
-		ProtoWriter.WriteFieldHeader(18, global::ProtoBuf.WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(18, global::ProtoBuf.WireType.Variant, dest);
 		ProtoWriter.WriteInt32(awakeMax, dest);
 	}
 	// Link to a KaijuGwaveMaster record by its id. It is written as Int64 so ids wider than 32
@@ -430,49 +430,49 @@ private static void Write(global::Ixvorio.GProject.Client.Models.KaijuMaster val
 	long kaijuGwaveMasterId = value.KaijuGwaveMasterId;
 	if (kaijuGwaveMasterId != 0L)
 	{
-		ProtoWriter.WriteFieldHeader(19, global::ProtoBuf.WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(19, global::ProtoBuf.WireType.Variant, dest);
 		ProtoWriter.WriteInt64(kaijuGwaveMasterId, dest);
 	}
 	int size = value.Size;
 	if (size != 0)
 	{
-		ProtoWriter.WriteFieldHeader(20, global::ProtoBuf.WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(20, global::ProtoBuf.WireType.Variant, dest);
 		ProtoWriter.WriteInt32(size, dest);
 	}
 	int materialExpBase = value.MaterialExpBase;
 	if (materialExpBase != 0)
 	{
-		ProtoWriter.WriteFieldHeader(21, global::ProtoBuf.WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(21, global::ProtoBuf.WireType.Variant, dest);
 		ProtoWriter.WriteInt32(materialExpBase, dest);
 	}
 	int materialExpRate = value.MaterialExpRate;
 	if (materialExpRate != 0)
 	{
-		ProtoWriter.WriteFieldHeader(22, global::ProtoBuf.WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(22, global::ProtoBuf.WireType.Variant, dest);
 		ProtoWriter.WriteInt32(materialExpRate, dest);
 	}
 	int materialCostBase = value.MaterialCostBase;
 	if (materialCostBase != 0)
 	{
-		ProtoWriter.WriteFieldHeader(23, global::ProtoBuf.WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(23, global::ProtoBuf.WireType.Variant, dest);
 		ProtoWriter.WriteInt32(materialCostBase, dest);
 	}
 	int evolutionCostRate = value.EvolutionCostRate;
 	if (evolutionCostRate != 0)
 	{
-		ProtoWriter.WriteFieldHeader(24, global::ProtoBuf.WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(24, global::ProtoBuf.WireType.Variant, dest);
 		ProtoWriter.WriteInt32(evolutionCostRate, dest);
 	}
 	long spSkillListMasterId = value.SpSkillListMasterId;
 	if (spSkillListMasterId != 0L)
 	{
-		ProtoWriter.WriteFieldHeader(25, global::ProtoBuf.WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(25, global::ProtoBuf.WireType.Variant, dest);
 		ProtoWriter.WriteInt64(spSkillListMasterId, dest);
 	}
 	int kaijuBookFlag = value.KaijuBookFlag;
 	if (kaijuBookFlag != 0)
 	{
-		ProtoWriter.WriteFieldHeader(26, global::ProtoBuf.WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(26, global::ProtoBuf.WireType.Variant, dest);
 		ProtoWriter.WriteInt32(kaijuBookFlag, dest);
 	}
 }
@@ -808,7 +808,7 @@ private static void Write(global::Ixvorio.GProject.Client.Models.KaijuMaterialEx
 	long kaijuMasterId = value.KaijuMasterId;
 	if (kaijuMasterId != 0L)
 	{
-		ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 		ProtoWriter.WriteInt64(kaijuMasterId, dest);
 	}
 	// A zero rate is omitted like any other zero. A record with both fields zero is written as an
@@ -816,7 +816,7 @@ private static void Write(global::Ixvorio.GProject.Client.Models.KaijuMaterialEx
 	long materialExpExtraRate = value.MaterialExpExtraRate;
 	if (materialExpExtraRate != 0L)
 	{
-		ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
 		ProtoWriter.WriteInt64(materialExpExtraRate, dest);
 	}
 }
@@ -885,13 +885,13 @@ private static void Write(global::Ixvorio.GProject.Client.Models.KeyWordItemMast
 	int keyWordItemMasterId = value.KeyWordItemMasterId;
 	if (keyWordItemMasterId != 0)
 	{
-		ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 		ProtoWriter.WriteInt32(keyWordItemMasterId, dest);
 	}
 	long rewardGroupMasterId = value.RewardGroupMasterId;
 	if (rewardGroupMasterId != 0L)
 	{
-		ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
 		ProtoWriter.WriteInt64(rewardGroupMasterId, dest);
 	}
 	string keyWord = value.KeyWord;

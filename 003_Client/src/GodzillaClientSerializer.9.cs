@@ -17,7 +17,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel
 			// same way: as 0.
 			if (val != (long)0)
 			{
-				ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt64(val, writer);
 			}
 		}
@@ -35,7 +35,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel
 			int val = value.ParamType;
 			if (val != (int)0)
 			{
-				ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt32(val, writer);
 			}
 		}
@@ -48,7 +48,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel
 				// The null check above makes the default of GetValueOrDefault unreachable; it only
 				// unwraps the value.
 				int actual = val.GetValueOrDefault();
-				ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt32(actual, writer);
 			}
 		}
@@ -57,7 +57,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel
 			if (val != null)
 			{
 				int actual = val.GetValueOrDefault();
-				ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt32(actual, writer);
 			}
 		}
@@ -66,7 +66,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel
 			if (val != null)
 			{
 				int actual = val.GetValueOrDefault();
-				ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt32(actual, writer);
 			}
 		}
@@ -75,7 +75,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel
 			if (val != null)
 			{
 				int actual = val.GetValueOrDefault();
-				ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt32(actual, writer);
 			}
 		}
@@ -84,7 +84,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel
 			if (val != null)
 			{
 				int actual = val.GetValueOrDefault();
-				ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt32(actual, writer);
 			}
 		}
@@ -93,7 +93,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel
 			if (val != null)
 			{
 				int actual = val.GetValueOrDefault();
-				ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt32(actual, writer);
 			}
 		}
@@ -102,7 +102,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel
 			if (val != null)
 			{
 				int actual = val.GetValueOrDefault();
-				ProtoBuf.ProtoWriter.WriteFieldHeader(10, ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(10, ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt32(actual, writer);
 			}
 		}
@@ -111,7 +111,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel
 			if (val != null)
 			{
 				int actual = val.GetValueOrDefault();
-				ProtoBuf.ProtoWriter.WriteFieldHeader(11, ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(11, ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt32(actual, writer);
 			}
 		}
@@ -120,7 +120,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel
 			if (val != null)
 			{
 				int actual = val.GetValueOrDefault();
-				ProtoBuf.ProtoWriter.WriteFieldHeader(12, ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(12, ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt32(actual, writer);
 			}
 		}
@@ -129,7 +129,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel
 			if (val != null)
 			{
 				int actual = val.GetValueOrDefault();
-				ProtoBuf.ProtoWriter.WriteFieldHeader(13, ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(13, ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt32(actual, writer);
 			}
 		}
@@ -138,7 +138,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel
 			if (val != null)
 			{
 				int actual = val.GetValueOrDefault();
-				ProtoBuf.ProtoWriter.WriteFieldHeader(14, ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(14, ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt32(actual, writer);
 			}
 		}
@@ -147,7 +147,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel
 			if (val != null)
 			{
 				int actual = val.GetValueOrDefault();
-				ProtoBuf.ProtoWriter.WriteFieldHeader(15, ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(15, ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt32(actual, writer);
 			}
 		}
@@ -156,7 +156,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel
 			if (val != null)
 			{
 				int actual = val.GetValueOrDefault();
-				ProtoBuf.ProtoWriter.WriteFieldHeader(16, ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(16, ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt32(actual, writer);
 			}
 		}
@@ -165,7 +165,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel
 			if (val != null)
 			{
 				int actual = val.GetValueOrDefault();
-				ProtoBuf.ProtoWriter.WriteFieldHeader(17, ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(17, ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt32(actual, writer);
 			}
 		}
@@ -395,7 +395,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel
 			int val = value.Level;
 			if (val != (int)0)
 			{
-				ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt32(val, writer);
 			}
 		}
@@ -403,7 +403,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel
 			int val = value.Rank;
 			if (val != (int)0)
 			{
-				ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt32(val, writer);
 			}
 		}
@@ -413,7 +413,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel
 			long val = value.Cost;
 			if (val != (long)0)
 			{
-				ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt64(val, writer);
 			}
 		}
@@ -421,7 +421,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel
 			int val = value.SuccessRate;
 			if (val != (int)0)
 			{
-				ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt32(val, writer);
 			}
 		}
@@ -429,7 +429,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel
 			long val = value.ReleaseCost;
 			if (val != (long)0)
 			{
-				ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt64(val, writer);
 			}
 		}
@@ -437,7 +437,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel
 			int val = value.SellPrice;
 			if (val != (int)0)
 			{
-				ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt32(val, writer);
 			}
 		}
@@ -542,7 +542,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel
 			long val = value.PowerCoreMasterId;
 			if (val != (long)0)
 			{
-				ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt64(val, writer);
 			}
 		}
@@ -550,7 +550,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel
 			int val = value.Level;
 			if (val != (int)0)
 			{
-				ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt32(val, writer);
 			}
 		}
@@ -567,7 +567,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel
 			int val = value.CoreType;
 			if (val != (int)0)
 			{
-				ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt32(val, writer);
 			}
 		}
@@ -575,7 +575,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel
 			int val = value.ParamType;
 			if (val != (int)0)
 			{
-				ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt32(val, writer);
 			}
 		}
@@ -583,7 +583,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel
 			int val = value.Rank;
 			if (val != (int)0)
 			{
-				ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt32(val, writer);
 			}
 		}
@@ -594,7 +594,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel
 			if (val != null)
 			{
 				int actual = val.GetValueOrDefault();
-				ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt32(actual, writer);
 			}
 		}
@@ -603,7 +603,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel
 			if (val != null)
 			{
 				int actual = val.GetValueOrDefault();
-				ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt32(actual, writer);
 			}
 		}
@@ -612,7 +612,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel
 			if (val != null)
 			{
 				int actual = val.GetValueOrDefault();
-				ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt32(actual, writer);
 			}
 		}
@@ -621,7 +621,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel
 			if (val != null)
 			{
 				int actual = val.GetValueOrDefault();
-				ProtoBuf.ProtoWriter.WriteFieldHeader(10, ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(10, ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt32(actual, writer);
 			}
 		}
@@ -630,7 +630,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel
 			if (val != null)
 			{
 				int actual = val.GetValueOrDefault();
-				ProtoBuf.ProtoWriter.WriteFieldHeader(11, ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(11, ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt32(actual, writer);
 			}
 		}
@@ -639,7 +639,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel
 			if (val != null)
 			{
 				int actual = val.GetValueOrDefault();
-				ProtoBuf.ProtoWriter.WriteFieldHeader(12, ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(12, ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt32(actual, writer);
 			}
 		}
@@ -648,7 +648,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel
 			if (val != null)
 			{
 				int actual = val.GetValueOrDefault();
-				ProtoBuf.ProtoWriter.WriteFieldHeader(13, ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(13, ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt32(actual, writer);
 			}
 		}
@@ -657,7 +657,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel
 			if (val != null)
 			{
 				int actual = val.GetValueOrDefault();
-				ProtoBuf.ProtoWriter.WriteFieldHeader(14, ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(14, ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt32(actual, writer);
 			}
 		}
@@ -846,7 +846,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel
 			long val = value.PvpBonusMasterId;
 			if (val != (long)0)
 			{
-				ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt64(val, writer);
 			}
 		}
@@ -856,7 +856,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel
 			long val = value.PvpMatchingGroup;
 			if (val != (long)0)
 			{
-				ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt64(val, writer);
 			}
 		}
@@ -864,7 +864,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel
 			long val = value.RewardGroupMasterId;
 			if (val != (long)0)
 			{
-				ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt64(val, writer);
 			}
 		}
@@ -874,7 +874,7 @@ public sealed partial class GodzillaClientSerializer : ProtoBuf.Meta.TypeModel
 			int val = value.BonusWeight;
 			if (val != (int)0)
 			{
-				ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, writer);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, writer);
 				ProtoBuf.ProtoWriter.WriteInt32(val, writer);
 			}
 		}

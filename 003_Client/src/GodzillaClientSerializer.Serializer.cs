@@ -102,13 +102,13 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		// its old value.
 		if (userId != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, protoWriter);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, protoWriter);
 			ProtoWriter.WriteInt64(userId, protoWriter);
 		}
 		int newsMasterId = userOgbNewsBonus.NewsMasterId;
 		if (newsMasterId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, protoWriter);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, protoWriter);
 			ProtoWriter.WriteInt32(newsMasterId, protoWriter);
 		}
 		DateTime created = userOgbNewsBonus.Created;
@@ -199,7 +199,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		long userId = userOgbPaymentStatus.UserId;
 		if (userId != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, protoWriter);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, protoWriter);
 			ProtoWriter.WriteInt64(userId, protoWriter);
 		}
 		DateTime paymentFirstDate = userOgbPaymentStatus.PaymentFirstDate;
@@ -215,19 +215,19 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		// 0, which holds only for a new instance.
 		if (paymentCount != 0)
 		{
-			ProtoWriter.WriteFieldHeader(4, WireType.Varint, protoWriter);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, protoWriter);
 			ProtoWriter.WriteInt32(paymentCount, protoWriter);
 		}
 		int paymentTotalPrice = userOgbPaymentStatus.PaymentTotalPrice;
 		if (paymentTotalPrice != 0)
 		{
-			ProtoWriter.WriteFieldHeader(5, WireType.Varint, protoWriter);
+			ProtoWriter.WriteFieldHeader(5, WireType.Variant, protoWriter);
 			ProtoWriter.WriteInt32(paymentTotalPrice, protoWriter);
 		}
 		int paymentFirstDayPrice = userOgbPaymentStatus.PaymentFirstDayPrice;
 		if (paymentFirstDayPrice != 0)
 		{
-			ProtoWriter.WriteFieldHeader(6, WireType.Varint, protoWriter);
+			ProtoWriter.WriteFieldHeader(6, WireType.Variant, protoWriter);
 			ProtoWriter.WriteInt32(paymentFirstDayPrice, protoWriter);
 		}
 		DateTime userCreated = userOgbPaymentStatus.UserCreated;
@@ -355,25 +355,25 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		long userId = userPowerCore.UserId;
 		if (userId != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, protoWriter);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, protoWriter);
 			ProtoWriter.WriteInt64(userId, protoWriter);
 		}
 		long powerCoreId = userPowerCore.PowerCoreId;
 		if (powerCoreId != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, protoWriter);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, protoWriter);
 			ProtoWriter.WriteInt64(powerCoreId, protoWriter);
 		}
 		long powerCoreMasterId = userPowerCore.PowerCoreMasterId;
 		if (powerCoreMasterId != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, protoWriter);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, protoWriter);
 			ProtoWriter.WriteInt64(powerCoreMasterId, protoWriter);
 		}
 		int level = userPowerCore.Level;
 		if (level != 0)
 		{
-			ProtoWriter.WriteFieldHeader(4, WireType.Varint, protoWriter);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, protoWriter);
 			ProtoWriter.WriteInt32(level, protoWriter);
 		}
 		// IsSet is an int, not a bool, on the wire. Any non-zero value, not just 1, is written and
@@ -381,7 +381,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		int isSet = userPowerCore.IsSet;
 		if (isSet != 0)
 		{
-			ProtoWriter.WriteFieldHeader(5, WireType.Varint, protoWriter);
+			ProtoWriter.WriteFieldHeader(5, WireType.Variant, protoWriter);
 			ProtoWriter.WriteInt32(isSet, protoWriter);
 		}
 	}
@@ -484,19 +484,19 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		long userId = userPresent.UserId;
 		if (userId != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, protoWriter);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, protoWriter);
 			ProtoWriter.WriteInt64(userId, protoWriter);
 		}
 		long presentId = userPresent.PresentId;
 		if (presentId != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, protoWriter);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, protoWriter);
 			ProtoWriter.WriteInt64(presentId, protoWriter);
 		}
 		long rewardGroupMasterId = userPresent.RewardGroupMasterId;
 		if (rewardGroupMasterId != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, protoWriter);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, protoWriter);
 			ProtoWriter.WriteInt64(rewardGroupMasterId, protoWriter);
 		}
 		DateTime limitTime = userPresent.LimitTime;
@@ -590,49 +590,49 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		long userId = userPvp.UserId;
 		if (userId != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, protoWriter);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, protoWriter);
 			ProtoWriter.WriteInt64(userId, protoWriter);
 		}
 		long pvpMasterId = userPvp.PvpMasterId;
 		if (pvpMasterId != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, protoWriter);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, protoWriter);
 			ProtoWriter.WriteInt64(pvpMasterId, protoWriter);
 		}
 		long pvpMatchingGroup = userPvp.PvpMatchingGroup;
 		if (pvpMatchingGroup != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, protoWriter);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, protoWriter);
 			ProtoWriter.WriteInt64(pvpMatchingGroup, protoWriter);
 		}
 		long targetUserId = userPvp.TargetUserId;
 		if (targetUserId != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(4, WireType.Varint, protoWriter);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, protoWriter);
 			ProtoWriter.WriteInt64(targetUserId, protoWriter);
 		}
 		int targetPvpDefenceDeckId = userPvp.TargetPvpDefenceDeckId;
 		if (targetPvpDefenceDeckId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(5, WireType.Varint, protoWriter);
+			ProtoWriter.WriteFieldHeader(5, WireType.Variant, protoWriter);
 			ProtoWriter.WriteInt32(targetPvpDefenceDeckId, protoWriter);
 		}
 		int partyPoint = userPvp.PartyPoint;
 		if (partyPoint != 0)
 		{
-			ProtoWriter.WriteFieldHeader(6, WireType.Varint, protoWriter);
+			ProtoWriter.WriteFieldHeader(6, WireType.Variant, protoWriter);
 			ProtoWriter.WriteInt32(partyPoint, protoWriter);
 		}
 		int targetPartyPoint = userPvp.TargetPartyPoint;
 		if (targetPartyPoint != 0)
 		{
-			ProtoWriter.WriteFieldHeader(7, WireType.Varint, protoWriter);
+			ProtoWriter.WriteFieldHeader(7, WireType.Variant, protoWriter);
 			ProtoWriter.WriteInt32(targetPartyPoint, protoWriter);
 		}
 		int targetKaijuAllHp = userPvp.TargetKaijuAllHp;
 		if (targetKaijuAllHp != 0)
 		{
-			ProtoWriter.WriteFieldHeader(8, WireType.Varint, protoWriter);
+			ProtoWriter.WriteFieldHeader(8, WireType.Variant, protoWriter);
 			ProtoWriter.WriteInt32(targetKaijuAllHp, protoWriter);
 		}
 		// Each kaiju slot is written only when non-zero, so empty slots cost nothing on the wire
@@ -640,50 +640,50 @@ public sealed partial class GodzillaClientSerializer : TypeModel
 		long userKaijuId = userPvp.UserKaijuId00;
 		if (userKaijuId != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(9, WireType.Varint, protoWriter);
+			ProtoWriter.WriteFieldHeader(9, WireType.Variant, protoWriter);
 			ProtoWriter.WriteInt64(userKaijuId, protoWriter);
 		}
 		long userKaijuId2 = userPvp.UserKaijuId01;
 		if (userKaijuId2 != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(10, WireType.Varint, protoWriter);
+			ProtoWriter.WriteFieldHeader(10, WireType.Variant, protoWriter);
 			ProtoWriter.WriteInt64(userKaijuId2, protoWriter);
 		}
 		long userKaijuId3 = userPvp.UserKaijuId02;
 		if (userKaijuId3 != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(11, WireType.Varint, protoWriter);
+			ProtoWriter.WriteFieldHeader(11, WireType.Variant, protoWriter);
 			ProtoWriter.WriteInt64(userKaijuId3, protoWriter);
 		}
 		long userKaijuId4 = userPvp.UserKaijuId03;
 		if (userKaijuId4 != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(12, WireType.Varint, protoWriter);
+			ProtoWriter.WriteFieldHeader(12, WireType.Variant, protoWriter);
 			ProtoWriter.WriteInt64(userKaijuId4, protoWriter);
 		}
 		long userKaijuId5 = userPvp.UserKaijuId04;
 		if (userKaijuId5 != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(13, WireType.Varint, protoWriter);
+			ProtoWriter.WriteFieldHeader(13, WireType.Variant, protoWriter);
 			ProtoWriter.WriteInt64(userKaijuId5, protoWriter);
 		}
 		long userKaijuId6 = userPvp.UserKaijuId05;
 		if (userKaijuId6 != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(14, WireType.Varint, protoWriter);
+			ProtoWriter.WriteFieldHeader(14, WireType.Variant, protoWriter);
 			ProtoWriter.WriteInt64(userKaijuId6, protoWriter);
 		}
 		// PvpStatus 0 is not written and so cannot be told apart from an absent field on read.
 		int pvpStatus = userPvp.PvpStatus;
 		if (pvpStatus != 0)
 		{
-			ProtoWriter.WriteFieldHeader(15, WireType.Varint, protoWriter);
+			ProtoWriter.WriteFieldHeader(15, WireType.Variant, protoWriter);
 			ProtoWriter.WriteInt32(pvpStatus, protoWriter);
 		}
 		long userPvpStartLogId = userPvp.UserPvpStartLogId;
 		if (userPvpStartLogId != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(16, WireType.Varint, protoWriter);
+			ProtoWriter.WriteFieldHeader(16, WireType.Variant, protoWriter);
 			ProtoWriter.WriteInt64(userPvpStartLogId, protoWriter);
 		}
 		// Updated is the only field written unconditionally: a default UserPvp still yields the

@@ -25,14 +25,14 @@ public sealed partial class GodzillaClientSerializer : TypeModel {
                 // Field numbers and wire types form the stored format and must match the Read
                 // method. Renumbering a field, or changing it between Int64 and Int32 encodings,
                 // makes previously stored data load into the wrong property or be skipped.
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
                 ProtoWriter.WriteInt64(areaEventMasterId, writer);
             }
         }
         { // AreaMasterId
             long areaMasterId = value.AreaMasterId;
             if (areaMasterId != 0L) {
-                ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
                 ProtoWriter.WriteInt64(areaMasterId, writer);
             }
         }
@@ -52,28 +52,28 @@ public sealed partial class GodzillaClientSerializer : TypeModel {
         { // StartHour
             int startHour = value.StartHour;
             if (startHour != default(int)) {
-                ProtoWriter.WriteFieldHeader(5, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(startHour, writer);
             }
         }
         { // EndHour
             int endHour = value.EndHour;
             if (endHour != default(int)) {
-                ProtoWriter.WriteFieldHeader(6, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(endHour, writer);
             }
         }
         { // Weekday
             int weekday = value.Weekday;
             if (weekday != default(int)) {
-                ProtoWriter.WriteFieldHeader(7, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(7, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(weekday, writer);
             }
         }
         { // Type
             int type = value.Type;
             if (type != default(int)) {
-                ProtoWriter.WriteFieldHeader(8, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(8, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(type, writer);
             }
         }
@@ -219,7 +219,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel {
         { // AreaMasterId
             long areaMasterId = value.AreaMasterId;
             if (areaMasterId != 0L) {
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
                 ProtoWriter.WriteInt64(areaMasterId, writer);
             }
         }
@@ -355,7 +355,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel {
         { // AreaMasterId
             long areaMasterId = value.AreaMasterId;
             if (areaMasterId != 0L) {
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
                 ProtoWriter.WriteInt64(areaMasterId, writer);
             }
         }
@@ -369,7 +369,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel {
         { // BlockMasterId
             long blockMasterId = value.BlockMasterId;
             if (blockMasterId != 0L) {
-                ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
                 ProtoWriter.WriteInt64(blockMasterId, writer);
             }
         }
@@ -389,21 +389,21 @@ public sealed partial class GodzillaClientSerializer : TypeModel {
         { // Weekday
             int weekday = value.Weekday;
             if (weekday != default(int)) {
-                ProtoWriter.WriteFieldHeader(6, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(weekday, writer);
             }
         }
         { // EventType
             int eventType = value.EventType;
             if (eventType != default(int)) {
-                ProtoWriter.WriteFieldHeader(7, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(7, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(eventType, writer);
             }
         }
         { // Param
             int param = value.Param;
             if (param != default(int)) {
-                ProtoWriter.WriteFieldHeader(8, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(8, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(param, writer);
             }
         }
@@ -535,7 +535,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel {
         { // AwakeItemMasterId
             long awakeItemMasterId = value.AwakeItemMasterId;
             if (awakeItemMasterId != 0L) {
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
                 ProtoWriter.WriteInt64(awakeItemMasterId, writer);
             }
         }
@@ -610,7 +610,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel {
         { // BaseKaijuId
             long baseKaijuId = value.BaseKaijuId;
             if (baseKaijuId != 0L) {
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
                 ProtoWriter.WriteInt64(baseKaijuId, writer);
             }
         }
@@ -620,35 +620,35 @@ public sealed partial class GodzillaClientSerializer : TypeModel {
             // is still implied by the field number, so a gap in the middle, such as slot 2 empty
             // and slot 3 set, survives a round trip.
             if (materialItemId1 != 0L) {
-                ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
                 ProtoWriter.WriteInt64(materialItemId1, writer);
             }
         }
         { // MaterialItemId2
             long materialItemId2 = value.MaterialItemId2;
             if (materialItemId2 != 0L) {
-                ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
                 ProtoWriter.WriteInt64(materialItemId2, writer);
             }
         }
         { // MaterialItemId3
             long materialItemId3 = value.MaterialItemId3;
             if (materialItemId3 != 0L) {
-                ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
                 ProtoWriter.WriteInt64(materialItemId3, writer);
             }
         }
         { // MaterialItemId4
             long materialItemId4 = value.MaterialItemId4;
             if (materialItemId4 != 0L) {
-                ProtoWriter.WriteFieldHeader(5, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
                 ProtoWriter.WriteInt64(materialItemId4, writer);
             }
         }
         { // MaterialItemId5
             long materialItemId5 = value.MaterialItemId5;
             if (materialItemId5 != 0L) {
-                ProtoWriter.WriteFieldHeader(6, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
                 ProtoWriter.WriteInt64(materialItemId5, writer);
             }
         }
@@ -658,35 +658,35 @@ public sealed partial class GodzillaClientSerializer : TypeModel {
             // both the write and the read side.
             int materialItemNum1 = value.MaterialItemNum1;
             if (materialItemNum1 != default(int)) {
-                ProtoWriter.WriteFieldHeader(7, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(7, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(materialItemNum1, writer);
             }
         }
         { // MaterialItemNum2
             int materialItemNum2 = value.MaterialItemNum2;
             if (materialItemNum2 != default(int)) {
-                ProtoWriter.WriteFieldHeader(8, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(8, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(materialItemNum2, writer);
             }
         }
         { // MaterialItemNum3
             int materialItemNum3 = value.MaterialItemNum3;
             if (materialItemNum3 != default(int)) {
-                ProtoWriter.WriteFieldHeader(9, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(9, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(materialItemNum3, writer);
             }
         }
         { // MaterialItemNum4
             int materialItemNum4 = value.MaterialItemNum4;
             if (materialItemNum4 != default(int)) {
-                ProtoWriter.WriteFieldHeader(10, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(10, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(materialItemNum4, writer);
             }
         }
         { // MaterialItemNum5
             int materialItemNum5 = value.MaterialItemNum5;
             if (materialItemNum5 != default(int)) {
-                ProtoWriter.WriteFieldHeader(11, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(11, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(materialItemNum5, writer);
             }
         }
@@ -821,14 +821,14 @@ public sealed partial class GodzillaClientSerializer : TypeModel {
             // wire, from one whose id was never set.
             int bannerMasterId = value.BannerMasterId;
             if (bannerMasterId != default(int)) {
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(bannerMasterId, writer);
             }
         }
         { // BannerType
             int bannerType = value.BannerType;
             if (bannerType != default(int)) {
-                ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(bannerType, writer);
             }
         }
@@ -863,7 +863,7 @@ public sealed partial class GodzillaClientSerializer : TypeModel {
             // given to zero has to come from the model's own default value.
             int displayType = value.DisplayType;
             if (displayType != default(int)) {
-                ProtoWriter.WriteFieldHeader(7, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(7, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(displayType, writer);
             }
         }

@@ -4,7 +4,7 @@ using ProtoBuf;
 using ProtoBuf.Meta;
 using Ixvorio.GProject.Client.Models.Gacha;
 using Ixvorio.GProject.Client.Models;
-public sealed partial class JalviFen : TypeModel
+public sealed partial class GodzillaClientSerializer : TypeModel
 {
     private static void Write(global::Ixvorio.GProject.Client.Models.Gacha.GachaLockMonsterMaster obj, ProtoBuf.ProtoWriter dest)
     {
@@ -20,14 +20,14 @@ public sealed partial class JalviFen : TypeModel
         val = obj.GachaLockMonsterMasterId;
         if (val != default(int))
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
             ProtoWriter.WriteInt32(val, dest);
         }
 
         val = obj.GachaMasterId;
         if (val != default(int))
         {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             ProtoWriter.WriteInt32(val, dest);
         }
 
@@ -35,14 +35,14 @@ public sealed partial class JalviFen : TypeModel
         val0 = obj.KaijuMasterId;
         if (val0 != default(long))
         {
-            ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
             ProtoWriter.WriteInt64(val0, dest);
         }
 
         val = obj.Weight;
         if (val != default(int))
         {
-            ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
             ProtoWriter.WriteInt32(val, dest);
         }
 
@@ -203,21 +203,21 @@ public sealed partial class JalviFen : TypeModel
         val = obj.GachaMasterId;
         if (val != default(int))
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
             ProtoWriter.WriteInt32(val, dest);
         }
 
         val = obj.GachaType;
         if (val != default(int))
         {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             ProtoWriter.WriteInt32(val, dest);
         }
 
         val = obj.GachaTabType;
         if (val != default(int))
         {
-            ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
             ProtoWriter.WriteInt32(val, dest);
         }
 
@@ -259,14 +259,14 @@ public sealed partial class JalviFen : TypeModel
         val2 = obj.ItemMasterId;
         if (val2 != default(long))
         {
-            ProtoWriter.WriteFieldHeader(8, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(8, WireType.Variant, dest);
             ProtoWriter.WriteInt64(val2, dest);
         }
 
         val = obj.Price;
         if (val != default(int))
         {
-            ProtoWriter.WriteFieldHeader(9, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(9, WireType.Variant, dest);
             ProtoWriter.WriteInt32(val, dest);
         }
 
@@ -275,14 +275,14 @@ public sealed partial class JalviFen : TypeModel
         val = obj.IsVariable;
         if (val != default(int))
         {
-            ProtoWriter.WriteFieldHeader(10, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(10, WireType.Variant, dest);
             ProtoWriter.WriteInt32(val, dest);
         }
 
         val = obj.RollCount;
         if (val != default(int))
         {
-            ProtoWriter.WriteFieldHeader(11, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(11, WireType.Variant, dest);
             ProtoWriter.WriteInt32(val, dest);
         }
 
@@ -318,14 +318,14 @@ public sealed partial class JalviFen : TypeModel
         val = obj.SortId;
         if (val != default(int))
         {
-            ProtoWriter.WriteFieldHeader(16, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(16, WireType.Variant, dest);
             ProtoWriter.WriteInt32(val, dest);
         }
 
         val = obj.EffectType;
         if (val != default(int))
         {
-            ProtoWriter.WriteFieldHeader(17, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(17, WireType.Variant, dest);
             ProtoWriter.WriteInt32(val, dest);
         }
 
@@ -627,14 +627,14 @@ public sealed partial class JalviFen : TypeModel
         val = obj.GachaMonsterMasterId;
         if (val != default(int))
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
             ProtoWriter.WriteInt32(val, dest);
         }
 
         val = obj.GachaMasterId;
         if (val != default(int))
         {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             ProtoWriter.WriteInt32(val, dest);
         }
 
@@ -645,14 +645,14 @@ public sealed partial class JalviFen : TypeModel
         val0 = obj.KaijuMasterId;
         if (val0 != default(long))
         {
-            ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
             ProtoWriter.WriteInt64(val0, dest);
         }
 
         val = obj.Weight;
         if (val != default(int))
         {
-            ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
             ProtoWriter.WriteInt32(val, dest);
         }
 
@@ -789,14 +789,14 @@ public sealed partial class JalviFen : TypeModel
         val0 = obj.GachaRecommendMasterId;
         if (val0 != default(long))
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
             ProtoWriter.WriteInt64(val0, dest);
         }
 
         val = obj.RecommendType;
         if (val != default(int))
         {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             ProtoWriter.WriteInt32(val, dest);
         }
 
@@ -807,7 +807,7 @@ public sealed partial class JalviFen : TypeModel
         val0 = obj.GachaMasterId;
         if (val0 != default(long))
         {
-            ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
             ProtoWriter.WriteInt64(val0, dest);
         }
 
@@ -815,7 +815,7 @@ public sealed partial class JalviFen : TypeModel
         val0 = obj.KaijuMasterId;
         if (val0 != default(long))
         {
-            ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
             ProtoWriter.WriteInt64(val0, dest);
         }
     }
@@ -915,7 +915,7 @@ public sealed partial class JalviFen : TypeModel
         val = obj.KaijuMasterId;
         if (val != default(long))
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
             ProtoWriter.WriteInt64(val, dest);
         }
     }

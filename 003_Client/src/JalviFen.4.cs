@@ -3,7 +3,7 @@ using ProtoBuf.Meta;
 using System;
 using Ixvorio.GProject.Client.Models;
 
-public sealed partial class JalviFen : TypeModel
+public sealed partial class GodzillaClientSerializer : TypeModel
 {
 	#region Pre-compiled serializers
 
@@ -24,37 +24,37 @@ public sealed partial class JalviFen : TypeModel
 		long naviId = obj.NaviId;
 		if (naviId != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(naviId, dest);
 		}
 		long commentGroupId = obj.CommentGroupId;
 		if (commentGroupId != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(commentGroupId, dest);
 		}
 		int orderId = obj.OrderId;
 		if (orderId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(orderId, dest);
 		}
 		int navicharaId = obj.NavicharaId;
 		if (navicharaId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(navicharaId, dest);
 		}
 		int cutinType = obj.CutinType;
 		if (cutinType != 0)
 		{
-			ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(cutinType, dest);
 		}
 		int emotionType = obj.EmotionType;
 		if (emotionType != 0)
 		{
-			ProtoWriter.WriteFieldHeader(6, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(emotionType, dest);
 		}
 		string serif = obj.Serif;
@@ -68,13 +68,13 @@ public sealed partial class JalviFen : TypeModel
 		int position = obj.Position;
 		if (position != 0)
 		{
-			ProtoWriter.WriteFieldHeader(8, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(8, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(position, dest);
 		}
 		long pointMasterId = obj.PointMasterId;
 		if (pointMasterId != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(9, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(9, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(pointMasterId, dest);
 		}
 	}
@@ -242,19 +242,19 @@ public sealed partial class JalviFen : TypeModel
 		int newsMasterId = obj.NewsMasterId;
 		if (newsMasterId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(newsMasterId, dest);
 		}
 		long rewardGroupMasterId = obj.RewardGroupMasterId;
 		if (rewardGroupMasterId != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(rewardGroupMasterId, dest);
 		}
 		int param = obj.Param;
 		if (param != 0)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(param, dest);
 		}
 		DateTime startTime = obj.StartTime;
@@ -372,7 +372,7 @@ public sealed partial class JalviFen : TypeModel
 		int paymentItemMasterId = obj.PymentItemMasterId;
 		if (paymentItemMasterId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(paymentItemMasterId, dest);
 		}
 		string name = obj.Name;
@@ -384,7 +384,7 @@ public sealed partial class JalviFen : TypeModel
 		int price = obj.Price;
 		if (price != 0)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(price, dest);
 		}
 		string productId = obj.ProductId;
@@ -396,13 +396,13 @@ public sealed partial class JalviFen : TypeModel
 		int num = obj.Num;
 		if (num != 0)
 		{
-			ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(num, dest);
 		}
 		int sortId = obj.SortId;
 		if (sortId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(6, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(sortId, dest);
 		}
 	}
@@ -529,13 +529,13 @@ public sealed partial class JalviFen : TypeModel
 		int level = obj.Level;
 		if (level != 0)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(level, dest);
 		}
 		long exp = obj.Exp;
 		if (exp != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 			// A negative Int64 still encodes as a 10-byte varint. For example, -1 takes 10 bytes,
 			// while 100 takes 1.
 			ProtoWriter.WriteInt64(exp, dest);
@@ -543,37 +543,37 @@ public sealed partial class JalviFen : TypeModel
 		int friendLimit = obj.FriendLimit;
 		if (friendLimit != 0)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(friendLimit, dest);
 		}
 		int sT = obj.St;
 		if (sT != 0)
 		{
-			ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(sT, dest);
 		}
 		int pvpSt = obj.PvpSt;
 		if (pvpSt != 0)
 		{
-			ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(pvpSt, dest);
 		}
 		int monsterLimit = obj.MonsterLimit;
 		if (monsterLimit != 0)
 		{
-			ProtoWriter.WriteFieldHeader(6, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(monsterLimit, dest);
 		}
 		int missionMonsterLimit = obj.MissionMonsterLimit;
 		if (missionMonsterLimit != 0)
 		{
-			ProtoWriter.WriteFieldHeader(7, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(missionMonsterLimit, dest);
 		}
 		int expAdd = obj.ExpAdd;
 		if (expAdd != 0)
 		{
-			ProtoWriter.WriteFieldHeader(8, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(8, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(expAdd, dest);
 		}
 	}
@@ -717,13 +717,13 @@ public sealed partial class JalviFen : TypeModel
 		long pointMasterId = obj.PointMasterId;
 		if (pointMasterId != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(pointMasterId, dest);
 		}
 		long rewardGroupMasterId = obj.RewardGroupMasterId;
 		if (rewardGroupMasterId != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(rewardGroupMasterId, dest);
 		}
 	}
@@ -794,13 +794,13 @@ public sealed partial class JalviFen : TypeModel
 		long pointEventMasterId = obj.PointEventMasterId;
 		if (pointEventMasterId != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(pointEventMasterId, dest);
 		}
 		long pointMasterId = obj.PointMasterId;
 		if (pointMasterId != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(pointMasterId, dest);
 		}
 		DateTime startDate = obj.StartDate;
@@ -816,31 +816,31 @@ public sealed partial class JalviFen : TypeModel
 		// if the property's default is 0.
 		if (startHour != 0)
 		{
-			ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(startHour, dest);
 		}
 		int endHour = obj.EndHour;
 		if (endHour != 0)
 		{
-			ProtoWriter.WriteFieldHeader(6, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(endHour, dest);
 		}
 		int weekday = obj.Weekday;
 		if (weekday != 0)
 		{
-			ProtoWriter.WriteFieldHeader(7, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(weekday, dest);
 		}
 		int eventType = obj.EventType;
 		if (eventType != 0)
 		{
-			ProtoWriter.WriteFieldHeader(8, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(8, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(eventType, dest);
 		}
 		int param = obj.Param;
 		if (param != 0)
 		{
-			ProtoWriter.WriteFieldHeader(9, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(9, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(param, dest);
 		}
 	}

@@ -3,7 +3,7 @@ using Ixvorio.GProject.Client.Models;
 using ProtoBuf;
 using ProtoBuf.Meta;
 
-public sealed partial class JalviFen : TypeModel
+public sealed partial class GodzillaClientSerializer : TypeModel
 {
     private static void Write(ShopDisplayMaster value, ProtoWriter dest)
     {

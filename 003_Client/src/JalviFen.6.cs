@@ -2,7 +2,7 @@ using System;
 using ProtoBuf;
 using ProtoBuf.Meta;
 
-public sealed partial class JalviFen : TypeModel
+public sealed partial class GodzillaClientSerializer : TypeModel
 {
     /// <summary>
     /// Reads one WaveMaster message into obj, or into a new instance when obj is null, and returns
@@ -103,7 +103,7 @@ public sealed partial class JalviFen : TypeModel
         // whatever the target object already holds.
         if (num1 != 0L)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
             ProtoWriter.WriteInt64(num1, dest);
         }
         string name = obj.Name;
@@ -177,7 +177,7 @@ public sealed partial class JalviFen : TypeModel
     /// type in knownTypes. Shifting, inserting or reordering a case without updating knownTypes the
     /// same way would write one record type's data with another type's layout.
     /// </summary>
-    protected internal override void Serialize(int key, object value, ProtoWriter dest)
+    protected override void Serialize(int key, object value, ProtoWriter dest)
     {
         // There is no default case, so a key outside 0..131 writes nothing and raises no error. A
         // value whose type does not match its key fails at the cast with InvalidCastException

@@ -4,7 +4,7 @@ using ProtoBuf.Meta;
 using System;
 using System.Collections.Generic;
 
-public sealed partial class JalviFen : TypeModel
+public sealed partial class GodzillaClientSerializer : TypeModel
 {
 	private static readonly Dictionary<Type, int> knownTypes;
 

@@ -5,8 +5,6 @@ using ProtoBuf.Meta;
 using ProtoBuf.Serializers;
 using Ixvorio.GProject.Client.Models;
 
-namespace Ixvorio.GProject.Client
-{
 	public sealed partial class GodzillaClientSerializer : TypeModel
 	{
 		private static void Write(Ixvorio.GProject.Client.Models.User obj, ProtoWriter writer)
@@ -287,4 +285,3 @@ namespace Ixvorio.GProject.Client
 		}
 	}
 
-}

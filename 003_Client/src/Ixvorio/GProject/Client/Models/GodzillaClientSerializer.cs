@@ -4,8 +4,6 @@ using ProtoBuf.Serializers;
 using System.Collections.Generic;
 
 #pragma warning disable CS1591, CS0612, CS3021
-namespace Ixvorio.GProject.Client.Models
-{
     public sealed partial class GodzillaClientSerializer : TypeModel
     {
         private static void Write(global::Ixvorio.GProject.Client.Models.SkillListMaster obj, global::ProtoBuf.ProtoWriter dest)
@@ -19,7 +17,7 @@ namespace Ixvorio.GProject.Client.Models
             // merged object already holds, so zero and absent look the same on the wire.
             if (val != (Int64)0)
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt64(val, dest);
             }
             else
@@ -36,7 +34,7 @@ namespace Ixvorio.GProject.Client.Models
                 Int64 tmp = val2.GetValueOrDefault();
                 // Int64 goes out as a plain varint, not zigzag. For example 300 takes two bytes,
                 // but any negative id such as -1 always takes ten bytes.
-                ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt64(tmp, dest);
             }
             String val3 = obj.SkillName0;
@@ -74,14 +72,14 @@ namespace Ixvorio.GProject.Client.Models
             if (val2 != null)
             {
                 Int64 tmp2 = val2.GetValueOrDefault();
-                ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt64(tmp2, dest);
             }
             val2 = obj.SkillId1;
             if (val2 != null)
             {
                 Int64 tmp3 = val2.GetValueOrDefault();
-                ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt64(tmp3, dest);
             }
             String val6 = obj.SkillName1;
@@ -115,14 +113,14 @@ namespace Ixvorio.GProject.Client.Models
             if (val2 != null)
             {
                 Int64 tmp4 = val2.GetValueOrDefault();
-                ProtoBuf.ProtoWriter.WriteFieldHeader(11, global::ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(11, global::ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt64(tmp4, dest);
             }
             val2 = obj.SkillId2;
             if (val2 != null)
             {
                 Int64 tmp5 = val2.GetValueOrDefault();
-                ProtoBuf.ProtoWriter.WriteFieldHeader(12, global::ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(12, global::ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt64(tmp5, dest);
             }
             String val9 = obj.SkillName2;
@@ -156,14 +154,14 @@ namespace Ixvorio.GProject.Client.Models
             if (val2 != null)
             {
                 Int64 tmp6 = val2.GetValueOrDefault();
-                ProtoBuf.ProtoWriter.WriteFieldHeader(16, global::ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(16, global::ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt64(tmp6, dest);
             }
             val2 = obj.SkillId3;
             if (val2 != null)
             {
                 Int64 tmp7 = val2.GetValueOrDefault();
-                ProtoBuf.ProtoWriter.WriteFieldHeader(17, global::ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(17, global::ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt64(tmp7, dest);
             }
             String val12 = obj.SkillName3;
@@ -197,7 +195,7 @@ namespace Ixvorio.GProject.Client.Models
             if (val2 != null)
             {
                 Int64 tmp8 = val2.GetValueOrDefault();
-                ProtoBuf.ProtoWriter.WriteFieldHeader(21, global::ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(21, global::ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt64(tmp8, dest);
             }
             // From field 16 upward the header no longer fits in one byte: 16 << 3 = 128 needs a
@@ -206,7 +204,7 @@ namespace Ixvorio.GProject.Client.Models
             if (val2 != null)
             {
                 Int64 tmp9 = val2.GetValueOrDefault();
-                ProtoBuf.ProtoWriter.WriteFieldHeader(22, global::ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(22, global::ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt64(tmp9, dest);
             }
             String val15 = obj.SkillName4;
@@ -240,7 +238,7 @@ namespace Ixvorio.GProject.Client.Models
             if (val2 != null)
             {
                 Int64 tmp10 = val2.GetValueOrDefault();
-                ProtoBuf.ProtoWriter.WriteFieldHeader(26, global::ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(26, global::ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt64(tmp10, dest);
             }
         }
@@ -714,7 +712,7 @@ namespace Ixvorio.GProject.Client.Models
             Int64 val = obj.SkillMasterId;
             if (val != (Int64)0)
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt64(val, dest);
             }
             else
@@ -726,7 +724,7 @@ namespace Ixvorio.GProject.Client.Models
                 int tmp = val2.GetValueOrDefault();
                 // Int32 values are written as varints without zigzag, so a negative value such as
                 // -1 still takes ten bytes on the wire.
-                ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             // IsMultiple is a nullable signed byte written as a varint. A negative value is
@@ -735,77 +733,77 @@ namespace Ixvorio.GProject.Client.Models
             if (val3 != null)
             {
                 SByte tmp2 = val3.GetValueOrDefault();
-                ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteSByte(tmp2, dest);
             }
             val2 = obj.EffectParam;
             if (val2 != null)
             {
                 int tmp3 = val2.GetValueOrDefault();
-                ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(tmp3, dest);
             }
             val2 = obj.TargetScale;
             if (val2 != null)
             {
                 int tmp4 = val2.GetValueOrDefault();
-                ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(tmp4, dest);
             }
             val2 = obj.TargetSelectType;
             if (val2 != null)
             {
                 int tmp5 = val2.GetValueOrDefault();
-                ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(tmp5, dest);
             }
             val2 = obj.Duration;
             if (val2 != null)
             {
                 int tmp6 = val2.GetValueOrDefault();
-                ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(tmp6, dest);
             }
             val2 = obj.CommandRateParam;
             if (val2 != null)
             {
                 int tmp7 = val2.GetValueOrDefault();
-                ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(tmp7, dest);
             }
             val2 = obj.TriggerType;
             if (val2 != null)
             {
                 int tmp8 = val2.GetValueOrDefault();
-                ProtoBuf.ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(tmp8, dest);
             }
             val2 = obj.TriggerParam;
             if (val2 != null)
             {
                 int tmp9 = val2.GetValueOrDefault();
-                ProtoBuf.ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(tmp9, dest);
             }
             val2 = obj.CostType;
             if (val2 != null)
             {
                 int tmp10 = val2.GetValueOrDefault();
-                ProtoBuf.ProtoWriter.WriteFieldHeader(11, global::ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(11, global::ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(tmp10, dest);
             }
             val2 = obj.CostParam;
             if (val2 != null)
             {
                 int tmp11 = val2.GetValueOrDefault();
-                ProtoBuf.ProtoWriter.WriteFieldHeader(12, global::ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(12, global::ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(tmp11, dest);
             }
             val2 = obj.CostDuration;
             if (val2 != null)
             {
                 int tmp12 = val2.GetValueOrDefault();
-                ProtoBuf.ProtoWriter.WriteFieldHeader(13, global::ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(13, global::ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(tmp12, dest);
             }
             // StandbyTurn and MaxLevel are plain ints, so 0 is omitted like the id. A reader
@@ -813,7 +811,7 @@ namespace Ixvorio.GProject.Client.Models
             int num = obj.StandbyTurn;
             if (num != (int)0)
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(14, global::ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(14, global::ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(num, dest);
             }
             else
@@ -822,7 +820,7 @@ namespace Ixvorio.GProject.Client.Models
             num = obj.MaxLevel;
             if (num != (int)0)
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(15, global::ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(15, global::ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(num, dest);
             }
             else
@@ -834,14 +832,14 @@ namespace Ixvorio.GProject.Client.Models
             if (val4 != null)
             {
                 Int64 tmp13 = val4.GetValueOrDefault();
-                ProtoBuf.ProtoWriter.WriteFieldHeader(16, global::ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(16, global::ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt64(tmp13, dest);
             }
             // SkillAttributeId is non-nullable, so 0 is omitted just as it is for SkillMasterId.
             val = obj.SkillAttributeId;
             if (val != (Int64)0)
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(17, global::ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(17, global::ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt64(val, dest);
             }
             else
@@ -1132,6 +1130,5 @@ namespace Ixvorio.GProject.Client.Models
             return obj;
         }
     }
-}
 
 #pragma warning restore CS1591, CS0612
