@@ -10,6 +10,8 @@ public class Config : MonoBehaviour {
 
 		{"ApiHost", "http://api.example:80"},
 
+		{"CdnHost", "http://api-cdn.example:80"},
+
 		/*
 		 * 本番かサンドボックスかの状態。本番は「false」サンドボックスは「true」
 		 */

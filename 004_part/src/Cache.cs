@@ -7,7 +7,6 @@ using UnityEngine;
 using Ixvorio.GProject.Client.Messages;
 using Newtonsoft.Json;
 using Ixvorio.GProject.Client.Models;
-using GodzillaClientSerializer;
 
 public static class Cache
 {

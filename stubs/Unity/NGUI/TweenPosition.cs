@@ -1,0 +1,22 @@
+// Stand-in for NGUI's TweenPosition: moves its object's local position from from to to.
+using UnityEngine;
+
+public class TweenPosition : UITweener
+{
+    public Vector3 from;
+    public Vector3 to;
+
+    protected override void OnUpdate(float factor, bool isFinished)
+    {
+        transform.localPosition = (1f - factor) * from + factor * to;
+    }
+
+    public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
+    {
+        TweenPosition comp = Begin<TweenPosition>(go, duration);
+        comp.from = go.transform.localPosition;
+        comp.to = pos;
+        comp.FinishIfInstant();
+        return comp;
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for the SpriteStudio 5 player: the name of one animation of a parts root.
+namespace Library_SpriteStudio
+{
+    public class AnimationInformationPlay
+    {
+        public string Name;
+    }
+}

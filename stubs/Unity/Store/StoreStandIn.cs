@@ -1,0 +1,42 @@
+// Stand-in for the store's native side (the Android activity jp.ixvorio.android.MainActivity and its
+// currentActivity, which StorePluginAndroid calls through the Java bridge): answers products from the ids asked, and every purchase as not paid
+// unless a test sets NextPurchaseResult.
+using System.Collections.Generic;
+using System.Linq;
+using Newtonsoft.Json;
+
+public static class StoreStandIn
+{
+    public const string ClassName = "jp.ixvorio.android.MainActivity";
+    public const string NotPaid = "Cancel";
+
+    /// <summary>The answer to the next purchase only; set by tests alone, reset after each purchase.</summary>
+    public static string NextPurchaseResult = NotPaid;
+
+    static string callbackObject;
+
+    public static object Call(string className, string method, object[] args)
+    {
+        if (className == null || !className.StartsWith(ClassName)) return null;
+        switch (method)
+        {
+            case "InitPurchase":
+                callbackObject = (string)args[0];
+                NativeMessageQueue.Send(callbackObject, "Initialized", "ok");
+                break;
+            case "GetProducts":
+                string[] ids = ((string)args[0]).Split(new[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
+                var products = ids.Select(id => new Dictionary<string, object> {
+                    { "productIdentifier", id }, { "localizedTitle", id }, { "localizedDescription", id },
+                    { "price", 0 }, { "priceLocale", "ja_JP" }, { "formatPrice", "¥0" } });
+                NativeMessageQueue.Send(callbackObject, "GetProductFinished", JsonConvert.SerializeObject(products));
+                break;
+            case "Purchase":
+                string result = NextPurchaseResult;
+                NextPurchaseResult = NotPaid;
+                NativeMessageQueue.Send(callbackObject, "PurchaseFinished", result);
+                break;
+        }
+        return null;
+    }
+}

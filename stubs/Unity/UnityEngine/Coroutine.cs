@@ -1,0 +1,32 @@
+// Stand-in for the Unity engine: YieldInstruction and Coroutine (a running coroutine, itself waitable), WaitForSeconds, WaitForEndOfFrame.
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class YieldInstruction
+    {
+    }
+
+    public sealed class Coroutine : YieldInstruction
+    {
+        internal MonoBehaviour attachedTo;
+        internal IEnumerator routine;
+        internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+        internal object wait;
+        internal double resumeAt;
+        internal int frame = -1;
+        internal bool done;
+    }
+
+    public sealed class WaitForSeconds : YieldInstruction
+    {
+        internal readonly float seconds;
+
+        public WaitForSeconds(float seconds) { this.seconds = seconds; }
+    }
+
+    public sealed class WaitForEndOfFrame : YieldInstruction
+    {
+    }
+}

@@ -1,0 +1,111 @@
+// Stand-in for the Unity engine: WWW, an HTTP request (real, with HttpClient) that runs in the background;
+// EngineLoop waits for it at the next frame, so it is done one frame after it started.
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+    public sealed class WWW : IDisposable
+    {
+        static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(60) };
+        volatile bool finished;
+        byte[] body = new byte[0];
+        string failure;
+        readonly int bundleVersion = -1;
+        AssetBundle bundle;
+
+        public WWW(string url) : this(url, null, null) { }
+
+        public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
+
+        public WWW(string url, byte[] postData, Dictionary<string, string> headers)
+        {
+            this.url = url;
+            Start(postData, headers);
+        }
+
+        WWW(string url, int version)
+        {
+            this.url = url;
+            bundleVersion = version;
+            if (Caching.IsVersionCached(url, version)) finished = true;
+            else Start(null, null);
+        }
+
+        public string url { get; }
+
+        public bool isDone { get { return finished; } }
+
+        public byte[] bytes { get { return finished ? body : new byte[0]; } }
+
+        public string text { get { return finished ? Encoding.UTF8.GetString(body).TrimStart('\uFEFF') : ""; } }
+
+        /// <summary>Null on success; for an answer that is not 2xx "code reason" (the body stays in text and bytes).</summary>
+        public string error { get { return finished ? failure : null; } }
+
+        public AssetBundle assetBundle
+        {
+            get { return finished && failure == null ? bundle ??= new AssetBundle { name = url } : null; }
+        }
+
+        public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url, version); }
+
+        public static string EscapeURL(string s) { return System.Web.HttpUtility.UrlEncode(s, Encoding.UTF8); }
+
+        void Start(byte[] postData, Dictionary<string, string> headers)
+        {
+            var request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);
+            if (postData != null)
+            {
+                request.Content = new ByteArrayContent(postData);
+                request.Content.Headers.TryAddWithoutValidation("Content-Type", "application/x-www-form-urlencoded");
+            }
+            if (headers != null)
+                foreach (KeyValuePair<string, string> h in headers)
+                {
+                    if (request.Content != null && h.Key.StartsWith("Content-", StringComparison.OrdinalIgnoreCase))
+                    {
+                        request.Content.Headers.Remove(h.Key);
+                        request.Content.Headers.TryAddWithoutValidation(h.Key, h.Value);
+                    }
+                    else request.Headers.TryAddWithoutValidation(h.Key, h.Value);
+                }
+            Task task = Task.Run(async () =>
+            {
+                try
+                {
+                    using (HttpResponseMessage response = await client.SendAsync(request))
+                    {
+                        body = await response.Content.ReadAsByteArrayAsync();
+                        if (!response.IsSuccessStatusCode) failure = (int)response.StatusCode + " " + response.ReasonPhrase;
+                        else if (bundleVersion >= 0) Caching.Add(url, bundleVersion);
+                    }
+                }
+                catch (Exception ex) { failure = ex.InnerException?.Message ?? ex.Message; }
+                finally { request.Dispose(); finished = true; }
+            });
+            lock (EngineLoop.downloads) EngineLoop.downloads.Add(task);
+        }
+
+        public void Dispose() { }
+    }
+
+    /// <summary>Form fields posted url-encoded.</summary>
+    public sealed class WWWForm
+    {
+        readonly StringBuilder fields = new StringBuilder();
+
+        public void AddField(string fieldName, string value)
+        {
+            if (fields.Length > 0) fields.Append('&');
+            fields.Append(WWW.EscapeURL(fieldName)).Append('=').Append(WWW.EscapeURL(value));
+        }
+
+        public byte[] data { get { return Encoding.UTF8.GetBytes(fields.ToString()); } }
+
+        public Dictionary<string, string> headers { get { return new Dictionary<string, string> { ["Content-Type"] = "application/x-www-form-urlencoded" }; } }
+    }
+}
