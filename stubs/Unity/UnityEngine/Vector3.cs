@@ -1,4 +1,6 @@
 // Stand-in for the Unity engine: Vector3, a 3D vector.
+using System;
+
 namespace UnityEngine
 {
     public struct Vector3
@@ -32,6 +34,14 @@ namespace UnityEngine
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 
         public static Vector3 operator *(float d, Vector3 a) { return new Vector3(a.x * d, a.y * d, a.z * d); }
+
+        public static bool operator ==(Vector3 a, Vector3 b) { return a.x == b.x && a.y == b.y && a.z == b.z; }
+
+        public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
+
+        public override bool Equals(object obj) { return obj is Vector3 v && this == v; }
+
+        public override int GetHashCode() { return HashCode.Combine(x, y, z); }
 
         public override string ToString() { return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ", " + z.ToString("F1") + ")"; }
     }

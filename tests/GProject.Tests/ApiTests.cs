@@ -1,0 +1,54 @@
+using System.IO;
+using System.Linq;
+using Ixvorio.GProject.Client.Messages;
+using Ixvorio.GProject.Client.Models;
+using UnityEngine;
+using Xunit;
+
+public class ApiTests : GameFixture
+{
+    [Fact]
+    public void NewDeviceRegistersAndLogsInWithItsAuthCode()
+    {
+        GameApi api = NewGameApi();
+        ErrorResult unknown = Refusal<User>((ok, ng) => api.Login(424242, Device.AuthCode, ok, ng));
+        Assert.Equal("Device Not registered. RegisterDevice first.", unknown.ErrorMessage);
+
+        RegisterResult reg = Answer<RegisterResult>((ok, ng) => api.RegisterDevice("tester", ok, ng));
+        PlayerPrefs.SetString("DeviceId", "" + reg.DeviceId);
+        Assert.True(Device.IsRegistered);
+        ErrorResult wrong = Refusal<User>((ok, ng) => api.Login(Device.DeviceId, "not-the-code", ok, ng));
+        Assert.Equal("Login failed.", wrong.ErrorMessage);
+        Assert.False(api.userData.IsLogin);
+
+        User user = Answer<User>((ok, ng) => api.Login(Device.DeviceId, Device.AuthCode, ok, ng));
+        Assert.True(api.userData.IsLogin);
+        Assert.Same(user, api.userData.User);
+        User updated = Answer<User>((ok, ng) => api.UpdateUser(ok, ng));
+        Assert.Equal(user.UserId, updated.UserId);
+        Assert.Equal("tester", updated.Name);
+    }
+
+    [Fact]
+    public void CacheFetchesATableThroughGetProtoAndFetchesAgainWhenItsRevIsOld()
+    {
+        NewGameApi();
+        RunCoroutine(Cache.LoadDownloadMastersMaster(null, null));
+        Cache.LoadMaster<KaijuMaster>("kaiju_master", null);
+        Assert.True(EngineLoop.RunUntil(() => Cache.IsPrepared("kaiju_master"), 600));
+        Assert.Equal(Server.Masters.Tables["kaiju_master"].Length, Cache.GetMaster<KaijuMaster>("kaiju_master").Length);
+        string file = Path.Combine(Application.temporaryCachePath, "tables", "kaiju_master.protobuf");
+        Assert.True(File.Exists(file));
+        Assert.Equal("1", File.ReadAllText(file + ".rev").Trim());
+
+        // The server raises the table's version: the next check of the version list drops the old copy,
+        // and the next load fetches the table again and records the new rev.
+        Server.Masters.Get<DownloadMastersMaster>("download_masters_master").Single(m => m.MasterName == "kaiju_master").Version = 2;
+        typeof(Cache).GetField("LastDownloadMastersMasterLoaded", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        RunCoroutine(Cache.LoadDownloadMastersMaster(null, null));
+        Assert.Null(Cache.GetMaster<KaijuMaster>("kaiju_master"));
+        Cache.LoadMaster<KaijuMaster>("kaiju_master", null);
+        Assert.True(EngineLoop.RunUntil(() => Cache.IsPrepared("kaiju_master"), 600));
+        Assert.Equal("2", File.ReadAllText(file + ".rev").Trim());
+    }
+}

@@ -1,0 +1,98 @@
+using System;
+using System.IO;
+using System.Reflection;
+using GameServerStub;
+using Ixvorio.GProject.Client.Messages;
+using UnityEngine;
+using Xunit;
+
+// The engine's frame loop, PlayerPrefs and Cache are process-wide: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// A fresh game world for one test: an empty data folder, a cleared frame loop and the server stand-in
+/// in-process, with Config.parameter's hosts pointed at it.
+/// </summary>
+public abstract class GameFixture : IDisposable
+{
+    protected readonly GameServer Server;
+
+    protected GameFixture()
+    {
+        string data = Path.Combine(Path.GetTempPath(), "gproj-test-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(data);
+        Environment.SetEnvironmentVariable("GPROJ_DATA", data);
+        EngineLoop.Clear();
+        Server = new GameServer(0);
+        Server.Start();
+        foreach (string host in new[] { "ApiHost", "OGBApiHost", "CdnHost" }) Config.parameter[host] = Server.BaseUrl;
+        // Cache is static: a new world starts with nothing cached and the version list not yet checked.
+        Directory.CreateDirectory(Path.Combine(Application.temporaryCachePath, "tables"));
+        Cache.DeleteAllCache();
+        Cache.ResetLoading();
+        typeof(Cache).GetField("LastDownloadMastersMasterLoaded", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+    }
+
+    public void Dispose()
+    {
+        EngineLoop.Clear();
+        Server.Stop();
+    }
+
+    /// <summary>A GameApi as SceneManager makes it, wired into Cache.</summary>
+    protected static GameApi NewGameApi()
+    {
+        var go = new GameObject("sceneManager");
+        GameApi api = go.AddComponent<GameApi>();
+        api.Init(Config.parameter);
+        Cache.GameApi = api;
+        Cache.LocalFileDeserializer = go.AddComponent<LocalFileDeserializer>();
+        return api;
+    }
+
+    /// <summary>Runs a coroutine of the game's on a host object until it ends.</summary>
+    protected static void RunCoroutine(System.Collections.IEnumerator routine, int maxFrames = 600)
+    {
+        bool done = false;
+        new GameObject("host").AddComponent<CoroutineHost>().StartCoroutine(Then(routine, () => done = true));
+        Assert.True(EngineLoop.RunUntil(() => done, maxFrames), "coroutine did not end");
+    }
+
+    static System.Collections.IEnumerator Then(System.Collections.IEnumerator routine, Action after)
+    {
+        yield return routine;
+        after();
+    }
+
+    class CoroutineHost : MonoBehaviour { }
+
+    /// <summary>Runs frames until the call answers; fails on the error callback.</summary>
+    protected static T Answer<T>(Action<Action<T>, Action<ErrorResult>> call)
+    {
+        object answer = null;
+        bool done = false;
+        call(x => { answer = x; done = true; }, e => { answer = e; done = true; });
+        Assert.True(EngineLoop.RunUntil(() => done, 600), "no answer");
+        if (answer is ErrorResult e) Assert.Fail("error: " + e.ErrorMessage);
+        return (T)answer;
+    }
+
+    /// <summary>Runs frames until the call fails and returns the error.</summary>
+    protected static ErrorResult Refusal<T>(Action<Action<T>, Action<ErrorResult>> call)
+    {
+        ErrorResult error = null;
+        bool done = false;
+        call(x => done = true, e => { error = e; done = true; });
+        Assert.True(EngineLoop.RunUntil(() => done, 600), "no answer");
+        Assert.NotNull(error);
+        return error;
+    }
+
+    /// <summary>Registers the device as Login.cs does and logs in with its auth code.</summary>
+    protected static Ixvorio.GProject.Client.Models.User LogIn(GameApi api)
+    {
+        RegisterResult reg = Answer<RegisterResult>((ok, ng) => api.RegisterDevice("tester", ok, ng));
+        PlayerPrefs.SetString("DeviceId", "" + reg.DeviceId);
+        return Answer<Ixvorio.GProject.Client.Models.User>((ok, ng) => api.Login(Device.DeviceId, Device.AuthCode, ok, ng));
+    }
+}
