@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -127,6 +128,29 @@ public class AchievementData : MonoBehaviour{
 
 
 
+
+	/// <summary>
+	/// Fills a PvP achievement row one frame after it was placed in its grid: title, id and the
+	/// reward items of its reward group as sprites with their counts (an item without an image
+	/// shows its group's). The row's prefab tells claimed from claimable, so the buttons stay as
+	/// the prefab has them.
+	/// </summary>
+	public IEnumerator KianHajimennTest(AchievementPvpMaster master, RewardItemMaster[] rewardItems, Dictionary<long, RewardGroupMaster> rewardGroups){
+		yield return null;
+		Set(master, 0, null, 2);
+		var items = rewardItems.Where(x => x.RewardGroupMasterId == master.RewardGroupMasterId).Take(itemImageWindow.Count).ToList();
+		RewardGroupMaster group;
+		rewardGroups.TryGetValue(master.RewardGroupMasterId, out group);
+		getItemNum = items.Count;
+		foreach (int no in Enumerable.Range(0, items.Count)) {
+			itemSprite[no].spriteName = string.IsNullOrEmpty(items[no].ImageName) && group != null ? group.ImageName : items[no].ImageName;
+			itemSprite[no].gameObject.SetActive(true);
+			foreach(var window in itemImageWindow[no]){
+				window.SetActive(true);
+			}
+			itemNumLabel[no].text = string.Format ("×{0}" , items[no].ItemNum);
+		}
+	}
 
 	public void SetItemIcon(List<RewardItemMaster> itemMasterList , Scene6_45 sceneScript){
 		foreach (int no in Enumerable.Range(0 , itemMasterList.Count())) {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Ixvorio.GProject.Client.Builder;
 using Ixvorio.GProject.Client.Models;
 using System.Linq;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Ixvorio.GProject.Client.API;
 using Ixvorio.GProject.Client.Models;
 
 /// <summary>

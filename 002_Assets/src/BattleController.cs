@@ -208,7 +208,7 @@ public class BattleController : MonoBehaviour
         var sounds =
             (from mat in clearAnim.MissionClearBGRoot.TableMaterial
                 where (mat != null)
-                select new ri<Material, string>(mat, mat.name.Remove(mat.name.Length - 4))).ToArray()
+                select new { mat, name = mat.name.Remove(mat.name.Length - 4) }).ToArray()
             .ToLookup(x => x.name)
             .ToDictionary(x => x.Key, x => x.ToArray());
         var nameList = sounds.Keys;
@@ -591,7 +591,7 @@ public class BattleController : MonoBehaviour
     private IEnumerator CreateCommonDamageEffect(GameObject effectPrefab, Transform currentTargetTransform, float delay)
     {
         yield return new WaitForSeconds(delay);
-        BattleShaker.instance.StartOnAttack();
+        BattleShaker.instance.StartOnAttack(currentTargetMonster.DamageIsCritical);
 
         var effect = (GameObject) Instantiate(effectPrefab);
         var effectTransform = effect.transform;
@@ -1122,29 +1122,27 @@ public class BattleController : MonoBehaviour
                     break;
                 case "confirm mission under st":
                     DialogManager.ShowCommonDialogOneButton(
-                        name: "スタミナ不足",
-                        content: "スタミナが足りませんでした。ミッショントップに戻ります。",
-                        decideAction: () =>
+                        title: "スタミナ不足",
+                        body: "スタミナが足りませんでした。ミッショントップに戻ります。",
+                        onOk: () =>
                         {
                             SceneManager.sceneController.SetNextScene("2");
-                        },
-                        isImmediate: true
+                        }
                     );
                     break;
                 default:
                     DialogManager.ShowCommonDialog(
-                        name: "確認",
-                        content: "通信に失敗しました。再度通信しますか？",
-                        decideAction: () =>
+                        title: "確認",
+                        body: "通信に失敗しました。再度通信しますか？",
+                        onOk: () =>
                         {
                             loadObjForInit.SetActive(true);
                             CallConfirmMission();
                         },
-                        cancelAction: () =>
+                        onCancel: () =>
                         {
                             SceneManager.sceneController.SetNextScene("2");
-                        },
-                        isImmediate: true
+                        }
                     );
                     break;
             }
@@ -1165,24 +1163,22 @@ public class BattleController : MonoBehaviour
             {
                 case "confirm pvp under pvp_st":
                     DialogManager.ShowCommonDialogOneButton(
-                        name: "BP不足",
-                        content: "BPが足りませんでした。ミッショントップに戻ります。",
-                        decideAction: () => { SceneManager.sceneController.SetNextScene("2"); },
-                        isImmediate: true
+                        title: "BP不足",
+                        body: "BPが足りませんでした。ミッショントップに戻ります。",
+                        onOk: () => { SceneManager.sceneController.SetNextScene("2"); }
                     );
                     break;
                 default:
                     loadObjForInit.SetActive(false);
                     DialogManager.ShowCommonDialog(
-                        name: "確認",
-                        content: "通信に失敗しました。再度通信しますか？",
-                        decideAction: () =>
+                        title: "確認",
+                        body: "通信に失敗しました。再度通信しますか？",
+                        onOk: () =>
                         {
                             loadObjForInit.SetActive(true);
                             CallConfirmPvp();
                         },
-                        cancelAction: () => { SceneManager.sceneController.SetNextScene("2"); },
-                        isImmediate: true
+                        onCancel: () => { SceneManager.sceneController.SetNextScene("2"); }
                     );
                     break;
             }
@@ -1654,17 +1650,16 @@ public class BattleController : MonoBehaviour
                     "================================CallEndMissionAPI2:error=" + error.ErrorMessage);
                 SceneManager.sceneController.AllDisableLoading();
                 DialogManager.ShowCommonDialog(
-                    name: "確認",
-                    content: "通信に失敗しました。再度通信しますか？",
-                    decideAction: () =>
+                    title: "確認",
+                    body: "通信に失敗しました。再度通信しますか？",
+                    onOk: () =>
                     {
                         SceneManager.sceneController.EnableLoading(0x12F, 0, true);
                         // This retry reuses the original nonce instead of drawing a new one, so
                         // every resend of the same mission result is sent with the same value.
                         CallEndMissionApi(info, nonce);
                     },
-                    cancelAction: () => { SceneManager.sceneController.SetNextScene("2"); },
-                    isImmediate: true
+                    onCancel: () => { SceneManager.sceneController.SetNextScene("2"); }
                 );
         });
     }
@@ -1686,19 +1681,18 @@ public class BattleController : MonoBehaviour
                 "================================CallEndMissionAPI2:error=" + error.ErrorMessage);
             SceneManager.sceneController.AllDisableLoading();
             DialogManager.ShowCommonDialog(
-                name: "確認",
-                content: "通信に失敗しました。再度通信しますか？",
-                decideAction: () =>
+                title: "確認",
+                body: "通信に失敗しました。再度通信しますか？",
+                onOk: () =>
                 {
                     SceneManager.sceneController.EnableLoading(0x12F, 0, true);
                     CallEndPvpApi(info);
                 },
-                cancelAction: () =>
+                onCancel: () =>
                 {
                     SceneManager.sceneController.SetNextScene("2");
                     isPvpMode = false;
-                },
-                isImmediate: true
+                }
             );
         });
     }
@@ -1807,7 +1801,7 @@ public class BattleController : MonoBehaviour
     {
         SetPause();
 
-        DialogManager.CloseAllDialog(isImmediate: false, forceClose: false);
+        DialogManager.CloseAllDialog();
         if (BattleTutorialController.CheckTutrialEnable())
         {
             DialogManager.ShowDialogAtName(continueDialogForTutrial.DialogName);
@@ -1887,25 +1881,25 @@ public class BattleController : MonoBehaviour
     {
         SetPause();
 
-        DialogManager.ShowDialogAtName(pauseDialog.DialogName, isImmediate: true);
+        DialogManager.ShowDialogAtName(pauseDialog.DialogName);
     }
 
     public void ShowOptionDialog()
     {
-        DialogManager.ShowDialogAtName(optionDialog.DialogName, isImmediate: true);
+        DialogManager.ShowDialogAtName(optionDialog.DialogName);
     }
 
     public void ClosePauseDialog()
     {
         ReleasePause();
-        DialogManager.CloseAllDialog(isImmediate: true, forceClose: false);
+        DialogManager.CloseAllDialog();
     }
 
     public void CancelRetire()
     {
         if (fromContinue)
         {
-            DialogManager.CloseAllDialog(isImmediate: false, forceClose: false);
+            DialogManager.CloseAllDialog();
             fromContinue = false;
             ShowContinueConf();
         }
@@ -1919,8 +1913,8 @@ public class BattleController : MonoBehaviour
     {
         SetPause();
 
-        DialogManager.CloseAllDialog(isImmediate: false, forceClose: false);
-        DialogManager.ShowDialogAtName(retireDialog.DialogName, isImmediate: true);
+        DialogManager.CloseAllDialog();
+        DialogManager.ShowDialogAtName(retireDialog.DialogName);
     }
 
     public void Retire()
@@ -2077,29 +2071,26 @@ public class BattleController : MonoBehaviour
             else
             {
                 DialogManager.ShowCommonDialogOneButton(
-                    name: "Gオパールが足りません",
-                    content: "コンティニューするには、Gオパールが足りません。",
-                    decideAction: () =>
+                    title: "Gオパールが足りません",
+                    body: "コンティニューするには、Gオパールが足りません。",
+                    onOk: () =>
                     {
                         StartCoroutine(OpenAgeDialog());
-                    },
-                    cancelAction: null,
-                    isImmediate: true
+                    }
                 );
             }
         }, error => {
             DialogManager.ShowCommonDialog(
-                name: "確認",
-                content: "通信に失敗しました。再度通信しますか？",
-                decideAction: () =>
+                title: "確認",
+                body: "通信に失敗しました。再度通信しますか？",
+                onOk: () =>
                 {
                     CheckCanContinue();
                 },
-                cancelAction: () => {
+                onCancel: () => {
                     SceneManager.sceneController.SetNextScene("2");
                     ReleasePause();
-                },
-                isImmediate: true
+                }
             );
         });
     }
@@ -2126,24 +2117,20 @@ public class BattleController : MonoBehaviour
                 if (error.ErrorMessage.Equals("mission continue under gold_point"))
                 {
                     DialogManager.ShowCommonDialogOneButton(
-                        name: "Gオパールが足りません",
-                        content: "Gオパールが足りません。",
-                        decideAction: () =>
+                        title: "Gオパールが足りません",
+                        body: "Gオパールが足りません。",
+                        onOk: () =>
                         {
                             StartCoroutine(OpenAgeDialog());
-                        },
-                        cancelAction: null,
-                        isImmediate: true
+                        }
                     );
                 }
                 else if (error.ErrorMessage == "mission continue error")
                 {
                     DialogManager.ShowCommonDialogOneButton(
-                        name: "ERROR",
-                        content: "不正な値が検出されました。\nミッショントップへ戻ります。",
-                        decideAction: () => { SceneManager.sceneController.SetNextScene("2"); },
-                        cancelAction: null,
-                        isImmediate: true
+                        title: "ERROR",
+                        body: "不正な値が検出されました。\nミッショントップへ戻ります。",
+                        onOk: () => { SceneManager.sceneController.SetNextScene("2"); }
                     );
 
                     ReleasePause();
@@ -2151,15 +2138,14 @@ public class BattleController : MonoBehaviour
                 else
                 {
                     DialogManager.ShowCommonDialog(
-                        name: "確認",
-                        content: "通信に失敗しました。再度通信しますか？",
-                        decideAction: () => { CallContinueMission(waveNum, continueData); },
-                        cancelAction: () =>
+                        title: "確認",
+                        body: "通信に失敗しました。再度通信しますか？",
+                        onOk: () => { CallContinueMission(waveNum, continueData); },
+                        onCancel: () =>
                         {
                             SceneManager.sceneController.SetNextScene("2");
                             ReleasePause();
-                        },
-                        isImmediate: true
+                        }
                     );
                 }
             }, true);
@@ -2215,18 +2201,17 @@ public class BattleController : MonoBehaviour
         if (!CheckDate(year, month, day))
         {
             DialogManager.ShowCommonDialogOneButton(
-                name: "年齢確認",
-                content: "存在しない日付です。",
-                decideAction: () => { StartCoroutine(OpenAgeDialog()); },
-                isImmediate: true
+                title: "年齢確認",
+                body: "存在しない日付です。",
+                onOk: () => { StartCoroutine(OpenAgeDialog()); }
             );
             return;
         }
         int age = GetAgeFromBirthday(year, month, day);
         DialogManager.ShowCommonDialog(
-            name: "年齢確認",
-            content: string.Format("{0}/{1}/{2}     {3}歳\n\nでよろしいでしょうか？", year, month, day, age),
-            decideAction: () =>
+            title: "年齢確認",
+            body: string.Format("{0}/{1}/{2}     {3}歳\n\nでよろしいでしょうか？", year, month, day, age),
+            onOk: () =>
             {
                 SceneManager.sceneController.EnableLoading(9514, 2, true);
                 // The birthday is packed as a yyyymmdd integer. For example, 2001, 4, 9 becomes
@@ -2245,8 +2230,7 @@ public class BattleController : MonoBehaviour
                     DialogManager.ShowCommonDialogWithConnectionErrorTemplate(() => { StartCoroutine(OpenAgeDialog()); });
                 });
             },
-            cancelAction: () => { StartCoroutine(OpenAgeDialog()); },
-            isImmediate: true
+            onCancel: () => { StartCoroutine(OpenAgeDialog()); }
         );
     }
 

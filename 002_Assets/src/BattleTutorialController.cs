@@ -1,5 +1,4 @@
 using Ixvorio.GProject.Client.Models;
-using Ixvorio.OnlineGameBase.Client;
 using UnityEngine;
 
 public class BattleTutorialController : MonoBehaviour

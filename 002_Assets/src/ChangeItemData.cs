@@ -1,8 +1,6 @@
 using UnityEngine;
 using Ixvorio.GProject.Client;
-using Ixvorio.GProject.Client.Apis;
 using Ixvorio.GProject.Client.Models;
-using Ixvorio.GProject.Data;
 
 /// <summary>
 /// Shows one item's icon and a zero-padded count; the count label keeps at least three digits, so 7

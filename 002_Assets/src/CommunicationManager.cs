@@ -6,8 +6,6 @@ using System.Linq;
 
 using Newtonsoft.Json.Linq;
 
-using Ixvorio.OnlineGameBase.Api;
-using Ixvorio.OnlineGameBase.Api.Client;
 using Ixvorio.GProject.Client;
 using Ixvorio.GProject.Client.Models;
 using Ixvorio.GProject.Client.Messages;

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Ixvorio.GProject.Client.Models;
-using Ixvorio.GProject.Client.Api;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using UnityEngine;

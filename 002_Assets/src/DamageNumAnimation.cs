@@ -1,5 +1,4 @@
 using UnityEngine;
-using Godzilla;
 
 /// <summary>
 /// Shows one floating damage popup: optional critical and guard marks, then the digits appearing

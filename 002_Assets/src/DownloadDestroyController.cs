@@ -1,5 +1,4 @@
 using UnityEngine;
-using Godzilla;
 using Ixvorio.GProject.Client;
 using Ixvorio.GProject.Client.Messages;
 using Ixvorio.GProject.Client.Models;
@@ -57,7 +56,7 @@ public class DownloadDestroyController : MonoBehaviour
     public void Update()
     {
         //ゲームオーバーにならなければ何度でも
-        if (feverController.CheckFeverStatus() != FeverModeController.GameOption.GameOver && !isOnResetting && isStarted)
+        if (feverController.CheckFeverStatus() != -1 && !isOnResetting && isStarted)
         {
             numDestroyWin++;
 

@@ -3,6 +3,8 @@ using UnityEngine;
 public class DrawKaijuStatus : MonoBehaviour
 {
 	private UILabel statusLabel;
+	// The color codes of Set.
+	public enum DRAWBAR_COLOR { RED, BLUE, GREEN }
 
 	// Use this for initialization
 	public void Start()

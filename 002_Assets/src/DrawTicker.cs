@@ -1,5 +1,4 @@
 using UnityEngine;
-using Ixvorio.GProject.Client.Internal;
 using Ixvorio.GProject.Client.Messages;
 using System;
 using Ixvorio.OnlineGameBase.Client.ClientModels;

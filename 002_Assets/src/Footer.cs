@@ -215,13 +215,13 @@ public class Footer : MonoBehaviour {
 	}
 
 	public void MoveHiddenObj() {
-		Debug.Log("@@@@@@@@@@@@@@@@@@@ footer move hidden :" + inMove);
+		UnityEngine.Debug.Log("@@@@@@@@@@@@@@@@@@@ footer move hidden :" + inMove);
 		// inMove blocks a second shift until MoveOther or FinishBackButton clears it. Otherwise
 		// the objects would drift by more than 1000.
 		if ( inMove ) return ;
 		inMove = true;
 
-		Debug.Log("@@@@@@@@@@@@@@@@@@@ footer move hidden 2 :" + otherMove.tweenGroup);
+		UnityEngine.Debug.Log("@@@@@@@@@@@@@@@@@@@ footer move hidden 2 :" + otherMove.tweenGroup);
 
 		if ( otherMove.tweenGroup == 1 ) {
 			foreach( GameObject obj in hiddenObj ){

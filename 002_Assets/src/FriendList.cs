@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using Ixvorio.OnlineGameBase.Client;
 using Ixvorio.GProject.Client.Messages;
 using Ixvorio.GProject.Client.Models;
 

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Ixvorio.OnlineGameBase.Client;
 using Ixvorio.GProject.Client.Messages;
 using Ixvorio.GProject.Client.Models;
 

@@ -1,10 +1,5 @@
 using UnityEngine;
-using Ixvorio.Godzilla.panda;
-using Ixvorio.OnlineGameBase.Client.Core.Core.Models;
-using Ixvorio.OnlineGameBase.Client.Core.Models;
 using Ixvorio.GProject.Client.Models.Gacha;
-using Ixvorio.GProject.Client.Consts.Gacha;
-using Ixvorio.GProject.Client.Controllers.Gacha;
 using System.Linq;
 using System.Collections.Generic;
 using System.Collections;

@@ -21,4 +21,10 @@ public static class GameObjectExtensions{
 			.Where(c=>c != self.transform)
 				.Select(c=>c.gameObject).ToArray();
 	}
+	/// <summary>Gives every descendant, inactive ones too, self's layer.</summary>
+	public static void SetLayerDeeper(this GameObject self){
+		foreach(Transform child in self.GetComponentsInChildren<Transform>(true)){
+			child.gameObject.layer = self.layer;
+		}
+	}
 }

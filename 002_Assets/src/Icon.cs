@@ -166,7 +166,7 @@ public class Icon : MonoBehaviour
 	/// The draw order is background, then loading, then main, then frame on top, with offsets 0, 1,
 	/// 2 and 4 from the base depth.
 	/// </summary>
-	public void SetDepth(int depth)
+	public virtual void SetDepth(int depth)
 	{
 		if (this.BackGround != null)
 		{

@@ -2,8 +2,6 @@ using UnityEngine;
 using Newtonsoft.Json;
 using Ixvorio.GProject.Client.Models;
 using Ixvorio.GProject.Client.Messages;
-using Ixvorio.OnlineGameBase.Client.Messages;
-using Ixvorio.OnlineGameBase.Client.Objects;
 
 /// <summary>
 /// 種別 API

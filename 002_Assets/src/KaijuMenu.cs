@@ -1,6 +1,5 @@
 using UnityEngine;
 using Ixvorio.GProject.Client;
-using World;
 using Ixvorio.GProject.Client.Models;
 
 public class KaijuMenu : MonoBehaviour

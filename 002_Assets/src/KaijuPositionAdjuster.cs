@@ -8,6 +8,9 @@ public class KaijuPositionAdjuster : MonoBehaviour
     private GameObject awakenAura;
 	private bool isPositionAdjusted = false;
 	private bool isLocal = false;
+	// Indexes into the sprite's TableMaterial: parts drawn with the grey shader and with the attack outline shader.
+	public int[] MadoGrayRendererIdx;
+	public int[] MadoAttackViewRendererIdx;
 	
 	public GameObject SSObject {
 		set {

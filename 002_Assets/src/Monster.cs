@@ -243,6 +243,7 @@ public abstract class Monster : MonoBehaviour
     }
     public bool DamageIsCritical
     {
+        get { return damageIsCritical; }
         set { damageIsCritical = value; }
     }
     public DamageNumAnimation DamageNum
@@ -861,7 +862,7 @@ public abstract class Monster : MonoBehaviour
         bool goodOrGreat = false;
         // Returns 0 unless at least one release result is above BAD and DEFAULT. An empty array
         // therefore also gives 0.
-        foreach (var g in from g in releaseGoodness where g != Grader2AttackBtn.GOOD_NESS.BAD && g != Grader2AttackBtn.GOOD_NESS.DEFAULT select g)
+        foreach (var g in from g in releaseGoodness where g != Grader2AttackBtn.GOOD_NESS.MISS && g != Grader2AttackBtn.GOOD_NESS.DEFAULT select g)
         {
             goodOrGreat = true;
         }

@@ -735,7 +735,7 @@ public class MonsterController : MonoBehaviour
 	public float CheckAvoidPenalty(Grader2AttackBtn.GOOD_NESS catchGoodness, Grader2AttackBtn.GOOD_NESS releaseGoodness)
 	{
 		//リリース G が GOOD だったらそもそも回避発生しない
-		if (releaseGoodness == Grader2AttackBtn.GOOD_NESS.GOOD) return 1.0f;
+		if (releaseGoodness == Grader2AttackBtn.GOOD_NESS.NICE) return 1.0f;
 
 		switch (catchGoodness)
 		{
@@ -1349,10 +1349,8 @@ public class MonsterController : MonoBehaviour
 			GameObject obj = rr.asset as GameObject;
 			GameObject SSObj = Instantiate(obj, Vector3.zero, Quaternion.identity) as GameObject;
 			long gwaveId = kaijuMasters[kaijuMasterId].KaijuGwaveMasterId;
-			// FirstOrDefault gives null if no gwave row matches, and reading .Size would then
-			// throw.
-			long gwave = SceneManager.sceneManager.CacheMaster.kGwaveMasters.list.Where(x => x.KaijuGwaveMasterId ==
-				 gwaveId).FirstOrDefault().Size;
+			// The size code is the kaiju master's, as in Scene2_2 and DrawSSKaiju.
+			long gwave = kaijuMasters[kaijuMasterId].Size;
 			/*怪獣の大きさ調整*/
 			SetKaijuScale(SSObj, (int)gwave);
 			SSObj.layer = LayerMask.NameToLayer("Kaiju");
@@ -1393,7 +1391,7 @@ public class MonsterController : MonoBehaviour
 
 			// The texture download runs as its own coroutine. This loop does not wait for it, so
 			// the sprites can appear before their textures arrive.
-			SceneManager.sceneManager.CacheMaster.GetDownloadList2MasterDictionary(res => StartCoroutine(WaitCreate(SSObj, res)));
+			SceneManager.ComManager.GetDownLoadList(res => StartCoroutine(WaitCreate(SSObj, res)));
 		}
 	}
 

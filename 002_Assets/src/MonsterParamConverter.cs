@@ -84,19 +84,19 @@ public partial class MonsterParamConverter : MonoBehaviour
 
 		long elementNum = mstId / 10;
 		elementNum %= 10;
-		// The tens digit is the element; 6 to 9 map to ALL.
-		monster.Element = elementNum <= 5 ? (Monster.ELEMENT)elementNum : Monster.ELEMENT.ALL;
+		// The tens digit is the element; 6 to 9 map to OTHER.
+		monster.Element = elementNum <= 5 ? (Monster.ELEMENT)elementNum : Monster.ELEMENT.OTHER;
 		// This overwrites CharacrterId set from CharacterMasterId above with the id without its
 		// last two digits.
 		monster.CharacrterId = mstId / 10 / 10;
 
 		int grawtype = CheckGrawType(kaijuMaster.AttributeId);
-		// Growth type values 4 and up fall back to C.
-		monster.GrawType = grawtype < 4 ? (Monster.GRAW_TYPE)grawtype : Monster.GRAW_TYPE.C;
+		// Growth type values 4 and up fall back to OTHER.
+		monster.GrawType = grawtype < 4 ? (Monster.GRAW_TYPE)grawtype : Monster.GRAW_TYPE.OTHER;
 		return monster;
 	}
 
-	public Monster ConvertMonsterParam(int level, KaijuMaster kaijuMaster, List<KaijuLevelMaster> levelMasterList, bool isPlayer)
+	public Monster ConvertMonsterParam(int level, KaijuMaster kaijuMaster, List<KaijuLevelMaster> levelMasterList, bool isPlayer = false)
 	{
 
 		// SetUp runs again so the monster components exist even if this is called before Awake.
@@ -174,6 +174,62 @@ public partial class MonsterParamConverter : MonoBehaviour
 		var patterns = ExploreCoreBonusPattern(coreTypes, coreBonusMasters);
 		plMonster = CalcCorePatternBonus(plMonster, patterns);
 		return plMonster;
+	}
+
+	/// <summary>
+	/// Applies the bonuses of the equipped cores. A param is a percentage on a +100 baseline (115 is
+	/// +15%, null is none); the cores' percentages add up, as SearchData.GetPlusRatePowerCore shows
+	/// them, and scale HP, attack, defence, speed, critical and avoid. The skill param sets
+	/// SkillBonusMul, 1 without one. The G-wave param has no battle stat to act on.
+	/// </summary>
+	private PlayerMonster CalcCoreBonus(PlayerMonster monster, PowerCoreMaster[] masters)
+	{
+		int[] sum = new int[7];
+		foreach (var m in masters)
+		{
+			if (m == null) continue;
+			AddCoreParams(sum, m.HpParam, m.AttackParam, m.DefenseParam, m.SpeedParam, m.CriticalParam, m.AvoidParam, m.SkillParam);
+		}
+		monster.SkillBonusMul = 1f;
+		return ApplyCoreBonus(monster, sum);
+	}
+
+	/// <summary>
+	/// Applies the bonuses of the patterns the cores form, on top of the core bonuses.
+	/// </summary>
+	private PlayerMonster CalcCorePatternBonus(PlayerMonster monster, PowerCoreBonusPatternMaster[] patterns)
+	{
+		int[] sum = new int[7];
+		if (patterns != null)
+		{
+			foreach (var p in patterns)
+			{
+				AddCoreParams(sum, p.HpParam, p.AttackParam, p.DefenseParam, p.SpeedParam, p.CriticalParam, p.AvoidParam, p.SkillParam);
+			}
+		}
+		return ApplyCoreBonus(monster, sum);
+	}
+
+	private static void AddCoreParams(int[] sum, params int?[] param)
+	{
+		for (int i = 0; i < sum.Length; i++)
+		{
+			if (param[i].HasValue) sum[i] += param[i].Value - 100;
+		}
+	}
+
+	private static PlayerMonster ApplyCoreBonus(PlayerMonster monster, int[] sum)
+	{
+		monster.MaxHealthParam += monster.MaxHealthParam * sum[0] / 100;
+		monster.CurrentHealthParam = monster.MaxHealthParam;
+		monster.CalcCurrentHealthPercent();
+		monster.AttackParam += monster.AttackParam * sum[1] / 100;
+		monster.DefenceParam += monster.DefenceParam * sum[2] / 100;
+		monster.SpeedParam += monster.SpeedParam * sum[3] / 100;
+		monster.CriticalParam += monster.CriticalParam * sum[4] / 100;
+		monster.AvoidParam += monster.AvoidParam * sum[5] / 100;
+		monster.SkillBonusMul += sum[6] / 100f;
+		return monster;
 	}
 
 	private long?[] SelectCoreTypesById(long?[] coreMasterIds, PowerCoreMaster[] masters)

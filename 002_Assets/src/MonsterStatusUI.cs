@@ -1,5 +1,4 @@
 using UnityEngine;
-using pvp;
 
 /// <summary>
 /// Status marker that follows one monster's local X/Y each frame; Z is left as set in the scene.

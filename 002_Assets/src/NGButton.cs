@@ -1,10 +1,5 @@
 using UnityEngine;
-using UI;
-using UI.Basic;
-using Master;
-using User;
 using Ixvorio.GProject.Client;
-using Ixvorio.GProject.Client.API;
 
 public class NGButton : MonoBehaviour
 {

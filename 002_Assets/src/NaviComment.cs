@@ -298,18 +298,21 @@ public class NaviComment : MonoBehaviour
 						yield return StartCoroutine (missionService.GetAllMissions ());
 
 						AllMissionList missions = missionService.MissionsData;
+						SceneManager.sceneManager.Comon.LoadMaster<PointNaviMaster>("point_navi_master");
+						SceneManager.sceneManager.Comon.LoadMaster<PointNaviCommentMaster>("point_navi_comment_master");
+						while (!Cache.IsPrepared("point_navi_master", "point_navi_comment_master") && !Cache.HasError) yield return null;
 
-						var userMissions = missions.UserMissions.Where (x => x.PointMasterId == pointMasterId);
+						var userMissions = missions.UserMissionList.Where (x => x.PointMasterId == pointMasterId);
 
 						if (userMissions != null) {
-								Ixvorio.GProject.Client.Models.PointNaviMaster[] pointNaviMasters = missions.PointNaviMasters;
+								Ixvorio.GProject.Client.Models.PointNaviMaster[] pointNaviMasters = Cache.GetMaster<PointNaviMaster>("point_navi_master") ?? new PointNaviMaster[0];
 
 								Ixvorio.GProject.Client.Models.PointNaviMaster pointNaviMaster = 
 										pointNaviMasters.Where (x => x.PointMasterId == pointMasterId && x.Position == position)
 										.FirstOrDefault ();
 
 								if (pointNaviMaster != null) {
-										Ixvorio.GProject.Client.Models.PointNaviCommentMaster[] PointNaviCommentMasters = missions.PointNaviCommentMasters;
+										Ixvorio.GProject.Client.Models.PointNaviCommentMaster[] PointNaviCommentMasters = Cache.GetMaster<PointNaviCommentMaster>("point_navi_comment_master") ?? new PointNaviCommentMaster[0];
 
 										var pointList = PointNaviCommentMasters.Where (x => x.PointNaviMasterId == pointNaviMaster.PointNaviMasterId);
 
@@ -327,16 +330,16 @@ public class NaviComment : MonoBehaviour
 										naviIdx = 0;
 										foreach(var point in pointList){
 											if (point != null) {
-												Debug.Log ("@@@@@@@@@@@@@@@@@@@@@@@@@@@ navi comment 3 : " + point.ChangeWindow);
-												Debug.Log ("@@@@@@@@@@@@@@@@@@@@@@@@@@@ navi comment 4 : " + point.Comment);
-												naviData [naviIdx].Set (point.Comment, GetImageName ((int?)point.CharacterId), point.ChangeWindow);
+												Debug.Log ("@@@@@@@@@@@@@@@@@@@@@@@@@@@ navi comment 3 : " + pointNaviMaster.DisplayType);
+												Debug.Log ("@@@@@@@@@@@@@@@@@@@@@@@@@@@ navi comment 4 : " + point.PointNaviComment);
+												naviData [naviIdx].Set (point.PointNaviComment, GetImageName ((int?)pointNaviMaster.NaviCharaId), pointNaviMaster.DisplayType);
 												naviIdx++;
 												// The check runs after the increment, so when the
 												// slots fill up the loop stops before chara_id is
 												// updated.
 												if (naviIdx >= naviData.Length)
 														break;
-												chara_id = (int)point.CharacterId;
+												chara_id = pointNaviMaster.NaviCharaId;
 											} else {
 												if (naviIdx >= 3)
 														break;

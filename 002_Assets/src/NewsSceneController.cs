@@ -1,13 +1,8 @@
-using Common;
-using GameConstData;
-using Ixvorio.Core.Util;
 using Ixvorio.GProject.Client;
 using Ixvorio.GProject.Client.Messages;
 using Ixvorio.GProject.Client.Models;
 using Ixvorio.GProject.Client.Models.Gacha;
-using Ixvorio.OnlineGameBase.Client;
 using Ixvorio.OnlineGameBase.Client.ClientModels;
-using SkillCalc;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Ixvorio.GProject.Client.Models;
-using pvp;
 
 public class NonPlayerMonster : Monster {
 

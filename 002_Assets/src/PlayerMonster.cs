@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Ixvorio.GProject.Client.Models;
 using Ixvorio.GProject.Client.Messages;
 using Ixvorio.GProject.Client;
-using pvp;
 
 public class PlayerMonster : Monster {
 

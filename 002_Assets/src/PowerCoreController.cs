@@ -4,7 +4,6 @@ using System.Linq;
 using Ixvorio.GProject.Client.Messages;
 using Ixvorio.GProject.Client.Models;
 using System;
-using Motif.UI;
 
 public class PowerCoreController: MonoBehaviour
 {

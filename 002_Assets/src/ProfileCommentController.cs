@@ -4,12 +4,10 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
-using SCE.TGS.Godzilla.Client;
 
 using Ixvorio.GProject.Client;
 using Ixvorio.GProject.Client.Models;
 using Ixvorio.GProject.Client.Messages;
-using Ixvorio.OnlineGameBase.Client;
 
 
 public class ProfileCommentController : MonoBehaviour

@@ -5,7 +5,6 @@ using System.Linq;
 using UnityEngine;
 using Ixvorio.GProject.Client.Models;
 using Ixvorio.GProject.Client.Messages;
-using Ixvorio.OnlineGameBase.Client;
 
 public class PvpController : MonoBehaviour
 {
@@ -153,7 +152,7 @@ public class PvpController : MonoBehaviour
     private IEnumerator CheckCanGetAchievement()
     {
         // ローディング表示
-        SceneManager.sceneController.EnableLoading(sceneNumber: 5891);
+        SceneManager.sceneController.EnableLoading(5891);
 
         // 現在受け取りできる達成報酬（Idリスト）の取得完了を待機
         while (canGetList == null || canGetDayList == null || canGetEventList == null)
@@ -162,7 +161,7 @@ public class PvpController : MonoBehaviour
         }
 
         // ローディング非表示
-        SceneManager.sceneController.DisableLoading(sceneNumber: 5891);
+        SceneManager.sceneController.DisableLoading(5891);
 
         // Loading is checked twice with a frame in between so that a loading screen starting right
         // after the first check is also waited out before the dialog shows.
@@ -331,7 +330,7 @@ public class PvpController : MonoBehaviour
     {
         DialogManager.ShowCommonDialog("対戦相手リスト更新", "Gオパール×5を消費して対戦相手リストを更新しますか?", () =>
             {
-                SceneManager.sceneController.EnableLoading(sceneNumber: 3889);
+                SceneManager.sceneController.EnableLoading(3889);
                 // Cleared before the call so the countdown stops while the paid refresh is
                 // pending.
                 matchingUserList = null;
@@ -341,7 +340,7 @@ public class PvpController : MonoBehaviour
                         matchingUserList = res;
                         CreateEnemyList();
                         header.SetParamWithUpdateUser();
-                        SceneManager.sceneController.DisableLoading(sceneNumber: 3889);
+                        SceneManager.sceneController.DisableLoading(3889);
                         DialogManager.ShowCommonDialogOneButton("対戦相手リスト更新", "リストを更新しました",
                             () => { }, null, true, "はい");
                     },
@@ -816,12 +815,12 @@ public class PvpController : MonoBehaviour
     private void CreateUserMonsterScroll()
     {
         // パーティ作成用スクロールビュー
-        monsterScroll[0].Create(sortedList: null, ukl: userKaijuList.UserKaiju, funcNames: "OnClickKaiju", sceneInfo: partySelectScene, sceneInfo2: null);
+        monsterScroll[0].Create(party: null, data: userKaijuList.UserKaiju, functionName: "OnClickKaiju", sceneScript: partySelectScene, defSceneScript: null);
         StartCoroutine(monsterScroll[0].LoadIcon(userKaijuList.UserKaiju));
         partySelectScene.CreateParty();
 
         // 防衛パーティ作成用スクロールビュー
-        defMonsterScroll[0].Create(sortedList: null, ukl: userKaijuList.UserKaiju, funcNames: "OnClickKaiju", sceneInfo: null, sceneInfo2: defenceSelectScene);
+        defMonsterScroll[0].Create(party: null, data: userKaijuList.UserKaiju, functionName: "OnClickKaiju", sceneScript: null, defSceneScript: defenceSelectScene);
         StartCoroutine(defMonsterScroll[0].LoadIcon(userKaijuList.UserKaiju));
         defenceSelectScene.CreateParty();
 

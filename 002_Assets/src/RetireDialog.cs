@@ -1,5 +1,4 @@
 using UnityEngine;
-using pvp;
 
 /// <summary>
 /// Dialog with empty Start and Update overrides.

@@ -1,6 +1,5 @@
 using Ixvorio.GProject.Client.Messages;
 using Ixvorio.GProject.Client.Models;
-using Ixvorio.GProject.Client.Responses;
 using System;
 using System.Collections;
 using System.Collections.Generic;

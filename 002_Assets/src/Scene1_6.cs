@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Ixvorio.GProject.Client.Models;
 using Ixvorio.GProject.Client.Messages;
-using Ixvorio.Extensions;
 
 public class Scene1_6 : Scene {
 	#region " Field and Properties "

@@ -58,15 +58,13 @@ public class Scene1_7 : Scene {
 				Cache.ResetError();
 				SceneManager.sceneController.AllDisableLoading();
 				DialogManager.ShowCommonDialogOneButton(
-					dialogTitle: "エラー",
-					dialogBodyString: "通信エラーが発生しました。\nトップページに戻ります。",
-					onButtonOk: delegate {
+					title: "エラー",
+					body: "通信エラーが発生しました。\nトップページに戻ります。",
+					onOk: delegate {
 						SceneManager.sceneController.AllDisableLoading();
 						SceneManager.sceneController.SetNextScene("6");
 					},
-					onButtonCancel: null,
-					isExbutton: true,
-					okString: "はい"
+					buttonText: "はい"
 				);
 			}
 			yield return null;
@@ -206,7 +204,7 @@ public class Scene1_7 : Scene {
 	}
 
 	public void SetAwakeData() {
-		SceneManager.sceneController.EnableLoading(2385, loadingTimeMax: 0);
+		SceneManager.sceneController.EnableLoading(2385);
 
 		// An unset key counts as 0, so the hint is queued on every visit until the player ticks
 		// the checkbox in CloseTutorialAwake.
@@ -344,14 +342,12 @@ public class Scene1_7 : Scene {
 			yield return null;
 		}
 		DialogManager.ShowCommonDialogOneButton(
-			dialogTitle: "怪獣選択",
-			dialogBodyString: "覚醒させる怪獣を\n選択してください",
-			onButtonOk: delegate {
+			title: "怪獣選択",
+			body: "覚醒させる怪獣を\n選択してください",
+			onOk: delegate {
 				kaijuSelect.Open();
 			},
-			onButtonCancel: null,
-			isExbutton: true,
-			okString: "OK"
+			buttonText: "OK"
 		);
 	}
 
@@ -417,11 +413,11 @@ public class Scene1_7 : Scene {
 		// Empty material slots become 0 and are then dropped. Only positive ids are sent to the
 		// awake request.
 		long[] idList = {
-			currentPattern.MaterialItemId1 ?? 0,
-			currentPattern.MaterialItemId2 ?? 0,
-			currentPattern.MaterialItemId3 ?? 0,
-			currentPattern.MaterialItemId4 ?? 0,
-			currentPattern.MaterialItemId5 ?? 0
+			currentPattern.MaterialItemId1,
+			currentPattern.MaterialItemId2,
+			currentPattern.MaterialItemId3,
+			currentPattern.MaterialItemId4,
+			currentPattern.MaterialItemId5
 		};
 
 		List<long> arrayList = new List<long>();
@@ -443,15 +439,13 @@ public class Scene1_7 : Scene {
 			}, delegate {
 				SceneManager.sceneController.AllDisableLoading();
 				DialogManager.ShowCommonDialogOneButton(
-					dialogTitle: "エラー",
-					dialogBodyString: "通信エラーが発生しました。\nトップページに戻ります。",
-					onButtonOk: delegate {
+					title: "エラー",
+					body: "通信エラーが発生しました。\nトップページに戻ります。",
+					onOk: delegate {
 						SceneManager.sceneController.AllDisableLoading();
 						SceneManager.sceneController.SetNextScene("6");
 					},
-					onButtonCancel: null,
-					isExbutton: true,
-					okString: "はい"
+					buttonText: "はい"
 				);
 			});
 			UpdateSelectKaiju();

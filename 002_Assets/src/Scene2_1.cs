@@ -1,4 +1,3 @@
-using GodzillaUtil;
 using Ixvorio.GProject.Client.Models;
 using System.Collections;
 using System.Linq;

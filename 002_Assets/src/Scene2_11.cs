@@ -1,8 +1,5 @@
 using UnityEngine;
-using OnlineGame;
 using Ixvorio.GProject.Client.Messages;
-using Ixvorio.GProject.Client.Model;
-using OnlineGame.Protbuf;
 
 //コロシアム一覧画面以外は、このシーン内シーンで使う
 public class Scene2_11 : Scene
@@ -37,7 +34,7 @@ public class Scene2_11 : Scene
             // リスト生成完了以外ではローディングを出す
             if (!pvpController.IsCreateEnemyList)
             {
-                SceneManager.sceneController.EnableLoading(5231, SceneController.Window.ShowType.TOP, false);
+                SceneManager.sceneController.EnableLoading(5231, 0, false);
             }
         }
 	}

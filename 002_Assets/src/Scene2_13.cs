@@ -4,15 +4,10 @@ using System.Collections.Generic;
 using Ixvorio.GProject.Client;
 using Ixvorio.GProject.Client.Models;
 using Ixvorio.GProject.Client.Messages;
-using Ixvorio.OnlineGameBase.Client;
 
-using UniRx;
 
 using System;
 using System.Linq;
-using Strings = StringManager;
-using IconInfo = IconFactory;
-using Godzilla;
 
 
 /****************************************
@@ -497,7 +492,7 @@ public class Scene2_13 : Scene
 				this.detailScript.CurrentCM  = cm ;
 
 				// ステータス取得
-				int[] s = Godzilla.SceneManager.SearchData.GetKaijuStatus (km, levelMaster);
+				int[] s = SceneManager.SearchData.GetKaijuStatus (km, levelMaster);
 
 				// 怪獣ステータス表示
 				statusDraw.SetStatus (uk.Rank, new string[]{ cm.CharacterName, "HP：" + s [0], "攻撃力：" + s [1], "防御力：" + s [2], "素早さ：" + km.Speed }, km.ElementId, uk.AwakeCount > 0);
@@ -510,7 +505,7 @@ public class Scene2_13 : Scene
 					dialogIconObj = null;
 				}
 				//怪獣アイコン表示
-				SceneManager.sceneManager.IconFactory.CreateKaijuIcon (uk, iconParent, 10, IconInfo.KAIJU_ICON_SIZE.MIDDLE, (KaijuIcon2 icon) =>
+				SceneManager.sceneManager.IconFactory.CreateKaijuIcon (uk, iconParent, 10, IconFactory.KAIJU_ICON_SIZE.MIDDLE, (KaijuIcon2 icon) =>
 				{
 					// マジックナンバー
 					dialogIconObj = icon.gameObject;
@@ -840,7 +835,7 @@ public class Scene2_13 : Scene
 		if (0 <= idx && idx < 6) 
 		{
 			// 怪獣アイコンを子に作る
-			SceneManager.sceneManager.IconFactory.CreateKaijuIcon (memberData [idx], this.partyObj [idx], 20, IconInfo.KAIJU_ICON_SIZE.MIDDLE, (KaijuIcon2 icon) =>
+			SceneManager.sceneManager.IconFactory.CreateKaijuIcon (memberData [idx], this.partyObj [idx], 20, IconFactory.KAIJU_ICON_SIZE.MIDDLE, (KaijuIcon2 icon) =>
 			{
 				// マジックナンバー
 
@@ -997,7 +992,7 @@ public class Scene2_13 : Scene
 			KaijuLevelMaster klm = (pvpController.KaijuLevelMasterList.Where (x => x.Level == uk.Level && x.AttributeId == km.AttributeId)).First ();
 
 			// ステータスを設定する
-			int[] s = Godzilla.SceneManager.SearchData.GetKaijuStatus (km, klm);
+			int[] s = SceneManager.SearchData.GetKaijuStatus (km, klm);
 
 			partyStatus.SetHp(idx, s[0]);
 			partyStatus.SetAttack(idx, s[1]);

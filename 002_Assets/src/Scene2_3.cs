@@ -1,4 +1,3 @@
-using GodzillaUtil;
 using Ixvorio.GProject.Client.Models;
 using UnityEngine;
 using System.Collections.Generic;
@@ -124,7 +123,7 @@ public class Scene2_3 : Scene {
                     }
                 });
             }else{
-                bannerController.ResetbannerData();
+                bannerController.ResetbannerData((int)block.BlockMasterId);
             }
         }
 

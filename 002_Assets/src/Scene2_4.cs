@@ -1,13 +1,8 @@
-using Godzilla.Client;
-using Godzilla.Client.Utils;
-using MissionEvent.Common.Models;
-using SelUpdateController;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ixvorio.GProject.Client.Models;
 using Master = Ixvorio.GProject.Client.Models;
-using Ixvorio.OnlineGameBase.Client;
 using UnityEngine;
 
 public class Scene2_4 : MonoBehaviour

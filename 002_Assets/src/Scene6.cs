@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System;
 using Assets.Scripts.lib;
-using Ixvorio.GProject.Client.Api;
 
 /// <summary>
 /// Title screen. It handles login, version display, sound settings and cache clearing, and routes

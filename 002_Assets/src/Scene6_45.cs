@@ -167,6 +167,66 @@ public partial class Scene6_45 : Scene {
         SceneManager.sceneController.DisableLoading(3612);
     }
 
+    /// <summary>
+    /// Builds one row per achievement in SortId order, in the grid of its tab (tab type 1 to 3 is
+    /// index 0 to 2): claimable rows (state 0, get button) and rows in progress (state 1, detail
+    /// button) from achievePf, claimed rows (state 2) from achieveCompPf, each with the reward
+    /// items of its reward group. An update fetches the player's lists again and replaces the rows.
+    /// Adapted from PvpController.CreateAchievementList, which works on AchievementPvpMaster and
+    /// its own id lists.
+    /// </summary>
+    private IEnumerator CreateAchievementList(bool isUpdate = false)
+    {
+        if (isUpdate)
+        {
+            canGetList = null;
+            completedList = null;
+            LoadUserAchievementData();
+        }
+        while (canGetList == null || completedList == null)
+        {
+            yield return null;
+        }
+
+        foreach (var old in achievementDataList)
+        {
+            if (old != null) Destroy(old.gameObject);
+        }
+        achievementDataList.Clear();
+        getItemList.Clear();
+
+        int[] canGetNum = new int[parentGrid.Length];
+        foreach (var a in achievementMasterList)
+        {
+            int tab = a.AchievementTabType - 1;
+            if (tab < 0 || tab >= parentGrid.Length) continue;
+            int state = canGetList.Contains(a.AchievementMasterId) ? 0 : completedList.Contains(a.AchievementMasterId) ? 2 : 1;
+            var items = rewardItemMasterList.Where(x => x.RewardGroupMasterId == a.RewardGroupMasterId).Take(3).ToList();
+            getItemList[a.AchievementMasterId] = items;
+
+            GameObject row = (GameObject)Instantiate(state == 2 ? achieveCompPf : achievePf, Vector3.zero, Quaternion.identity);
+            row.name = a.AchievementMasterId.ToString();
+            row.transform.parent = parentGrid[tab].transform;
+            row.transform.SetLocalScale(1, 1, 1);
+            row.transform.SetLocalPosition(0, 0, 0);
+
+            AchievementData data = row.GetComponent<AchievementData>();
+            data.Set(a, items.Count, loadingObj, state);
+            data.SetItemIcon(items, this);
+            achievementDataList.Add(data);
+            if (state == 0) canGetNum[tab]++;
+        }
+
+        for (int i = 0; i < parentGrid.Length; i++)
+        {
+            parentGrid[i].repositionNow = true;
+            parentGrid[i].Reposition();
+            if (i < canGetNumLabel.Length) canGetNumLabel[i].text = canGetNum[i].ToString();
+        }
+        // As in PvpController, the label after the tabs' labels shows the total.
+        if (canGetNumLabel.Length > parentGrid.Length) canGetNumLabel[parentGrid.Length].text = canGetNum.Sum().ToString();
+    }
+
     public override void Update()
     { }
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Ixvorio.OnlineGameBase.Client.Resources;
 using System.Collections.Generic;
 using Ixvorio.GProject.Client.Models;
 using System;

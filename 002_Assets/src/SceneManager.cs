@@ -5,7 +5,6 @@ using System.Collections.Generic;
 
 using Ixvorio.GProject.Client;
 using Ixvorio.GProject.Client.Models;
-using Godzilla;
 
 public class SceneManager : MonoBehaviour {
 

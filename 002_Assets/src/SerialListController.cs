@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using Godzilla;
 using Ixvorio.GProject.Client;
 using Ixvorio.GProject.Client.Messages;
 using Ixvorio.GProject.Client.Models;

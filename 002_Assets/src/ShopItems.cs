@@ -61,7 +61,7 @@ public class ShopItems : MonoBehaviour
 		SceneManager.sceneManager.Comon.LoadMaster<PowerCoreMaster>("power_core_master");
 		SceneManager.sceneManager.Comon.LoadMaster<AwakeItemMaster>("awake_item_master");
 		SceneManager.sceneManager.Comon.LoadMaster<KaijuMaster>("kaiju_master");
-		SceneManager.sceneController.EnableLoading(isLocal: false, 0);
+		SceneManager.sceneController.EnableLoading(false, 0);
 		StartCoroutine(GetMasterData(delegate
 		{
 			SceneManager.sceneController.DisableLoading();
@@ -378,7 +378,7 @@ public class ShopItems : MonoBehaviour
 			{
 				// The user data is refreshed before the success dialog appears, so balances shown
 				// afterwards include the purchase.
-				SceneManager.ComManager.UpdateUser(is_local: true, delegate
+				SceneManager.ComManager.UpdateUser(true, delegate
 				{
 					DialogManager.ShowCommonDialogOneButton("購入", "購入しました。");
 				});
@@ -409,7 +409,7 @@ public class ShopItems : MonoBehaviour
 		{
 			SceneManager.ComManager.GameApi.BuyItem(shopItem.DispMaster.ShopDisplayMasterId, shopItem.CurrencyType, delegate
 			{
-				SceneManager.ComManager.UpdateUser(is_local: true, delegate
+				SceneManager.ComManager.UpdateUser(true, delegate
 				{
 					// The limited tab is rebuilt after a purchase so that sold-out offers
 					// disappear once the buy count is fetched again.

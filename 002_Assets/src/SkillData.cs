@@ -44,7 +44,7 @@ public class SkillData : MonoBehaviour
     /// DeckEditSceneより呼ばれ、表示データを決定する
     /// </summary>
     /// <returns>アイコン画像処理に失敗した場合はfalse</returns>
-    public bool Set(SkillListMaster slm, DownloadList2Master[] dlm, int useSkillNum, int awakeSkillNum, UserKaijuSkillLevel usl = null)
+    public bool Set(SkillListMaster slm, DownloadList2Master[] dlm, int useSkillNum, int awakeSkillNum = 0, UserKaijuSkillLevel usl = null)
     {
         if (slm == null)
         {
@@ -91,7 +91,7 @@ public class SkillData : MonoBehaviour
                     DialogManager.ShowCommonDialogWithConnectionErrorTemplate(() =>
                     {
                         SceneManager.sceneController.DisableLoading(true);
-                        SceneManager.sceneController.SetNextScene((int)SceneType.TITLE);
+                        SceneManager.sceneController.SetNextScene(((int)SceneType.TITLE).ToString());
                     }
                     );
                     return false;

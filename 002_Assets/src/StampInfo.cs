@@ -1,4 +1,3 @@
-using GodzillaLib;
 using UnityEngine;
 
 /// <summary>

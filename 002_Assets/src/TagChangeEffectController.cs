@@ -2,10 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Godzilla.Jsv.Battle;
 
-using GT5.UI;
-using TortarexUI;
 using Ixvorio.GProject.Client;
 
 //実装メモ：スキル側のコードからTagControllerのインスタンスを参照して呼んでください

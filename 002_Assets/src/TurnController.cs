@@ -1,5 +1,4 @@
 using UnityEngine;
-using Godzilla.Jsv.Battle;
 using Ixvorio.GProject.Client;
 
 //演出とかゲーム処理とかが起こる前の、プレイヤーとカイジュウが画面上に居るときにまわす処理です

@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using GT5.UI;
-using TortarexUI;
 
 public class TutrialDialogForBattle : TutorialDialog
 {

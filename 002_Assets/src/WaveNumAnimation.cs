@@ -1,5 +1,4 @@
 using UnityEngine;
-using Godzilla.Jsv.Battle;
 
 public class WaveNumAnimation : MonoBehaviour {
 

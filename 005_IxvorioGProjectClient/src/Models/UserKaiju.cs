@@ -293,5 +293,8 @@ namespace Ixvorio.GProject.Client.Models
 				awakeRank = value;
 			}
 		}
+
+		/// <summary>Indexes of the status array of SearchData.GetKaijuStatus.</summary>
+		public enum KaijuStatus { Hp, Attack, Defense, Speed, Critical, Avoid }
 	}
 }
