@@ -19,7 +19,7 @@ public class AssetBundleDownloader : MonoBehaviour
     /// <summary>
     /// assetbundleのURL
     /// </summary>
-    public static readonly string baseUrl = "http://api-cdn.example:80/Contents/{3}/{2}/{0}_{1}.unity3d";
+    public static string baseUrl { get { return Config.parameter["CdnHost"] + "/Contents/{3}/{2}/{0}_{1}.unity3d"; } }
 
     [HeaderAttribute("シーンで利用するassetBundle", "書式 ： filename-version-type")]
     public string headerText;

@@ -1480,7 +1480,7 @@ public class BattleController : MonoBehaviour
                 EndPvpInfo on = new EndPvpInfo
                 {
                     isPvpWin = true,
-                    kaijuHpSum = mController.GetAllEnemyHpSum(),
+                    kaijuHpSum = mController.GetAllKaijuHpSum(),
                     onFinish = delegate(EndPvpResult result)
                     {
                         var pvpPrize = new CommunicationDataController.PvpPrizaInfo

@@ -53,8 +53,8 @@ public class FriendController : MonoBehaviour
 
     /// <summary>
     /// Formats elapsed time relative to local now: more than 30 days as whole 30-day months,
-    /// otherwise days from 24 hours, hours above 60 minutes, else minutes. For example 45 days
-    /// gives "1ヶ月前", 90 minutes gives "1時間前" and exactly 60 minutes gives "0分前".
+    /// otherwise days from 24 hours, hours from 60 minutes, else minutes. For example 45 days
+    /// gives "1ヶ月前", 90 minutes gives "1時間前" and exactly 60 minutes gives "1時間前".
     /// </summary>
     public string TimesAgo(DateTime lastlogin)
     {
@@ -69,7 +69,7 @@ public class FriendController : MonoBehaviour
             {
                 return span.Days + "日前";
             }
-            else if (span.TotalMinutes > 60)
+            else if (span.TotalMinutes >= 60)
             {
                 return span.Hours + "時間前";
             }

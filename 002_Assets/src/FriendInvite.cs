@@ -42,7 +42,7 @@ public class FriendInvite : MonoBehaviour
 
 		// InvitedBy is non-zero once this player has entered someone's code, so input is locked
 		// and only one code can ever be redeemed.
-		if (SceneManager.ComManager.User.InvitedBy != 0) {
+		if ((SceneManager.ComManager.User.InvitedBy ?? 0) != 0) {
 			inputObject.hideInput = true;
 			UILabel label = this.inputObject.GetComponentInChildren<UILabel> ();
 			if (label != null) {
@@ -97,7 +97,7 @@ public class FriendInvite : MonoBehaviour
 	{
 		// Reapplied every frame because the input widget can rewrite its own label text after
 		// Start set it.
-		if (SceneManager.ComManager.User.InvitedBy != 0) {
+		if ((SceneManager.ComManager.User.InvitedBy ?? 0) != 0) {
 			UILabel label = this.inputObject.GetComponentInChildren<UILabel> ();
 			if (label != null) {
 				label.text = "入力済みです。";

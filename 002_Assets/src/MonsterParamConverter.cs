@@ -168,13 +168,16 @@ public partial class MonsterParamConverter : MonoBehaviour
 			{
 				break;
 			}
-			coreTypes[i] = master.CoreType;
+			coreTypes[i] = master?.CoreType;
 			i++;
 		}
 		var patterns = ExploreCoreBonusPattern(coreTypes, coreBonusMasters);
 		plMonster = CalcCorePatternBonus(plMonster, patterns);
 		return plMonster;
 	}
+
+	private int[] coreBase;
+	private int[] coreSum;
 
 	/// <summary>
 	/// Applies the bonuses of the equipped cores. A param is a percentage on a +100 baseline (115 is
@@ -184,22 +187,23 @@ public partial class MonsterParamConverter : MonoBehaviour
 	/// </summary>
 	private PlayerMonster CalcCoreBonus(PlayerMonster monster, PowerCoreMaster[] masters)
 	{
-		int[] sum = new int[7];
+		coreBase = new[] { monster.MaxHealthParam, monster.AttackParam, monster.DefenceParam, monster.SpeedParam, monster.CriticalParam, monster.AvoidParam };
+		coreSum = new int[7];
 		foreach (var m in masters)
 		{
 			if (m == null) continue;
-			AddCoreParams(sum, m.HpParam, m.AttackParam, m.DefenseParam, m.SpeedParam, m.CriticalParam, m.AvoidParam, m.SkillParam);
+			AddCoreParams(coreSum, m.HpParam, m.AttackParam, m.DefenseParam, m.SpeedParam, m.CriticalParam, m.AvoidParam, m.SkillParam);
 		}
-		monster.SkillBonusMul = 1f;
-		return ApplyCoreBonus(monster, sum);
+		return ApplyCoreBonus(monster, coreSum);
 	}
 
 	/// <summary>
-	/// Applies the bonuses of the patterns the cores form, on top of the core bonuses.
+	/// Adds the percentages of the patterns the cores form to the cores' own, both on the stats
+	/// before any core (SearchData.GetPlusRatePowerCore sums them the same way).
 	/// </summary>
 	private PlayerMonster CalcCorePatternBonus(PlayerMonster monster, PowerCoreBonusPatternMaster[] patterns)
 	{
-		int[] sum = new int[7];
+		int[] sum = (int[])coreSum.Clone();
 		if (patterns != null)
 		{
 			foreach (var p in patterns)
@@ -218,17 +222,17 @@ public partial class MonsterParamConverter : MonoBehaviour
 		}
 	}
 
-	private static PlayerMonster ApplyCoreBonus(PlayerMonster monster, int[] sum)
+	private PlayerMonster ApplyCoreBonus(PlayerMonster monster, int[] sum)
 	{
-		monster.MaxHealthParam += monster.MaxHealthParam * sum[0] / 100;
+		monster.MaxHealthParam = coreBase[0] + coreBase[0] * sum[0] / 100;
 		monster.CurrentHealthParam = monster.MaxHealthParam;
 		monster.CalcCurrentHealthPercent();
-		monster.AttackParam += monster.AttackParam * sum[1] / 100;
-		monster.DefenceParam += monster.DefenceParam * sum[2] / 100;
-		monster.SpeedParam += monster.SpeedParam * sum[3] / 100;
-		monster.CriticalParam += monster.CriticalParam * sum[4] / 100;
-		monster.AvoidParam += monster.AvoidParam * sum[5] / 100;
-		monster.SkillBonusMul += sum[6] / 100f;
+		monster.AttackParam = coreBase[1] + coreBase[1] * sum[1] / 100;
+		monster.DefenceParam = coreBase[2] + coreBase[2] * sum[2] / 100;
+		monster.SpeedParam = coreBase[3] + coreBase[3] * sum[3] / 100;
+		monster.CriticalParam = coreBase[4] + coreBase[4] * sum[4] / 100;
+		monster.AvoidParam = coreBase[5] + coreBase[5] * sum[5] / 100;
+		monster.SkillBonusMul = 1f + sum[6] / 100f;
 		return monster;
 	}
 

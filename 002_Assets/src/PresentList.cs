@@ -312,7 +312,7 @@ public class PresentList : MonoBehaviour {
 			Dictionary4DataMaster pagerParams = GetPager(page, presentCount);
 			pageMax = pagerParams["lastPage"];
 			
-			SceneManager.ComManager.GameApi.GetPresentList(page, presentCount, res => {	
+			SceneManager.ComManager.GameApi.GetPresentList(page, pagerParams["take"], res => {	
 				
 				SetPageButton();
 				// Math.Max stops the label from showing a page past the last one, which can happen

@@ -251,6 +251,7 @@ public class ProfileCommentController : MonoBehaviour
             );
         }
         // コメント数取得
+        this.userCommentCount = -1;
         SceneManager.ComManager.GameApi.GetUserCommentCount(
             this.hostUserId,
             (long res) => 
@@ -263,9 +264,7 @@ public class ProfileCommentController : MonoBehaviour
             }
         );
 
-        // The count starts at -1 as "not yet known". It is never reset between reloads, so on
-        // later loads this wait can end before the new count arrives and the pager may use the
-        // previous count.
+        // The count is -1 as "not yet known" until this load's answer arrives.
         while (this.userCommentList == null || this.userCommentCount < 0) { yield return null; }
 
         // The newest id is saved only from the first page of the owner's own board. Visiting
@@ -605,7 +604,7 @@ public class ProfileCommentController : MonoBehaviour
         {
             return ts.Days + "日前";
         }
-        else if (ts.TotalMinutes > 60)
+        else if (ts.TotalMinutes >= 60)
         {
             return ts.Hours + "時間前";
         }
@@ -737,7 +736,7 @@ public class ProfileCommentController : MonoBehaviour
             },
             (ErrorResult e) =>
             {
-                SceneManager.sceneController.DisableLoading(2175);
+                SceneManager.sceneController.DisableLoading(2176);
 
                 // These server messages must match exactly, including case and spacing, or the
                 // generic network error is shown.

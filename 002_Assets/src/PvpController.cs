@@ -581,6 +581,14 @@ public class PvpController : MonoBehaviour
     /// </summary>
     public IEnumerator CreateAchievementList(bool isUpdate = false)
     {
+        if (isUpdate)
+        {
+            // After a claim the id lists are fetched again and the old rows dropped before the rebuild.
+            canGetList = canGetDayList = canGetEventList = completedList = completedDayList = completedEventList = null;
+            foreach (var old in achievementDataList) if (old != null) Destroy(old.gameObject);
+            achievementDataList.Clear();
+            LoadUserAchievementData();
+        }
         // ユーザに紐づく達成情報（Idリスト）取得が終わるのを待つ
         while (canGetList == null || canGetDayList == null || canGetEventList == null || completedList == null || completedDayList == null || completedEventList == null)
         {

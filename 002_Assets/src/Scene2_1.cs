@@ -49,7 +49,7 @@ public class Scene2_1 : Scene {
         // マスターデータのロード
         SceneManager.sceneManager.Comon.LoadMaster<AreaInfoMaster>("area_info_master");
         SceneManager.sceneManager.Comon.LoadMaster<AwakeItemMaster>("awake_item_master");
-        SceneManager.sceneManager.Comon.LoadMaster<AwakeItemMaster>("kaiju_master");
+        SceneManager.sceneManager.Comon.LoadMaster<KaijuMaster>("kaiju_master");
 
         StartCoroutine(this.GetMasterData((info, kaiju, awake) =>
         {

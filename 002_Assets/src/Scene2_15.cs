@@ -137,12 +137,12 @@ public class Scene2_15 : Scene
 		SceneManager.sceneController.EnableLoading(7014, 2, true);
 
 
-		// The tab index picks the server call: 0 daily, 1 overall, 2 event. Any other index shows
+		// The tab index picks the server call: 0 overall, 1 daily, 2 event, as PvpController fills the grids. Any other index shows
 		// the error dialog without contacting the server, but the loading indicator turned on
 		// above is still cleared there.
 		switch (tabType.GetIdx())
 		{
-		case 0:
+		case 1:
 			SceneManager.ComManager.GameApi.AddPvpDayAchievement(new List<long> { achievementId }
 			                                                     , delegate (ResultMassage info)
 			                                                     {
@@ -153,7 +153,7 @@ public class Scene2_15 : Scene
 																	OpenGetErrorDialog();
 		                                                     });
 			break;
-		case 1:
+		case 0:
 			SceneManager.ComManager.GameApi.AddPvpAchievement(new List<long> { achievementId }, delegate (ResultMassage info)
 			                                                  {
 																	OpenGetDialog();

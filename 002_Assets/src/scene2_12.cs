@@ -711,7 +711,7 @@ public class Scene2_12 : Scene {
                 setDatas.Add(kaijuList[sortIdx[memCnt]].KaijuId);
             }
             // Fills the remaining slots with -1 so that six values are written to PlayerPrefs.
-            while (memCnt < memberMax)
+            while (setDatas.Count() < memberMax)
             {
                 setDatas.Add(-1);
                 memCnt++;

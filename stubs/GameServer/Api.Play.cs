@@ -9,6 +9,8 @@ namespace GameServerStub
 {
     public partial class Api
     {
+        private readonly Dictionary<long, (long nonce, EndMissionResult res)> ends = new Dictionary<long, (long, EndMissionResult)>();
+
         private PointMaster Point(long id) => M.Get<PointMaster>("point_master").FirstOrDefault(p => p.PointMasterId == id);
 
         public AllMissionList GetAllMission(Call c) => new AllMissionList
@@ -114,18 +116,29 @@ namespace GameServerStub
         public EndMissionResult EndMission16(Call c)
         {
             var p = c.Player;
+            // A resend with the same nonce gets the first answer again and grants nothing twice.
+            if (ends.TryGetValue(p.User.UserId, out var last) && last.nonce == c.Long("nonce")) return last.res;
             var point = p.MissionPoint is long id ? Point(id) : null;
             var res = new EndMissionResult { resMission = new Dictionary<string, long>(), resDestroy = new Dictionary<string, long>(), missionOverLimitItemIds = new List<long>(), destroyOverLimitItemIds = new List<long>() };
             if (c.Arg<bool>("isMissionCleared") && point != null)
             {
                 var before = p.User.Level;
                 GainExp(p, point.ExpUser);
+                res.resMission["beforeLevel"] = before;
+                res.resMission["afterLevle"] = p.User.Level;
                 res.IsOverLevelUp = p.User.Level > before;
+                var enemies = M.Get<WaveMaster>("wave_master").Where(w => w.WaveGroupId == point.WaveGroupId && w.IsFront != 0)
+                    .SelectMany(w => M.Get<EnemyMaster>("enemy_master").Where(e => e.EnemyGroupId == w.EnemyGroupId).Take(3)).ToArray();
+                var ids = c.Arg<long[]>("kaijuIds") ?? new long[0];
+                foreach (var k in p.Kaiju.Where(k => ids.Contains(k.KaijuId))) k.Exp += enemies.Sum(e => e.ExpMonster);
+                p.User.UserStatus.MoneyPoint += enemies.Sum(e => e.MoneyPoint);
                 p.Count("clear" + point.PointMasterId, 1);
                 res.resMission["rewardGroupMasterId"] = point.DropGroupId;
                 foreach (var r in Rewards(point.DropGroupId)) Give(p, r.ItemMasterId, r.ItemNum, r.Param1, r.Param2);
             }
             p.MissionPoint = null;
+            p.User.UserMissionContinue = null;
+            ends[p.User.UserId] = (c.Long("nonce"), res);
             return res;
         }
 
@@ -133,6 +146,8 @@ namespace GameServerStub
         {
             if (!c.Player.Set("tutorial").Add(1)) throw new ApiException("end destroy tutorial not add");
             c.Player.User.UserDestroyModeTutorial = new UserDestroyModeTutorial { UserId = c.Player.User.UserId };
+            // One G-opal a win, granted directly.
+            c.Player.User.UserStatus.GoldPoint += c.Arg<int>("numDestroyWin");
             return c.Arg<int>("numDestroyWin");
         }
 
@@ -151,9 +166,10 @@ namespace GameServerStub
 
         private List<long> Deck(PlayerState p, int type) => p.Decks.TryGetValue(type, out var d) ? d : p.Kaiju.Take(3).Select(k => k.KaijuId).ToList();
 
-        public long CheckSetDeck(Call c) => c.Player.Decks.Count > 0 ? 1 : 0;
+        public long CheckSetDeck(Call c) => c.Player.Decks.ContainsKey(1) ? 1 : 0;
 
-        private PvpConfirmList Confirm(PlayerState p, List<long> ids) => new PvpConfirmList
+        /// <summary>The deck by position; empty slots (id 0) come as entries without a monster unless dropped.</summary>
+        private PvpConfirmList Confirm(PlayerState p, List<long> ids, bool dropEmpty) => new PvpConfirmList
         {
             KaijuDatas = ids.Select((id, i) => new PvpConfirmResult
             {
@@ -161,49 +177,59 @@ namespace GameServerStub
                 userKaiju = p.Kaiju.FirstOrDefault(k => k.KaijuId == id),
                 userKaijuSkillLevel = p.SkillLevels.Where(s => s.UserKaijuId == id).ToArray(),
                 position = i,
-            }).Where(r => r.userKaiju != null).ToArray(),
+            }).Where(r => !dropEmpty || r.userKaiju != null).ToArray(),
         };
 
         public PvpConfirmList GetDeck(Call c)
         {
             var p = S.ByUserId(c.Long("userId")) ?? throw new ApiException("user_id error");
-            return Confirm(p, Deck(p, c.Arg<int>("deckType")));
+            return Confirm(p, Deck(p, c.Arg<int>("deckType")), false);
         }
 
         public ResultMassage SetDeck(Call c)
         {
             var ids = c.Arg<List<long>>("kaijuIds") ?? new List<long>();
-            foreach (var id in ids) c.Player.FindKaiju(id);
-            c.Player.Decks[c.Arg<int>("deckType")] = ids;
+            if (ids.All(id => id <= 0)) throw new ApiException("set deck error on kaijuIds");
+            foreach (var id in ids.Where(id => id > 0)) c.Player.FindKaiju(id);
+            c.Player.Decks[c.Arg<int>("deckType")] = ids.Select(id => Math.Max(id, 0)).ToList();
             return Ok;
         }
 
         public PvpConfirmList StartPvp(Call c)
         {
-            var enemy = S.ByUserId(c.Long("enemyUserId")) ?? throw new ApiException("user_id error");
+            if (!M.Get<PvpMaster>("pvp_master").Any(m => m.StartTime <= DateTime.Now && DateTime.Now <= m.EndTime)) throw new ApiException("start pvp not start pvp");
+            var enemy = S.ByUserId(c.Long("enemyUserId")) ?? throw new ApiException("start pvp user_id error");
+            var ids = (c.Arg<List<long>>("kaijuIds") ?? new List<long>()).Where(id => id > 0).ToList();
+            if (ids.Count == 0) throw new ApiException("start pvp error on attackKaiju");
+            foreach (var id in ids) c.Player.FindKaiju(id);
             c.Player.PvpEnemy = enemy.User.UserId;
-            return Confirm(enemy, Deck(enemy, c.Arg<int>("deckType")));
+            c.Player.Set("pvpFought").Add(enemy.User.UserId);
+            return Confirm(enemy, Deck(enemy, c.Arg<int>("deckType")), true);
         }
 
         public ResultMassage ConfirmPvp(Call c)
         {
             var s = c.Player.User.UserStatus;
+            if (c.Player.PvpEnemy == null) throw new ApiException("confirm pvp not start pvp");
             if (s.PvpSt < 1) throw new ApiException("confirm pvp under pvp_st");
             s.PvpSt--;
             return Ok;
         }
 
+        /// <summary>Counts the result for both sides, keeps the attacker's best remaining HP sum and clears the achievements the wins reach.</summary>
         public EndPvpResult EndPvp(Call c)
         {
             var p = c.Player;
+            var enemy = (p.PvpEnemy is long e ? S.ByUserId(e) : null) ?? throw new ApiException("end pvp not start pvp");
             var win = c.Arg<int>("isWin") != 0;
             p.Count(win ? "WinCount" : "LoseCount", 1);
             p.Count(win ? "DayWinCount" : "DayLoseCount", 1);
-            var enemy = p.PvpEnemy is long e ? S.ByUserId(e) : null;
-            enemy?.Count(win ? "DefenceLoseCount" : "DefenceWinCount", 1);
+            enemy.Count(win ? "DefenceLoseCount" : "DefenceWinCount", 1);
+            enemy.Count(win ? "DefenceDayLoseCount" : "DefenceDayWinCount", 1);
+            if (win) p.Counts["HpSum"] = Math.Max(p.Count("HpSum"), c.Long("kaijuHpSum"));
             p.PvpEnemy = null;
-            foreach (var a in M.Get<AchievementPvpMaster>("achievement_pvp_master").Where(a => a.AchievementCount <= p.Count("WinCount")))
-                p.Set(a.AchievementIsDay != 0 ? "pvpDayClear" : "pvpClear").Add(a.AchievementPvpMasterId);
+            foreach (var a in M.Get<AchievementPvpMaster>("achievement_pvp_master").Where(a => a.AchievementCount <= p.Count(a.AchievementIsDay != 0 ? "DayWinCount" : "WinCount")))
+                p.Set(PvpKinds[Math.Clamp(a.AchievementTabType, 1, 3) - 1] + "Clear").Add(a.AchievementPvpMasterId);
             var before = p.User.Level;
             GainExp(p, win ? 10 : 2);
             return new EndPvpResult
@@ -213,38 +239,79 @@ namespace GameServerStub
             };
         }
 
-        public PvpMatchingUserList GetMatchingUserList(Call c) => new PvpMatchingUserList
+        /// <summary>The player's opponents, drawn again once the list is 60 minutes old (or on a paid update).</summary>
+        public PvpMatchingUserList GetMatchingUserList(Call c)
         {
-            Friends = S.Users.Values.Where(u => u != c.Player).Take(5).Select(u => new PvpMatchingUserResult
+            var p = c.Player;
+            if (p.Matching.Count == 0 || p.MatchingTime.AddMinutes(60) <= DateTime.Now) DrawMatching(p);
+            var kaiju = M.Get<KaijuMaster>("kaiju_master");
+            return new PvpMatchingUserList
             {
-                user = u.User, kaijuFavoriteId = u.Favorite, kaijuFavoriteData = u.Kaiju.FirstOrDefault(k => k.KaijuId == u.Favorite),
-                kaijuSkillLevel = u.SkillLevels.Where(s => s.UserKaijuId == u.Favorite).ToArray(), UserViewId = u.User.UserViewId,
-                WinCount = (int)u.Count("WinCount"), LoseCount = (int)u.Count("LoseCount"), ListUpdateTime = DateTime.Now, missionLimitTime = DateTime.Now,
-            }).ToArray(),
-        };
+                Friends = p.Matching.Select(S.ByUserId).Where(u => u != null).Select(u => new PvpMatchingUserResult
+                {
+                    user = u.User, kaijuFavoriteId = u.Favorite, kaijuFavoriteData = u.Kaiju.FirstOrDefault(k => k.KaijuId == u.Favorite),
+                    kaijuSkillLevel = u.SkillLevels.Where(s => s.UserKaijuId == u.Favorite).ToArray(), UserViewId = u.User.UserViewId,
+                    PartyPoint = Deck(u, 1).Select(id => u.Kaiju.FirstOrDefault(k => k.KaijuId == id)).Where(k => k != null)
+                        .Select(k => kaiju.FirstOrDefault(m => m.KaijuMasterId == k.KaijuMasterId)).Sum(m => m == null ? 0 : m.Attack + m.Defense + m.Hp),
+                    WinCount = (int)u.Count("WinCount"), LoseCount = (int)u.Count("LoseCount"),
+                    DefenceWinCount = (int)u.Count("DefenceWinCount"), DefenceLoseCount = (int)u.Count("DefenceLoseCount"),
+                    ListUpdateTime = p.MatchingTime, missionLimitTime = p.MatchingTime.AddMinutes(60), IsBattled = p.Set("pvpFought").Contains(u.User.UserId),
+                }).ToArray(),
+            };
+        }
 
-        public PvpMatchingUserList UpdateMatchingUserList(Call c) => GetMatchingUserList(c);
+        private void DrawMatching(PlayerState p)
+        {
+            p.Matching.Clear();
+            p.Matching.AddRange(S.Users.Values.Where(u => u != p).OrderBy(_ => random.Next()).Take(5).Select(u => u.User.UserId));
+            p.MatchingTime = DateTime.Now;
+            p.Set("pvpFought").Clear();
+        }
+
+        public PvpMatchingUserList UpdateMatchingUserList(Call c)
+        {
+            var s = c.Player.User.UserStatus;
+            if (s.GoldPoint < 5) throw new ApiException("short gold point");
+            s.GoldPoint -= 5;
+            DrawMatching(c.Player);
+            return GetMatchingUserList(c);
+        }
 
         private static readonly string[] HistoryKeys = { "WinCount", "LoseCount", "DayWinCount", "DayLoseCount", "DefenceWinCount", "DefenceLoseCount", "DefenceDayWinCount", "DefenceDayLoseCount" };
 
-        public Dictionary<string, int> GetPvpHistory(Call c) => HistoryKeys.ToDictionary(k => k, k => (int)c.Player.Count(k));
+        private static Dictionary<string, int> History(PlayerState p) => HistoryKeys.ToDictionary(k => k, k => (int)p.Count(k));
 
-        public UserPvpHistoryData GetPvpHistoryAndUserData(Call c) => Newtonsoft.Json.Linq.JObject.FromObject(GetPvpHistory(c)).ToObject<UserPvpHistoryData>();
+        public Dictionary<string, int> GetPvpHistory(Call c) => History(c.Player);
 
-        public List<long> GetClearAchievementPvpMasterIds(Call c) => c.Player.Set("pvpClear").ToList();
-        public List<long> GetClearDayAchievementPvpMasterIds(Call c) => c.Player.Set("pvpDayClear").ToList();
-        public List<long> GetClearEventAchievementPvpMasterIds(Call c) => c.Player.Set("pvpEventClear").ToList();
-        public List<long> GetNotAddBonusAchievementPvpMasterIds(Call c) => c.Player.Set("pvpClear").Except(c.Player.Set("pvpAdded")).ToList();
-        public List<long> GetNotAddDayBonusAchievementPvpMasterIds(Call c) => c.Player.Set("pvpDayClear").Except(c.Player.Set("pvpDayAdded")).ToList();
-        public List<long> GetNotAddEventBonusAchievementPvpMasterIds(Call c) => c.Player.Set("pvpEventClear").Except(c.Player.Set("pvpEventAdded")).ToList();
-        public ResultMassage AddPvpAchievement(Call c) => AddAchieved(c, "pvpAdded");
-        public ResultMassage AddPvpDayAchievement(Call c) => AddAchieved(c, "pvpDayAdded");
-        public ResultMassage AddPvpEventAchievement(Call c) => AddAchieved(c, "pvpEventAdded");
+        public UserPvpHistoryData GetPvpHistoryAndUserData(Call c)
+        {
+            var enemy = S.ByUserId(c.Long("enemyUserId")) ?? throw new ApiException("user_id error");
+            var data = Newtonsoft.Json.Linq.JObject.FromObject(History(enemy)).ToObject<UserPvpHistoryData>();
+            data.User = enemy.User;
+            return data;
+        }
+
+        /// <summary>Achievement id sets per tab type 1–3: "pvp" (total), "pvpDay", "pvpEvent"; +"Clear" when reached, +"Added" when claimed.</summary>
+        private static readonly string[] PvpKinds = { "pvp", "pvpDay", "pvpEvent" };
+
+        private List<long> NotAdded(Call c, string kind) => c.Player.Set(kind + "Clear").Except(c.Player.Set(kind + "Added")).ToList();
+
+        public List<long> GetClearAchievementPvpMasterIds(Call c) => c.Player.Set("pvpAdded").ToList();
+        public List<long> GetClearDayAchievementPvpMasterIds(Call c) => c.Player.Set("pvpDayAdded").ToList();
+        public List<long> GetClearEventAchievementPvpMasterIds(Call c) => c.Player.Set("pvpEventAdded").ToList();
+        public List<long> GetNotAddBonusAchievementPvpMasterIds(Call c) => NotAdded(c, "pvp");
+        public List<long> GetNotAddDayBonusAchievementPvpMasterIds(Call c) => NotAdded(c, "pvpDay");
+        public List<long> GetNotAddEventBonusAchievementPvpMasterIds(Call c) => NotAdded(c, "pvpEvent");
+        public ResultMassage AddPvpAchievement(Call c) => AddAchieved(c, "pvp");
+        public ResultMassage AddPvpDayAchievement(Call c) => AddAchieved(c, "pvpDay");
+        public ResultMassage AddPvpEventAchievement(Call c) => AddAchieved(c, "pvpEvent");
 
         private ResultMassage AddAchieved(Call c, string kind)
         {
-            foreach (var id in c.Arg<List<long>>("achievementIds") ?? new List<long>())
-                if (c.Player.Set(kind).Add(id))
+            var ids = c.Arg<List<long>>("achievementIds") ?? new List<long>();
+            if (ids.Except(NotAdded(c, kind)).Any()) throw new ApiException("achievement not clear");
+            foreach (var id in ids)
+                if (c.Player.Set(kind + "Added").Add(id))
                     Present(c.Player, M.Get<AchievementPvpMaster>("achievement_pvp_master").FirstOrDefault(a => a.AchievementPvpMasterId == id)?.RewardGroupMasterId ?? 0);
             return Ok;
         }

@@ -14,9 +14,12 @@ namespace GameServerStub
 
         private string Today => DateTime.Today.ToString("yyyyMMdd");
 
-        /// <summary>Gives an item: ids 9xxxx are monsters (Param2 the kaiju master), 3xxxxx power cores (Param1 the level), others are counted.</summary>
+        /// <summary>Gives an item: 20001/30001/40001 are opal, coin and friend points, ids 9xxxx are monsters (Param2 the kaiju master),
+        /// 3xxxxx power cores (Param1 the level), others are counted.</summary>
         private void Give(PlayerState p, long itemId, int num, long param1 = 0, long param2 = 0)
         {
+            var s = p.User.UserStatus;
+            switch (itemId) { case 20001: s.GoldPoint += num; return; case 30001: s.MoneyPoint += num; return; case 40001: s.FriendPoint += num; return; }
             for (var i = 0; i < Math.Max(num, 1); i++)
             {
                 if (itemId / 10000 == 9 && Kaiju(param2) is KaijuMaster k) p.AddKaiju(k);
@@ -33,7 +36,7 @@ namespace GameServerStub
 
         public long GetPresentCount(Call c) => c.Player.Presents.Count;
 
-        public UserPresent[] GetPresentList(Call c) => c.Player.Presents.ToArray();
+        public UserPresent[] GetPresentList(Call c) => c.Player.Presents.Skip(Math.Max(0, c.Arg<int>("page") - 1) * c.Arg<int>("count")).Take(Math.Max(0, c.Arg<int>("count"))).ToArray();
 
         public ResultMassage AddPresent(Call c)
         {
@@ -52,19 +55,41 @@ namespace GameServerStub
             return Ok;
         }
 
+        /// <summary>
+        /// Gives a reward group's items at once; when an item would pass its holding limit the group goes
+        /// to the present box instead and the over-limit ids are returned, as the client reports them.
+        /// </summary>
+        private List<long> Grant(PlayerState p, long rewardGroupId)
+        {
+            var rewards = Rewards(rewardGroupId);
+            var over = rewards.Where(r => M.Get<ItemMaster>("item_master").FirstOrDefault(i => i.ItemMasterId == r.ItemMasterId) is ItemMaster i && i.MaxItemNum > 0
+                && (p.Items.TryGetValue(r.ItemMasterId, out var n) ? n : 0) + r.ItemNum > i.MaxItemNum).Select(r => r.ItemMasterId).ToList();
+            if (over.Count > 0) Present(p, rewardGroupId);
+            else foreach (var r in rewards) Give(p, r.ItemMasterId, r.ItemNum, r.Param1, r.Param2);
+            return over;
+        }
+
+        /// <summary>
+        /// Once per server day: today's reward of the schedule open now. LoginBonusCount counts the days
+        /// already received (the Days of today's row); it starts over on the schedule's first day, and
+        /// past the last row the schedule's own reward is given, as NewsSceneController shows them.
+        /// </summary>
         public GetLoginBonusResult GetLoginBonus(Call c)
         {
             var p = c.Player;
             var s = p.User.UserStatus;
-            if (p.Read.Add("loginbonus" + Today))
+            var over = new List<long>();
+            var schedule = M.Get<LoginBonusScheduleMaster>("login_bonus_schedule_master").FirstOrDefault(x => x.StartTime <= DateTime.Now && DateTime.Now <= x.EndTime);
+            if (schedule != null && p.Read.Add("loginbonus" + Today))
             {
+                if (s.LoginBonusScheduleMasterId != schedule.LoginBonusScheduleMasterId || schedule.StartTime.Value.Date == DateTime.Today) s.LoginBonusCount = 0;
+                s.LoginBonusScheduleMasterId = schedule.LoginBonusScheduleMasterId;
+                var day = M.Get<LoginBonusMaster>("login_bonus_master").FirstOrDefault(b => b.LoginBonusScheduleMasterId == schedule.LoginBonusScheduleMasterId && b.Days == s.LoginBonusCount);
+                over = Grant(p, day?.RewardGroupMasterId ?? schedule.RewardGroupMasterId);
                 s.LoginBonusCount++;
                 s.LoginCount++;
-                var bonus = M.Get<LoginBonusMaster>("login_bonus_master").Where(b => b.LoginBonusScheduleMasterId == s.LoginBonusScheduleMasterId).OrderBy(b => b.Days).ToArray();
-                var day = bonus.FirstOrDefault(b => b.Days == s.LoginBonusCount) ?? bonus.LastOrDefault();
-                if (day != null) Present(p, day.RewardGroupMasterId);
             }
-            return new GetLoginBonusResult { user = p.Now(), overLimitItemIds = new List<long>() };
+            return new GetLoginBonusResult { user = p.Now(), overLimitItemIds = over };
         }
 
         private FriendResult Friend(PlayerState me, PlayerState other) => new FriendResult
@@ -84,7 +109,7 @@ namespace GameServerStub
             var names = (c.Arg<string>("status") ?? "Established").Split(',');
             var states = names.Where(FriendStates.ContainsKey).Select(n => FriendStates[n]).ToList();
             var list = c.Player.Friends.Values.Where(f => states.Contains(f.Status)).Select(f => S.ByUserId(f.FriendUserId)).Where(u => u != null).Select(u => Friend(c.Player, u)).ToArray();
-            if (list.Length == 0 && names.Contains("Established")) throw new ApiException("not match friend");
+            if (list.Length == 0) throw new ApiException("not match friend");
             return new FriendListResult { Friends = list };
         }
 
@@ -114,6 +139,9 @@ namespace GameServerStub
         {
             var other = Other(c);
             if (!c.Player.Friends.TryGetValue(other.User.UserId, out var f) || f.Status != 4) throw new ApiException("not match friend");
+            var mine = c.Player.Friends.Values.Count(x => x.Status == 1);
+            if (mine >= c.Player.User.FriendLimit) throw new ApiException("user has many friendUsers:" + mine);
+            if (other.Friends.Values.Count(x => x.Status == 1) >= other.User.FriendLimit) throw new ApiException("friend has many friendUsers");
             Link(c.Player, other, 1, 1);
             c.Player.User.NFriends++;
             other.User.NFriends++;
@@ -128,16 +156,22 @@ namespace GameServerStub
             if (f.Status == 1 && me.Friends.Values.Count(x => x.Status == 1) <= 1) throw new ApiException("friend zero error");
             me.Friends.Remove(other.User.UserId);
             other.Friends.Remove(me.User.UserId);
+            if (f.Status == 1) { me.User.NFriends--; other.User.NFriends--; }
             return Ok;
         }
 
+        /// <summary>A greeting a day per friend: 10 points each, 20 for an invite link; a repeat of the day's nonce is answered OK again.</summary>
         public ResultMassage AddHello(Call c)
         {
             var other = Other(c);
-            if (!c.Player.Friends.TryGetValue(other.User.UserId, out var f) || f.Status != 1) throw new ApiException("not match friend");
+            if (!c.Player.Friends.TryGetValue(other.User.UserId, out var f) || (f.Status != 1 && f.Status != 2)) throw new ApiException("not match friend");
+            var nonce = "helloNonce" + other.User.UserId + "_" + c.Long("nonce") + "_" + Today;
+            if (c.Player.Read.Contains(nonce)) return Ok;
             if (!c.Player.Read.Add("hello" + other.User.UserId + "_" + Today)) throw new ApiException("Not hello time.");
-            c.Player.User.UserStatus.FriendPoint += 10;
-            other.User.UserStatus.FriendPoint += 10;
+            c.Player.Read.Add(nonce);
+            var points = f.Status == 2 ? 20 : 10;
+            c.Player.User.UserStatus.FriendPoint += points;
+            other.User.UserStatus.FriendPoint += points;
             other.User.UserCounter.HelloCount++;
             return Ok;
         }
@@ -146,24 +180,27 @@ namespace GameServerStub
         {
             var code = c.Arg<string>("inviteCode");
             var host = S.Users.Values.FirstOrDefault(u => u.User.InviteCode?.ToString() == code || u.User.UserViewId.ToString() == code);
-            if (host == null || host == c.Player || c.Player.User.InvitedBy != null) throw new ApiException("InvalidCode");
+            if (host == null || host == c.Player || (c.Player.User.InvitedBy ?? 0) != 0 || host.User.UserStatus.InviteCount >= 20) throw new ApiException("InvalidCode");
             c.Player.User.InvitedBy = host.User.UserId;
             host.User.UserStatus.InviteCount++;
+            if (!c.Player.Friends.ContainsKey(host.User.UserId)) Link(c.Player, host, 2, 2);
             return new List<long>();
         }
 
+        /// <summary>Result codes: 1 found, 2 own id, 3 already a friend, 4 request pending, 9 no such user.</summary>
         public FriendSearchResult IDSearch(Call c)
         {
             var u = S.ByViewId(c.Long("userViewId"));
-            return u == null ? new FriendSearchResult { Result = "NotFound" }
-                : new FriendSearchResult { Result = "OK", FriendUser = u.User, FriendKaiju = u.Kaiju.FirstOrDefault(k => k.KaijuId == u.Favorite) };
+            if (u == null) return new FriendSearchResult { Result = "9" };
+            var code = u == c.Player ? "2" : !c.Player.Friends.TryGetValue(u.User.UserId, out var f) ? "1" : f.Status <= 2 ? "3" : "4";
+            return new FriendSearchResult { Result = code, FriendUser = u.User, FriendKaiju = u.Kaiju.FirstOrDefault(k => k.KaijuId == u.Favorite) };
         }
 
         public RecommendUsersResult GetRecommendUsers(Call c) => new RecommendUsersResult
         {
             Friends = S.Users.Values.Where(u => u != c.Player && !c.Player.Friends.ContainsKey(u.User.UserId)).Take(10).Select(u => new RecommendUserResult
             {
-                user = u.User, missionLimitTime = DateTime.Now, kaijuFavoriteId = u.Favorite,
+                user = u.User, userViewId = u.User.UserViewId, missionLimitTime = DateTime.Now, kaijuFavoriteId = u.Favorite,
                 kaijuFavoriteData = u.Kaiju.FirstOrDefault(k => k.KaijuId == u.Favorite), kaijuSkillLevel = u.SkillLevels.Where(s => s.UserKaijuId == u.Favorite).ToArray(),
             }).ToArray(),
         };
@@ -178,7 +215,7 @@ namespace GameServerStub
             };
         }
 
-        public UserComment[] GetUserComment(Call c) => Other(c).Comments.OrderByDescending(x => x.CommentId).Skip(Math.Max(0, c.Arg<int>("page") - 1) * 10).Take(10).ToArray();
+        public UserComment[] GetUserComment(Call c) => Other(c).Comments.OrderByDescending(x => x.CommentId).Skip(Math.Max(0, c.Arg<int>("page") - 1) * 40).Take(40).ToArray();
 
         public long GetUserCommentCount(Call c) => Other(c).Comments.Count;
 
@@ -207,8 +244,11 @@ namespace GameServerStub
         public ResultMassage AddAchievement(Call c)
         {
             var ids = (c.Arg<string>("achievementIds") ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries).Select(long.Parse).ToHashSet();
-            foreach (var a in Cleared(c.Player).Where(a => ids.Contains(a.AchievementMasterId)))
-                if (c.Player.Set(AddedKey(a)).Add(a.AchievementMasterId)) Present(c.Player, a.RewardGroupMasterId);
+            var cleared = Cleared(c.Player).Where(a => ids.Contains(a.AchievementMasterId)).ToList();
+            if (cleared.Count < ids.Count) throw new ApiException("achievement not clear");
+            if (cleared.Any(a => c.Player.Set(AddedKey(a)).Contains(a.AchievementMasterId))) throw new ApiException("achievement added bonus");
+            foreach (var a in cleared)
+                if (c.Player.Set(AddedKey(a)).Add(a.AchievementMasterId)) Grant(c.Player, a.RewardGroupMasterId);
             return Ok;
         }
 
@@ -231,24 +271,26 @@ namespace GameServerStub
         {
             var code = c.Long("code");
             var eventId = c.Long("eventId");
-            if (!server.Codes.TryGetValue(code, out var codeEvent) || codeEvent != eventId) throw new ApiException("InvalidCode");
+            if (!server.Codes.TryGetValue(code, out var codeEvent)) throw new ApiException("InvalidCode");
+            if (codeEvent != eventId) throw new ApiException("eventMasterId no much.");
             if (S.Users.Values.Any(u => u != c.Player && u.Set("code").Contains(code))) throw new ApiException("Used Code");
             if (!c.Player.Set("codeEvent").Add(eventId)) throw new ApiException("OtherReceived");
             c.Player.Set("code").Add(code);
-            foreach (var r in M.Get<EventSerialRewardMaster>("event_serial_reward_master").Where(r => r.EventSerialMasterId == eventId)) Present(c.Player, r.RewardGroupMasterId);
-            return new Dictionary<string, List<long>> { ["OverLimitItemIds"] = new List<long>() };
+            var over = M.Get<EventSerialRewardMaster>("event_serial_reward_master").Where(r => r.EventSerialMasterId == eventId).SelectMany(r => Grant(c.Player, r.RewardGroupMasterId)).ToList();
+            return new Dictionary<string, List<long>> { ["OverLimitItemIds"] = over };
         }
 
         public Dictionary<string, List<long>> EnterPreopenCode(Call c) => EnterCode(c);
 
+        /// <summary>The keyword must be the item's (or, for id -1, any item's) word in GameServer.Keywords.</summary>
         public List<long> AddKeyWordItem(Call c)
         {
             var id = c.Long("keyWordItemMasterId");
-            var ev = M.Get<EventKeywordMaster>("event_keyword_master").FirstOrDefault(e => e.KeyWordItemMasterId == id);
-            if (ev == null || string.IsNullOrEmpty(c.Arg<string>("keyWord"))) throw new ApiException("InvalidCode");
-            if (!c.Player.Set("keyword").Add(id)) throw new ApiException("OtherReceived");
-            Present(c.Player, ev.RewardGroupMasterId);
-            return new List<long>();
+            var word = server.Keywords.FirstOrDefault(k => (id == -1 || k.Key == id) && k.Value == c.Arg<string>("keyWord"));
+            var ev = M.Get<EventKeywordMaster>("event_keyword_master").FirstOrDefault(e => word.Value != null && e.KeyWordItemMasterId == word.Key);
+            if (ev == null) throw new ApiException("key word item word error");
+            if (!c.Player.Set("keyword").Add(ev.KeyWordItemMasterId)) throw new ApiException("key word item added");
+            return Grant(c.Player, ev.RewardGroupMasterId);
         }
     }
 }

@@ -3,6 +3,8 @@ using System;
 using System.Linq;
 using Ixvorio.GProject.Client.Messages;
 using Ixvorio.GProject.Client.Models;
+using Ixvorio.OnlineGameBase.Client.ClientModels;
+using Ixvorio.OnlineGameBase.Client.ClientModels.Help;
 
 namespace GameServerStub
 {
@@ -40,7 +42,7 @@ namespace GameServerStub
             var status = c.Player.User.UserStatus;
             var state = c.Body.ContainsKey("state") ? c.Arg<int>("state") : status.TutorialState + 1;
             status.TutorialState = Math.Max(status.TutorialState, state);
-            if (status.TutorialState >= 8 && c.Player.TutorialEnd == null) c.Player.TutorialEnd = DateTime.Now;
+            if (status.TutorialState >= 6 && c.Player.TutorialEnd == null) c.Player.TutorialEnd = DateTime.Now;
             return c.Player.Now();
         }
 
@@ -91,12 +93,20 @@ namespace GameServerStub
 
         public CostRankRateMaster[] GetCostRankRateList(Call c) => M.Get<CostRankRateMaster>("cost_rank_rate_master");
 
-        // The platform's results (Ixvorio.OnlineGameBase TickerResult, HelpResult, NewsMasterResult) by their member names.
-        public object GetTicker(Call c) => new { TickerList = new[] { new { Body = "Welcome", Expires = DateTime.Now.AddDays(30), Param = 10100L } } };
+        // The platform's results from its tables (masters/ticker.json, help_category.json, news_master.json).
+        public TickerResult GetTicker(Call c) => new TickerResult { TickerList = M.Get<Ticker>("ticker").ToList() };
 
-        public object GetHelp(Call c) => new { HelpCategory = new[] { new { CategoryName = "Game", HelpList = new[] { new { Title = "How to play", Body = "Clear missions with your monsters." } } } } };
+        public HelpResult GetHelp(Call c) => new HelpResult { HelpCategory = M.Get<HelpCategory>("help_category").ToList() };
 
-        public object GetNews(Call c) => new { NewsMasterList = new[] { new { NewsMasterId = 1, Title = "Welcome", Body = "", Created = DateTime.Now, Read = c.Player?.Read.Contains("news1") ?? false } } };
+        /// <summary>The news with the user's read state (an undated row counts as posted now); GetNews needs no session, so the user comes from userId.</summary>
+        public NewsMasterResult GetNews(Call c)
+        {
+            var p = c.Player ?? S.ByUserId(c.Long("userId"));
+            return new NewsMasterResult
+            {
+                NewsMasterList = M.Get<NewsMaster>("news_master").Select(n => new NewsMaster { NewsMasterId = n.NewsMasterId, Title = n.Title, Body = n.Body, Created = n.Created == default ? DateTime.Now : n.Created, Read = p != null && p.Read.Contains("news" + n.NewsMasterId) }).ToArray(),
+            };
+        }
 
         public ResultMassage SetNewsRead(Call c)
         {

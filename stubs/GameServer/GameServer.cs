@@ -22,6 +22,8 @@ namespace GameServerStub
         public string MarketUrl = "market://details?id=gproj";
         /// <summary>Serial codes EnterCode accepts: code → event_serial_master id.</summary>
         public readonly Dictionary<long, long> Codes = new Dictionary<long, long> { [12345678] = 1 };
+        /// <summary>Keywords AddKeyWordItem accepts: key_word_item_master_id → word.</summary>
+        public readonly Dictionary<long, string> Keywords = new Dictionary<long, string> { [1] = "GODZILLA" };
         public readonly Masters Masters;
         public readonly ServerState State;
         private readonly Api api;
@@ -79,7 +81,11 @@ namespace GameServerStub
                 var path = ctx.Request.Url.AbsolutePath.Trim('/');
                 if (path.StartsWith("Contents/") && path.EndsWith(".unity3d"))
                 {
-                    Write(res, 200, "application/octet-stream", Encoding.ASCII.GetBytes("UnityFS\0blank"));
+                    // Contents/{version}/{type}/{dlcId}_android.unity3d: only the bundles that download_list_2_master lists.
+                    var p = path.Split('/');
+                    bool listed = p.Length == 4 && System.Linq.Enumerable.Any(Masters.Get<Ixvorio.GProject.Client.Models.DownloadList2Master>("download_list_2_master"),
+                        d => p[1] == "" + d.DlcVersion && p[2] == d.FileType && p[3] == d.DlcId + "_android.unity3d");
+                    Write(res, listed ? 200 : 404, "application/octet-stream", Encoding.ASCII.GetBytes(listed ? "UnityFS\0blank" : ""));
                     return;
                 }
                 var name = path.Substring(path.LastIndexOf('/') + 1);

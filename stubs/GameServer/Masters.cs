@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: the master tables, read from masters/<table_name>.json into the 005 models.
+// Stand-in for the game's servers: the master tables, read from masters/<table_name>.json into the 005 models (and the platform's news, help and ticker into the 006 models).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -11,7 +11,7 @@ namespace GameServerStub
     public class Masters
     {
         private static readonly Dictionary<string, Type> Models = typeof(KaijuMaster).Assembly.GetTypes()
-            .Where(t => t.Namespace != null && t.Namespace.StartsWith("Ixvorio.GProject.Client.Models"))
+            .Where(t => t.Namespace != null && (t.Namespace.StartsWith("Ixvorio.GProject.Client.Models") || t.Namespace.StartsWith("Ixvorio.OnlineGameBase")))
             .GroupBy(t => t.Name).ToDictionary(g => g.Key, g => g.First());
 
         /// <summary>Rows of each table by its name; tests may replace them.</summary>

@@ -17,7 +17,7 @@ namespace GameServerStub
         public readonly HashSet<long> Book = new HashSet<long>();
         public readonly Dictionary<int, List<long>> Decks = new Dictionary<int, List<long>>();
         public readonly List<UserComment> Comments = new List<UserComment>();
-        /// <summary>Friend user id → UserFriend (Status 1 established, 2 request sent, 3 request received).</summary>
+        /// <summary>Friend user id → UserFriend (Status 1 established, 2 invite, 3 request sent, 4 request received).</summary>
         public readonly Dictionary<long, UserFriend> Friends = new Dictionary<long, UserFriend>();
         public readonly List<UserPresent> Presents = new List<UserPresent>();
         /// <summary>Achievement ids per kind ("new", "pvp", "serial", …) that the user has cleared or received.</summary>
@@ -29,6 +29,9 @@ namespace GameServerStub
         public DateTime? TutorialEnd;
         public long? MissionPoint;
         public long? PvpEnemy;
+        /// <summary>The user ids of the PvP opponent list and when it was drawn.</summary>
+        public readonly List<long> Matching = new List<long>();
+        public DateTime MatchingTime;
         private readonly ServerState state;
 
         public PlayerState(long userId, string name, Masters masters, ServerState state)
@@ -36,7 +39,7 @@ namespace GameServerStub
             this.state = state;
             User = new User
             {
-                UserId = userId, Name = name ?? "", Level = 1, Created = DateTime.Now, UserViewId = 100000000 + userId,
+                UserId = userId, Name = name ?? "", Level = 1, Created = DateTime.Now, UserViewId = 100000000 + userId, InviteCode = (int)(userId * 7919 % 900000 + 100000),
                 FriendLimit = 20, TotalBoxLimit = 50, CurrentServerTime = DateTime.Now,
                 UserCounter = new UserCounter { UserId = userId },
                 UserStatus = new UserStatus
@@ -54,6 +57,7 @@ namespace GameServerStub
         public User Now()
         {
             User.CurrentServerTime = DateTime.Now;
+            User.TodayReceived = Read.Contains("loginbonus" + DateTime.Today.ToString("yyyyMMdd"));
             return User;
         }
 
@@ -76,6 +80,8 @@ namespace GameServerStub
         public void RemoveKaiju(IEnumerable<long> ids)
         {
             var set = new HashSet<long>(ids);
+            var cores = Kaiju.Where(k => set.Contains(k.KaijuId)).SelectMany(k => new[] { k.Core1, k.Core2, k.Core3, k.Core4, k.Core5, k.Core6 }).ToList();
+            Cores.RemoveAll(c => cores.Contains(c.PowerCoreId));
             Kaiju.RemoveAll(k => set.Contains(k.KaijuId));
             SkillLevels.RemoveAll(s => set.Contains(s.UserKaijuId));
             Locks.ExceptWith(set);

@@ -1,8 +1,19 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
 using Assets.Scripts.lib;
+using Ixvorio.GProject.Client.Models;
+using UnityEngine;
 using Xunit;
+using STATE = Extensions.TUTORIAL_STATE;
 
+/// <summary>Title, tutorial, downloader, maintenance, cache clear, model change, options and sound.</summary>
 public class TitleTests : GameFixture
 {
+    User me;
+    CommonDialog common;
+
     [Fact]
     public void InitMasterWithTheMaintenanceFlagCallsOnMaint()
     {
@@ -19,4 +30,329 @@ public class TitleTests : GameFixture
         Assert.False(maint);
         Assert.NotNull(Options.InitMaster);
     }
+
+    [Fact]
+    public void AcceptingTheTermsStartsTheOpening()
+    {
+        Scene6 title = Title();
+        SetState(0);
+        title.OnClickKiyaku();
+        Assert.True(EngineLoop.RunUntil(() => Level() == "p6-65_tutorial", 600));
+        Assert.Equal((int)STATE.TUTORIAL_START, ServerUser.UserStatus.TutorialState);
+        Assert.Equal((int)STATE.TUTORIAL_START, SceneManager.ComManager.User.UserStatus.TutorialState);
+    }
+
+    [Theory]
+    [InlineData(1, "6-65")]
+    [InlineData(2, "6-65_6-60")]
+    [InlineData(3, "6-80")]
+    [InlineData(4, "6-75")]
+    [InlineData(5, "6-75_6-78")]
+    [InlineData(6, "6-30")]
+    public void EnterRoutesByTheTutorialState(int state, string scene)
+    {
+        Scene6 title = Title();
+        SetState(state);
+        typeof(Scene6).GetMethod("ChengeToNextScene", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(title, null);
+        var ctrl = SceneManager.sceneController;
+        string start = (string)Get(ctrl, "startScene");
+        Assert.Equal(scene, Get(ctrl, "btnName") + (start == null ? "" : "_" + start));
+    }
+
+    /// <summary>Each screen's UpdateTutorialState(end) moves the state on by one, from end−1 only.</summary>
+    [Theory]
+    [InlineData(0, STATE.TUTORIAL_START, true)]
+    [InlineData(1, STATE.SHOW_OPENING, true)]
+    [InlineData(5, STATE.BATTLE_END, true)]
+    [InlineData(5, STATE.PURCHASE, false)]
+    [InlineData(3, STATE.PURCHASE, false)]
+    public void UpdateTutorialStateAdvancesOnlyFromTheStepBefore(int state, STATE end, bool advances)
+    {
+        Boot();
+        SetState(state);
+        User answered = null;
+        Assert.Equal(advances, SceneManager.UpdateTutorialState(end, u => answered = u));
+        Run(30);
+        int expected = advances ? state + 1 : state;
+        Assert.Equal(expected, ServerUser.UserStatus.TutorialState);
+        Assert.Equal(expected, SceneManager.ComManager.User.UserStatus.TutorialState);
+        Assert.Equal(advances, answered != null);
+        Assert.Equal(!advances, Dialog() == "トップページに戻ります");
+    }
+
+    [Fact]
+    public void TheOpeningsEndGoesToNameInput()
+    {
+        Boot();
+        SetState(1);
+        var screen = Obj("Scene6-65");
+        var end = Obj("end", screen).AddComponent<OpeningEnd>();
+        Run(30);
+        Assert.Equal((int)STATE.SHOW_OPENING, ServerUser.UserStatus.TutorialState);
+        end.OnClicked();
+        Run(5);
+        Assert.False(screen.activeSelf);
+    }
+
+    [Fact]
+    public void NameInputStoresTheNameAndGoesToTheDownloader()
+    {
+        Boot();
+        SetState(2);
+        var go = Obj("name");
+        var ctrl = Make<NameInputController>(go, "nameText", Label(go, "n"), "nameInputDialog", Obj("nameDialog").AddComponent<Dialog2>(), "input", Obj("in", go).AddComponent<UIInput>());
+        ctrl.ShowDialog();
+        ctrl.nameText.text = "隊長";
+        ctrl.OnClickEnter();
+        Assert.True(EngineLoop.RunUntil(() => Level() == "p6-80_downloader", 600));
+        Assert.Equal("隊長", ServerUser.Name);
+        Assert.Equal((int)STATE.INPUT_NAME, ServerUser.UserStatus.TutorialState);
+    }
+
+    [Theory]
+    [InlineData("隊長 1", 0)]
+    [InlineData("   ", -1)]
+    [InlineData("", -1)]
+    [InlineData("a\nb", -2)]
+    [InlineData(" \n", -2)]
+    public void CheckErrorNameRefusesBlankNamesAndLineBreaks(string name, int code)
+    {
+        var ctrl = new GameObject("n").AddComponent<NameInputController>();
+        Assert.Equal(code, typeof(NameInputController).GetMethod("CheckErrorName", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ctrl, new object[] { name }));
+    }
+
+    [Fact]
+    public void TheFirstDrawAdvancesTheTutorialAndMarksTheFavourite()
+    {
+        Boot();
+        SetState(4);
+        int owned = Server.State.Users[me.UserId].Kaiju.Count;
+        var go = Obj("Scene6-75");
+        var gacha = Make<Scene6_75>(go, "nameNavi", Label(go, "navi"), "naviScript", Obj("navi", go).AddComponent<Navigation>(),
+            "effectScript", Make<Scene6_76>(Obj("Scene6-76", go), "effectObj", new GameObject[0]), "resultScript", Obj("Scene6-77", go).AddComponent<Scene6_77>(),
+            "userDataScript", Obj("party", go).AddComponent<TutorialUserData>());
+        Run(60);
+        gacha.ExeTutorialGacha();
+        Assert.True(EngineLoop.RunUntil(() => Server.State.Users[me.UserId].Favorite == Server.State.Users[me.UserId].Kaiju.Last().KaijuId, 600));
+        Assert.Equal(owned + 1, Server.State.Users[me.UserId].Kaiju.Count);
+        Assert.Equal((int)STATE.PURCHASE, ServerUser.UserStatus.TutorialState);
+    }
+
+    [Fact]
+    public void TheDownloaderFetchesTheListAndPaysTheDestroyedWins()
+    {
+        Boot();
+        SetState(3);
+        long opals = ServerUser.UserStatus.GoldPoint;
+        var (screen, all) = Downloader(3);
+        Assert.True(EngineLoop.RunUntil(() => Dialog() == "ダウンロード完了しました。", 600));
+        var list = Server.Masters.Get<DownloadList2Master>("download_list_2_master");
+        Assert.Equal($"100%（{list.Length}/{list.Length}）", screen.DlCount.text);
+        foreach (var d in list)
+            Assert.True(Caching.IsVersionCached(string.Format(AssetBundleDownloader.baseUrl, d.DlcId, "android", d.FileType, d.DlcVersion), d.DlcVersion));
+        PressOk();
+        Assert.True(EngineLoop.RunUntil(() => screen.opalNumLabel.text == "×3", 600));
+        Assert.Equal(opals + 3, ServerUser.UserStatus.GoldPoint);
+        Assert.Equal((int)STATE.FIRST_TOUCH_REPORT_END, ServerUser.UserStatus.TutorialState);
+
+        all.AllDownload();
+        Assert.True(EngineLoop.RunUntil(() => !all.Downloading, 600));
+        Assert.Equal(0, all.DownloadMax);
+    }
+
+    [Fact]
+    public void ADestroyTutorialAlreadyPaidGoesStraightToTheFirstDraw()
+    {
+        Boot();
+        SetState(3);
+        Server.State.Users[me.UserId].Set("tutorial").Add(1);
+        Downloader(1);
+        Assert.True(EngineLoop.RunUntil(() => Dialog() == "ダウンロード完了しました。", 600));
+        PressOk();
+        Assert.True(EngineLoop.RunUntil(() => Level() == "p6-75_tutorial2", 600));
+    }
+
+    [Theory]
+    [InlineData("maint", "ただ今メンテナンス中です。")]
+    [InlineData("upgrade", "ストアに新しいバージョンがあります。")]
+    [InlineData(null, "ただいま接続できません。")]
+    public void TheNoticeScreenShowsWhatTheInitFlagsSay(string flag, string message)
+    {
+        Boot();
+        if (flag != null) Server.Flags[flag] = true;
+        RunCoroutine(Options.LoadInitMaster(null, null));
+        Application.LoadLevel("p6-99_maint");
+        var go = Obj("p6_99");
+        var label = Label(go, "message");
+        var ok = Obj("ok", go).AddComponent<UIButton>();
+        Make<p6_99>(go, "messageLabel", label, "okButton", ok);
+        Run(2);
+        Assert.StartsWith(message, label.text);
+        EventDelegate.Execute(ok.onClick);
+        Run(1);
+        Assert.Equal(flag == null ? "Title" : "p6-99_maint", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void CacheClearDeletesTheTablesAndFetchesTheListsAgain()
+    {
+        Scene6 title = Title();
+        SceneManager.sceneManager.Comon.LoadMaster<KaijuMaster>("kaiju_master");
+        Assert.True(EngineLoop.RunUntil(() => Cache.IsPrepared("kaiju_master"), 600));
+        string url = string.Format(AssetBundleDownloader.baseUrl, "10101", "android", "sprite_studio", 1);
+        WWW bundle = WWW.LoadFromCacheOrDownload(url, 1);
+        Assert.True(EngineLoop.RunUntil(() => bundle.isDone, 60));
+        string tables = Path.Combine(Application.temporaryCachePath, "tables");
+        title.OnClickCacheClear();
+        PressOk();
+        Assert.True(EngineLoop.RunUntil(() => Dialog() == "キャッシュを削除しました。", 600));
+        Assert.False(File.Exists(Path.Combine(tables, "kaiju_master.protobuf")));
+        Assert.True(File.Exists(Path.Combine(tables, "download_list_2_master.protobuf")));
+        Assert.False(Caching.IsVersionCached(url, 1));
+    }
+
+    [Fact]
+    public void ModelChangeMovesTheAccountToTheNewDeviceWithItsCode()
+    {
+        Boot();
+        var go = Obj("6-1");
+        var code = Label(go, "password");
+        var enter = Obj("enterPass", go);
+        var input = Obj("input", enter).AddComponent<UIInput>();
+        var screen = Make<scene6_1>(go, "passwordText", code, "explanationDialog", Obj("explain", go).AddComponent<Dialog2>(),
+            "createPassDialog", Obj("createPass", go).AddComponent<Dialog2>(), "enterPassDialog", enter.AddComponent<Dialog2>());
+        Run(2);
+        screen.createPassOpen();
+        Assert.True(EngineLoop.RunUntil(() => !string.IsNullOrEmpty(code.text), 600));
+        long oldDevice = Device.DeviceId;
+
+        screen.EntePassOpen();
+        input.value = "1";
+        screen.EnterPassOK();
+        Assert.True(EngineLoop.RunUntil(() => Dialog() == "パスワードが違います。", 600));
+        Assert.Equal(oldDevice, Device.DeviceId);
+
+        screen.EntePassOpen();
+        input.value = code.text;
+        screen.EnterPassOK();
+        Assert.True(EngineLoop.RunUntil(() => Dialog().StartsWith("移行が完了しました。"), 600));
+        Assert.NotEqual(oldDevice, Device.DeviceId);
+        Assert.False(SceneManager.ComManager.UserData.IsLogin);
+        GameApi api = SceneManager.sceneManager.GameApi;
+        Assert.Equal(me.UserId, Answer<User>((ok, ng) => api.Login(Device.DeviceId, Device.AuthCode, ok, ng)).UserId);
+    }
+
+    [Fact]
+    public void OptionsKeepTheVolumesWhichTheTitleAppliesAndSoundPlaysAt()
+    {
+        Boot();
+        SoundManager sound = SoundManager.Instance;
+        var go = Obj("option", null, false);
+        var option = Make<OptionDialog>(go, "paramSwitch", Enumerable.Range(0, 3).Select(i => Obj("s" + i, go).AddComponent<UISprite>()).ToArray(),
+            "paramBtn", Enumerable.Range(0, 3).Select(i => Obj("b" + i, go).AddComponent<UIButton>()).ToArray());
+        go.SetActive(true);
+        option.OnClickBGM();
+        go.SetActive(false);
+        Assert.Equal(0, PlayerPrefs.GetInt("VolumeBGM", 1));
+        Assert.Equal(1, PlayerPrefs.GetInt("VolumeSE", 1));
+        Assert.Equal("switch_off", option.paramSwitch[0].spriteName);
+
+        EngineLoop.Clear();
+        Boot();
+        sound = SoundManager.Instance;
+        Run(2);
+        Assert.Equal(0f, sound.volume.BGM);
+        Assert.Equal(0f, sound.GetComponents<AudioSource>()[0].volume);
+
+        sound.AddAudioClip(Resources.LoadAsync<AudioClip>("10002").asset as AudioClip, SoundManager.SoundSource.SE);
+        var se = Obj("button").AddComponent<PlaySE>();
+        se.SEName = "10002";
+        se.delay = 0.5f;
+        se.OnClick();
+        Run(40);
+        AudioSource playing = sound.GetComponents<AudioSource>().FirstOrDefault(s => s.clip != null && s.clip.name == "10002");
+        Assert.NotNull(playing);
+        Assert.Equal(1f, playing.volume);
+    }
+
+    // ---- the first level's objects these screens use, and small helpers
+
+    User ServerUser => Server.State.Users[me.UserId].User;
+
+    /// <summary>Opens the title as the Player does and logs in.</summary>
+    void Boot()
+    {
+        me = BootTitle().userData.User;
+        common = GameObject.Find("dialogManager").transform.Find("commonDialog").GetComponent<CommonDialog>();
+    }
+
+    Scene6 Title()
+    {
+        Boot();
+        return GameObject.Find("/assetbundleDownloader/UI Root/Camera/Scene6").GetComponent<Scene6>();
+    }
+
+    /// <summary>Screen 6-80 with its downloaders, after `wins` destroyed in the mini-game.</summary>
+    (scene6_80, AssetBundleAllDownloader) Downloader(int wins)
+    {
+        var go = Obj("scene6_80", null, false);
+        go.AddComponent<AssetBundleDownloader>();
+        var all = go.AddComponent<AssetBundleAllDownloader>();
+        var destroy = go.AddComponent<DownloadDestroyController>();
+        destroy.enabled = false;
+        Set(destroy, "numDestroyWin", wins);
+        var screen = Make<scene6_80>(go, "AllDownloader", all, "DlCount", Label(go, "count"), "Meter", Obj("meter", go).AddComponent<UISprite>(),
+            "downloadDestroyController", destroy, "destroyRewardGOpalDialog", Obj("reward", go).AddComponent<Dialog2>(),
+            "opalNumLabel", Label(go, "opal"), "rewardMessageLabel", Label(go, "rewardMessage"));
+        go.SetActive(true);
+        return (screen, all);
+    }
+
+    void SetState(int state)
+    {
+        ServerUser.UserStatus.TutorialState = state;
+        SceneManager.ComManager.UserData.User.UserStatus.TutorialState = state;
+    }
+
+    /// <summary>The level that scene switching has sent the game to (through "loading").</summary>
+    static string Level() => Application.loadedLevelName == "loading" ? (string)typeof(LoadingController).GetField("nextScene", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null) : null;
+
+    static GameObject Obj(string name, GameObject parent = null, bool active = true)
+    {
+        var go = new GameObject(name);
+        go.SetActive(active);
+        if (parent != null) go.transform.parent = parent.transform;
+        return go;
+    }
+
+    static UILabel Label(GameObject parent, string name) => Obj(name, parent).AddComponent<UILabel>();
+
+    /// <summary>Adds a component and wires its inspector fields (name, value pairs).</summary>
+    static T Make<T>(GameObject go, params object[] fields) where T : Component
+    {
+        T c = go.AddComponent<T>();
+        for (int i = 0; i < fields.Length; i += 2) Set(c, (string)fields[i], fields[i + 1]);
+        return c;
+    }
+
+    static void Set(object o, string name, object value)
+    {
+        for (Type t = o.GetType(); t != null; t = t.BaseType)
+        {
+            FieldInfo f = t.GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+            if (f != null) { f.SetValue(o, value); return; }
+        }
+        throw new ArgumentException(name);
+    }
+
+    static object Get(object o, string name) => o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+
+    static void Run(int frames)
+    {
+        for (int i = 0; i < frames; i++) EngineLoop.Step();
+    }
+
+    string Dialog() => ((UILabel)Get(common, "bodyLabel")).text;
+
+    void PressOk() => EventDelegate.Execute(((UIButton)Get(common, "okButton")).onClick);
 }

@@ -74,7 +74,7 @@ namespace UnityEngine
             if (value is Array a)
             {
                 var copy = (Array)a.Clone();
-                if (!t.GetElementType().IsValueType)
+                if (!t.GetElementType().IsValueType && a.Rank == 1)
                     for (int i = 0; i < a.Length; i++) copy.SetValue(Copy(a.GetValue(i), map, depth + 1), i);
                 return copy;
             }

@@ -214,7 +214,7 @@ namespace UnityEngine
                 IEnumerator top = c.stack.Peek();
                 bool moved;
                 try { moved = top.MoveNext(); }
-                catch (Exception ex) { Debug.LogException(ex); moved = false; c.stack.Clear(); }
+                catch (Exception ex) { Debug.LogException(ex); c.stack.Clear(); break; }
                 if (c.done) return;
                 if (!moved) { c.stack.Pop(); continue; }
                 object current = top.Current;

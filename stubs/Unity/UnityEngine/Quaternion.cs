@@ -17,7 +17,7 @@ namespace UnityEngine
         internal Quaternion Inverse { get { return new Quaternion(-x, -y, -z, w); } }
 
         // Unity's order: rotate about z, then x, then y.
-        public static Quaternion Euler(Vector3 euler)
+        internal static Quaternion Euler(Vector3 euler)
         {
             return Axis(new Vector3(0, 1, 0), euler.y) * Axis(new Vector3(1, 0, 0), euler.x) * Axis(new Vector3(0, 0, 1), euler.z);
         }

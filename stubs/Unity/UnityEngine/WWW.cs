@@ -19,8 +19,6 @@ namespace UnityEngine
 
         public WWW(string url) : this(url, null, null) { }
 
-        public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
-
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
             this.url = url;
@@ -91,21 +89,5 @@ namespace UnityEngine
         }
 
         public void Dispose() { }
-    }
-
-    /// <summary>Form fields posted url-encoded.</summary>
-    public sealed class WWWForm
-    {
-        readonly StringBuilder fields = new StringBuilder();
-
-        public void AddField(string fieldName, string value)
-        {
-            if (fields.Length > 0) fields.Append('&');
-            fields.Append(WWW.EscapeURL(fieldName)).Append('=').Append(WWW.EscapeURL(value));
-        }
-
-        public byte[] data { get { return Encoding.UTF8.GetBytes(fields.ToString()); } }
-
-        public Dictionary<string, string> headers { get { return new Dictionary<string, string> { ["Content-Type"] = "application/x-www-form-urlencoded" }; } }
     }
 }
