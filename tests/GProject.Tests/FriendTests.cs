@@ -482,7 +482,8 @@ public class FriendTests : GameFixture
         Run(1);
         loader.SetIcon();
         Run();
-        Assert.Equal("1", BadgeText(loader.NewsNotificarionIcon));
+        int news = Answer<NewsMasterResult>((ok, ng) => api.GetNews(me.UserId, ok, ng)).NewsMasterList.Count(n => !n.Read && n.Created >= me.Created);
+        Assert.Equal(news > 0 ? "" + news : null, BadgeText(loader.NewsNotificarionIcon));
         Assert.Equal("1", BadgeText(loader.PresentNotificarionIcon));
         Assert.True(loader.presentButton.isEnabled);
         Assert.Equal(achieved ? "!" : null, BadgeText(loader.AchieveNotificarionIcon));
