@@ -51,4 +51,17 @@ public class ApiTests : GameFixture
         Assert.True(EngineLoop.RunUntil(() => Cache.IsPrepared("kaiju_master"), 600));
         Assert.Equal("2", File.ReadAllText(file + ".rev").Trim());
     }
+
+    [Fact]
+    public void CommunicationManagerGetsTheNewUsersMonstersThroughGameApi()
+    {
+        BootTitle();
+        UserKaijuList list = null;
+        SceneManager.ComManager.GetUserKaijuList(x => list = x);
+        Assert.True(EngineLoop.RunUntil(() => list != null, 600));
+        long userId = SceneManager.ComManager.User.UserId;
+        Assert.Equal(Server.State.Users[userId].Kaiju.Count, list.UserKaiju.Length);
+        Assert.NotEmpty(list.UserKaiju);
+        Assert.All(list.UserKaiju, k => Assert.Equal(userId, k.UserId));
+    }
 }
