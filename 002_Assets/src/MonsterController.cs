@@ -1357,6 +1357,7 @@ public class MonsterController : MonoBehaviour
 			SSObj.transform.SetLocalScale(1.0f, 1.0f, 1f);
 			SSObj.transform.SetLocalRotationO();
 			KaijuPositionAdjuster position = SSObj.AddComponent<KaijuPositionAdjuster>();
+			position.SSObject = SSObj;
 			// The adjuster stays disabled until WaitCreate has put the downloaded textures on the
 			// sprite.
 			position.enabled = false;
@@ -1379,9 +1380,8 @@ public class MonsterController : MonoBehaviour
 			}
 			else
 			{
-				// Enemy ids are stored at their key + 3. The keys in nonPlMap have to be built so
-				// that, after this shift, they land on wave * 10 + slot (+3 for the rear).
-				sSObjectDic[(int)item.Key + 3] = SSObj;
+				// Enemy keys are already wave * 10 + slot (+3 for the rear).
+				sSObjectDic[(int)item.Key] = SSObj;
 			}
 
 			if (!isPlayer)

@@ -55,8 +55,6 @@ public class GachaTests : GameFixture
         return scene;
     }
 
-    static void Set(object o, string field, object value) => o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, value);
-
     [Theory]
     [InlineData(50, 40, 50, 10)]  // space 10, opal for 10: the master's RollCount
     [InlineData(50, 47, 50, 3)]   // box space limits

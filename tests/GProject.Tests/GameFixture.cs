@@ -113,4 +113,47 @@ public abstract class GameFixture : IDisposable
         PlayerPrefs.SetString("DeviceId", "" + reg.DeviceId);
         return Answer<Ixvorio.GProject.Client.Models.User>((ok, ng) => api.Login(Device.DeviceId, Device.AuthCode, ok, ng));
     }
+
+    const BindingFlags AnyMember = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+
+    /// <summary>An object of the level, as the inspector lays it out.</summary>
+    protected static GameObject Obj(string name, GameObject parent = null, bool active = true)
+    {
+        var go = new GameObject(name);
+        go.SetActive(active);
+        if (parent != null) go.transform.parent = parent.transform;
+        return go;
+    }
+
+    protected static UILabel Label(GameObject parent, string name) => Obj(name, parent).AddComponent<UILabel>();
+
+    /// <summary>Adds a component and wires its inspector fields (name, value pairs).</summary>
+    protected static T Make<T>(GameObject go, params object[] fields) where T : Component
+    {
+        T c = go.AddComponent<T>();
+        for (int i = 0; i < fields.Length; i += 2) Set(c, (string)fields[i], fields[i + 1]);
+        return c;
+    }
+
+    static FieldInfo Field(object o, string name)
+    {
+        for (Type t = o.GetType(); t != null; t = t.BaseType)
+        {
+            FieldInfo f = t.GetField(name, AnyMember);
+            if (f != null) return f;
+        }
+        throw new ArgumentException(name);
+    }
+
+    /// <summary>An inspector-wired or private field of the game's.</summary>
+    protected static void Set(object o, string name, object value) => Field(o, name).SetValue(o, value);
+
+    protected static object Get(object o, string name) => Field(o, name).GetValue(o);
+
+    protected static object Call(object o, string method, params object[] args) => o.GetType().GetMethod(method, AnyMember & ~BindingFlags.DeclaredOnly).Invoke(o, args);
+
+    protected static void Run(int frames = 120)
+    {
+        for (int i = 0; i < frames; i++) EngineLoop.Step();
+    }
 }

@@ -14,10 +14,6 @@ public class PvpTests : GameFixture
     User user;
     long helperId;
 
-    static object Get(object o, string f) => o.GetType().GetField(f, All).GetValue(o);
-    static void Set(object o, string f, object v) => o.GetType().GetField(f, All).SetValue(o, v);
-    static object Call(object o, string m, params object[] a) => o.GetType().GetMethod(m, All).Invoke(o, a);
-
     /// <summary>A component on an active object that gets no Start/Update of its own: the test calls it.</summary>
     static T Make<T>(GameObject parent = null) where T : MonoBehaviour
     {

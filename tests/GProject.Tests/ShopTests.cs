@@ -10,10 +10,6 @@ using Xunit;
 
 public class ShopTests : GameFixture
 {
-    static object Get(object o, string field) => o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-    static void Set(object o, string field, object value) => o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, value);
-    static object Call(object o, string method, params object[] args) => o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
-
     /// <summary>The title booted and logged in, with the measurement SDK's user set as Login's DAU does.</summary>
     User Boot()
     {

@@ -317,41 +317,6 @@ public class TitleTests : GameFixture
     /// <summary>The level that scene switching has sent the game to (through "loading").</summary>
     static string Level() => Application.loadedLevelName == "loading" ? (string)typeof(LoadingController).GetField("nextScene", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null) : null;
 
-    static GameObject Obj(string name, GameObject parent = null, bool active = true)
-    {
-        var go = new GameObject(name);
-        go.SetActive(active);
-        if (parent != null) go.transform.parent = parent.transform;
-        return go;
-    }
-
-    static UILabel Label(GameObject parent, string name) => Obj(name, parent).AddComponent<UILabel>();
-
-    /// <summary>Adds a component and wires its inspector fields (name, value pairs).</summary>
-    static T Make<T>(GameObject go, params object[] fields) where T : Component
-    {
-        T c = go.AddComponent<T>();
-        for (int i = 0; i < fields.Length; i += 2) Set(c, (string)fields[i], fields[i + 1]);
-        return c;
-    }
-
-    static void Set(object o, string name, object value)
-    {
-        for (Type t = o.GetType(); t != null; t = t.BaseType)
-        {
-            FieldInfo f = t.GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
-            if (f != null) { f.SetValue(o, value); return; }
-        }
-        throw new ArgumentException(name);
-    }
-
-    static object Get(object o, string name) => o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-
-    static void Run(int frames)
-    {
-        for (int i = 0; i < frames; i++) EngineLoop.Step();
-    }
-
     string Dialog() => ((UILabel)Get(common, "bodyLabel")).text;
 
     void PressOk() => EventDelegate.Execute(((UIButton)Get(common, "okButton")).onClick);

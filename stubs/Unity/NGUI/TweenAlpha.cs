@@ -8,7 +8,7 @@ public class TweenAlpha : UITweener
 
     UIRect Rect { get { return GetComponentInChildren<UIRect>(); } }
 
-    protected override void OnUpdate(float factor, bool isFinished)
+    internal override void OnUpdate(float factor, bool isFinished)
     {
         UIRect rect = Rect;
         if (rect != null) rect.alpha = from + (to - from) * factor;

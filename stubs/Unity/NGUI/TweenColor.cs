@@ -8,7 +8,7 @@ public class TweenColor : UITweener
 
     UIWidget Widget { get { return GetComponentInChildren<UIWidget>(); } }
 
-    protected override void OnUpdate(float factor, bool isFinished)
+    internal override void OnUpdate(float factor, bool isFinished)
     {
         UIWidget widget = Widget;
         if (widget == null) return;

@@ -6,7 +6,7 @@ public class TweenRotation : UITweener
     public Vector3 from;
     public Vector3 to;
 
-    protected override void OnUpdate(float factor, bool isFinished)
+    internal override void OnUpdate(float factor, bool isFinished)
     {
         transform.localEulerAngles = (1f - factor) * from + factor * to;
     }

@@ -4,9 +4,9 @@ using UnityEngine;
 public class TweenScale : UITweener
 {
     public Vector3 from = Vector3.one;
-    public Vector3 to = Vector3.one;
+    internal Vector3 to = Vector3.one;
 
-    protected override void OnUpdate(float factor, bool isFinished)
+    internal override void OnUpdate(float factor, bool isFinished)
     {
         transform.localScale = (1f - factor) * from + factor * to;
     }

@@ -1,7 +1,7 @@
 // Stand-in for NGUI's UIButtonColor: keeps the colours of a button's states and the object they tint.
 using UnityEngine;
 
-public class UIButtonColor : UIWidgetContainer
+public class UIButtonColor : MonoBehaviour
 {
     public GameObject tweenTarget;
     public Color hover = new Color(0.88f, 0.88f, 0.88f, 1f);

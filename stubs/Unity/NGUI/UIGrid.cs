@@ -1,13 +1,11 @@
-// Stand-in for NGUI's UIGrid: places its active children in cells, left to right and top to bottom, maxPerLine to a row
-// (0: one row).
+// Stand-in for NGUI's UIGrid: places its active children in cells, in one row, left to right.
 using System.Collections.Generic;
 using UnityEngine;
 
-public class UIGrid : UIWidgetContainer
+public class UIGrid : MonoBehaviour
 {
     public float cellWidth = 200f;
     public float cellHeight = 200f;
-    public int maxPerLine = 0;
 
     bool mReposition;
 
@@ -49,12 +47,10 @@ public class UIGrid : UIWidgetContainer
 
     void Place(List<Transform> list)
     {
-        int x = 0, y = 0;
+        int x = 0;
         foreach (Transform t in list)
         {
-            t.localPosition = new Vector3(cellWidth * x, -cellHeight * y, t.localPosition.z);
-            if (maxPerLine > 0 && ++x >= maxPerLine) { x = 0; y++; }
-            else if (maxPerLine <= 0) x++;
+            t.localPosition = new Vector3(cellWidth * x++, 0f, t.localPosition.z);
         }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for NGUI's UIToggle: keeps its checked state.
-public class UIToggle : UIWidgetContainer
+public class UIToggle : UnityEngine.MonoBehaviour
 {
     public bool value { get; set; }
 }

@@ -40,7 +40,7 @@ public abstract class UITweener : MonoBehaviour
         }
     }
 
-    protected void Update()
+    void Update()
     {
         if (!mStarted)
         {
@@ -77,7 +77,7 @@ public abstract class UITweener : MonoBehaviour
         }
     }
 
-    protected abstract void OnUpdate(float factor, bool isFinished);
+    internal abstract void OnUpdate(float factor, bool isFinished);
 
     public void PlayForward() { Play(true); }
 
@@ -104,7 +104,7 @@ public abstract class UITweener : MonoBehaviour
     public void RemoveOnFinished(EventDelegate del) { onFinished.Remove(del); }
 
     /// <summary>The tween of type T on go (tween group 0; added if missing), restarted forward over duration.</summary>
-    protected static T Begin<T>(GameObject go, float duration) where T : UITweener
+    internal static T Begin<T>(GameObject go, float duration) where T : UITweener
     {
         T comp = null;
         foreach (T t in go.GetComponents<T>())
@@ -122,7 +122,7 @@ public abstract class UITweener : MonoBehaviour
     }
 
     /// <summary>Ends a tween begun with no duration at once, at its end value.</summary>
-    protected void FinishIfInstant()
+    internal void FinishIfInstant()
     {
         if (duration > 0f) return;
         OnUpdate(1f, true);

@@ -12,7 +12,7 @@ public class Script_SpriteStudio_PartsRoot : MonoBehaviour
     }
 
     public AnimationInformationPlay[] ListInformationPlay;
-    public Material[] TableMaterial;
+    public Material[] TableMaterial = new Material[0];
     public int FrameNoInitial;
     public FunctionCallBackPlayEnd FunctionPlayEnd;
 

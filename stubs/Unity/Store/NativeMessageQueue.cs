@@ -4,12 +4,12 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class NativeMessageQueue : MonoBehaviour
+internal class NativeMessageQueue : MonoBehaviour
 {
     static readonly List<Action> pending = new List<Action>();
     static NativeMessageQueue runner;
 
-    public static void Send(string gameObjectName, string method, string arg)
+    internal static void Send(string gameObjectName, string method, string arg)
     {
         Post(() =>
         {
@@ -19,7 +19,7 @@ public class NativeMessageQueue : MonoBehaviour
         });
     }
 
-    public static void Post(Action deliver)
+    internal static void Post(Action deliver)
     {
         if (runner == null)
         {
@@ -30,7 +30,7 @@ public class NativeMessageQueue : MonoBehaviour
         pending.Add(deliver);
     }
 
-    public void Update()
+    void Update()
     {
         Action[] due = pending.ToArray();
         pending.Clear();

@@ -7,15 +7,15 @@ using Newtonsoft.Json;
 
 public static class StoreStandIn
 {
-    public const string ClassName = "jp.ixvorio.android.MainActivity";
-    public const string NotPaid = "Cancel";
+    internal const string ClassName = "jp.ixvorio.android.MainActivity";
+    internal const string NotPaid = "Cancel";
 
     /// <summary>The answer to the next purchase only; set by tests alone, reset after each purchase.</summary>
     public static string NextPurchaseResult = NotPaid;
 
     static string callbackObject;
 
-    public static object Call(string className, string method, object[] args)
+    internal static object Call(string className, string method, object[] args)
     {
         if (className == null || !className.StartsWith(ClassName)) return null;
         switch (method)

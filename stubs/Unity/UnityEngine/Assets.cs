@@ -18,7 +18,6 @@ namespace UnityEngine
     [Serializable]
     public sealed class AnimationCurve
     {
-        internal float Evaluate(float time) { return time; }
     }
 
     /// <summary>A blank bundle: what it loads is a blank placeholder of the requested type.</summary>

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine: AsyncOperation and the requests of Resources and AssetBundle (they complete at once).
 namespace UnityEngine
 {
-    public class AsyncOperation : YieldInstruction
+    public class AsyncOperation
     {
         internal bool done = true;
 

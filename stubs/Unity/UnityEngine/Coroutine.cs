@@ -1,14 +1,10 @@
-// Stand-in for the Unity engine: YieldInstruction and Coroutine (a running coroutine, itself waitable), WaitForSeconds, WaitForEndOfFrame.
+// Stand-in for the Unity engine: Coroutine (a running coroutine, itself waitable), WaitForSeconds, WaitForEndOfFrame.
 using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class YieldInstruction
-    {
-    }
-
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour attachedTo;
         internal IEnumerator routine;
@@ -19,14 +15,14 @@ namespace UnityEngine
         internal bool done;
     }
 
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
 
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction
+    public sealed class WaitForEndOfFrame
     {
     }
 }

@@ -3,7 +3,7 @@ using System;
 
 namespace UnityEngine
 {
-    public struct Vector2 : IEquatable<Vector2>
+    public struct Vector2
     {
         public float x;
         public float y;
@@ -24,8 +24,6 @@ namespace UnityEngine
         public static bool operator ==(Vector2 a, Vector2 b) { return a.x == b.x && a.y == b.y; }
 
         public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
-
-        public bool Equals(Vector2 other) { return this == other; }
 
         public override bool Equals(object obj) { return obj is Vector2 v && this == v; }
 

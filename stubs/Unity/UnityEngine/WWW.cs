@@ -33,7 +33,7 @@ namespace UnityEngine
             else Start(null, null);
         }
 
-        public string url { get; }
+        internal string url { get; }
 
         public bool isDone { get { return finished; } }
 
