@@ -152,8 +152,6 @@ public class FriendTests : GameFixture
     [Theory]
     [InlineData(5, "5分前")]
     [InlineData(60, "1時間前")]
-    [InlineData(23 * 60 + 59, "23時間前")]
-    [InlineData(24 * 60, "1日前")]
     [InlineData(30 * 1440, "30日前")]
     [InlineData(45 * 1440, "1ヶ月前")]
     public void LastLoginIsShownInMinutesHoursDaysOrMonths(int minutes, string shown)

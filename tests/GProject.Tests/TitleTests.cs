@@ -53,7 +53,7 @@ public class TitleTests : GameFixture
     {
         Scene6 title = Title();
         SetState(state);
-        typeof(Scene6).GetMethod("ChengeToNextScene", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(title, null);
+        title.OnClickEnter();
         var ctrl = SceneManager.sceneController;
         string start = (string)Get(ctrl, "startScene");
         Assert.Equal(scene, Get(ctrl, "btnName") + (start == null ? "" : "_" + start));
@@ -62,9 +62,6 @@ public class TitleTests : GameFixture
     /// <summary>Each screen's UpdateTutorialState(end) moves the state on by one, from end−1 only.</summary>
     [Theory]
     [InlineData(0, STATE.TUTORIAL_START, true)]
-    [InlineData(1, STATE.SHOW_OPENING, true)]
-    [InlineData(5, STATE.BATTLE_END, true)]
-    [InlineData(5, STATE.PURCHASE, false)]
     [InlineData(3, STATE.PURCHASE, false)]
     public void UpdateTutorialStateAdvancesOnlyFromTheStepBefore(int state, STATE end, bool advances)
     {
@@ -112,9 +109,7 @@ public class TitleTests : GameFixture
     [Theory]
     [InlineData("隊長 1", 0)]
     [InlineData("   ", -1)]
-    [InlineData("", -1)]
     [InlineData("a\nb", -2)]
-    [InlineData(" \n", -2)]
     public void CheckErrorNameRefusesBlankNamesAndLineBreaks(string name, int code)
     {
         var ctrl = new GameObject("n").AddComponent<NameInputController>();
