@@ -91,16 +91,9 @@ public class BattleTests : GameFixture
 
     static T Get<T>(object o, string field) => (T)o.GetType().GetField(field, All).GetValue(o);
 
+    /// <summary>A mission from Scene2_2's StartMission through BattleController's waves (auto mode) to EndMission16.</summary>
     [Fact]
     public void OneMissionRunsFromStartMissionToEndMission16()
-    {
-        var log = new List<string>();
-        Application.RegisterLogCallback((m, s, t) => log.Add(t + ": " + m + "\n" + s));
-        try { RunMission(); }
-        finally { System.IO.File.WriteAllText(Environment.GetEnvironmentVariable("H17LOG") ?? "/dev/null", BattleController.battleState + "\n" + string.Join("\n", log)); }
-    }
-
-    void RunMission()
     {
         BootTitle();
         // A player past the tutorial who has seen the battle guide.
@@ -145,19 +138,21 @@ public class BattleTests : GameFixture
         var start = made[typeof(BattleStartAnimation)];
         start.gameObject.SetActive(false);
         EventDelegate.Set(start.GetComponent<TweenScale>().onFinished, battle.StartBattle);
-        root.SetActive(true);
-        Assert.True(EngineLoop.RunUntil(() => BattleController.battleState == BattleController.BATTLE_STATE.TIME_COUNT_FOR_TURN, 3000), "the first wave did not start");
-        ((Grader2AttackBtn)made[typeof(Grader2AttackBtn)]).ChangeAutoManual();
         var player = Server.State.Users[SceneManager.ComManager.User.UserId];
         long st = player.User.UserStatus.St, exp = player.User.UserStatus.Exp;
+        root.SetActive(true);
+        Assert.True(EngineLoop.RunUntil(() => BattleController.battleState == BattleController.BATTLE_STATE.TIME_COUNT_FOR_TURN, 3000), "the first wave did not start");
+        Assert.Equal(st - com.PointMaster.St, player.User.UserStatus.St);
+        ((Grader2AttackBtn)made[typeof(Grader2AttackBtn)]).ChangeAutoManual();
         Assert.True(EngineLoop.RunUntil(() => Get<int>(battle, "numCurrentWave") == 2, 20000), "the first wave was not cleared");
-        Assert.Equal(25, st);
         Assert.True(EngineLoop.RunUntil(() => BattleController.battleState == BattleController.BATTLE_STATE.WAITING && Get<int>(battle, "numCurrentWave") == 2
-            && made[typeof(MissionClearAnimation)].gameObject.activeSelf, 20000), "the mission was not cleared");
-        EngineLoop.RunUntil(() => false, 600);
+            && !Get<GameObject>(battle, "backGround").activeSelf, 20000), "the mission was not cleared");
         battle.OnToutchAtFinishScene();
         Assert.True(EngineLoop.RunUntil(() => player.MissionPoint == null, 600), "EndMission16 did not reach the server");
-        Assert.Equal(exp + 10, player.User.UserStatus.Exp);
+        Assert.Equal(exp + com.PointMaster.ExpUser, player.User.UserStatus.Exp);
+        object api = typeof(GameServerStub.GameServer).GetField("api", All).GetValue(Server);
+        var ends = (System.Collections.IDictionary)api.GetType().GetField("ends", All).GetValue(api);
+        Assert.NotEqual(0L, (((long, EndMissionResult))ends[player.User.UserId]).Item1);
     }
 
     static MonsterController Controller()
