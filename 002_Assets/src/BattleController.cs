@@ -1858,7 +1858,7 @@ public class BattleController : MonoBehaviour
         else
         {
             DialogManager.ShowDialogAtName(paymentDialog.DialogName);
-            paymentDialog.gameObject.GetComponent<PaymentItems>().Init(birthday, useMonthly, ShowContinueConf,
+            paymentDialog.gameObject.GetComponent<PaymentItems>().Init(GetAgeFromBirthday(birthday), useMonthly, ShowContinueConf,
                 () => { },
                 () =>
                 {
@@ -2223,7 +2223,7 @@ public class BattleController : MonoBehaviour
                     userAge = age;
                     SceneManager.sceneController.DisableLoading(9514);
                     DialogManager.ShowDialogAtName(paymentDialog.DialogName);
-                    paymentDialog.gameObject.GetComponent<PaymentItems>().Init(birthday, useMonthly, ShowContinueConf, null, null);
+                    paymentDialog.gameObject.GetComponent<PaymentItems>().Init(userAge, useMonthly, ShowContinueConf, null, null);
                     DialogManager.DisableBg();
                 }, (ErrorResult error) =>
                 {

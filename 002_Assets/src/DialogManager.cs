@@ -21,7 +21,7 @@ public class DialogManager : MonoBehaviour
 
 	private List<Dialog2> currentOpenedDialogList;
 
-	private List<Dialog2> dialogs;
+	private List<Dialog2> dialogs = new List<Dialog2>();
 	private static bool setParent = true;
 	private static bool isInit;
 

@@ -592,9 +592,9 @@ public abstract class Monster : MonoBehaviour
             SetObjectsActiveSelf(true);
             FadeIn();
         }
-        // Health is restored only after the objects are turned back on. The percent is not
-        // recalculated here.
+        // Health is restored only after the objects are turned back on.
         currentHealthParam = maxHealthParam;
+        CalcCurrentHealthPercent();
         ui.HpReflesh();
     }
 

@@ -184,12 +184,12 @@ public class PaymentItems : MonoBehaviour {
             paymentItemList = products.Select(x => {
                 var productId = x.productIdentifier;
                 // Store products missing from the master sort last with 99 and grant 1 opal in the
-                // display text. The master's yen price is what the monthly cap counts.
+                // display text.
                 var sortId = map.ContainsKey(productId) ? map[productId].SortId : 99;
                 var title = x.localizedTitle;
                 var type = 1; //use for multi type item.
                 var formatPrice = x.formatPrice;
-                var price = map.ContainsKey(productId) ? map[productId].Price : x.price;
+                var price = x.price;
                 var num = map.ContainsKey(productId) ? map[productId].Num : 1;
                 var coin = 0;
                 var remotePId = productId;

@@ -1301,7 +1301,7 @@ public class Scene2_2 : Scene
         {
             DialogManager.ShowDialogAtName(PaymentDialog.name, true, true);
             paymentItems.Init(
-                birthday,
+                GetAgeFromBirthday(birthday),
                 useMonthly,
                 null,
                 () =>
@@ -1379,7 +1379,7 @@ public class Scene2_2 : Scene
 
                         DialogManager.ShowDialogAtName(PaymentDialog.name, true, true);
                         paymentItems.Init(
-                            birthday,
+                            userAge,
                             useMonthly
                         );
                         DialogManager.DisableBg();

@@ -24,7 +24,7 @@ namespace GameServerStub
             EventPointList = new long[0],
             UserMissionList = M.Get<PointMaster>("point_master").Select(p => new UserMission { UserId = c.Player.User.UserId, PointMasterId = p.PointMasterId, CanChallenge = 1, ClearCount = (int)c.Player.Count("clear" + p.PointMasterId) }).ToArray(),
             EventMasterList = new EventMissionMaster[0],
-            PointEventMaster = new PointEventMaster[0],
+            PointEventMaster = M.Get<PointEventMaster>("point_event_master").Where(e => e.StartDate <= DateTime.Now && DateTime.Now < e.EndDate).ToArray(),
             AreaEventMaster = new AreaEventMaster[0],
         };
 
@@ -76,8 +76,9 @@ namespace GameServerStub
         {
             var p = c.Player;
             if (p.MissionPoint == null || p.MissionPoint != c.Long("pointMasterId")) throw new ApiException("mission continue error");
-            if (p.User.UserStatus.GoldPoint < 1) throw new ApiException("mission continue under gold_point");
-            p.User.UserStatus.GoldPoint--;
+            // A continue costs the 10 G-opals BattleController's dialog names.
+            if (p.User.UserStatus.GoldPoint < 10) throw new ApiException("mission continue under gold_point");
+            p.User.UserStatus.GoldPoint -= 10;
             p.User.UserMissionContinue = new UserMissionContinue { UserId = p.User.UserId, PointMasterId = p.MissionPoint.Value, Wave = c.Arg<int>("wave"), MissionContinueData = c.Arg<string>("missionContinueData"), Created = DateTime.Now };
             return Ok;
         }

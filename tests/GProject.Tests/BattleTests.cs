@@ -3,10 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Ixvorio.GProject.Client.Messages;
+using GameServerStub;
 using Ixvorio.GProject.Client.Models;
 using UnityEngine;
 using Xunit;
+using E = Monster.ELEMENT;
 using G = Grader2AttackBtn.GOOD_NESS;
+using T = SkillManager.TRIGGER_TYPE;
 
 public class BattleTests : GameFixture
 {
@@ -57,7 +60,7 @@ public class BattleTests : GameFixture
                 }
                 if (made.TryGetValue(e, out Component shared) && !f.FieldType.IsArray) { f.SetValue(c, shared); continue; }
                 bool one = !f.FieldType.IsArray && e.Assembly == typeof(BattleController).Assembly;
-                var a = Array.CreateInstance(f.FieldType.IsArray ? f.FieldType.GetElementType() : e, f.FieldType.IsArray ? 4 : 1);
+                var a = Array.CreateInstance(f.FieldType.IsArray ? f.FieldType.GetElementType() : e, f.FieldType.IsArray ? 6 : 1);
                 for (int i = 0; i < a.Length; i++)
                 {
                     GameObject go = Build(c, f.Name + i, e, depth, one);
@@ -74,7 +77,7 @@ public class BattleTests : GameFixture
 
     static GameObject Build(Component parent, string name, Type type, int depth, bool share = false)
     {
-        name = name.TrimEnd("0123".ToCharArray());
+        name = name.TrimEnd("012345".ToCharArray());
         var go = new GameObject(name);
         go.SetActive(false);
         go.transform.parent = name.Contains("Pref") ? prefabs.transform : parent.transform;
@@ -91,17 +94,15 @@ public class BattleTests : GameFixture
 
     static T Get<T>(object o, string field) => (T)o.GetType().GetField(field, All).GetValue(o);
 
-    /// <summary>A mission from Scene2_2's StartMission through BattleController's waves (auto mode) to EndMission16.</summary>
-    [Fact]
-    public void OneMissionRunsFromStartMissionToEndMission16()
+    /// <summary>Point 1001 from Scene2_2's StartMission into the battle level, through the navi, to the first wave's turns.</summary>
+    BattleController OpenBattle(out CommunicationDataController com)
     {
         BootTitle();
-        // A player past the tutorial who has seen the battle guide.
         SceneManager.ComManager.UserData.User.UserStatus.TutorialState = 6;
         Server.State.Users[SceneManager.ComManager.User.UserId].User.UserStatus.TutorialState = 6;
         PlayerPrefs.SetInt("isBattleAccessed", 1);
         PlayerPrefs.SetInt("isAccessedOn2.0", 1);
-        var com = MissionTests.MissionData(1001);
+        com = MissionTests.MissionData(1001);
         com.gameObject.AddComponent<MonsterParamConverter>();
         UserKaijuList kaiju = null;
         SceneManager.ComManager.GetUserKaijuList(l => kaiju = l);
@@ -127,8 +128,11 @@ public class BattleTests : GameFixture
         Wire(battle, 8);
         foreach (Type t in new[] { typeof(SkillManager), typeof(BattleShaker) })
             if (!made.ContainsKey(t)) Build(battle, t.Name, t, 8, true);
-        battle.naviComment = null;
+        NaviComment navi = battle.naviComment;
+        var bubbles = new[] { 0, 1 }.Select(_ => Build(navi, "naviData", typeof(NaviData), 2).GetComponent<NaviData>()).ToArray();
+        EventDelegate.Set(navi.currentMove.onFinished, navi.MoveFinished);
         made[typeof(BattleHeader)].gameObject.name = "header";
+        Build(Get<Dialog2>(battle, "continueDialog"), "bodyLabel", typeof(UILabel), 0);
         var gate = (GateAnimation)made[typeof(GateAnimation)];
         EventDelegate.Set(Get<UITweener>(gate, "handleUpRotTween").onFinished, gate.StartUnderHandleAnimation);
         EventDelegate.Set(Get<UITweener>(gate, "handleUnderRotTween").onFinished, gate.StartGateMoveOnFirstTime);
@@ -138,11 +142,32 @@ public class BattleTests : GameFixture
         var start = made[typeof(BattleStartAnimation)];
         start.gameObject.SetActive(false);
         EventDelegate.Set(start.GetComponent<TweenScale>().onFinished, battle.StartBattle);
-        var player = Server.State.Users[SceneManager.ComManager.User.UserId];
-        long st = player.User.UserStatus.St, exp = player.User.UserStatus.Exp;
+        stBefore = Player.User.UserStatus.St;
+        BattleController.battleState = BattleController.BATTLE_STATE.START_MISSION;
         root.SetActive(true);
-        Assert.True(EngineLoop.RunUntil(() => BattleController.battleState == BattleController.BATTLE_STATE.TIME_COUNT_FOR_TURN, 3000), "the first wave did not start");
-        Assert.Equal(st - com.PointMaster.St, player.User.UserStatus.St);
+        // The player reads the navi's comments through (a tap each).
+        Assert.True(EngineLoop.RunUntil(() =>
+        {
+            if (navi.gameObject.activeSelf && bubbles[0].commentLabel.text != "") navi.OnClicked();
+            return BattleController.battleState == BattleController.BATTLE_STATE.TIME_COUNT_FOR_TURN;
+        }, 3000), "the first wave did not start");
+        Assert.Equal("Point 1001: here they come.", bubbles[0].commentLabel.text);
+        return battle;
+    }
+
+    PlayerState Player => Server.State.Users[SceneManager.ComManager.User.UserId];
+    long stBefore;
+
+    static string Dialog() => ((UILabel)Get(Get(typeof(DialogManager).GetField("instance", All | BindingFlags.Static).GetValue(null), "commonDialog"), "bodyLabel")).text;
+
+    /// <summary>A mission from Scene2_2's StartMission through BattleController's waves (auto mode) to EndMission16.</summary>
+    [Fact]
+    public void OneMissionRunsFromStartMissionToEndMission16()
+    {
+        var battle = OpenBattle(out CommunicationDataController com);
+        var player = Player;
+        long exp = player.User.UserStatus.Exp;
+        Assert.Equal(stBefore - com.PointMaster.St, player.User.UserStatus.St);
         ((Grader2AttackBtn)made[typeof(Grader2AttackBtn)]).ChangeAutoManual();
         Assert.True(EngineLoop.RunUntil(() => Get<int>(battle, "numCurrentWave") == 2, 20000), "the first wave was not cleared");
         Assert.True(EngineLoop.RunUntil(() => BattleController.battleState == BattleController.BATTLE_STATE.WAITING && Get<int>(battle, "numCurrentWave") == 2
@@ -155,12 +180,36 @@ public class BattleTests : GameFixture
         Assert.NotEqual(0L, (((long, EndMissionResult))ends[player.User.UserId]).Item1);
     }
 
-    static MonsterController Controller()
+    /// <summary>Level-3 enemies far stronger than the party: a continue costs 10 G-opals and brings the party back full; then a retire.</summary>
+    [Fact]
+    public void ALostBattleContinuesForTenGOpalsAndRetires()
     {
-        var go = new GameObject("Controller");
-        go.SetActive(false);
-        return go.AddComponent<MonsterController>();
+        foreach (KaijuLevelMaster l in Server.Masters.Tables["kaiju_level_master"]) if (l.Level == 3) l.Attack = l.Hp = 1000000;
+        typeof(CacheMaster).GetField("kaijuLevelMasterDic", All | BindingFlags.Static).SetValue(null, null); // static: kept from an earlier test
+        foreach (EnemyMaster e in Server.Masters.Tables["enemy_master"]) e.Level = 3;
+        var battle = OpenBattle(out CommunicationDataController com);
+        PlayerState player = Player;
+        var status = player.User.UserStatus;
+        status.GoldPoint = 9;
+        ((Grader2AttackBtn)made[typeof(Grader2AttackBtn)]).ChangeAutoManual();
+        Assert.True(EngineLoop.RunUntil(() => Get<bool>(battle, "alreadyShowedContinue"), 20000), "the party was not beaten");
+        // The server refuses a continue short of 10 (what CheckCanContinue sends once the user's G-opals suffice).
+        typeof(BattleController).GetMethod("CallContinueMission", All).Invoke(battle, new object[] { 0, "" });
+        Assert.True(EngineLoop.RunUntil(() => Dialog() == "Gオパールが足りません。", 600), "no shortage dialog");
+        Assert.Equal(9, status.GoldPoint);
+        status.GoldPoint = 10;
+        battle.CheckCanContinue();
+        Assert.True(EngineLoop.RunUntil(() => BattleController.battleState != BattleController.BATTLE_STATE.GAME_OVER, 600), "the battle did not go on");
+        Assert.Equal(0, status.GoldPoint);
+        Assert.All(Get<MonsterController>(battle, "mController").MainMembersPl.Where(m => m.KaijuMaster != null), m => Assert.Equal(100, m.CurrentHealthPercent));
+        long exp = status.Exp;
+        battle.ShowRetireConfirm();
+        battle.Retire();
+        Assert.True(EngineLoop.RunUntil(() => player.MissionPoint == null, 600), "EndMission16 did not reach the server");
+        Assert.Equal((exp, 0L, false), (status.Exp, player.Count("clear1001"), com.missionPrizeInfo.isWin));
     }
+
+    static MonsterController Controller() => new GameObject("Controller").AddComponent<MonsterController>();
 
     [Theory]
     [InlineData(0, 100, false, -1)]
@@ -184,5 +233,148 @@ public class BattleTests : GameFixture
     public void AvoidPenaltyFollowsCatchAndReleaseGrades(G catchGrade, G releaseGrade, float penalty)
     {
         Assert.Equal(penalty, Controller().CheckAvoidPenalty(catchGrade, releaseGrade));
+    }
+
+    static T Fighter<T>(int defence = 0, int speed = 60) where T : Monster
+    {
+        made.Clear();
+        prefabs = new GameObject("prefabs");
+        if (GameObject.Find("Controller") == null) Controller();
+        if (UnityEngine.Object.FindObjectOfType(typeof(SoundManager)) == null) Wire(new GameObject("SoundManager").AddComponent<SoundManager>(), 0);
+        var m = new GameObject("m").AddComponent<T>();
+        m.DamageNum = Build(m, "damageLabel", typeof(DamageNumAnimation), 2).GetComponent<DamageNumAnimation>();
+        m.SetUpStatusBar(Build(m, "hpBar", typeof(StatusUI2), 2));
+        m.AttackParam = 1000;
+        m.DefenceParam = defence;
+        m.SpeedParam = speed;
+        m.MaxHealthParam = m.CurrentHealthParam = 2000000;
+        m.SkillBonusMul = 1;
+        return m;
+    }
+
+    static Skill NewSkill(Monster owner, int type, int effect, int multiple = 0, T trigger = 0, int triggerParam = 0)
+    {
+        var s = owner.gameObject.AddComponent<Skill>();
+        Set(s, "<targetMaster>k__BackingField", new SkillTargetMaster { TargetParamType = type });
+        Set(s, "<calcMaster>k__BackingField", new SkillCalcMaster { EffectParam = effect, IsMultiple = multiple });
+        Set(s, "<statusMaster>k__BackingField", new SkillStatusMaster { TriggerType = (int)trigger, TriggerParam = triggerParam, StandbyTurn = 4, Duration = 2 });
+        Set(s, "ownerMonster", owner);
+        Set(s, "effectiveTurnCounter", 1);
+        return s;
+    }
+
+    /// <summary>Attack × (1 + catch + release + critical + combo + element ±4 steps + skill); skill 1: ATK_UP +100, 2: ATK_DOWN −10%.</summary>
+    [Theory]
+    [InlineData(false, G.PERFECT, new[] { G.MISS }, 0, false, 0, 0, 0)]
+    [InlineData(false, G.PERFECT, new[] { G.PERFECT }, 0, false, 0, 0, 1500)]
+    [InlineData(false, G.NICE, new[] { G.NICE, G.PERFECT }, 0, false, 0, 0, 1340)]
+    [InlineData(true, G.PERFECT, new[] { G.PERFECT }, 0, false, 0, 0, 1000)]
+    [InlineData(true, G.NICE, new[] { G.NICE }, 0, true, 0, 0, 1500)]
+    [InlineData(true, G.NICE, new[] { G.NICE }, 10, false, 0, 0, 1200)]
+    [InlineData(true, G.NICE, new[] { G.NICE }, 0, false, 4, 0, 1400)]
+    [InlineData(true, G.NICE, new[] { G.NICE }, 0, false, -4, 0, 600)]
+    [InlineData(true, G.NICE, new[] { G.NICE }, 0, false, 0, 1, 1100)]
+    [InlineData(true, G.NICE, new[] { G.NICE }, 0, false, 0, 2, 900)]
+    public void AttackValueSumsItsRatesIntoOneMultiplier(bool auto, G catchGrade, G[] release, int combo, bool critical, int elem, int skill, int value)
+    {
+        var m = Fighter<PlayerMonster>();
+        m.CheckCatchBonusRate(5);
+        m.CheckReleaseBonusRate(5);
+        if (skill != 0) m.AddActiveSkill(NewSkill(m, skill, skill == 1 ? 100 : 10, skill - 1));
+        Grader2AttackBtn.IsAutoMode = auto;
+        try { Assert.Equal(value, m.Attack(catchGrade, release, combo, critical, elem)); }
+        finally { Grader2AttackBtn.IsAutoMode = false; }
+    }
+
+    [Fact]
+    public void ElementsBeatOneAnotherInACycle()
+    {
+        var m = Fighter<NonPlayerMonster>();
+        var all = new[] { E.BERSERK, E.CAREFULLY, E.CUNNING, E.WILD, E.NOBLE, E.OTHER };
+        E[] Each(Func<E> f) => all.Select(e => { m.Element = e; return f(); }).ToArray();
+        Assert.Equal(new[] { E.CAREFULLY, E.CUNNING, E.BERSERK, E.NOBLE, E.WILD, E.OTHER }, Each(m.CheckForteElement));
+        Assert.Equal(new[] { E.CUNNING, E.BERSERK, E.CAREFULLY, E.NOBLE, E.WILD, E.OTHER }, Each(m.CheckWeekElement));
+    }
+
+    /// <summary>Defence is half the param less up to 10%; damage is attack − defence, at least a fifth of the raw attack, at most DAMAGE_LIMIT.</summary>
+    [Theory]
+    [InlineData(1000, 400, 800, 820)]
+    [InlineData(1000, 1800, 200, 200)]
+    [InlineData(2000000, 0, Monster.DAMAGE_LIMIT, Monster.DAMAGE_LIMIT)]
+    public void DamageIsAttackLessDefenceWithinAFloorAndACap(int attackValue, int defence, int least, int most)
+    {
+        var target = Fighter<NonPlayerMonster>(defence);
+        var hit = target.DamageOnNormalAttack(1000, attackValue, target.Defend(), 0, 0);
+        while (hit.MoveNext()) { }
+        Assert.InRange(target.MaxHealthParam - target.CurrentHealthParam, least, most);
+    }
+
+    [Fact]
+    public void FasterMonstersFillTheirTimerSoonerAndTheWeakestActsFirst()
+    {
+        var slow = Fighter<PlayerMonster>();
+        var fast = Fighter<NonPlayerMonster>(speed: 150);
+        var both = new Monster[] { slow, fast };
+        foreach (Monster m in both) typeof(Monster).GetMethod("CalcActivateTimeAddOneTurn", All).Invoke(m, null);
+        for (int turn = 0; turn < 4; turn++) foreach (Monster m in both) m.AddActivateTimer();
+        var c = Controller();
+        Assert.Same(fast, c.SelectActionMonster(both));
+        slow.SetActivateTimer(2);
+        slow.CurrentHealthPercent = 60;
+        fast.CurrentHealthPercent = 50;
+        Assert.Same(fast, c.SelectActionMonster(both));
+        slow.CurrentHealthPercent = 50;
+        Assert.Same(slow, c.SelectActionMonster(both));
+    }
+
+    /// <summary>A trigger fires from its param on (battle: turn 3, money 500, 2 players, 1 enemy; owner: 50%, level 10, rank 4), once the standby is over.</summary>
+    [Theory]
+    [InlineData(T.NONE, 1000)]
+    [InlineData(T.HEALTH_PARCENT, 50)]
+    [InlineData(T.PLAYER_NUM, 2)]
+    [InlineData(T.ENEMY_NUM, 1)]
+    [InlineData(T.ELAPSED_TURN, 3)]
+    [InlineData(T.KAIJU_RANK, 4)]
+    [InlineData(T.KAIJU_LV, 10)]
+    [InlineData(T.USER_MONEY, 500)]
+    public void SkillsFireFromTheirTriggerOnceTheirStandbyIsOver(T trigger, int param)
+    {
+        BootTitle();
+        SceneManager.ComManager.UserData.User.UserStatus.TutorialState = 6;
+        var m = Fighter<PlayerMonster>();
+        m.CurrentHealthPercent = 50;
+        m.Level = 10;
+        m.Rank = 4;
+        bool Fires(int p, int standby = 0)
+        {
+            var s = NewSkill(m, 1, 1, 0, trigger, p);
+            s.StandbyTurnCounter = standby;
+            return s.CheckCanInvoke(3, 500, 2, 1);
+        }
+        Assert.Equal((true, trigger == T.NONE, false), (Fires(param), Fires(param + 1), Fires(param, 1)));
+    }
+
+    /// <summary>The level shortens the standby (4 − 50% = 2) and lengthens the duration (2 + 50% = 3); the buff holds until its counter goes below 0.</summary>
+    [Fact]
+    public void SkillWaitsItsStandbyTurnsAndLastsItsDuration()
+    {
+        var m = Fighter<PlayerMonster>();
+        var s = NewSkill(m, 1, 100);
+        Set(s, "levelMaster", new SkillLevelMaster { StanbyTurn = 50, Duration = 50 });
+        Grader2AttackBtn.IsAutoMode = true;
+        try
+        {
+            PlayerMonster[] pl = { };
+            NonPlayerMonster[] npl = { };
+            s.Invoke(pl, npl, pl, npl, new GameObject("screen"), new GameObject("target"), m.transform, () => { });
+            Assert.Equal((false, true), (s.DecStandByTurnCounter(), s.DecStandByTurnCounter()));
+            for (int turn = 0; turn < 5; turn++)
+            {
+                Assert.Equal(turn < 4 ? 1100 : 1000, m.Attack(G.NICE, new[] { G.NICE }, 0, false, 0));
+                s.DecEffectiveTurnCounter();
+                m.RemoveDeactiveSkill();
+            }
+        }
+        finally { Grader2AttackBtn.IsAutoMode = false; }
     }
 }

@@ -1,6 +1,5 @@
 using System.Linq;
 using System.Reflection;
-using Ixvorio.GProject.Client.Messages;
 using Ixvorio.GProject.Client.Models;
 using Ixvorio.GProject.Client.Models.Gacha;
 using UnityEngine;
@@ -10,37 +9,44 @@ public class GachaTests : GameFixture
 {
     GachaMaster Master(int id) => Server.Masters.Get<GachaMaster>("gacha_master").First(g => g.GachaMasterId == id);
 
-    [Fact]
-    public void GachaRollsPayInTheGachaItemAndAnswerOwnedMonstersOnce()
+    /// <summary>The gacha screen with what a roll touches: its masters, the effect and result screens, the kaiju view and the header.</summary>
+    Scene4 GachaScreen()
     {
-        GameApi api = NewGameApi();
-        User user = LogIn(api);
-        var state = Server.State.ByUserId(user.UserId);
-        state.User.UserStatus.FriendPoint = 250;
-
-        UserKaiju[] drawn = Answer<UserKaiju[]>((ok, ng) => api.GachaRoll(1, 1, 42, ok, ng));
-        Assert.Contains(drawn[0].KaijuMasterId, Server.Masters.Get<GachaMonsterMaster>("gacha_monster_master").Where(m => m.GachaMasterId == 1).Select(m => m.KaijuMasterId));
-        Assert.Equal(150, state.User.UserStatus.FriendPoint);
-        Assert.Equal("nonce error", Refusal<UserKaiju[]>((ok, ng) => api.GachaRoll(1, 1, 42, ok, ng)).ErrorMessage);
-
-        // Variable gacha: Price per roll, in opal; its total-limit count then reports the rolls used.
-        Assert.Equal(3, Answer<UserKaiju[]>((ok, ng) => api.GachaRollSpecial(3, "RollLimit", 43, ok, ng)).Length);
-        Assert.Equal(50 - 15, state.User.UserStatus.GoldPoint);
-        Assert.Equal(3, Answer<System.Collections.Generic.Dictionary<string, int>>((ok, ng) => api.GetUserGachaLimitCount(2, ok, d => ng((ErrorResult)d["error"])))["limit"]);
-
-        GachaWithItemResult bonus = Answer<GachaWithItemResult>((ok, ng) => api.GachaRollWithItem(2, "RollBonus", 44, ok, ng));
-        Assert.Equal(2, bonus.userKaijuList.Length);
-        Assert.Equal(10001, bonus.itemList[0]["item_master_id"]);
-        Assert.Equal(user.UserId, bonus.userKaijuList[0].UserId);
+        var go = Obj("Scene4", null, false);
+        var effect = Make<Scene4_1>(Obj("Scene4-1"), "skipButton", new[] { Obj("skip0"), Obj("skip1") }, "effectObj", new GameObject[0], "multiAnimObj", new GameObject[0],
+            "delaySE", new float[0], "SSParentObj", Obj("ss"));
+        Scene4 scene = Make<Scene4>(go, "gachaList", Obj("list").AddComponent<ButtonList>(), "effectScript", effect, "resultScript", Obj("Scene4-2").AddComponent<Scene4_2>(), "p4KaijuViewObj", Obj("view"));
+        scene.enabled = false; // the scene controller runs it; its Start (the gacha list) is not under test
+        go.SetActive(true);
+        foreach (var (property, table) in new[] { ("gachaMasterData", "gacha_master"), ("gachaLimitMasterData", "gacha_limit_master"), ("kaijuMasterData", "kaiju_master"),
+            ("kaijuLevelMasterData", "kaiju_level_master"), ("characterMasterData", "character_master") })
+            typeof(Scene4).GetProperty(property).SetValue(scene, Server.Masters.Tables[table]);
+        var header = Obj("Header");
+        Make<Header>(header, "goldLabel", Label(header, "gold"), "staminaLabel", Label(header, "st"), "stGauge", Obj("g", header).AddComponent<UISprite>(), "stMaxEffect", Obj("max", header));
+        return scene;
     }
 
     [Fact]
-    public void AnUndrawnLimitedGachaIsRefusedWithTheStringScene4Matches()
+    public void Scene4RollsWhatBoxAndOpalAllowAndShowsTheDrawnMonstersWithTheirMasters()
     {
-        GameApi api = NewGameApi();
-        LogIn(api);
-        Assert.Equal("user_gacha_limit is null", Refusal<System.Collections.Generic.Dictionary<string, int>>((ok, ng) => api.GetUserGachaLimitCount(2, ok, d => ng((ErrorResult)d["error"]))).ErrorMessage);
-        Assert.Equal("user_gacha_limit_day is null", Refusal<long>((ok, ng) => api.GetUserGachaLimitDayCount(2, "", ok, ng)).ErrorMessage);
+        GameApi api = BootTitle();
+        var p = Server.State.ByUserId(api.userData.User.UserId);
+        p.User.UserStatus.GoldPoint = 22;
+        Scene4 scene = GachaScreen();
+        RunCoroutine((System.Collections.IEnumerator)Call(scene, "GetUserData", (System.Action)(() => { })));
+        Assert.Equal(10, scene.userRollLimit[2]); // never drawn: "user_gacha_limit is null" leaves the whole limit
+
+        scene.ExeGacha(Master(2), false);
+        Assert.True(EngineLoop.RunUntil(() => !scene.p4KaijuViewObj.activeSelf, 600), "the draw was not shown");
+        var drawn = (UserKaiju[])Get(scene.resultScript, "resultKaijuArray");
+        Assert.Equal(4, drawn.Length);
+        Assert.All(drawn, k => Assert.Contains(p.Kaiju, x => x.KaijuId == k.KaijuId));
+        Assert.Equal(drawn.Select(k => k.KaijuMasterId).Distinct().OrderBy(i => i), ((KaijuMaster[])Get(scene.resultScript, "kaijuMasterArray")).Select(m => m.KaijuMasterId).OrderBy(i => i));
+        Assert.Equal(2, api.userData.User.UserStatus.GoldPoint);
+        Assert.True(EngineLoop.RunUntil(() => GameObject.Find("gold").GetComponent<UILabel>().text == "2", 120), "header");
+
+        RunCoroutine((System.Collections.IEnumerator)Call(scene, "GetUserData", (System.Action)(() => { })));
+        Assert.Equal(6, scene.userRollLimit[2]);
     }
 
     static Scene4 Scene4With(int boxLimit, long owned, int gold, UserItemList[] items)

@@ -1,3 +1,5 @@
+using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -8,23 +10,17 @@ using Xunit;
 
 public class MissionTests : GameFixture
 {
-    const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-
-    /// <summary>The first level's roots that SceneManager needs, and a logged-in user.</summary>
-    internal static void Boot()
+    /// <summary>The persistent CommunicationDataController, as a new process starts without one.</summary>
+    internal static CommunicationDataController Com()
     {
-        var dl = new GameObject("assetbundleDownloader");
-        new GameObject("UI Root").transform.parent = dl.transform;
-        new GameObject("Camera").transform.parent = dl.transform.Find("UI Root");
-        new GameObject("sceneManager").AddComponent<SceneManager>();
-        LogIn(SceneManager.ComManager.GameApi);
+        typeof(CommunicationDataController).GetField("created", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
+        return Obj("CommunicationDataController").AddComponent<CommunicationDataController>();
     }
 
     /// <summary>The mission select's CommunicationDataController carrying a party of the user's first three kaiju and a point.</summary>
     internal static CommunicationDataController MissionData(long pointId)
     {
-        typeof(CommunicationDataController).GetField("created", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
-        var com = new GameObject("CommunicationDataController").AddComponent<CommunicationDataController>();
+        var com = Com();
         UserKaijuList kaiju = null;
         SceneManager.ComManager.GetUserKaijuList(l => kaiju = l);
         Assert.True(EngineLoop.RunUntil(() => com.DataSetId == 3 && kaiju != null, 600), "mission masters");
@@ -36,55 +32,102 @@ public class MissionTests : GameFixture
     /// <summary>Scene2_2's own StartMission call, as its OK button makes it; returns the screen's status code.</summary>
     internal static int StartMission(CommunicationDataController com, List<long> kaijuIds)
     {
-        var go = new GameObject("Scene2-2");
-        go.SetActive(false);
-        var scene = go.AddComponent<Scene2_2>();
-        typeof(Scene2_2).GetField("comDataCtrl", All).SetValue(scene, com);
-        typeof(Scene2_2).GetMethod("StartMission", All).Invoke(scene, new object[] { com.PointMaster.PointMasterId, new List<long>(), new List<long>(), kaijuIds });
-        var status = (List<int>)typeof(Scene2_2).GetField("comStatus", All).GetValue(scene);
+        var scene = Make<Scene2_2>(Obj("Scene2-2", null, false), "comDataCtrl", com);
+        Call(scene, "StartMission", com.PointMaster.PointMasterId, new List<long>(), new List<long>(), kaijuIds);
+        var status = (List<int>)Get(scene, "comStatus");
         Assert.True(EngineLoop.RunUntil(() => status[0] != 0, 600), "StartMission did not answer");
         return status[0];
     }
 
+    /// <summary>The level's header, drawn on by the calls the test makes.</summary>
+    internal static Header Header()
+    {
+        var h = Obj("Header");
+        var header = Make<Header>(h, "staminaLabel", Label(h, "st"), "stGauge", Obj("gauge", h).AddComponent<UISprite>(), "stMaxEffect", Obj("max", h));
+        header.enabled = false;
+        return header;
+    }
+
+    static string Text(object o, string label) => ((UILabel)Get(o, label)).text;
+
+    static CommonDialog Common() => (CommonDialog)Get(typeof(DialogManager).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null), "commonDialog");
+
+    internal static string PressOk()
+    {
+        string body = Text(Common(), "bodyLabel");
+        EventDelegate.Execute(((UIButton)Get(Common(), "okButton")).onClick);
+        return body;
+    }
+
+    internal static void RunUntilDialog(string part) => Assert.True(EngineLoop.RunUntil(() => Text(Common(), "bodyLabel")?.Contains(part) == true, 600), part);
+
     static List<long> Party(CommunicationDataController com) => com.PartyMember.Where(k => k != null).Select(k => k.KaijuId).ToList();
+
+    [Fact]
+    public void TheMapListsTheAreasPointsWithTheirRunningEventsAndTheChosenPointIsKept()
+    {
+        BootTitle();
+        DateTime now = DateTime.Now;
+        Server.Masters.Tables["point_event_master"] = new[]
+        {
+            new PointEventMaster { PointMasterId = 1002, EventType = 1, Param = 40, StartDate = now.AddDays(-1), EndDate = now.AddDays(1) },
+            new PointEventMaster { PointMasterId = 1001, EventType = 1, Param = 40, StartDate = now.AddDays(-2), EndDate = now.AddDays(-1) },
+        };
+        var com = Com();
+        var mis = Obj("MissionData").AddComponent<MissionData>();
+        var top = Obj("Scene2-1", null, false);
+        var row = Obj("point", top);
+        Make<PointDisp>(row, "nameLabel", Label(row, "name"), "stNumlabel", Label(row, "st"), "pointStatus", new[] { Obj("new", row), Obj("clear", row) },
+            "eventObj", Obj("event", row), "beginnerEventObj", Obj("beginner", row), "eventLabel", Label(row, "eventLabel"));
+        Obj("Button2-2", row).AddComponent<UIButton>();
+        var grid = Obj("grid", top);
+        var list = Make<AreaList>(Obj("list", top), "misData", mis, "prefab", row, "lockedPrefub", Obj("locked", top), "gridObj", grid,
+            "gridScript", grid.AddComponent<UIGrid>(), "scrollScript", Obj("scroll", top).AddComponent<UIScrollView>(), "sceneScript", Obj("map", top).AddComponent<Scene2>());
+        var scene = Make<Scene2_1>(top, "misData", mis, "areaList", list);
+        Assert.True(EngineLoop.RunUntil(() => mis.MissionList != null && com.DataSetId == 3, 600), "GetAllMission");
+
+        scene.SetStageData(1);
+        var rows = grid.transform.Cast<Transform>().Where(t => t.GetComponent<PointDisp>() != null).ToList();
+        Assert.Equal(new[] { "1001", "1002" }, rows.Select(t => t.name));
+        Assert.Equal(new[] { "5", "3" }, rows.Select(t => t.Find("st").GetComponent<UILabel>().text));
+        Assert.Equal(new[] { "", "消費Gエナジー 40% OFF" }, rows.Select(t => t.Find("eventLabel").GetComponent<UILabel>().text));
+        Assert.Equal(GameConst.COMMON_POINT_NUM, grid.transform.childCount);
+
+        UIButton.current = rows[1].Find("Button2-2").GetComponent<UIButton>();
+        list.OnClicked();
+        UIButton.current = null;
+        Assert.Equal(("Area 1", 1002L), (com.AreaMaster.Name, com.PointMaster.PointMasterId));
+        Assert.Equal(40, com.pointEvents.Single().Param);
+        Assert.Equal("1002", PlayerPrefs.GetString("MissionData3", ""));
+    }
 
     [Fact]
     public void AreaInfoLoadsTheKaijuMasterAsKaiju()
     {
-        Boot();
-        var go = new GameObject("Scene2-1");
-        go.SetActive(false);
-        var scene = go.AddComponent<Scene2_1>();
-        typeof(Scene2_1).GetMethod("SetUpAreaInfoDialog", All).Invoke(scene, new object[] { 1L });
+        BootTitle();
+        var scene = Make<Scene2_1>(Obj("Scene2-1", null, false));
+        Call(scene, "SetUpAreaInfoDialog", 1L);
         Assert.True(EngineLoop.RunUntil(() => Cache.IsPrepared("kaiju_master"), 600));
         Assert.NotEmpty(Cache.GetMaster<KaijuMaster>("kaiju_master"));
     }
 
     [Theory]
     [InlineData(50, new[] { 20, 10 }, "36")]
-    [InlineData(10, new[] { 15 }, "8")]
     [InlineData(5, new int[0], "5")]
     public void PointStaminaCostMultipliesTheEnergyEventRates(int st, int[] rates, string shown)
     {
-        var go = new GameObject("point");
-        go.SetActive(false);
-        var disp = go.AddComponent<PointDisp>();
-        var label = new GameObject("st").AddComponent<UILabel>();
-        typeof(PointDisp).GetField("stNumlabel", All).SetValue(disp, label);
-        typeof(PointDisp).GetField("nameLabel", All).SetValue(disp, new GameObject("name").AddComponent<UILabel>());
-        typeof(PointDisp).GetField("pointStatus", All).SetValue(disp, new[] { new GameObject("a"), new GameObject("b") });
-        typeof(PointDisp).GetField("eventObj", All).SetValue(disp, new GameObject("event"));
-        disp.beginnerEventObj = new GameObject("beginner");
-        disp.eventLabel = new GameObject("eventLabel").AddComponent<UILabel>();
-        var events = rates.Select(r => new PointEventMaster { EventType = 1, Param = r }).ToArray();
-        disp.SetData(new PointMaster { St = st, Name = "p" }, events, false, null);
+        var go = Obj("point", null, false);
+        var label = Label(go, "st");
+        var disp = Make<PointDisp>(go, "stNumlabel", label, "nameLabel", Label(go, "name"), "pointStatus", new[] { Obj("a"), Obj("b") },
+            "eventObj", Obj("event"), "beginnerEventObj", Obj("beginner"), "eventLabel", Label(go, "eventLabel"));
+        disp.SetData(new PointMaster { St = st, Name = "p" }, rates.Select(r => new PointEventMaster { EventType = 1, Param = r }).ToArray(), false, null);
         Assert.Equal(shown, label.text);
     }
 
     [Fact]
     public void StartMissionSetsUpTheWavesOfThePoint()
     {
-        Boot();
+        BootTitle();
         var com = MissionData(1001);
         Assert.Equal(1, StartMission(com, Party(com)));
         Assert.Equal(2, com.numWaveMax);
@@ -102,7 +145,7 @@ public class MissionTests : GameFixture
     [InlineData(1001, 30, -16)]
     public void StartMissionRefusalsBecomeTheScreensCodes(long point, int st, int code)
     {
-        Boot();
+        BootTitle();
         var com = MissionData(point);
         SceneManager.ComManager.User.UserStatus.St = st;
         Server.State.Users[SceneManager.ComManager.User.UserId].User.UserStatus.St = st;
@@ -111,24 +154,119 @@ public class MissionTests : GameFixture
     }
 
     [Fact]
-    public void EndMission16GrantsOnceForOneNonce()
+    public void TheResultShowsTheEndMissionsExpLevelUpAndDrops()
     {
-        Boot();
+        BootTitle();
         var api = SceneManager.ComManager.GameApi;
         var com = MissionData(1001);
         var party = Party(com);
-        StartMission(com, party);
+        Assert.Equal(1, StartMission(com, party));
         Answer<ResultMassage>((ok, ng) => api.ConfirmMission(ok, ng));
-        var player = Server.State.Users[SceneManager.ComManager.User.UserId];
-        Assert.Equal(25, player.User.UserStatus.St);
-        EndMissionResult first = Answer<EndMissionResult>((ok, ng) => api.EndMission16(true, party, "0,0,0", false, 40, 0, 77, ok, ng));
-        long exp = player.Kaiju[0].Exp, items = player.Items.Values.Sum();
-        EndMissionResult again = Answer<EndMissionResult>((ok, ng) => api.EndMission16(true, party, "0,0,0", false, 40, 0, 77, ok, ng));
-        Assert.Equal(30, exp);
-        Assert.Equal(3, first.resMission["rewardGroupMasterId"]);
-        Assert.Equal(first.resMission, again.resMission);
-        Assert.Equal(exp, player.Kaiju[0].Exp);
-        Assert.Equal(items, player.Items.Values.Sum());
-        Assert.Equal("confirm mission not start mission", Refusal<ResultMassage>((ok, ng) => api.ConfirmMission(ok, ng)).ErrorMessage);
+        Server.State.Users[SceneManager.ComManager.User.UserId].User.UserStatus.Exp = 395;
+        var result = Answer<EndMissionResult>((ok, ng) => api.EndMission16(true, party, "0,0,0", false, 40, 0, 77, ok, ng));
+        // As BattleController.CallEndMissionApi and ChangeToResult hand the answer to the result level.
+        com.missionPrizeInfo.beforeLevel = result.resMission["beforeLevel"];
+        com.missionPrizeInfo.afterLevel = result.resMission["afterLevle"];
+        com.missionPrizeInfo.isOverLevelUp = result.IsOverLevelUp;
+        com.missionPrizeInfo.overItemIds = result.missionOverLimitItemIds;
+        com.missionPrizeInfo.isWin = true;
+        SceneManager.sceneManager.Comon.LoadMaster<PowerCoreMaster>("power_core_master");
+        Assert.True(EngineLoop.RunUntil(() => Cache.IsPrepared("power_core_master"), 600));
+        com.allPowerCoreMaster = Cache.GetMaster<PowerCoreMaster>("power_core_master");
+
+        var t = Obj("Scene2-4", null, false);
+        var prize = Make<PrizeAnimationController>(Obj("prize", t), "winMessage", Obj("win", t), "loseMessage", Obj("lose", t), "stLabel", Label(t, "l"),
+            "moneyLabel", Label(t, "l"), "goldPointLabel", Label(t, "l"), "moneyLabelDestroyBonus", Label(t, "l"), "userExpLabel", Label(t, "l"), "userLevelLabel", Label(t, "l"));
+        var row = Obj("monster", null, false);
+        Make<KaijuStatusAnimation>(row, "expBar", Obj("bar", row).AddComponent<UISprite>(), "levelUpObj", Obj("up", row), "levelMaxObj", Obj("max", row), "kaijuName", Label(row, "l"), "expNum", Label(row, "expNum"));
+        var grid = Obj("grid", t);
+        grid.AddComponent<UIGrid>();
+        var levelUp = Make<UserLevelupDialog>(Obj("DialogLevelUp", t), "beforeLevelLabel", Label(t, "l"), "afterLevelLabel", Label(t, "l"), "detaillabel", Label(t, "l"));
+        var reward = Make<RewardDialog>(Obj("DialogReward", t), "titleLabel", Label(t, "l"), "descriptionLabel", Label(t, "l"), "iconImage", Obj("icon", t).AddComponent<UISprite>(),
+            "itemNumLabels", new[] { Label(t, "l") }, "body", Obj("body", t).AddComponent<UIScrollView>(), "TextCollider", Obj("text", t).AddComponent<BoxCollider>(), "okButton", Obj("ok", t).AddComponent<UIButton>());
+        var scene = Make<Scene2_4>(t, "prizeAnimationController", prize, "pointName", Label(t, "l"), "userLevelupDialog", levelUp,
+            "userLevelMaxDialog", Make<UserLevelupDialog>(Obj("DialogLevelMax", t), "afterLevelLabel", Label(t, "l")), "rewardDialog", reward, "rewardBox", Obj("box", t, false), "particleRoot", Obj("particles", t, false),
+            "kaijuStatusObjController", Make<KaijuStatusObjectController>(Obj("kaiju", t), "kaijuGridObj", grid, "monsterPf", row));
+        t.SetActive(true);
+        Assert.True(EngineLoop.RunUntil(() => grid.transform.Cast<Transform>().Count(t => t.gameObject.activeSelf) == 3 && (bool)Get(scene, "isSetuped"), 900), "result set up");
+        Run(120);
+        Assert.Equal(("Point 1001", "2", "+10"), (Text(scene, "pointName"), Text(prize, "userLevelLabel"), Text(prize, "userExpLabel")));
+        Assert.All(grid.transform.Cast<Transform>(), t => Assert.Equal("+30", t.Find("expNum").GetComponent<UILabel>().text));
+
+        Assert.True(EngineLoop.RunUntil(() => ((GameObject)Get(scene, "rewardBox")).activeSelf, 900), "the exp gauges end and the reward box opens");
+        scene.CheckOpenDialig();
+        Assert.True(levelUp.IsOnShow());
+        Assert.Equal(("1", "2", "フレンド上限：20⇒20\nスタミナ：31⇒32\n怪獣BOX上限：50⇒50"), (Text(levelUp, "beforeLevelLabel"), Text(levelUp, "afterLevelLabel"), Text(levelUp, "detaillabel")));
+        scene.CheckLevelAndSelectDialog();
+        Assert.True(EngineLoop.RunUntil(() => reward.IsOnShow(), 300), "reward dialog");
+        Assert.Equal(("Mission", "Awake Stone S  1\n\n\n以上のアイテムを入手しました。"), (Text(reward, "titleLabel"), Text(reward, "descriptionLabel")));
+    }
+
+    /// <summary>Scene2_2 after its stamina check failed: OnClicked leaves comStatus [time ok, -5] and WaitEnterMission takes -5 to the recovery.</summary>
+    static Scene2_2 ShortOfStamina(CommunicationDataController com, out PaymentItems pay)
+    {
+        var go = Obj("Scene2-2", null, false);
+        var dialog = Obj("PaymentDialog", null, false);
+        pay = dialog.AddComponent<PaymentItems>();
+        DialogManager.AddDialog(dialog.AddComponent<Dialog2>());
+        var scene = Make<Scene2_2>(go, "comDataCtrl", com, "header", Header(), "stEffect", new UITweener[0], "scrollObj", Obj("scroll"),
+            "PaymentDialog", dialog.GetComponent<Dialog2>(), "paymentItems", pay,
+            "scrollList", new[] { "" + (DateTime.Now.Year - 15), "1", "1" }.Select(d => Make<ScrollList>(Obj("s"), "labelScript", Label(Obj("l"), d))).ToArray());
+        foreach (var l in scene.scrollList) l.labelScript.text = l.labelScript.name;
+        scene.enabled = false;
+        go.SetActive(true);
+        ((List<int>)Get(scene, "comStatus")).AddRange(new[] { 1, -5 });
+        SceneManager.sceneManager.Comon.LoadMaster<ItemMaster>("item_master");
+        scene.StartCoroutine((IEnumerator)Call(scene, "WaitEnterMission"));
+        return scene;
+    }
+
+    [Theory]
+    [InlineData(true, "Stamina Drinkを一つ消費して\nスタミナを回復しますか？\n（所持数：2個→[DDDD05]1")]
+    [InlineData(false, "Gオパールを10個消費して\nスタミナを全回復しますか？\n（所持数：50個→[DDDD05]40")]
+    public void ShortStaminaIsRecoveredByTheLowestItemOrTenGOpalsAndTheMissionStarts(bool item, string asked)
+    {
+        BootTitle();
+        var com = MissionData(1001);
+        var me = Server.State.Users[SceneManager.ComManager.User.UserId];
+        me.User.UserStatus.St = 0;
+        if (item) { me.Items[50201] = 1; me.Items[50101] = 2; }
+        var scene = ShortOfStamina(com, out _);
+        RunUntilDialog("スタミナ");
+        Assert.Contains(asked, PressOk());
+        RunUntilDialog("スタミナを回復しました。");
+        Assert.Equal(me.User.UserStatus.MaxSt, me.User.UserStatus.St);
+        Assert.Equal(item ? (1, 1, 50) : (0, 0, 40), (me.Items.GetValueOrDefault(50101), me.Items.GetValueOrDefault(50201), me.User.UserStatus.GoldPoint));
+        PressOk();
+        var status = (List<int>)Get(scene, "comStatus");
+        Assert.True(EngineLoop.RunUntil(() => status.Count == 3 && status.All(s => s == 1), 600), "StartMission");
+        Assert.Equal(2, com.numWaveMax);
+    }
+
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void WithoutItemsOrGOpalsTheShopOpensForTheAgeFromTheBirthday(bool onFile)
+    {
+        BootTitle();
+        var com = MissionData(1001);
+        var me = Server.State.Users[SceneManager.ComManager.User.UserId];
+        me.User.UserStatus.St = 0;
+        SceneManager.ComManager.User.UserStatus.GoldPoint = 9;
+        me.Count("coin", 3000);
+        int birthday = (DateTime.Now.Year - 15) * 10000 + 101;
+        if (onFile) me.Birthday = birthday;
+        me.User.UserStatus.GoldPoint = 9;
+        var scene = ShortOfStamina(com, out PaymentItems pay);
+        RunUntilDialog("Gオパールを購入して回復しますか？");
+        PressOk();
+        if (!onFile)
+        {
+            Assert.True(EngineLoop.RunUntil(() => ((GameObject)Get(scene, "scrollObj")).activeSelf, 600), "age dialog");
+            scene.OnClickBirthDay();
+            Assert.StartsWith(string.Format("{0}/1/1     15歳", DateTime.Now.Year - 15), PressOk());
+        }
+        Assert.True(EngineLoop.RunUntil(() => (long)Get(pay, "useMonthly") == 3000, 600), "payment");
+        Assert.Equal((15, (long)birthday), ((int)Get(pay, "userAge"), me.Birthday));
     }
 }

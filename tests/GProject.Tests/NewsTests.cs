@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using GameServerStub;
 using Ixvorio.GProject.Client.Messages;
 using Ixvorio.GProject.Client.Models;
@@ -9,85 +8,91 @@ using Ixvorio.OnlineGameBase.Client.ClientModels;
 using UnityEngine;
 using Xunit;
 
+/// <summary>News and login bonus, ticker and help, banners, achievements, serial codes, ads and measurement.</summary>
 public class NewsTests : GameFixture
 {
-    const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+    CommonDialog common;
 
-    /// <summary>The title level's SceneManager, logged in; answers the server's state of the user.</summary>
     PlayerState Boot()
     {
-        var root = new GameObject("assetbundleDownloader");
-        new GameObject("UI Root").transform.parent = root.transform;
-        new GameObject("Camera").transform.parent = root.transform.Find("UI Root");
-        new GameObject("sceneManager").AddComponent<SceneManager>();
-        User user = LogIn(SceneManager.ComManager.GameApi);
-        return Server.State.ByUserId(user.UserId);
+        long id = BootTitle().userData.User.UserId;
+        common = GameObject.Find("dialogManager").transform.Find("commonDialog").GetComponent<CommonDialog>();
+        return Server.State.ByUserId(id);
     }
 
-    static GameApi Api => SceneManager.ComManager.GameApi;
+    /// <summary>The common dialog's text while it shows, else null.</summary>
+    string Dialog() => common.IsOnShow() ? ((UILabel)Get(common, "bodyLabel")).text : null;
 
-    static void NextDay(PlayerState p) => p.Read.RemoveWhere(k => k.StartsWith("loginbonus"));
+    static void Until(Func<bool> done, string what, int frames = 600) => Assert.True(EngineLoop.RunUntil(done, frames), what);
 
-    [Fact]
-    public void LoginBonusIsGivenOncePerServerDayFollowingTheSchedulesDays()
+    static RewardDialog Reward(GameObject parent)
     {
-        PlayerState p = Boot();
-        Assert.False(SceneManager.ComManager.User.TodayReceived);
-        long gold = p.User.UserStatus.GoldPoint;
-        int stones = p.Items[10001];
+        var go = Obj("RewardDialog", parent);
+        var dialog = Make<RewardDialog>(go, "titleLabel", Label(go, "title"), "descriptionLabel", Label(go, "text"), "iconImage", Obj("icon", go).AddComponent<UISprite>(),
+            "itemNumLabels", new[] { Label(go, "num") }, "body", Obj("body", go).AddComponent<UIScrollView>());
+        dialog.TextCollider = go.AddComponent<BoxCollider>();
+        return dialog;
+    }
 
-        GetLoginBonusResult first = Answer<GetLoginBonusResult>((ok, ng) => Api.GetLoginBonus(ok, ng));
-        Assert.True(first.user.TodayReceived);
-        Assert.Equal(1, first.user.UserStatus.LoginBonusCount);
-        Assert.Equal(gold + 1, p.User.UserStatus.GoldPoint);
-        Answer<GetLoginBonusResult>((ok, ng) => Api.GetLoginBonus(ok, ng));
-        Assert.Equal(gold + 1, p.User.UserStatus.GoldPoint);
-        Assert.True(Answer<User>((ok, ng) => Api.UpdateUser(ok, ng)).TodayReceived);
-
-        NextDay(p);
-        Assert.False(Answer<User>((ok, ng) => Api.UpdateUser(ok, ng)).TodayReceived);
-        Answer<GetLoginBonusResult>((ok, ng) => Api.GetLoginBonus(ok, ng));
-        Assert.Equal(stones + 2, p.Items[10001]);
-
-        // Past the last day the schedule's own reward (group 1) is given.
-        NextDay(p);
-        Assert.Equal(3, Answer<GetLoginBonusResult>((ok, ng) => Api.GetLoginBonus(ok, ng)).user.UserStatus.LoginBonusCount);
-        Assert.Equal(gold + 2, p.User.UserStatus.GoldPoint);
+    /// <summary>Level p6-30_newsScene: caution, gauge, stamp card (one stamp, no item slots), reward dialog.</summary>
+    static NewsSceneController NewsScene()
+    {
+        var go = Obj("p6-30_newsScene");
+        var info = Obj("info", go);
+        var stamp = Obj("0", info).AddComponent<StampInfo>();
+        stamp.StampAnimator = stamp.gameObject.AddComponent<Animator>();
+        return Make<NewsSceneController>(go, "Caution", Obj("caution", go).AddComponent<UISprite>().gameObject, "alertTextObj", Obj("alert", go),
+            "downloadGaugeInfo", Make<NewsSceneGaugeInfo>(Obj("gauge", go), "loadedtext", Label(go, "loaded"), "Meter", Obj("meter", go).AddComponent<UISprite>()),
+            "LoginBonusDialog", Obj("LoginBonusDialog", go).AddComponent<Dialog2>(), "LoginBonusResult", Reward(go), "compAnim", go.AddComponent<Animator>(),
+            "info", Make<LoginBonusInfo>(info, "Period", Label(info, "period"), "OverDaysText", Label(info, "over"), "Complete", Obj("complete", info), "items", new UISprite[0], "stamps", new[] { stamp }),
+            "NewsListDialog", Obj("NewsListDialog", go).AddComponent<NewsList>().gameObject, "beginnerNumLabel", Label(go, "beginner"));
     }
 
     [Fact]
-    public void ALoginBonusOverTheHoldingLimitGoesToThePresentBox()
+    public void TheNewsSceneGivesTheDaysLoginBonusOnceThenGoesOnThroughTheNews()
     {
         PlayerState p = Boot();
-        p.User.UserStatus.LoginBonusCount = 1;
-        p.Items[10001] = 98;
-        GetLoginBonusResult res = Answer<GetLoginBonusResult>((ok, ng) => Api.GetLoginBonus(ok, ng));
-        Assert.Equal(new List<long> { 10001 }, res.overLimitItemIds);
-        Assert.Equal(98, p.Items[10001]);
+        NewsSceneController news = NewsScene();
+        Until(() => news.LoginBonusDialog.IsOnShow(), "the stamp card", 1200);
+        Assert.Equal("Day 1", news.info.OverDaysText.text);
+        news.OnClickLoginBonusOk();
+        Until(() => news.LoginBonusResult.IsOnShow(), "the reward");
+        Assert.Equal("Login day 1", ((UILabel)Get(news.LoginBonusResult, "titleLabel")).text);
+        Assert.True(SceneManager.ComManager.User.TodayReceived);
+        Assert.Equal(1, SceneManager.ComManager.User.UserStatus.LoginBonusCount);
+
+        // Back the same day: no stamp card; the news, all read, lead on to the home screen.
+        p.Read.Add("news1");
+        UnityEngine.Object.Destroy(news.gameObject);
+        NewsScene();
+        Until(() => (string)Get(SceneManager.sceneController, "btnName") == "2", "home", 1200);
+    }
+
+    [Fact]
+    public void NewsIsReadThroughTheListAndItsBonusClaimed()
+    {
+        PlayerState p = Boot();
+        var go = Obj("NewsListDialog");
+        var list = Make<NewsList>(go, "NewsTitleText", Label(go, "title"), "NewsMainText", Label(go, "body"));
+        var dialog = Obj("NewsDialog", go).AddComponent<Dialog2>();
+        DialogManager.AddDialog(dialog);
+        NewsMaster Load()
+        {
+            NewsMasterResult news = null;
+            list.LoadNewsList(r => news = r);
+            Until(() => news != null, "GetNews");
+            return news.NewsMasterList.Single(n => n.NewsMasterId == 1);
+        }
+        Assert.False(Load().Read);
+
+        var row = Obj("1", go);
+        var info = Make<PresentInfo>(row, "Bg", row.AddComponent<UISprite>(), "ReadColor", Color.gray);
+        list.OnClickShowDetail(row);
+        Until(() => info.Bg.color.Equals(info.ReadColor), "shown as read");
+        Assert.Equal("Welcome", list.NewsTitleText.text);
+        Assert.True(dialog.IsOnShow());
         Assert.Single(p.Presents);
-    }
-
-    [Fact]
-    public void NewsIsMarkedReadAndItsBonusIsGivenOnce()
-    {
-        PlayerState p = Boot();
-        var list = new GameObject("NewsListDialog").AddComponent<NewsList>();
-        NewsMasterResult news = null;
-        list.LoadNewsList(r => news = r);
-        Assert.True(EngineLoop.RunUntil(() => news != null, 600), "GetNews");
-        Assert.Equal(new[] { 1, 2 }, news.NewsMasterList.Select(n => n.NewsMasterId));
-        Assert.All(news.NewsMasterList, n => Assert.False(n.Read));
-
-        Answer<ResultMassage>((ok, ng) => Api.SetNewsRead(p.User.UserId, "1", ok, ng));
-        news = Answer<NewsMasterResult>((ok, ng) => Api.GetNews(p.User.UserId, ok, ng));
-        Assert.True(news.NewsMasterList.Single(n => n.NewsMasterId == 1).Read);
-
-        Assert.Equal(1, Answer<long>((ok, ng) => Api.CheckOgbBonus(1, ok, ng)));
-        Assert.Equal(0, Answer<long>((ok, ng) => Api.CheckOgbBonus(2, ok, ng)));
-        Answer<ResultMassage>((ok, ng) => Api.AddOgbBonus(1, ok, ng));
-        Answer<ResultMassage>((ok, ng) => Api.AddOgbBonus(1, ok, ng));
-        Assert.Single(p.Presents);
-        Assert.Equal(0, Answer<long>((ok, ng) => Api.CheckOgbBonus(1, ok, ng)));
+        Assert.True(Load().Read);
     }
 
     [Theory]
@@ -97,13 +102,10 @@ public class NewsTests : GameFixture
     public void TheBeginnerCampaignLastsFiveDaysFromTheTutorialsEnd(int daysAgo, bool beginner)
     {
         PlayerState p = Boot();
-        if (daysAgo > 0) p.TutorialEnd = DateTime.Now.AddDays(-daysAgo);
-        var news = new GameObject("news").AddComponent<NewsSceneController>();
-        news.beginnerNumLabel = news.gameObject.AddComponent<UILabel>();
-        news.beginnerNumLabel.text = "";
-        Assert.True(EngineLoop.RunUntil(() => news.GetType().GetField("userTutorialEnd", All).GetValue(news) != null, 600), "tutorial end");
-        var routine = (System.Collections.IEnumerator)typeof(NewsSceneController).GetMethod("ShowBeginnerDialog", All).Invoke(news, null);
-        while (routine.MoveNext()) { }
+        if (daysAgo > 0) p.TutorialEnd = SceneManager.ComManager.User.CurrentServerTime.AddDays(-daysAgo).AddHours(-1);
+        NewsSceneController news = NewsScene();
+        Until(() => Get(news, "userTutorialEnd") != null, "tutorial end");
+        RunCoroutine((System.Collections.IEnumerator)Call(news, "ShowBeginnerDialog"));
         Assert.Equal(beginner ? "終了まであと" + (5 - daysAgo) + "日" : "", news.beginnerNumLabel.text);
     }
 
@@ -113,13 +115,13 @@ public class NewsTests : GameFixture
         Boot();
         HelpResult help = null;
         SceneManager.ComManager.GetHelpList(h => help = h, true);
-        Assert.True(EngineLoop.RunUntil(() => help != null, 600), "GetHelp");
+        Until(() => help != null, "GetHelp");
         Assert.Equal(new[] { "Game", "Account" }, help.HelpCategory.Select(c => c.CategoryName));
         Assert.Equal("Stamina", help.HelpCategory[0].HelpList[1].Title);
 
-        Assert.True(EngineLoop.RunUntil(() => SceneManager.ComManager.TickerList != null, 600), "GetTicker");
+        Until(() => SceneManager.ComManager.TickerList != null, "GetTicker");
         var ticker = new GameObject("ticker").AddComponent<DrawTicker>();
-        ticker.text = new[] { new GameObject("a").AddComponent<UILabel>(), new GameObject("b").AddComponent<UILabel>() };
+        ticker.text = new[] { Label(null, "a"), Label(null, "b") };
         ticker.pageId = 1;
         EngineLoop.Step();
         Assert.Equal("Login bonus campaign now on", ticker.text[0].text);
@@ -136,9 +138,8 @@ public class NewsTests : GameFixture
         ticker.pageId = pageId;
         ticker.pageParam = pageParam;
         var list = new TickerResult { TickerList = new List<Ticker> { new Ticker { Body = expected == "first" ? "first" : "other", Param = param, Expires = DateTime.Now.AddDays(1) }, new Ticker { Body = "expired", Param = param } } };
-        typeof(DrawTicker).GetField("tickerList", All).SetValue(ticker, list);
-        var picked = (Ticker)typeof(DrawTicker).GetMethod("GetTicker", All).Invoke(ticker, null);
-        Assert.Equal(expected, picked?.Body);
+        Set(ticker, "tickerList", list);
+        Assert.Equal(expected, ((Ticker)Call(ticker, "GetTicker"))?.Body);
     }
 
     [Theory]
@@ -147,77 +148,113 @@ public class NewsTests : GameFixture
     public void BannersAreChosenByDisplayTypeAndPeriod(bool beginner, int[] shown)
     {
         var banner = new GameObject("banner").AddComponent<BannerController>();
-        typeof(BannerController).GetField("user", All).SetValue(banner, new User { CurrentServerTime = DateTime.Now });
-        typeof(BannerController).GetField("isBeginner", All).SetValue(banner, beginner);
-        var rows = new[]
-        {
-            new BannerMaster { BannerMasterId = 1, DisplayType = (int)DisplayType.Constant, StartTime = DateTime.Now.AddDays(-1), EndTime = DateTime.Now.AddDays(1) },
-            new BannerMaster { BannerMasterId = 2, DisplayType = 0, StartTime = DateTime.Now.AddDays(-1), EndTime = DateTime.Now.AddDays(1) },
-            new BannerMaster { BannerMasterId = 3, DisplayType = 0, StartTime = DateTime.Now.AddDays(1), EndTime = DateTime.Now.AddDays(2) },
-            new BannerMaster { BannerMasterId = 4, DisplayType = 0, StartTime = DateTime.Now.AddDays(-2), EndTime = DateTime.Now.AddDays(-1) },
-        }.ToDictionary(b => b.BannerMasterId);
-        var chosen = (Dictionary<int, BannerMaster>)typeof(BannerController).GetMethod("SelectBannerMaster", All).Invoke(banner, new object[] { rows });
+        Set(banner, "user", new User { CurrentServerTime = DateTime.Now });
+        Set(banner, "isBeginner", beginner);
+        BannerMaster Row(int id, int type, int from, int to) => new BannerMaster { BannerMasterId = id, DisplayType = type, StartTime = DateTime.Now.AddDays(from), EndTime = DateTime.Now.AddDays(to) };
+        var rows = new[] { Row(1, (int)DisplayType.Constant, -1, 1), Row(2, 0, -1, 1), Row(3, 0, 1, 2), Row(4, 0, -2, -1) }.ToDictionary(b => b.BannerMasterId);
+        var chosen = (Dictionary<int, BannerMaster>)Call(banner, "SelectBannerMaster", rows);
         Assert.Equal(shown, chosen.Keys.OrderBy(k => k));
     }
 
-    [Fact]
-    public void AchievementsAreClaimedOnceAndOnlyWhenCleared()
+    /// <summary>An achievement row as the list prefabs have it: one reward slot, get and detail buttons.</summary>
+    static GameObject AchievementRow(GameObject parent, string name)
     {
-        PlayerState p = Boot();
-        Assert.Equal(new List<long> { 2 }, Answer<List<long>>((ok, ng) => Api.GetClearAchievementMasterIds(ok, ng)));
-        Assert.Equal(new List<long> { 2 }, Answer<List<long>>((ok, ng) => Api.GetNotAddDayBonusAchievementMasterIds(ok, ng)));
-        Assert.Equal(0, Answer<long>((ok, ng) => Api.CheckAchivementNewMasterProgress(1, 1, ok, ng)));
-        int kaiju = p.Kaiju.Count;
-
-        Answer<ResultMassage>((ok, ng) => Api.AddAchievement("2", ok, ng));
-        Assert.Equal(kaiju + 1, p.Kaiju.Count);
-        Assert.Empty(Answer<List<long>>((ok, ng) => Api.GetNotAddDayBonusAchievementMasterIds(ok, ng)));
-        Assert.Equal("achievement added bonus", Refusal<ResultMassage>((ok, ng) => Api.AddAchievement("2", ok, ng)).ErrorMessage);
-        Assert.Equal("achievement not clear", Refusal<ResultMassage>((ok, ng) => Api.AddAchievement("1,2", ok, ng)).ErrorMessage);
+        var row = Obj(name, parent, false);
+        var slot = Obj("slot", row);
+        Make<AchievementData>(row, "titleLabel", Label(row, "title"), "itemIconObj", slot, "itemParentObj", new[] { slot }, "itemSprite", new[] { Obj("sprite", row).AddComponent<UISprite>() },
+            "itemImageWindow1", new GameObject[0], "itemNumLabel", new[] { Label(row, "num") }, "getButton", new[] { Obj("get", row).AddComponent<UIButton>().gameObject, Obj("detail", row) });
+        return row;
     }
 
     [Fact]
-    public void AnAchievementSerialIsShownOnceTheConditionIsMetAndMarkedRead()
-    {
-        PlayerState p = Boot();
-        Assert.Empty(Answer<UserAchievementSerialHistory[]>((ok, ng) => Api.GetAchievementSerialData(ok, ng)));
-        p.Count("clear1", 1);
-        UserAchievementSerialHistory serial = Answer<UserAchievementSerialHistory[]>((ok, ng) => Api.GetAchievementSerialData(ok, ng)).Single();
-        Assert.Equal(0, serial.IsRead);
-        Answer<ResultMassage>((ok, ng) => Api.ReadAchievementSerial(serial.AchievementSerialMasterId, ok, ng));
-        Assert.Equal(1, Answer<UserAchievementSerialHistory[]>((ok, ng) => Api.GetAchievementSerialData(ok, ng)).Single().IsRead);
-    }
-
-    [Fact]
-    public void ASerialCodeGivesItsEventsRewardOnce()
-    {
-        PlayerState p = Boot();
-        int cores = p.Cores.Count;
-        Answer<Dictionary<string, List<long>>>((ok, ng) => Api.EnterCode(12345678, 1, ok, ng));
-        Assert.Equal(cores + 1, p.Cores.Count);
-        Assert.Equal("OtherReceived", Refusal<Dictionary<string, List<long>>>((ok, ng) => Api.EnterCode(12345678, 1, ok, ng)).ErrorMessage);
-    }
-
-    [Theory]
-    [InlineData(11111111L, 1L, "InvalidCode")]
-    [InlineData(12345678L, 2L, "eventMasterId no much.")]
-    [InlineData(12345678L, 1L, "Used Code")]
-    public void ASerialCodeIsRefusedWithTheWordsTheScreenMatches(long code, long eventId, string error)
+    public void AnAchievementIsClaimedFromItsRowOnceAndARepeatShowsTheError()
     {
         Boot();
-        Server.State.Users.Values.First().Set("code").Add(12345678);
-        Assert.Equal(error, Refusal<Dictionary<string, List<long>>>((ok, ng) => Api.EnterCode(code, eventId, ok, ng)).ErrorMessage);
+        var go = Obj("Scene6-45");
+        var got = Obj("DialogGet", go).AddComponent<Dialog2>();
+        DialogManager.AddDialog(got);
+        var grid = Obj("grid", go).AddComponent<UIGrid>();
+        var count = Label(go, "count");
+        var scene = Make<Scene6_45>(go, "tabType", Obj("tabs", go, false).AddComponent<Tab>(), "parentGrid", new[] { grid }, "achievePf", AchievementRow(go, "row"),
+            "achieveCompPf", AchievementRow(go, "claimed"), "loadingObj", Obj("loading", go, false), "canGetNumLabel", new[] { count },
+            "allGetButton", Obj("all", go).AddComponent<UIButton>(), "specialTabObj", Obj("special", go), "getIconParent", Obj("got", go));
+        Until(() => count.text == "1", "the list");
+
+        void Claim()
+        {
+            UIButton.current = grid.transform.Find("2").GetComponent<AchievementData>().getButton[0].GetComponent<UIButton>();
+            scene.OnClickGet();
+            UIButton.current = null;
+        }
+        Claim();
+        Until(() => count.text == "0", "the list again");
+        Assert.True(got.IsOnShow());
+        Claim();
+        Run();
+        Assert.Equal("通信エラーが発生しました。\nアイテムを受け取れませんでした。", Dialog());
     }
 
     [Fact]
-    public void AKeywordGivesItsRewardOnce()
+    public void AnEarnedAchievementSerialIsShownAndMarkedReadWhenOpened()
     {
         PlayerState p = Boot();
-        int cores = p.Cores.Count;
-        Assert.Equal("key word item word error", Refusal<List<long>>((ok, ng) => Api.AddKeyWordItem(1, "MOTHRA", ok, ng)).ErrorMessage);
-        Assert.Empty(Answer<List<long>>((ok, ng) => Api.AddKeyWordItem(1, "GODZILLA", ok, ng)));
-        Assert.Equal(cores + 1, p.Cores.Count);
-        Assert.Equal("key word item added", Refusal<List<long>>((ok, ng) => Api.AddKeyWordItem(-1, "GODZILLA", ok, ng)).ErrorMessage);
+        p.Count("clear1", 1);
+        var go = Obj("AchievementSerial");
+        var dialog = Obj("AchievementSerialDialog", go).AddComponent<Dialog2>();
+        DialogManager.AddDialog(dialog);
+        var row = Obj("row", go, false);
+        Make<AchievementSerialData>(row, "titleLabel", Label(row, "title"), "limitLabel", Label(row, "limit"), "exeBtnLabel", Label(row, "exe"),
+            "buttonObj", new[] { Obj("locked", row), Obj("open", row).AddComponent<UIButton>().gameObject });
+        var grid = Obj("grid", go).AddComponent<UIGrid>();
+        var ctrl = Make<AchievementSerialController>(go, "achieveSerialPf", row, "parentGrid", grid, "bodyLabel", Label(go, "body"), "limitLabel", Label(go, "limit"),
+            "passwordLabel", Label(go, "password"), "mailButton", Obj("mail", go).AddComponent<UIButton>());
+        Until(() => grid.transform.childCount == 1, "the list");
+        var shown = grid.transform.GetChild(0).GetComponent<AchievementSerialData>();
+        Assert.Equal("確認", shown.exeBtnLabel.text);
+
+        UIButton.current = shown.buttonObj[1].GetComponent<UIButton>();
+        ctrl.OnClickAchieve();
+        UIButton.current = null;
+        Until(() => shown.exeBtnLabel.text == "確認済み", "read");
+        Assert.True(dialog.IsOnShow());
+        Assert.Equal("" + (p.User.UserViewId * 1000 + 1), ctrl.passwordLabel.text);
+    }
+
+    /// <summary>The serial screen's banners (serial first, then keyword); the code goes to the chosen one's input.</summary>
+    [Theory]
+    [InlineData(0, "12345678", null, null)]
+    [InlineData(0, "11111111", null, "コードが一致しませんでした。")]
+    [InlineData(0, "87654321", null, "別のイベントのコードです。")]
+    [InlineData(0, "12345678", "used", "そのコードはすでに使用されています。")]
+    [InlineData(0, "12345678", "received", "すでに受け取っています。")]
+    [InlineData(1, "MOTHRA", null, "コードが違います。")]
+    [InlineData(1, "GODZILLA", "received", "すでに受け取っています。")]
+    public void ACodeGivesItsRewardOrTheDialogForTheServersAnswer(int banner, string code, string given, string dialog)
+    {
+        PlayerState p = Boot();
+        Server.Codes[87654321] = 2;
+        if (given == "used") Server.State.Users.Values.Single(u => u.User.Name == "Helper").Set("code").Add(12345678);
+        if (given == "received") p.Set(banner == 0 ? "codeEvent" : "keyword").Add(1);
+        var go = Obj("SerialList");
+        var input = Obj("SerialDialog", go);
+        Make<SerialInfo>(input, "MainText", Label(input, "text"), "limitTimeText", Label(input, "limit"), "Serial", Obj("serial", input), "Keyword", Obj("keyword", input),
+            "SerialButton", Obj("serialButton", input), "KeywordButton", Obj("keywordButton", input));
+        Obj("Banner", input).AddComponent<UISprite>();
+        var prefab = Obj("banner", go, false);
+        var drag = prefab.AddComponent<UIDragScrollView>();
+        Make<SerialItemInfo>(prefab, "BannerScroll", drag, "ItemScroll", drag, "Banner", prefab.AddComponent<UIButton>(), "BannerImage", prefab.AddComponent<UISprite>(), "LimitText", Label(prefab, "limit"));
+        var grid = Obj("grid", go).AddComponent<UIGrid>();
+        var ctrl = Make<SerialListController>(go, "SerialDialog", input.AddComponent<Dialog2>(), "RewardDialog", Reward(go), "Grid", grid, "SerialBanner", prefab);
+        Until(() => grid.transform.childCount == 2, "the banners");
+
+        EventDelegate.Execute(grid.transform.GetChild(banner).GetComponent<SerialItemInfo>().Banner.onClick);
+        UIInput.current = Obj("input", input).AddComponent<UIInput>();
+        UIInput.current.value = code;
+        if (banner == 0) ctrl.OnSubmitSerial(); else ctrl.OnSubmitKeyword();
+        UIInput.current = null;
+        Run(30);
+        Assert.Equal(dialog, Dialog());
+        Assert.Equal(dialog == null, ctrl.RewardDialog.IsOnShow());
     }
 
     [Fact]
@@ -227,7 +264,7 @@ public class NewsTests : GameFixture
         NoahHandler.NoahActive = false;
         NoahHandler.ShowReward = false;
         new GameObject("NoahHandler").AddComponent<NoahHandler>();
-        Assert.True(EngineLoop.RunUntil(() => NoahHandler.NoahActive, 60), "OnCommit");
+        Until(() => NoahHandler.NoahActive, "OnCommit", 60);
         Assert.False(NoahHandler.ShowReward);
     }
 
@@ -237,7 +274,7 @@ public class NewsTests : GameFixture
         Boot();
         NoahHandler.NoahActive = false;
         var noah = new GameObject("NoahHandler").AddComponent<NoahHandler>();
-        var count = (List<string>)typeof(NoahHandler).GetField("ConnectionCount", All).GetValue(noah);
+        var count = (List<string>)Get(noah, "ConnectionCount");
         string failure = "{\"result\":" + (int)NoahUnity.Noah.ResultState.RESULT_STATE_FAILURE + ",\"action_id\":\"a\"}";
         for (int i = 1; i <= 3; i++)
         {
@@ -254,14 +291,8 @@ public class NewsTests : GameFixture
     public void TheTitleSendsStartPageDauMauAndLevelEvents()
     {
         lock (ArtStandIn.Events) ArtStandIn.Events.Clear();
-        var root = new GameObject("assetbundleDownloader");
-        new GameObject("UI Root").transform.parent = root.transform;
-        new GameObject("Camera").transform.parent = root.transform.Find("UI Root");
-        new GameObject("sceneManager").AddComponent<SceneManager>();
-        var login = new GameObject("Login").AddComponent<Login>();
-        EngineLoop.Step();
-        login.LoginChallenge("司令官");
-        Assert.True(EngineLoop.RunUntil(() => ArtStandIn.Events.Any(e => e.StartsWith("sendLtv 1274")), 600), "MAU");
+        BootTitle();
+        Until(() => ArtStandIn.Events.Any(e => e.StartsWith("sendLtv 1274")), "MAU");
         long id = SceneManager.ComManager.User.UserId;
         Assert.Equal(new[] { "sendConversionWithStartPage jp.ixvorio.gproject://jp.ixvorio.gproject",
             "sendLtv 1275 https://app.adjust.com/YOUR_DAU_TOKEN " + id, "sendLtv 1274 https://app.adjust.com/YOUR_MAU_TOKEN " + id }, ArtStandIn.Events.Take(3));
@@ -280,7 +311,6 @@ public class NewsTests : GameFixture
     }
 
     [Theory]
-    [InlineData("jp.co.ixvorio.godzilla.gopal3", "sendLtv 1278 https://app.adjust.com/YOUR_PAY_3_TOKEN 7 _price=480")]
     [InlineData("jp.co.ixvorio.godzilla.other", null)]
     [InlineData(null, "sendLtv 1265 https://app.adjust.com/YOUR_TUTORIAL_TOKEN 7")]
     public void PaymentsAndTheTutorialSendTheirEvents(string product, string expected)

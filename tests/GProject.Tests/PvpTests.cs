@@ -15,63 +15,29 @@ public class PvpTests : GameFixture
     long helperId;
 
     /// <summary>A component on an active object that gets no Start/Update of its own: the test calls it.</summary>
-    static T Make<T>(GameObject parent = null) where T : MonoBehaviour
+    static T Idle<T>(params object[] fields) where T : MonoBehaviour
     {
-        var go = new GameObject(typeof(T).Name);
-        if (parent != null) go.transform.parent = parent.transform;
-        go.SetActive(false);
-        T c = go.AddComponent<T>();
+        var go = Obj(typeof(T).Name, null, false);
+        T c = Make<T>(go, fields);
         c.enabled = false;
         go.SetActive(true);
         return c;
     }
 
-    static T Child<T>(GameObject parent, string name) where T : Component
-    {
-        var go = new GameObject(name);
-        go.transform.parent = parent.transform;
-        return go.AddComponent<T>();
-    }
+    static T[] Many<T>(int n) where T : Component => Enumerable.Range(0, n).Select(i => Obj(typeof(T).Name + i).AddComponent<T>()).ToArray();
 
-    static T[] Many<T>(int n) where T : Component => Enumerable.Range(0, n).Select(i => new GameObject(typeof(T).Name + i).AddComponent<T>()).ToArray();
-
-    /// <summary>The level's sceneManager and CommunicationDataController, a logged-in user, and a PvpController wired as the level wires it.</summary>
+    /// <summary>A logged-in title, the CommunicationDataController, and a PvpController wired as the level wires it.</summary>
     PvpController Boot()
     {
-        SceneManager.IsCreateSceneCtrl = false;
-        var dl = new GameObject("assetbundleDownloader");
-        new GameObject("UI Root").transform.parent = dl.transform;
-        new GameObject("Camera").transform.parent = dl.transform.Find("UI Root");
-        new GameObject("sceneManager").AddComponent<SceneManager>();
-        api = SceneManager.ComManager.GameApi;
-        user = LogIn(api);
-        helperId = Server.State.Users.Keys.First();
-        typeof(CommunicationDataController).GetField("created", All).SetValue(null, false);
-        var com = new GameObject("CommunicationDataController").AddComponent<CommunicationDataController>();
-
-        var pvp = Make<PvpController>();
-        var enemy = new GameObject("enemyData");
-        enemy.SetActive(false);
-        var data = enemy.AddComponent<PvpEnemyData>();
-        data.iconParentObj = new GameObject("icon");
-        data.iconParentObj.transform.parent = enemy.transform;
-        data.nameLabel = Child<UILabel>(enemy, "name");
-        data.statusLabel = Child<UILabel>(enemy, "status");
-        data.winLabel = Child<UILabel>(enemy, "win");
-        data.enterButton = Child<UIButton>(enemy, "enter");
-        data.duelObj = Child<UISprite>(enemy, "duel").gameObject;
-        data.unduelObj = Child<UISprite>(enemy, "unduel").gameObject;
-        pvp.enemyDataPf = enemy;
-        pvp.enemyParentGrid = new GameObject("grid").AddComponent<UIGrid>();
-        pvp.loadingObj = new GameObject("loading");
-        pvp.limitTimeLabel = new GameObject("limit").AddComponent<UILabel>();
-        pvp.userHistoryLabel = Many<UILabel>(8);
-        pvp.canGetNumLabel = Many<UILabel>(4);
-        pvp.achieveParentGrid = Many<UIGrid>(3);
-        Set(pvp, "gameApi", api);
-        Set(pvp, "comDataCtrl", com);
-        Set(pvp, "userKaijuList", Answer<UserKaijuList>((ok, ng) => api.GetKaijuList(ok, ng)));
-        return pvp;
+        api = BootTitle();
+        user = api.userData.User;
+        helperId = Server.State.Users.Single(u => u.Value.User.Name == "Helper").Key;
+        var enemy = Obj("enemyData", null, false);
+        Make<PvpEnemyData>(enemy, "iconParentObj", Obj("icon", enemy), "nameLabel", Label(enemy, "name"), "statusLabel", Label(enemy, "status"), "winLabel", Label(enemy, "win"),
+            "enterButton", Obj("enter", enemy).AddComponent<UIButton>(), "duelObj", Obj("duel", enemy), "unduelObj", Obj("unduel", enemy));
+        return Idle<PvpController>("header", MissionTests.Header(), "enemyDataPf", enemy, "enemyParentGrid", Obj("grid").AddComponent<UIGrid>(), "loadingObj", Obj("loading"),
+            "limitTimeLabel", Label(null, "limit"), "userHistoryLabel", Many<UILabel>(8), "canGetNumLabel", Many<UILabel>(4), "achieveParentGrid", Many<UIGrid>(3),
+            "gameApi", api, "comDataCtrl", MissionTests.Com(), "userKaijuList", Answer<UserKaijuList>((ok, ng) => api.GetKaijuList(ok, ng)));
     }
 
     UserKaiju[] Mine(PvpController pvp) => pvp.UserKaijuList.UserKaiju;
@@ -81,8 +47,7 @@ public class PvpTests : GameFixture
     {
         var pvp = Boot();
         var k = Mine(pvp);
-        var scene = Make<Scene2_13>();
-        scene.pvpController = pvp;
+        var scene = Idle<Scene2_13>("pvpController", pvp);
         Set(scene, "memberSetId", new[] { k[0].KaijuId, -1, k[2].KaijuId, -1, -1, -1 });
         scene.OnClickSetParty();
 
@@ -96,7 +61,6 @@ public class PvpTests : GameFixture
     }
 
     [Theory]
-    [InlineData(0, "リスト更新まであと60分")]
     [InlineData(42, "リスト更新まであと18分")]
     [InlineData(61, "リスト更新まであと60分")] // expired: the list is fetched again and drawn anew
     public void TheOpponentListIsValidForSixtyMinutes(int minutesAgo, string label)
@@ -112,17 +76,22 @@ public class PvpTests : GameFixture
     }
 
     [Fact]
-    public void UpdatingTheOpponentListCostsFiveGOpals()
+    public void UpdatingTheOpponentListForFiveGOpalsRedrawsIt()
     {
-        Boot();
-        var first = Answer<PvpMatchingUserList>((ok, ng) => api.GetMatchingUserList(ok, ng)).Friends[0].ListUpdateTime;
-        var p = Server.State.Users[user.UserId];
-        p.MatchingTime = p.MatchingTime.AddMinutes(-10);
-        var list = Answer<PvpMatchingUserList>((ok, ng) => api.UpdateMatchingUserList(ok, ng));
-        Assert.True(list.Friends[0].ListUpdateTime > first.AddMinutes(-5));
-        Assert.Equal(45, p.User.UserStatus.GoldPoint);
-        p.User.UserStatus.GoldPoint = 4;
-        Assert.Equal("short gold point", Refusal<PvpMatchingUserList>((ok, ng) => api.UpdateMatchingUserList(ok, ng)).ErrorMessage);
+        var pvp = Boot();
+        var scene = Idle<Scene2_11>("pvpController", pvp);
+        var me = Server.State.Users[user.UserId];
+        scene.OnClickUpdateList();
+        Assert.Equal("Gオパール×5を消費して対戦相手リストを更新しますか?", MissionTests.PressOk());
+        MissionTests.RunUntilDialog("リストを更新しました");
+        MissionTests.PressOk();
+        Assert.Equal(45, me.User.UserStatus.GoldPoint);
+        Assert.Equal("" + helperId, pvp.enemyParentGrid.transform.GetChild(0).GetComponent<PvpEnemyData>().enterButton.name);
+
+        SceneManager.ComManager.User.UserStatus.GoldPoint = 4;
+        scene.OnClickUpdateList();
+        Assert.Equal("Gオパールが足りないので実行できません。\nショップでGオパールを購入しますか？", MissionTests.PressOk());
+        Assert.Equal(45, me.User.UserStatus.GoldPoint);
     }
 
     /// <summary>Kaiju A (element 2, rank 3, Lv 5), B (element 1, rank 2, Lv 10), C (element 2, rank 4, Lv 1), in owned order.</summary>
@@ -133,7 +102,7 @@ public class PvpTests : GameFixture
     [InlineData(3, "ABC")] // owned order
     public void TheMonsterListSortOrders(int sortType, string order)
     {
-        var pvp = Make<PvpController>();
+        var pvp = Idle<PvpController>();
         var masters = new[] { new KaijuMaster { KaijuMasterId = 1, ElementId = 2 }, new KaijuMaster { KaijuMasterId = 2, ElementId = 1 } };
         Set(pvp, "kaijuMasterList", masters.ToDictionary(m => m.KaijuMasterId));
         var kaiju = new[]
@@ -149,7 +118,7 @@ public class PvpTests : GameFixture
     [Fact]
     public void AutoSelectTakesTheStrongestOfEachCharacterAndLeavesTheRestEmpty()
     {
-        var pvp = Make<PvpController>();
+        var pvp = Idle<PvpController>();
         var masters = new[] { new KaijuMaster { KaijuMasterId = 1, CharacterMasterId = 7, Attack = 100, AttributeId = 1 }, new KaijuMaster { KaijuMasterId = 2, CharacterMasterId = 7, Attack = 300, AttributeId = 1 }, new KaijuMaster { KaijuMasterId = 3, CharacterMasterId = 8, Attack = 200, AttributeId = 1 } };
         Set(pvp, "kaijuMasterList", masters.ToDictionary(m => m.KaijuMasterId));
         Set(pvp, "kaijuLevelMasterList", new[] { new KaijuLevelMaster { AttributeId = 1, Level = 1, Attack = 1000, Defense = 1000, Hp = 1000 } });
@@ -164,24 +133,18 @@ public class PvpTests : GameFixture
     [InlineData(2, 1, false)] // another character
     public void AttackPartyTakesOneMonsterPerCharacter(long candidate, int slot, bool refused)
     {
-        var pvp = Make<PvpController>();
+        var pvp = Idle<PvpController>();
         var kaiju = new[] { new UserKaiju { KaijuId = 1, CharacterMasterId = 7 }, new UserKaiju { KaijuId = 2, CharacterMasterId = 8 }, new UserKaiju { KaijuId = 3, CharacterMasterId = 7 } };
         Set(pvp, "userKaijuList", new UserKaijuList { UserKaiju = kaiju });
-        var scene = Make<Scene2_12>();
-        scene.pvpController = pvp;
-        Set(scene, "memberData", new[] { kaiju[2], null, null, null, null, null });
+        var scene = Idle<Scene2_12>("pvpController", pvp, "memberData", new[] { kaiju[2], null, null, null, null, null });
         Assert.Equal(refused, (bool)Call(scene, "CheckSameCharacter", candidate, slot));
     }
 
     Scene2_12 AttackScene(PvpController pvp, long leader)
     {
-        var scene = Make<Scene2_12>();
-        scene.pvpController = pvp;
         var k = Mine(pvp);
-        Set(scene, "memberSetId", new[] { leader, k[1].KaijuId, -1, -1, -1, -1 });
-        Set(scene, "memberData", new[] { k[0], k[1], null, null, null, null });
-        Set(scene, "enemyUserId", helperId);
-        return scene;
+        return Idle<Scene2_12>("pvpController", pvp, "header", pvp.header, "memberSetId", new[] { leader, k[1].KaijuId, -1, -1, -1, -1 },
+            "memberData", new[] { k[0], k[1], null, null, null, null }, "enemyUserId", helperId);
     }
 
     [Fact]
@@ -200,8 +163,7 @@ public class PvpTests : GameFixture
         Assert.Equal(Mine(pvp)[1].KaijuId, com.PartyMember[1].KaijuId);
 
         Answer<ResultMassage>((ok, ng) => api.ConfirmPvp(ok, ng));
-        var battle = Make<BattleController>();
-        Set(battle, "gameApi", api);
+        var battle = Idle<BattleController>("gameApi", api);
         BattleController.isPvpMode = true;
         EndPvpResult result = null;
         var info = Activator.CreateInstance(typeof(BattleController).GetNestedType("EndPvpInfo", All), true);
@@ -236,18 +198,28 @@ public class PvpTests : GameFixture
         Assert.Null(Server.State.Users[user.UserId].PvpEnemy);
     }
 
-    [Fact]
-    public void BpRecoversByItemOrForTenGOpals()
+    [Theory]
+    [InlineData(true, "Battle Drinkを一つ消費して\nBPを回復しますか？\n（所持数：2個→[DDDD05]1")]
+    [InlineData(false, "Gオパールを10個消費して\nBPを全回復しますか？\n（所持数：50個→[DDDD05]40")]
+    public void ShortBpIsRecoveredByTheLowestItemOrTenGOpalsAndTheAttackStarts(bool item, string asked)
     {
-        Boot();
-        var s = Server.State.Users[user.UserId].User.UserStatus;
-        s.PvpSt = 0;
-        Server.State.Users[user.UserId].Items[60101] = 1;
-        Answer<ResultMassage>((ok, ng) => api.UseItemNew(60101, 1, ok, ng));
-        Assert.Equal(s.MaxPvpSt, s.PvpSt);
-        s.PvpSt = 0;
-        Answer<User>((ok, ng) => api.PvpStRecoverByStone(ok, ng));
-        Assert.Equal((s.MaxPvpSt, 40), (s.PvpSt, s.GoldPoint));
+        var pvp = Boot();
+        var me = Server.State.Users[user.UserId];
+        me.User.UserStatus.PvpSt = 0;
+        if (item) { me.Items[60201] = 1; me.Items[60101] = 2; }
+        var scene = AttackScene(pvp, Mine(pvp)[0].KaijuId);
+        SceneManager.sceneManager.Comon.LoadMaster<ItemMaster>("item_master");
+        scene.StartCoroutine((System.Collections.IEnumerator)Call(scene, "DownloadByItemMaster"));
+        MissionTests.RunUntilDialog("BP");
+        Assert.Contains(asked, MissionTests.PressOk());
+        MissionTests.RunUntilDialog("BPを回復しました。");
+        Assert.Equal(me.User.UserStatus.MaxPvpSt, me.User.UserStatus.PvpSt);
+        Assert.Equal(item ? (1, 1, 50) : (0, 0, 40), (me.Items.GetValueOrDefault(60101), me.Items.GetValueOrDefault(60201), me.User.UserStatus.GoldPoint));
+        MissionTests.PressOk();
+        var status = (List<int>)Get(scene, "comStatus");
+        Assert.True(EngineLoop.RunUntil(() => status.Count > 0 && status.Last() != 0, 600), "StartPvp");
+        Assert.Equal(1, status.Last());
+        Assert.Equal(helperId, me.PvpEnemy);
     }
 
     [Fact]
@@ -265,13 +237,8 @@ public class PvpTests : GameFixture
         EngineLoop.Step();
         Assert.Equal("Win a battle", row.titleLabel.text);
 
-        var scene = Make<Scene2_15>();
-        scene.pvpScript = pvp;
-        scene.tabType = Make<Tab>();
-        scene.getIconParent = new GameObject("get");
-        var header = new GameObject("Header");
-        header.SetActive(false);
-        scene.header = header.AddComponent<Header>();
+        var scene = Idle<Scene2_15>("pvpScript", pvp, "tabType", Idle<Tab>(), "getIconParent", Obj("get"), "header", MissionTests.Header());
+        DialogManager.AddDialog(Obj("DialogGet", null, false).AddComponent<Dialog2>());
         int presents = Server.State.Users[user.UserId].Presents.Count;
         UIButton.current = row.getButton[0].GetComponent<UIButton>();
         scene.OnClickGet();

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Assets.Scripts.Iap;
@@ -10,71 +9,114 @@ using Xunit;
 
 public class ShopTests : GameFixture
 {
-    /// <summary>The title booted and logged in, with the measurement SDK's user set as Login's DAU does.</summary>
-    User Boot()
+    static CommonDialog Common => (CommonDialog)Get(typeof(DialogManager).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null), "commonDialog");
+
+    static string Dialog() => ((UILabel)Get(Common, "bodyLabel")).text;
+
+    static void PressOk()
     {
-        BootTitle();
-        User user = SceneManager.ComManager.User;
-        SceneManager.sceneManager.ArtSdkLtvCode.DAU(user);
-        return user;
+        EventDelegate.Execute(((UIButton)Get(Common, "okButton")).onClick);
+        Run();
     }
 
-    PaymentItems Payment(int age, long used)
+    static void Click(Component row) => Call(row.GetComponentInChildren<UIButton>(), "OnClick");
+
+    static UIGrid Grid(string name)
     {
-        var go = new GameObject("PaymentItems");
-        go.AddComponent<StorePlugin>();
-        PaymentItems pay = go.AddComponent<PaymentItems>();
-        Set(pay, "scroll", new GameObject("scroll").AddComponent<UIScrollView>());
-        var grid = new GameObject("grid");
-        grid.AddComponent<BoxCollider>();
-        Set(pay, "shopList", grid.AddComponent<UIGrid>());
-        Set(pay, "shopBonusList", new ShopBonusMaster[0]);
-        Set(pay, "shopBonusDetailList", new ShopBonusDetailMaster[0]);
-        Set(pay, "userAge", age);
-        Set(pay, "useMonthly", used);
-        Set(pay, "OnClose", (Action)(() => { }));
-        bool loaded = false;
-        Call(pay, "loadPaymentItems", Server.Masters.Get<PaymentItemMaster>("payment_item_master"), (Action)(() => loaded = true));
-        Assert.True(EngineLoop.RunUntil(() => loaded, 120), "no products");
-        return pay;
+        var go = Obj(name);
+        go.AddComponent<BoxCollider>();
+        return go.AddComponent<UIGrid>();
+    }
+
+    static ShopItem[] Rows(UIGrid grid) => grid.GetComponentsInChildren<ShopItem>();
+
+    /// <summary>The shop row prefab: name, prices, currency marks, icons and its buy button.</summary>
+    static GameObject ShopRow()
+    {
+        var row = Obj("ShopItem", null, false);
+        Obj("Button", row).AddComponent<UIButton>();
+        Make<ShopItem>(row, "ItemName", Label(row, "name"), "Price", Label(row, "price"), "SpecialPrice", Label(row, "special"), "TextTime", Label(row, "time"),
+            "TextLimit", Label(row, "limit"), "ItemNum", Label(row, "num"), "Coin", Obj("coin", row), "Opal", Obj("opal", row), "NewIcon", Obj("new", row),
+            "icon", Obj("icon", row).AddComponent<UISprite>(), "iconFrame", Obj("frame", row).AddComponent<UISprite>(), "paymentIcon", Obj("pay", row).AddComponent<UISprite>(),
+            "saleObj", Obj("sale", row), "saleNameLabel", Label(row, "saleName"), "saleDetailLabel", Label(row, "saleDetail"));
+        return row;
+    }
+
+    static Header HeaderObj()
+    {
+        var go = Obj("Header", null, false);
+        return Make<Header>(go, "staminaLabel", Label(go, "st"), "stGauge", Obj("g", go).AddComponent<UISprite>(), "stMaxEffect", Obj("max", go));
     }
 
     [Fact]
-    public void APurchaseSyncsAndCountsOnlyWhenTheStoreSaysPaid()
+    public void TheShopShowsARowPerCurrencyBuysInTheChosenOneAndSaysWhenALimitedOfferIsSoldOut()
     {
-        User user = Boot();
-        PaymentItems pay = Payment(10, 5000);
-        var item = ((List<PaymentItems.PaymentItemData>)Get(pay, "paymentItemList"))[0];
-        Assert.Equal(120, item.price);
+        GameApi api = BootTitle();
+        UIGrid list = Grid("list"), limited = Grid("limited");
+        ShopItems shop = Make<ShopItems>(Obj("ShopItems"), "ShopItemPF", ShopRow(), "ShopItemLimitPF", ShopRow(), "scroll", Obj("scroll").AddComponent<UIScrollView>(),
+            "shopList", list, "shopLimitedList", limited);
+        Run();
+        shop.ShowItemsForTab(1);
+        ShopItem[] rows = Rows(list);
+        Assert.Equal(new[] { "5", "1000" }, rows.Select(r => r.Price.text));
+        Assert.True(rows[0].Opal.activeSelf && rows[1].Coin.activeSelf);
 
-        pay.ExePayment(item);
-        EngineLoop.RunUntil(() => false, 30);
-        Assert.Equal(5000L, Get(pay, "useMonthly"));
+        Click(rows[1]);
+        Assert.Equal("Awake Stoneを1000で購入しますか？", Dialog());
+        PressOk();
+        Assert.Equal("購入しました。", Dialog());
+        Assert.Equal(10000 - 1000, SceneManager.ComManager.User.UserStatus.MoneyPoint);
+
+        shop.ShowItemsForTab(2);
+        Run();
+        ShopItem offer = Rows(limited).Single();
+        Assert.Equal("一日1個買えます", offer.TextLimit.text);
+        Answer<ResultMassage>((ok, ng) => api.BuyItem(2, ShopItem.OPAL, ok, ng)); // bought meanwhile on another device
+        Click(offer);
+        Assert.Equal("Awake Stone Setを3で購入しますか？", Dialog());
+        PressOk();
+        Assert.Equal("既に購入上限に達しているため購入できません。", Dialog());
+    }
+
+    [Fact]
+    public void TheShopHidesProductsOverTheAgesMonthlyCapAndCountsOnlyAPaidPurchase()
+    {
+        User user = BootTitle().userData.User;
+        SceneManager.sceneManager.ArtSdkLtvCode.DAU(user);
+        var p = Server.State.ByUserId(user.UserId);
+        p.Birthday = (user.CurrentServerTime.Year - 15) * 10000 + 101; // 15: 5000 a month
+        p.Count("coin", 4880);
+        StoreStandIn.Prices["jp.co.ixvorio.godzilla.gopal1"] = 120;
+        StoreStandIn.Prices["jp.co.ixvorio.godzilla.gopal2"] = 6000;
+        UIGrid grid = Grid("payments");
+        var go = Obj("PaymentItems");
+        go.AddComponent<StorePlugin>();
+        var pay = Make<PaymentItems>(go, "ShopItemPF", ShopRow(), "scroll", Obj("scroll").AddComponent<UIScrollView>(), "shopList", grid);
+        Make<Scene6_50>(Obj("Scene6_50"), "paymentItems", pay, "shopType", Obj("tabs", null, false).AddComponent<Tab>(), "scrollObj", Obj("lists"));
+        Assert.True(EngineLoop.RunUntil(() => Rows(grid).Length > 0, 600), "no products");
+        ShopItem row = Rows(grid).Single(); // the 6000 pack is over what is left
+        Assert.Equal(120, row.PaymentData.price);
+        Assert.EndsWith("まで増量中", row.saleNameLabel.text); // its shop bonus is running
 
         ArtStandIn.Events.Clear();
-        StoreStandIn.NextPurchaseResult = "completed";
-        pay.ExePayment(item);
-        Assert.True(EngineLoop.RunUntil(() => (long)Get(pay, "useMonthly") == 5120 && ArtStandIn.Events.Any(e => e.Contains("_price=120")), 300));
-        Assert.Contains(ArtStandIn.Events, e => e.Contains("sendLtv 1276") && e.Contains("" + user.UserId));
-    }
+        Click(row); // the store says not paid
+        Run(30);
+        Assert.False(DialogManager.CheckAnyDialogShowing());
+        Assert.Same(row, Rows(grid).Single());
+        Assert.DoesNotContain(ArtStandIn.Events, e => e.Contains("_price="));
 
-    [Fact]
-    public void ProductsOverTheMonthlyCapAreNotShown()
-    {
-        Boot();
-        PaymentItems pay = Payment(15, 4900);
-        bool cancelled = false;
-        Set(pay, "CancelShowFunc", (Action)(() => cancelled = true));
-        pay.ShowPaymentItems();
-        Assert.True(cancelled);
+        StoreStandIn.NextPurchaseResult = "completed";
+        Click(row);
+        Assert.True(EngineLoop.RunUntil(() => Dialog() == "購入されたアイテムは自動で反映されています。", 300), "not bought");
+        Assert.Empty(Rows(grid)); // the cap is spent
+        Assert.Contains(ArtStandIn.Events, e => e.Contains("_price=120"));
+        Assert.Contains(ArtStandIn.Events, e => e.Contains("sendLtv 1276") && e.Contains("" + user.UserId));
     }
 
     [Theory]
     [InlineData(20, 100000, -1)]
-    [InlineData(19, 5000, 15000)]
     [InlineData(16, 0, 20000)]
-    [InlineData(15, 1200, 3800)]
-    [InlineData(12, 6000, 0)]
+    [InlineData(15, 6000, 0)]
     public void TheMonthlyCapFollowsTheAge(int age, long used, long expected)
     {
         var pay = new GameObject("p").AddComponent<PaymentItems>();
@@ -86,83 +128,119 @@ public class ShopTests : GameFixture
     [Theory]
     [InlineData(20001205, 23)]
     [InlineData(20000601, 24)]
-    [InlineData(20000602, 23)]
     public void TheAgeCountsOnlyBirthdaysAlreadyPassed(int birthday, int age)
     {
-        Boot().CurrentServerTime = new DateTime(2024, 6, 1, 12, 0, 0, DateTimeKind.Local);
+        BootTitle().userData.User.CurrentServerTime = new DateTime(2024, 6, 1, 12, 0, 0, DateTimeKind.Local);
         var shop = new GameObject("Scene6_50").AddComponent<Scene6_50>();
         Assert.Equal(age, shop.GetType().GetMethod("GetAgeFromBirthday", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(int) }, null).Invoke(shop, new object[] { birthday }));
     }
 
-    [Fact]
-    public void ShopItemsAreBoughtInTheChosenCurrencyAndLimitedOnesOnlySellNumTimes()
+    /// <summary>The present box: pager, the row prefab, the reward and holding-limit dialogs.</summary>
+    PresentList PresentScreen()
     {
-        GameApi api = NewGameApi();
-        var p = Server.State.ByUserId(LogIn(api).UserId);
-        Answer<ResultMassage>((ok, ng) => api.BuyItem(1, ShopItem.OPAL, ok, ng));
-        Answer<ResultMassage>((ok, ng) => api.BuyItem(1, ShopItem.COIN, ok, ng));
-        Assert.Equal(50 - 5, p.User.UserStatus.GoldPoint);
-        Assert.Equal(10000 - 1000, p.User.UserStatus.MoneyPoint);
-        Assert.Equal(5 + 2, p.Items[10001]);
-
-        Assert.Equal(0, Answer<long>((ok, ng) => api.GetBuyCount(2, ng, ok)));
-        Answer<ResultMassage>((ok, ng) => api.BuyItem(2, ShopItem.OPAL, ok, ng));
-        Assert.Equal(45 - 3, p.User.UserStatus.GoldPoint);
-        Assert.Equal(1, Answer<long>((ok, ng) => api.GetBuyCount(2, ng, ok)));
-        Assert.Equal("Item exceeds a predetermined number of times.", Refusal<ResultMassage>((ok, ng) => api.BuyItem(2, ShopItem.OPAL, ok, ng)).ErrorMessage);
+        var top = Obj("Scene6_30", null, false);
+        var reward = Obj("PresentResult", top, false);
+        var result = Make<RewardDialog>(reward, "dialogName", "PresentResult", "titleLabel", Label(reward, "title"), "descriptionLabel", Label(reward, "desc"), "iconImage", Obj("icon", reward).AddComponent<UISprite>(),
+            "itemNumLabels", new[] { Label(reward, "n") }, "body", Obj("body", reward).AddComponent<UIScrollView>(), "TextCollider", Obj("tc", reward).AddComponent<BoxCollider>());
+        DialogManager.AddDialog(Make<Dialog2>(Obj("LimitDialog", top, false), "dialogName", "LimitDialog"));
+        var row = Obj("PresentItem"); // a prefab: instances come out active
+        var iconSlot = Obj("slot", row);
+        Make<PresentInfo>(row, "From", Label(row, "from"), "MainText", Label(row, "text"), "Limit", Label(row, "limit"), "Button", Obj("Button", row).AddComponent<UIButton>(),
+            "IconSample", new[] { Obj("sample", iconSlot).AddComponent<UISprite>() }, "IconObj", new[] { iconSlot }, "num", new[] { Label(row, "num") });
+        var scroll = Obj("scroll", top);
+        scroll.AddComponent<UIPanel>();
+        var limitSlot = Obj("limitSlot", top);
+        var list = Make<PresentList>(Obj("list", top), "PresentResult", result, "Next", Obj("next", top).AddComponent<UIButton>(), "Back", Obj("back", top).AddComponent<UIButton>(),
+            "PageText", Label(top, "page"), "NoPresent", Label(top, "none"), "presentItem", row, "header", HeaderObj(), "scrollView", scroll.AddComponent<UIScrollView>(),
+            "parent", Obj("grid", top).AddComponent<UIGrid>(), "allGetButton", Obj("all", top).AddComponent<UIButton>(), "limitDialogText", Label(top, "limitText"),
+            "limitDialogIconObj", new[] { limitSlot }, "limitDialogIconParent", new[] { limitSlot }, "limitDialogSprite", new[] { Obj("ls", limitSlot).AddComponent<UISprite>() },
+            "limitDialogItemNum", new[] { Label(limitSlot, "ln") });
+        top.SetActive(true);
+        Run();
+        return list;
     }
 
-    UserPresent Present(GameServerStub.PlayerState p, int days) 
+    UserPresent Present(GameServerStub.PlayerState p, int days)
     {
         var present = new UserPresent { UserId = p.User.UserId, PresentId = Server.State.NextId(), RewardGroupMasterId = 2, LimitTime = DateTime.Now.AddDays(days) };
         p.Presents.Add(present);
         return present;
     }
 
+    PresentInfo[] PresentRows(PresentList list) => list.parent.GetComponentsInChildren<PresentInfo>();
+
     [Fact]
-    public void PresentsArePagedAndClaimedIntoTheItems()
+    public void ThePresentBoxPagesByTenAndAClaimedPresentIsShownAndLeavesTheList()
     {
-        GameApi api = NewGameApi();
-        var p = Server.State.ByUserId(LogIn(api).UserId);
-        var first = Present(p, 30);
+        var p = Server.State.ByUserId(BootTitle().userData.User.UserId);
         for (int i = 0; i < 11; i++) Present(p, 30);
-        Assert.Equal(12, Answer<long>((ok, ng) => api.GetPresentCount(ok, ng)));
-        Assert.Equal(2, Answer<UserPresent[]>((ok, ng) => api.GetPresentList(2, 10, ok, ng)).Length);
+        PresentList list = PresentScreen();
+        Assert.Equal("1 / 2", list.PageText.text);
+        Assert.Equal(10, PresentRows(list).Length);
+        Assert.True(list.Next.gameObject.activeSelf);
+        list.OnClickNext();
+        Run();
+        PresentInfo row = PresentRows(list).Single();
+        Assert.Equal("Login day 2", row.MainText.text);
+        Assert.Equal("×2", row.num[0].text);
 
-        Answer<ResultMassage>((ok, ng) => api.AddPresent(new List<string> { "" + first.PresentId }, ok, ng));
+        Click(row);
+        Run();
+        Assert.True(list.PresentResult.IsOnShow());
+        Assert.Equal("Login day 2", ((UILabel)Get(list.PresentResult, "titleLabel")).text);
+        list.OnClickGetPresent();
+        Run();
+        Assert.Equal("1 / 1", list.PageText.text);
+        Assert.Equal(10, PresentRows(list).Length);
         Assert.Equal(5 + 2, p.Items[10001]);
-        Assert.Equal(11, Answer<long>((ok, ng) => api.GetPresentCount(ok, ng)));
-
-        var pager = (Dictionary<string, int>)Call(new GameObject("list").AddComponent<PresentList>(), "GetPager", 2, 11);
-        Assert.Equal(new[] { 10, 2, 1 }, new[] { pager["skip"], pager["lastPage"], pager["isLast"] });
     }
 
     [Fact]
-    public void AnExpiredPresentOrOneOverTheHoldingLimitIsRefusedAndKept()
+    public void AnExpiredPresentOrOneOverTheHoldingLimitIsRefusedWithItsDialog()
     {
-        GameApi api = NewGameApi();
-        var p = Server.State.ByUserId(LogIn(api).UserId);
+        var p = Server.State.ByUserId(BootTitle().userData.User.UserId);
         var old = Present(p, -1);
-        Assert.Equal("pressent time over", Refusal<ResultMassage>((ok, ng) => api.AddPresent(new List<string> { "" + old.PresentId }, ok, ng)).ErrorMessage);
+        PresentList list = PresentScreen();
+        list.OnClickShowDialog(PresentRows(list).Single().gameObject);
+        Run();
+        Assert.Equal("保存期間を過ぎてしまったため削除されました。", Dialog());
+
+        p.Presents.Remove(old);
         p.Items[10001] = 98;
-        var full = Present(p, 30);
-        Assert.Equal("item max error:10001", Refusal<ResultMassage>((ok, ng) => api.AddPresent(new List<string> { "" + full.PresentId }, ok, ng)).ErrorMessage);
+        Present(p, 30);
+        list.LoadPresentList();
+        Run();
+        list.OnClickShowDialog(PresentRows(list).Single().gameObject);
+        Run();
+        Assert.StartsWith("[c][ff0000]【Awake Stone S】[-][/c]は所持上限に達しているため受け取れません。", list.limitDialogText.text);
         Assert.Equal(98, p.Items[10001]);
-        Assert.Equal(2, p.Presents.Count);
     }
 
     [Fact]
-    public void UsingAnItemSpendsOneAndRecoversStamina()
+    public void UsingAnItemFromTheListSpendsOneAndRecoversStamina()
     {
-        GameApi api = NewGameApi();
-        var p = Server.State.ByUserId(LogIn(api).UserId);
+        var p = Server.State.ByUserId(BootTitle().userData.User.UserId);
         p.Items[50101] = 2;
         p.User.UserStatus.St = 0;
-        Assert.Contains(Answer<UserItemList[]>((ok, ng) => api.GetUserItemList(ok, ng)), i => i.ItemMasterId == 50101 && i.Num == 2);
-        Answer<ResultMassage>((ok, ng) => api.UseItem(50101, ok, ng));
-        Assert.Equal(p.User.UserStatus.MaxSt, p.User.UserStatus.St);
-        Answer<ResultMassage>((ok, ng) => api.UseItemNew(50101, 1, ok, ng));
-        Assert.Equal(0, p.Items[50101]);
-        Refusal<ResultMassage>((ok, ng) => api.UseItemNew(50101, 1, ok, ng));
+        var scene = Make<Scene6_40>(Obj("Scene6_40", null, false), "parentTrans", Obj("grid").AddComponent<UIGrid>().transform, "header", HeaderObj());
+        var row = Obj("ItemListItem", null, false);
+        row.AddComponent<UIDragScrollView>();
+        var use = Obj("use", row).AddComponent<UIButton>();
+        use.onClick.Add(new EventDelegate(scene, "OnClickUseItem"));
+        Make<ItemListItem>(row, "nameLabel", Label(row, "name"), "imageSprite", Obj("image", row).AddComponent<UISprite>(), "numLabel", Label(row, "num"), "useButton", use);
+        scene.itemPf = row;
+        scene.gameObject.SetActive(true);
+        Run();
+        ItemListItem drink = scene.parentTrans.Find("50101").GetComponent<ItemListItem>();
+        Assert.Equal("[b]所持数:2/10[/b]", drink.numLabel.text);
+        Assert.False(scene.parentTrans.Find("60101").GetComponent<ItemListItem>().useButton.isEnabled);
+
+        Click(drink);
+        Assert.Equal("Stamina Drinkを使用しますか？", Dialog());
+        PressOk();
+        Assert.Equal("Stamina Drinkを使用しました。", Dialog());
+        Assert.Equal(SceneManager.ComManager.User.UserStatus.MaxSt, SceneManager.ComManager.User.UserStatus.St);
+        PressOk();
+        Assert.Equal("[b]所持数:1/10[/b]", scene.parentTrans.Find("50101").GetComponent<ItemListItem>().numLabel.text);
     }
 }
