@@ -19,7 +19,7 @@ public class ShopTests : GameFixture
         Run();
     }
 
-    static void Click(Component row) => Call(row.GetComponentInChildren<UIButton>(), "OnClick");
+    static void Click(Component row) => Call(row is PresentInfo present ? present.Button : row.GetComponentInChildren<UIButton>(), "OnClick");
 
     static UIGrid Grid(string name)
     {

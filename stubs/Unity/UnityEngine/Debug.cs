@@ -14,7 +14,7 @@ namespace UnityEngine
         internal static void Write(object message, string stackTrace, LogType type)
         {
             string text = message?.ToString() ?? "Null";
-            Console.WriteLine(type == LogType.Error ? "Error: " + text : text);
+            Console.WriteLine(type == LogType.Error ? "Error: " + text : type == LogType.Exception ? text + "\n" + stackTrace : text);
             Application.Logged(text, stackTrace ?? "", type);
         }
     }
