@@ -31,6 +31,8 @@ public abstract class GameFixture : IDisposable
         Cache.DeleteAllCache();
         Cache.ResetLoading();
         typeof(Cache).GetField("LastDownloadMastersMasterLoaded", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        foreach (FieldInfo f in typeof(CacheMaster).GetFields(BindingFlags.NonPublic | BindingFlags.Static))
+            if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(System.Collections.Generic.Dictionary<,>)) f.SetValue(null, null);
     }
 
     public void Dispose()
