@@ -14,7 +14,7 @@ using T = SkillManager.TRIGGER_TYPE;
 public class BattleTests : GameFixture
 {
     const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-    static readonly Dictionary<Type, Component> made = new Dictionary<Type, Component>();
+    internal static readonly Dictionary<Type, Component> made = new Dictionary<Type, Component>();
 
     /// <summary>The components the level puts on an object beside the one a field names (by field or type name).</summary>
     static readonly Dictionary<string, Type[]> parts = new Dictionary<string, Type[]>
@@ -98,10 +98,7 @@ public class BattleTests : GameFixture
     BattleController OpenBattle(out CommunicationDataController com)
     {
         BootTitle();
-        SceneManager.ComManager.UserData.User.UserStatus.TutorialState = 6;
-        Server.State.Users[SceneManager.ComManager.User.UserId].User.UserStatus.TutorialState = 6;
-        PlayerPrefs.SetInt("isBattleAccessed", 1);
-        PlayerPrefs.SetInt("isAccessedOn2.0", 1);
+        PastTutorial(Server);
         com = MissionTests.MissionData(1001);
         com.gameObject.AddComponent<MonsterParamConverter>();
         UserKaijuList kaiju = null;
@@ -110,7 +107,24 @@ public class BattleTests : GameFixture
         com.UserKaijuSkillLevelOnMission = kaiju.UserKaijuSkillLevelList.ToDictionary(x => x.UserKaijuId);
         var party = com.PartyMember.Where(k => k != null).Select(k => k.KaijuId).ToList();
         Assert.Equal(1, MissionTests.StartMission(com, party));
+        stBefore = Player.User.UserStatus.St;
+        var battle = OpenLevel(out NaviData[] bubbles);
+        Assert.Equal("Point 1001: here they come.", bubbles[0].commentLabel.text);
+        return battle;
+    }
 
+    /// <summary>A user past the tutorial who has seen the battle's first-time notes.</summary>
+    internal static void PastTutorial(GameServer server)
+    {
+        SceneManager.ComManager.UserData.User.UserStatus.TutorialState = 6;
+        server.State.Users[SceneManager.ComManager.User.UserId].User.UserStatus.TutorialState = 6;
+        PlayerPrefs.SetInt("isBattleAccessed", 1);
+        PlayerPrefs.SetInt("isAccessedOn2.0", 1);
+    }
+
+    /// <summary>The battle level as the scene change opens it, run (the navi's comments tapped through) to the first wave's turns.</summary>
+    internal static BattleController OpenLevel(out NaviData[] bubbles)
+    {
         foreach (int id in new[] { 10101, 10201, 10301, 11801 })
             ((GameObject)Resources.LoadAsync<GameObject>($"SsObjects/Kaiju/{id}_anime_p/{id}_anime_Control").asset).GetComponent<Script_SpriteStudio_PartsRoot>().ListInformationPlay =
                 new[] { "0stand", "attack1", "attack2", "attack3", "damage", "fade_in", "fade_out", "knockout" }.Select(n => new Library_SpriteStudio.AnimationInformationPlay { Name = n }).ToArray();
@@ -129,7 +143,7 @@ public class BattleTests : GameFixture
         foreach (Type t in new[] { typeof(SkillManager), typeof(BattleShaker) })
             if (!made.ContainsKey(t)) Build(battle, t.Name, t, 8, true);
         NaviComment navi = battle.naviComment;
-        var bubbles = new[] { 0, 1 }.Select(_ => Build(navi, "naviData", typeof(NaviData), 2).GetComponent<NaviData>()).ToArray();
+        var naviData = bubbles = new[] { 0, 1 }.Select(_ => Build(navi, "naviData", typeof(NaviData), 2).GetComponent<NaviData>()).ToArray();
         EventDelegate.Set(navi.currentMove.onFinished, navi.MoveFinished);
         made[typeof(BattleHeader)].gameObject.name = "header";
         Build(Get<Dialog2>(battle, "continueDialog"), "bodyLabel", typeof(UILabel), 0);
@@ -142,16 +156,14 @@ public class BattleTests : GameFixture
         var start = made[typeof(BattleStartAnimation)];
         start.gameObject.SetActive(false);
         EventDelegate.Set(start.GetComponent<TweenScale>().onFinished, battle.StartBattle);
-        stBefore = Player.User.UserStatus.St;
         BattleController.battleState = BattleController.BATTLE_STATE.START_MISSION;
         root.SetActive(true);
         // The player reads the navi's comments through (a tap each).
         Assert.True(EngineLoop.RunUntil(() =>
         {
-            if (navi.gameObject.activeSelf && bubbles[0].commentLabel.text != "") navi.OnClicked();
+            if (navi.gameObject.activeSelf && naviData[0].commentLabel.text != "") navi.OnClicked();
             return BattleController.battleState == BattleController.BATTLE_STATE.TIME_COUNT_FOR_TURN;
         }, 3000), "the first wave did not start");
-        Assert.Equal("Point 1001: here they come.", bubbles[0].commentLabel.text);
         return battle;
     }
 

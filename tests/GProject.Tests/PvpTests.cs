@@ -147,42 +147,40 @@ public class PvpTests : GameFixture
             "memberData", new[] { k[0], k[1], null, null, null, null }, "enemyUserId", helperId);
     }
 
+    /// <summary>Three attackers against the Helper's defence deck of one, on the frame loop in auto mode.</summary>
     [Fact]
-    public void AnAttackRunsFromStartPvpThroughEndPvpIntoTheHistory()
+    public void AnAttackRunsFromStartPvpThroughTheBattleToEndPvpIntoTheHistory()
     {
         var pvp = Boot();
-        var scene = AttackScene(pvp, Mine(pvp)[0].KaijuId);
+        BattleTests.PastTutorial(Server);
+        var helper = Server.State.Users[helperId];
+        helper.Decks[1] = new List<long> { helper.Kaiju[0].KaijuId, 0, 0 };
+        Call(pvp, "LoadHistory");
+        var k = Mine(pvp);
+        var scene = Idle<Scene2_12>("pvpController", pvp, "memberSetId", new[] { k[0].KaijuId, k[1].KaijuId, k[2].KaijuId, -1, -1, -1 },
+            "memberData", new[] { k[0], k[1], k[2], null, null, null }, "enemyUserId", helperId);
         Call(scene, "MissionDataCheck");
         var status = (List<int>)Get(scene, "comStatus");
-        Assert.True(EngineLoop.RunUntil(() => status.Last() != 0, 600), "StartPvp");
+        Assert.True(EngineLoop.RunUntil(() => status.Last() != 0 && pvp.UserPvpHistory != null, 600), "StartPvp");
         Assert.Equal(1, status.Last());
         var com = GameObject.Find("CommunicationDataController").GetComponent<CommunicationDataController>();
-        Assert.Equal("pvp", SceneManager.sceneManager.ChangeParam);
-        Assert.Equal(helperId, com.enemyUserId);
-        Assert.Equal(Server.State.Users[helperId].Kaiju[0].KaijuId, com.pvpEnemyMainMember[0].userKaiju.KaijuId);
-        Assert.Equal(Mine(pvp)[1].KaijuId, com.PartyMember[1].KaijuId);
+        com.gameObject.AddComponent<MonsterParamConverter>();
 
-        Answer<ResultMassage>((ok, ng) => api.ConfirmPvp(ok, ng));
-        var battle = Idle<BattleController>("gameApi", api);
-        BattleController.isPvpMode = true;
-        EndPvpResult result = null;
-        var info = Activator.CreateInstance(typeof(BattleController).GetNestedType("EndPvpInfo", All), true);
-        Set(info, "isPvpWin", true);
-        Set(info, "kaijuHpSum", 1234);
-        Set(info, "onFinish", (Action<EndPvpResult>)(r => result = r));
-        Call(battle, "CallEndPvpApi", info);
-        Assert.True(EngineLoop.RunUntil(() => result != null, 600), "EndPvp");
-        Assert.Equal(1, result.WinCount);
-        Assert.False(BattleController.isPvpMode);
+        var battle = BattleTests.OpenLevel(out _);
         var me = Server.State.Users[user.UserId];
         Assert.Equal(4, me.User.UserStatus.PvpSt);
-        Assert.Equal(1234, me.Count("HpSum"));
+        var mc = (MonsterController)Get(battle, "mController");
+        Assert.Equal(new long?[] { helper.Kaiju[0].KaijuId, null, null }, mc.MainMembersNonPl.Select(m => m.pvpConfirmResult?.userKaiju.KaijuId));
+        ((Grader2AttackBtn)BattleTests.made[typeof(Grader2AttackBtn)]).ChangeAutoManual();
+        Assert.True(EngineLoop.RunUntil(() => me.PvpEnemy == null, 30000), "EndPvp");
+        Assert.False(BattleController.isPvpMode);
+        Assert.True(com.pvpPrizaInfo.isWin);
+        Assert.Equal(mc.MainMembersPl.Concat(mc.SubMembersPl).Sum(m => Math.Max(m.CurrentHealthParam, 0)), me.Count("HpSum"));
+        Assert.True(me.Count("HpSum") > 0);
 
-        var enemy = Answer<UserPvpHistoryData>((ok, ng) => api.GetPvpHistoryAndUserData(helperId, ok, ng));
-        Assert.Equal(1, enemy.DefenceLoseCount);
-        Assert.Equal("Helper", enemy.User.Name);
+        Assert.Equal(1, Answer<UserPvpHistoryData>((ok, ng) => api.GetPvpHistoryAndUserData(helperId, ok, ng)).DefenceLoseCount);
         Call(pvp, "LoadHistory");
-        Assert.True(EngineLoop.RunUntil(() => pvp.UserPvpHistory != null, 600), "history");
+        Assert.True(EngineLoop.RunUntil(() => pvp.userHistoryLabel[0].text == "勝利：1", 600), "history");
         Assert.Equal(new[] { "勝利：1", "敗北：0", "勝利：0", "敗北：0", "勝利：1" }, pvp.userHistoryLabel.Take(5).Select(l => l.text));
     }
 
