@@ -48,7 +48,7 @@ namespace GameServerStub
             return Ok;
         }
 
-        public EventTrainingMaster[] GetKaijuEventCheck(Call c) => new EventTrainingMaster[0];
+        public EventTrainingMaster[] GetKaijuEventCheck(Call c) => M.Get<EventTrainingMaster>("event_training_master").Where(e => e.StartTime <= DateTime.Now && DateTime.Now <= e.EndTime).ToArray();
 
         private KaijuLevelMaster LevelRow(KaijuMaster km, int level) => M.Get<KaijuLevelMaster>("kaiju_level_master").FirstOrDefault(l => l.AttributeId == km.AttributeId && l.Level == level);
 
