@@ -71,16 +71,28 @@ namespace GameServerStub
             var kaiju = p.FindKaiju(c.Long("baseCharaId"));
             var km = Kaiju(kaiju.KaijuMasterId);
             var materials = Materials(c);
-            if (materials.Length == 0 || materials.Contains(kaiju.KaijuId) || kaiju.Level >= km.MaxLevel) throw new ApiException("training error");
             var extra = M.Get<KaijuMaterialExpExtraRateMaster>("kaiju_material_exp_extra_rate_master");
             var mats = materials.Select(id => Kaiju(p.FindKaiju(id).KaijuMasterId)).ToArray();
+            // A material of the base's own character raises the base's first skill, even at max level.
+            int same = mats.Count(m => m.CharacterMasterId == km.CharacterMasterId);
+            if (materials.Length == 0 || materials.Contains(kaiju.KaijuId) || (kaiju.Level >= km.MaxLevel && same == 0)) throw new ApiException("training error");
             var cost = RankCost(kaiju.Rank).TrainingCostBase * LevelRow(km, kaiju.Level).TrainingCostRate / 100 + mats.Sum(m => m.MaterialCostBase);
             Pay(p, cost - cost % 100);
             kaiju.Exp += mats.Sum(m => (long)m.MaterialExpBase * m.MaterialExpRate / 100 * (extra.FirstOrDefault(x => x.KaijuMasterId == m.KaijuMasterId)?.MaterialExpExtraRate ?? 100) / 100);
             kaiju.Level = Math.Min(km.MaxLevel, 1 + M.Get<KaijuLevelMaster>("kaiju_level_master").Count(l => l.AttributeId == km.AttributeId && l.Exp <= kaiju.Exp));
+            var skillUp = new List<int>();
+            var beforeAfter = new List<string>();
+            var skills = p.SkillLevels.First(x => x.UserKaijuId == kaiju.KaijuId);
+            long? skillId = M.Get<SkillListMaster>("skill_list_master").FirstOrDefault(x => x.SkillListMasterId == km.SkillListId)?.SkillId0;
+            int max = M.Get<SkillStatusMaster>("skill_status_master").FirstOrDefault(x => x.SkillStatusMasterId == skillId)?.MaxLevel ?? 0;
+            if (same > 0 && skills.Skill0 < max)
+            {
+                skillUp.Add(0);
+                beforeAfter.Add(skills.Skill0 + "-" + (skills.Skill0 = Math.Min(max, skills.Skill0 + same)));
+            }
             p.RemoveKaiju(materials);
             var list = KaijuList(p);
-            return new TrainingResult { UserKaiju = list.UserKaiju, KaijuMasterList = list.KaijuMasterList, ExpUpType = 1, SkillUpPos = new List<int>(), SkillLevelBeforeAfter = new List<string>() };
+            return new TrainingResult { UserKaiju = list.UserKaiju, KaijuMasterList = list.KaijuMasterList, ExpUpType = 1, SkillUpPos = skillUp, SkillLevelBeforeAfter = beforeAfter };
         }
 
         public ResultMassage EvolutionMonster(Call c)

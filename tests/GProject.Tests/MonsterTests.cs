@@ -183,7 +183,7 @@ public class MonsterTests : GameFixture
         var status = Make<StatusDraw1_2>(go, "labelScript", Labels(go, 3));
         var sell = Make<Scene1_2>(go, "userDataScript", data, "sellObj", new[] { Obj("s0", go), Obj("s1", go) }, "sellLabelPf", pf.transform.GetChild(0).gameObject,
             "exeButton", Obj("exe", go).AddComponent<UIButton>(), "statusDraw", status, "parentObj", Obj("grid", go).AddComponent<UIGrid>().gameObject,
-            "sortDialog", Make<SortDialog>(sort, "rankBtn", sort.AddComponent<ButtonList>(), "sortBtn", sort.AddComponent<ButtonList>()));
+            "sortDialog", Sort());
         go.SetActive(true);
         Run();
         void Pick(UserKaiju k) { UIButton.current = data.GetMonsterObj(k.KaijuId).GetComponent<UIButton>(); sell.OnClickedMonster(); Run(); }
@@ -293,63 +293,206 @@ public class MonsterTests : GameFixture
 
     UserKaiju Shown(long id) => data.UserMonsterDB.Single(k => k.KaijuId == id);
 
-    /// <summary>Starts a UserData_p1 job and runs frames until it has called back and taken in the refreshed lists.</summary>
-    void Await(System.Action<System.Action> job)
+    void Sprites()
     {
-        bool done = false;
-        job(() => done = true);
-        Assert.True(EngineLoop.RunUntil(() => done && !data.InUpdate && data.UserMonsterDB != null && data.coreSceneCtrl.PowerCoreList != null, 300), "no answer");
+        var ss = Obj("ss");
+        data.drawSSKaiju = Make<DrawSSKaiju>(ss, "defaultParent", ss.transform, "loadingObj", Obj("l", ss));
+    }
+
+    static SortDialog Sort()
+    {
+        var sort = Hidden("sort");
+        return Make<SortDialog>(sort, "rankBtn", sort.AddComponent<ButtonList>(), "sortBtn", sort.AddComponent<ButtonList>());
+    }
+
+    /// <summary>Scene1_1 as the level wires it: a base slot and two material slots, the exe buttons and the base's gauge and labels.</summary>
+    Scene1_1 Training()
+    {
+        MonsterTop();
+        PlayerPrefs.SetInt("TutorialCustom", 1);
+        Sprites();
+        var go = Hidden("Scene1-1");
+        UIButton Button(string name) => Obj(name, go).AddComponent<UIButton>();
+        GameObject[] none = new GameObject[0];
+        var s = Make<Scene1_1>(go, "userDataScript", data, "resultScript", Hidden("r").AddComponent<Scene1_4>(), "parentObj", Obj("grid", go).AddComponent<UIGrid>().gameObject,
+            "customObj", new[] { Button("c0").gameObject, Button("c1").gameObject, Button("c2").gameObject }, "exeButton", new[] { Button("Custom"), Button("Evolve") },
+            "exeLabel", Labels(go, 2), "baseStatus", Make<StatusDraw>(Obj("st", go), "labelScript", Labels(go, 6)), "expSprite", go.AddComponent<UISprite>(),
+            "expMaxObj", none, "arrowLabel", none, "nowLabel", Labels(go, 4), "coreLabel", Labels(go, 3), "maxLabel", Label(go, "max"),
+            "sortDialog", Sort(),
+            "baseShadow", Make<SetElementIcon>(Obj("sh", go), "iconArray", none), "baseBg", Make<SetBaseBg>(Obj("bg", go), "evolveIcon", new SetElementIcon[0], "lockIcon", none, "matNum", none),
+            "levelUpAnime", Make<LevelUpAnime>(Obj("lu", go), "gaugeSprite", go.AddComponent<UISprite>(), "levelLabel", Label(go, "lv"), "statusLabel", new UILabel[0], "levelUpObj", none, "expMaxObj", none),
+            "evolLevelEff", new[] { Obj("e1", go), Obj("e2", go) });
+        go.SetActive(true);
+        Run();
+        return s;
+    }
+
+    void Pick(Scene1_1 s, UserKaiju k)
+    {
+        UIButton.current = data.GetMonsterObj(k.KaijuId).GetComponent<UIButton>();
+        s.OnClickedMonster();
+        Run();
+    }
+
+    static void Exe(Scene1_1 s, int i)
+    {
+        UIButton.current = s.exeButton[i];
+        s.OnClickedExe();
+        Assert.True(EngineLoop.RunUntil(() => ((long[])Get(s, "setCustomId"))[1] < 0, 300), "no answer");
+        Run();
     }
 
     [Fact]
-    public void TrainingConsumesTheMaterialsAndRaisesTheBase()
+    public void TrainingShowsTheBasesGaugeAndCostAndTakesInTheRaisedBase()
     {
         Boot();
-        long baseId = Kaiju(0).KaijuId;
-        long[] mats = { Kaiju(1).KaijuId, Kaiju(2).KaijuId };
-        MonsterTop();
-        Await(done => data.Custom(baseId, mats, done));
-        Assert.Equal((200L, 2), (Shown(baseId).Exp, Shown(baseId).Level));
-        Assert.DoesNotContain(data.UserMonsterDB, k => mats.Contains(k.KaijuId));
-        Assert.Equal("" + me.User.UserStatus.MoneyPoint, ((UILabel)Get(data.header, "moneyLabel")).text);
+        UserKaiju b = Kaiju(0), m1 = Kaiju(1), m2 = Kaiju(2);
+        b.Exp = 50;
+        long money = me.User.UserStatus.MoneyPoint;
+        Scene1_1 s = Training();
+        Pick(s, b);
+        Pick(s, m1);
+        Pick(s, m2);
+        // Level 1 runs from 0 to 100 exp; cost = rank 1's base 100 at rate 100% + 100 a material.
+        Assert.Equal(("1", "(MAXLv.3)", 0.5f), (s.nowLabel[0].text, s.maxLabel.text, s.expSprite.fillAmount));
+        Assert.Equal(("強化     300", true, false), (s.exeLabel[0].text, s.exeButton[0].isEnabled, s.exeButton[1].isEnabled));
+        Exe(s, 0);
+        Assert.Equal(0.5f, s.levelUpAnime.gaugeSprite.fillAmount);
+        // Each material gives 100 * 100% * its extra rate; 250 exp passes level 1's 100.
+        Assert.Equal((250L, 2), (Shown(b.KaijuId).Exp, Shown(b.KaijuId).Level));
+        Assert.DoesNotContain(data.UserMonsterDB, k => k.KaijuId == m1.KaijuId || k.KaijuId == m2.KaijuId);
+        Assert.Equal(money - 300, me.User.UserStatus.MoneyPoint);
     }
 
     [Fact]
-    public void EvolutionTurnsAMaxLevelBaseIntoTheNextRank()
+    public void EvolutionNeedsAsManyMaxLevelMaterialsOfTheBasesRankAsItsRank()
     {
         Boot();
         var km = Master<KaijuMaster>("kaiju_master")[0];
-        UserKaiju baseUk = Kaiju(0), mat = me.AddKaiju(km, km.MaxLevel);
-        baseUk.Level = km.MaxLevel;
-        MonsterTop();
-        Await(done => data.Evolve(baseUk.KaijuId, new[] { mat.KaijuId }, done));
-        Assert.Equal((10112L, 2, 1), (Shown(baseUk.KaijuId).KaijuMasterId, Shown(baseUk.KaijuId).Rank, Shown(baseUk.KaijuId).Level));
+        UserKaiju b = Kaiju(0), low = me.AddKaiju(Master<KaijuMaster>("kaiju_master")[1], 2), mat = me.AddKaiju(km, km.MaxLevel);
+        b.Level = km.MaxLevel;
+        Scene1_1 s = Training();
+        Pick(s, b);
+        Assert.Equal((true, false), (data.GetMonsterObj(mat.KaijuId).GetComponent<UIButton>().isEnabled, data.GetMonsterObj(Kaiju(1).KaijuId).GetComponent<UIButton>().isEnabled));
+        Pick(s, low);
+        Assert.False(s.exeButton[1].isEnabled);
+        UIButton.current = s.customObj[1].GetComponent<UIButton>();
+        s.OnClickedCustom();
+        Run();
+        Pick(s, mat);
+        Assert.Equal(("進化     1000", true, false), (s.exeLabel[1].text, s.exeButton[1].isEnabled, s.exeButton[0].isEnabled));
+        Exe(s, 1);
+        Assert.Equal((10112L, 2, 1), (Shown(b.KaijuId).KaijuMasterId, Shown(b.KaijuId).Rank, Shown(b.KaijuId).Level));
         Assert.DoesNotContain(data.UserMonsterDB, k => k.KaijuId == mat.KaijuId);
     }
 
-    [Fact]
-    public void CoresAreSetRemovedAndSold()
+    static GameObject CorePosition(GameObject pf)
     {
-        Boot();
-        long kaiju = Kaiju(0).KaijuId;
-        int core = (int)me.Cores[0].PowerCoreId;
-        MonsterTop();
-        Await(done => data.SetCore(kaiju, core, 3, _ => done()));
-        Assert.Equal(core, Shown(kaiju).Core3);
-        Await(done => data.RemoveCore(kaiju, core, 3, _ => done()));
-        Assert.Null(Shown(kaiju).Core3);
-        Await(done => data.SellCore(new long[] { core }, () => { data.coreSceneCtrl.UpdatePowerCoreList(); done(); }));
-        Assert.Empty(data.coreSceneCtrl.PowerCoreList.UserPowerCoreData);
+        var pos = Obj("pos", pf);
+        for (int i = 1; i <= 6; i++) Obj("Posi_" + i, pos);
+        pos.AddComponent<DrawCorePosition>();
+        return pos;
+    }
+
+    /// <summary>Scene1_6 with the level's PowerCoreSceneController and PowerCoreController, reset for the current monster.</summary>
+    Scene1_6 CoreScreen()
+    {
+        PlayerPrefs.SetInt("TutorialCore", 1);
+        Sprites();
+        var go = Hidden("Scene1-6");
+        var pf = Hidden("pf");
+        var item = Obj("item", pf);
+        item.AddComponent<UIDragScrollView>();
+        item.AddComponent<UIButton>();
+        Label(Obj("badge", pf), "n");
+        var window = Obj("window", go);
+        for (int i = 1; i <= 4; i++) window.AddComponent<TweenPosition>().tweenGroup = i;
+        var scroll = Obj("bonus", go);
+        scroll.AddComponent<UIPanel>();
+        UIButton Button(string name) => Obj(name, go).AddComponent<UIButton>();
+        PowerCoreSceneController ctrl = data.coreSceneCtrl;
+        var s = Make<Scene1_6>(go, "userDataScript", data, "coreScnCtrl", ctrl, "status", Make<StatusDraw>(Obj("st", go), "labelScript", Labels(go, 1)), "SSParentObj", Obj("ssp", go),
+            "sellObj", new[] { Obj("s0", go), Obj("s1", go) }, "sellLabelPf", pf.transform.GetChild(1).gameObject, "exeButton", Button("exe"), "priceLabel", Label(go, "price"),
+            "sellDlgBtn", Button("sellDlg"), "kaijuSelect", Hidden("ks").AddComponent<KaijuSelect>(), "parentObj", Obj("list", go).AddComponent<UIGrid>().gameObject,
+            "sortDialog", Sort(), "iconParent", Obj("ip", go));
+        s.powerCoreCtrl = Make<PowerCoreController>(Obj("pcc", go), "coreScnCtrl", ctrl, "sceneScript", s, "setCore", Enumerable.Range(1, 6).Select(i => Button("none")).ToArray(),
+            "coreTrainBtn", Button("train"), "coreSetBtn", Button("set"), "coreSetTxt", Label(go, "t"), "statusDraw", Make<StatusDraw>(Obj("cst", go), "labelScript", Labels(go, 3)),
+            "iconParentObj", Obj("icon", go), "costLabel", Label(go, "cost"), "setCoreLabel", Label(go, "sc"), "bonusObj", Obj("b", go), "bonusLabel", Label(go, "bl"),
+            "bonusScroll", scroll.AddComponent<UIScrollView>(), "removeCostLabel", Label(go, "rc"), "removeCostImage", Obj("ri", go), "rankRemoveImage", new GameObject[0],
+            "coreRemoveName", Label(go, "rn"), "coreRemoveLevel", Label(go, "rl"), "corePositionPf", CorePosition(pf));
+        var cat = Obj("cat", go);
+        foreach (var (f, v) in new (string, object)[] { ("userDataScript", data), ("sceneScript", s), ("powerCoreCtrl", s.powerCoreCtrl), ("powerCoreItem", item), ("corePositionPf", CorePosition(pf)),
+            ("uiGrid", Obj("cores", go).AddComponent<UIGrid>()), ("coreWindowObj", window), ("closeBtn", Button("close")), ("shopBtn", Button("shop")), ("categoryName", Label(go, "cn")),
+            ("coreCategory", new[] { Make<CoreCategory>(cat, "btnScript", cat.AddComponent<UIButton>(), "numObj", Obj("num", cat), "numLabel", Label(cat, "n")) }) }) Set(ctrl, f, v);
+        go.SetActive(true);
+        ctrl.gameObject.SetActive(true);
+        s.Reset();
+        Run();
+        return s;
+    }
+
+    /// <summary>Presses a button of the screen's and runs frames until the refreshed core list is drawn.</summary>
+    void Tap(UIButton button, System.Action onClick)
+    {
+        UIButton.current = button;
+        onClick();
+        Run();
+        Assert.True(EngineLoop.RunUntil(() => data.coreSceneCtrl.PowerCoreList != null && (bool)Get(data.coreSceneCtrl, "isSet"), 300), "no answer");
+        Run();
     }
 
     [Fact]
-    public void AwakeningTakesThePatternsItems()
+    public void TheCoreScreenListsSetsRemovesAndSellsCoresAtTheCostMastersPrices()
+    {
+        Boot();
+        UserKaiju k = Kaiju(0);
+        long core = me.Cores[0].PowerCoreId, money = me.User.UserStatus.MoneyPoint;
+        MonsterTop().SetCurrentMonster(k.KaijuId);
+        Scene1_6 s = CoreScreen();
+        PowerCoreSceneController ctrl = data.coreSceneCtrl;
+        PowerCoreController pcc = s.powerCoreCtrl;
+        Tap(Obj("cat_1").AddComponent<UIButton>(), ctrl.OpenCategory);
+        Assert.Equal(new[] { core + "-1" }, ctrl.uiGrid.GetChildList().Select(t => t.name));
+
+        Tap(ctrl.GetCoreObj(core).GetComponent<UIButton>(), () => { pcc.OnClicked(); s.SetOnClicked(); });
+        Assert.Equal((core, core + "-1"), (k.Core1, pcc.setCore[0].name));
+
+        Tap(pcc.setCore[0], () => { pcc.RemoveOnClicked(); s.RemoveOnClicked(); Press(); });
+        Assert.Equal("はずす    50", pcc.removeCostLabel.text);
+        Assert.Equal((null, "none", money - 50), (k.Core1, pcc.setCore[0].name, me.User.UserStatus.MoneyPoint));
+
+        ctrl.OpenSell();
+        Tap(ctrl.GetCoreObj(core).GetComponent<UIButton>(), s.OnClickedMonster);
+        Assert.Equal("合計売価:100", s.priceLabel.text);
+        Tap(s.sellDlgBtn, s.OnClickedSellExe);
+        Assert.Empty(ctrl.PowerCoreList.UserPowerCoreData);
+        Assert.Equal(money + 50, me.User.UserStatus.MoneyPoint);
+    }
+
+    [Fact]
+    public void TheAwakeScreenShowsThePatternsItemsAndNextSkillAndAwakens()
     {
         Boot();
         long id = Kaiju(0).KaijuId;
-        int items = me.Items[10001];
         MonsterTop().SetCurrentMonster(id);
-        Await(done => data.AwakeMonster(id, new long[] { 10001 }, _ => done()));
-        Assert.Equal((1, items - 1), (Shown(id).AwakeCount, me.Items[10001]));
+        PlayerPrefs.SetInt("TutorialAwake", 1);
+        Sprites();
+        var go = Hidden("Scene1-7");
+        var icons = Obj("icons", go);
+        var s = Make<Scene1_7>(go, "userDataScript", data, "statusDraw", Make<StatusDraw>(Obj("st", go), "labelScript", Labels(go, 1)), "ExeBtn", Obj("exe", go).AddComponent<UIButton>(),
+            "awakeItem", Make<AwakeItem>(Obj("items", go), "itemImage", Enumerable.Range(0, 5).Select(i => Obj("i", go)).ToArray(), "itemNum", Labels(go, 5)),
+            "SSParentObj", Obj("ssp", go), "skillData", Make<SkillData>(Obj("sd", go), "skillIcon", Enumerable.Range(0, 3).Select(i => Obj("si", icons).AddComponent<UITexture>()).ToArray()),
+            "nextSkillText", Label(go, "next"), "kaijuSelect", Hidden("ks").AddComponent<KaijuSelect>(), "parentObj", Obj("grid", go).AddComponent<UIGrid>().gameObject,
+            "sortDialog", Sort(), "iconParent", Obj("ip", go));
+        go.SetActive(true);
+        s.Reset();
+        Run();
+        // Pattern 10111 asks for one item 10001 (five owned); a first awakening of a rank 1 opens one skill.
+        Assert.Equal(("05/01", "覚醒条件を満たすと、「Guard」を新たに獲得！", true), (s.awakeItem.itemNum[0].text, s.nextSkillText.text, s.ExeBtn.isEnabled));
+        Assert.Equal(new[] { true, true, false }, s.skillData.skillIcon.Select(t => t.gameObject.activeSelf));
+        s.OnClicked();
+        Assert.True(EngineLoop.RunUntil(() => data.UserMonsterDB != null && Shown(id).AwakeCount == 1, 300), "no answer");
+        Run();
+        Assert.Equal((4, "04/01", "", false), (me.Items[10001], s.awakeItem.itemNum[0].text, s.nextSkillText.text, s.ExeBtn.isEnabled));
     }
 }
