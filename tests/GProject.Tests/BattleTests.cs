@@ -197,7 +197,6 @@ public class BattleTests : GameFixture
     public void ALostBattleContinuesForTenGOpalsAndRetires()
     {
         foreach (KaijuLevelMaster l in Server.Masters.Tables["kaiju_level_master"]) if (l.Level == 3) l.Attack = l.Hp = 1000000;
-        typeof(CacheMaster).GetField("kaijuLevelMasterDic", All | BindingFlags.Static).SetValue(null, null); // static: kept from an earlier test
         foreach (EnemyMaster e in Server.Masters.Tables["enemy_master"]) e.Level = 3;
         var battle = OpenBattle(out CommunicationDataController com);
         PlayerState player = Player;
