@@ -8,10 +8,11 @@ public static class TitleLevel
 {
     public const string Name = "Title";
 
-    /// <summary>Points the hosts at `host`, loads the level and creates its objects; Awake runs as the engine runs it, once all exist.</summary>
+    /// <summary>Points the hosts and the store's payment callback at `host`, loads the level and creates its objects; Awake runs as the engine runs it, once all exist.</summary>
     public static void Open(string host)
     {
         foreach (string key in new[] { "ApiHost", "OGBApiHost", "CdnHost" }) Config.parameter[key] = host;
+        foreach (string key in new[] { "PaymentCallbackUrl", "PaymentSandboxCallbackUrl" }) Config.parameter[key] = host + "/Payment/";
         Application.LoadLevel(Name);
         EngineLoop.Step();
 

@@ -12,6 +12,11 @@ public class Config : MonoBehaviour {
 
 		{"CdnHost", "http://api-cdn.example:80"},
 
+		//課金サーバー（ストアプラグインのコールバック先）
+		{"PaymentCallbackUrl", "https://coin.payment.example/gproj/"},
+
+		{"PaymentSandboxCallbackUrl", "https://203.0.113.10:1080/test/"},
+
 		/*
 		 * 本番かサンドボックスかの状態。本番は「false」サンドボックスは「true」
 		 */

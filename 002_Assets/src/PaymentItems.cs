@@ -164,7 +164,7 @@ public class PaymentItems : MonoBehaviour {
         storePlugin = GetComponent<StorePlugin>();
         storePlugin.ProductIds = paymentItems.Select(item => item.ProductId).ToArray();
         #region #AD-COIN
-        storePlugin.callbackUrl = GameApi.IsSandbox ? "https://203.0.113.10:1080/test/" : "https://coin.payment.example/gproj/";
+        storePlugin.callbackUrl = Config.parameter[GameApi.IsSandbox ? "PaymentSandboxCallbackUrl" : "PaymentCallbackUrl"];
         #endregion
 
 		Ixvorio.GProject.Client.Models.User user = SceneManager.ComManager.User;

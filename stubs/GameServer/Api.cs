@@ -52,7 +52,8 @@ namespace GameServerStub
             return Ok;
         }
 
-        public ResultMassage Sync(Call c) => Ok;
+        /// <summary>OK once the payment server has recorded a purchase of the user's.</summary>
+        public ResultMassage Sync(Call c) => new ResultMassage { Result = c.Player.Count("purchases") > 0 ? "OK" : "NoPurchase" };
 
         public UserModelChange CreatePassword(Call c) => c.Player.User.UserModelChange = new UserModelChange { UserId = c.Player.User.UserId, Password = random.Next(10000000, 99999999) };
 

@@ -15,7 +15,7 @@ namespace GameServerStub
 {
     public class GameServer
     {
-        private static readonly HashSet<string> Open = new HashSet<string> { "RegisterDevice", "BindDevice", "LoginChallenge", "Login", "GetProto", "GetTicker", "GetHelp", "GetNews" };
+        private static readonly HashSet<string> Open = new HashSet<string> { "RegisterDevice", "BindDevice", "LoginChallenge", "Login", "GetProto", "GetTicker", "GetHelp", "GetNews", "Payment" };
 
         public readonly Dictionary<string, bool> Flags = new Dictionary<string, bool> { ["maint"] = false, ["upgrade"] = false, ["ringo"] = false };
         public string VersionName = "1.0.0";

@@ -26,6 +26,7 @@ public abstract class GameFixture : IDisposable
         Server = new GameServer(0);
         Server.Start();
         foreach (string host in new[] { "ApiHost", "OGBApiHost", "CdnHost" }) Config.parameter[host] = Server.BaseUrl;
+        foreach (string url in new[] { "PaymentCallbackUrl", "PaymentSandboxCallbackUrl" }) Config.parameter[url] = Server.BaseUrl + "/Payment/";
         // Cache is static: a new world starts with nothing cached and the version list not yet checked.
         Directory.CreateDirectory(Path.Combine(Application.temporaryCachePath, "tables"));
         Cache.DeleteAllCache();

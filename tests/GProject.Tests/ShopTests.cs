@@ -45,7 +45,7 @@ public class ShopTests : GameFixture
     static Header HeaderObj()
     {
         var go = Obj("Header", null, false);
-        return Make<Header>(go, "staminaLabel", Label(go, "st"), "stGauge", Obj("g", go).AddComponent<UISprite>(), "stMaxEffect", Obj("max", go));
+        return Make<Header>(go, "goldLabel", Label(go, "gold"), "staminaLabel", Label(go, "st"), "stGauge", Obj("g", go).AddComponent<UISprite>(), "stMaxEffect", Obj("max", go));
     }
 
     [Fact]
@@ -78,39 +78,63 @@ public class ShopTests : GameFixture
         Assert.Equal("既に購入上限に達しているため購入できません。", Dialog());
     }
 
-    [Fact]
-    public void TheShopHidesProductsOverTheAgesMonthlyCapAndCountsOnlyAPaidPurchase()
+    /// <summary>A visit to the shop's payment tab: Scene6_50 with its PaymentItems, run until the products are listed.</summary>
+    static UIGrid PaymentShop()
     {
-        User user = BootTitle().userData.User;
-        SceneManager.sceneManager.ArtSdkLtvCode.DAU(user);
-        var p = Server.State.ByUserId(user.UserId);
-        p.Birthday = (user.CurrentServerTime.Year - 15) * 10000 + 101; // 15: 5000 a month
-        p.Count("coin", 4880);
-        StoreStandIn.Prices["jp.co.ixvorio.godzilla.gopal1"] = 120;
-        StoreStandIn.Prices["jp.co.ixvorio.godzilla.gopal2"] = 6000;
         UIGrid grid = Grid("payments");
         var go = Obj("PaymentItems");
         go.AddComponent<StorePlugin>();
         var pay = Make<PaymentItems>(go, "ShopItemPF", ShopRow(), "scroll", Obj("scroll").AddComponent<UIScrollView>(), "shopList", grid);
         Make<Scene6_50>(Obj("Scene6_50"), "paymentItems", pay, "shopType", Obj("tabs", null, false).AddComponent<Tab>(), "scrollObj", Obj("lists"));
         Assert.True(EngineLoop.RunUntil(() => Rows(grid).Length > 0, 600), "no products");
-        ShopItem row = Rows(grid).Single(); // the 6000 pack is over what is left
-        Assert.Equal(120, row.PaymentData.price);
-        Assert.EndsWith("まで増量中", row.saleNameLabel.text); // its shop bonus is running
+        return grid;
+    }
+
+    [Fact]
+    public void APaidPurchaseCreditsThePacksOpalAndItsPriceCountsAgainstTheAgesMonthlyCap()
+    {
+        GameApi api = BootTitle();
+        User user = api.userData.User;
+        SceneManager.sceneManager.ArtSdkLtvCode.DAU(user);
+        var p = Server.State.ByUserId(user.UserId);
+        p.Birthday = (user.CurrentServerTime.Year - 15) * 10000 + 101; // 15: 5000 a month
+        StoreStandIn.Prices["jp.co.ixvorio.godzilla.gopal1"] = 1200;
+        StoreStandIn.Prices["jp.co.ixvorio.godzilla.gopal2"] = 4000;
+        Header header = HeaderObj();
+        header.gameObject.SetActive(true);
+        UIGrid grid = PaymentShop();
+        Assert.Equal(new[] { 1200, 4000 }, Rows(grid).Select(r => r.PaymentData.price));
+        ShopItem pack = Rows(grid)[0];
+        Assert.EndsWith("まで増量中", pack.saleNameLabel.text); // its shop bonus is running
+        int opal = p.User.UserStatus.GoldPoint, credited = pack.PaymentData.opalNum + int.Parse(pack.saleDetailLabel.text);
+        UILabel gold = (UILabel)Get(header, "goldLabel");
+        Assert.Equal("" + opal, gold.text);
 
         ArtStandIn.Events.Clear();
-        Click(row); // the store says not paid
+        Click(pack); // the store says not paid
         Run(30);
         Assert.False(DialogManager.CheckAnyDialogShowing());
-        Assert.Same(row, Rows(grid).Single());
+        Assert.Equal(2, Rows(grid).Length);
+        Assert.Equal(opal, p.User.UserStatus.GoldPoint);
+        Assert.Equal(0, Answer<long>((ok, ng) => api.GetCoinMonthly(ok, ng)));
         Assert.DoesNotContain(ArtStandIn.Events, e => e.Contains("_price="));
 
         StoreStandIn.NextPurchaseResult = "completed";
-        Click(row);
+        Click(pack);
         Assert.True(EngineLoop.RunUntil(() => Dialog() == "購入されたアイテムは自動で反映されています。", 300), "not bought");
-        Assert.Empty(Rows(grid)); // the cap is spent
-        Assert.Contains(ArtStandIn.Events, e => e.Contains("_price=120"));
+        Assert.Equal(opal + credited, p.User.UserStatus.GoldPoint); // the pack's opal and its bonus
+        Run(30); // the header asks for the user once more
+        Assert.Equal("" + (opal + credited), gold.text);
+        Assert.Equal(1200, Answer<long>((ok, ng) => api.GetCoinMonthly(ok, ng)));
+        Assert.Contains(ArtStandIn.Events, e => e.Contains("_price=1200"));
         Assert.Contains(ArtStandIn.Events, e => e.Contains("sendLtv 1276") && e.Contains("" + user.UserId));
+        PressOk();
+
+        UnityEngine.Object.Destroy(GameObject.Find("PaymentItems"));
+        UnityEngine.Object.Destroy(GameObject.Find("Scene6_50"));
+        Run(1);
+        grid = PaymentShop(); // the next visit: 3800 left, so the 4000 pack is not listed
+        Assert.Equal(new[] { 1200 }, Rows(grid).Select(r => r.PaymentData.price));
     }
 
     [Theory]
