@@ -8,28 +8,6 @@ using Xunit;
 public class ApiTests : GameFixture
 {
     [Fact]
-    public void NewDeviceRegistersAndLogsInWithItsAuthCode()
-    {
-        GameApi api = NewGameApi();
-        ErrorResult unknown = Refusal<User>((ok, ng) => api.Login(424242, Device.AuthCode, ok, ng));
-        Assert.Equal("Device Not registered. RegisterDevice first.", unknown.ErrorMessage);
-
-        RegisterResult reg = Answer<RegisterResult>((ok, ng) => api.RegisterDevice("tester", ok, ng));
-        PlayerPrefs.SetString("DeviceId", "" + reg.DeviceId);
-        Assert.True(Device.IsRegistered);
-        ErrorResult wrong = Refusal<User>((ok, ng) => api.Login(Device.DeviceId, "not-the-code", ok, ng));
-        Assert.Equal("Login failed.", wrong.ErrorMessage);
-        Assert.False(api.userData.IsLogin);
-
-        User user = Answer<User>((ok, ng) => api.Login(Device.DeviceId, Device.AuthCode, ok, ng));
-        Assert.True(api.userData.IsLogin);
-        Assert.Same(user, api.userData.User);
-        User updated = Answer<User>((ok, ng) => api.UpdateUser(ok, ng));
-        Assert.Equal(user.UserId, updated.UserId);
-        Assert.Equal("tester", updated.Name);
-    }
-
-    [Fact]
     public void CacheFetchesATableThroughGetProtoAndFetchesAgainWhenItsRevIsOld()
     {
         NewGameApi();

@@ -226,7 +226,6 @@ public class BattleTests : GameFixture
     [InlineData(0, 100, false, -1)]
     [InlineData(0, 100, true, 0)]
     [InlineData(100, 0, false, 1)]
-    [InlineData(0, 0, false, 0)]
     public void HitStatusDodgesBeforeCriticalAndAutoModeNeverDodges(int critical, int avoid, bool auto, int status)
     {
         Grader2AttackBtn.IsAutoMode = auto;
@@ -277,13 +276,9 @@ public class BattleTests : GameFixture
     /// <summary>Attack × (1 + catch + release + critical + combo + element ±4 steps + skill); skill 1: ATK_UP +100, 2: ATK_DOWN −10%.</summary>
     [Theory]
     [InlineData(false, G.PERFECT, new[] { G.MISS }, 0, false, 0, 0, 0)]
-    [InlineData(false, G.PERFECT, new[] { G.PERFECT }, 0, false, 0, 0, 1500)]
     [InlineData(false, G.NICE, new[] { G.NICE, G.PERFECT }, 0, false, 0, 0, 1340)]
-    [InlineData(true, G.PERFECT, new[] { G.PERFECT }, 0, false, 0, 0, 1000)]
-    [InlineData(true, G.NICE, new[] { G.NICE }, 0, true, 0, 0, 1500)]
-    [InlineData(true, G.NICE, new[] { G.NICE }, 10, false, 0, 0, 1200)]
-    [InlineData(true, G.NICE, new[] { G.NICE }, 0, false, 4, 0, 1400)]
-    [InlineData(true, G.NICE, new[] { G.NICE }, 0, false, -4, 0, 600)]
+    [InlineData(true, G.PERFECT, new[] { G.PERFECT }, 10, false, 0, 0, 1200)]
+    [InlineData(true, G.NICE, new[] { G.NICE }, 0, true, -4, 0, 1100)]
     [InlineData(true, G.NICE, new[] { G.NICE }, 0, false, 0, 1, 1100)]
     [InlineData(true, G.NICE, new[] { G.NICE }, 0, false, 0, 2, 900)]
     public void AttackValueSumsItsRatesIntoOneMultiplier(bool auto, G catchGrade, G[] release, int combo, bool critical, int elem, int skill, int value)

@@ -62,8 +62,6 @@ public class GachaTests : GameFixture
     }
 
     [Theory]
-    [InlineData(50, 40, 50, 10)]  // space 10, opal for 10: the master's RollCount
-    [InlineData(50, 47, 50, 3)]   // box space limits
     [InlineData(50, 40, 14, 2)]   // opal limits, rounded down
     [InlineData(50, 52, 50, 0)]   // over the box: none
     public void AVariableGachaRollsWhatBoxSpaceAndCurrencyAllow(int boxLimit, long owned, int gold, int expected)

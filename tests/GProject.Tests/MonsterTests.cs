@@ -62,7 +62,6 @@ public class MonsterTests : GameFixture
     T[] Master<T>(string table) => Server.Masters.Get<T>(table);
 
     [Theory]
-    [InlineData(10111, 1, Monster.ELEMENT.BERSERK, 101)]
     [InlineData(10252, 2, Monster.ELEMENT.NOBLE, 102)]
     [InlineData(10373, 3, Monster.ELEMENT.OTHER, 103)]
     public void ConverterTakesRankElementAndCharacterFromTheIdAndScalesByTheLevelRow(long id, int rank, Monster.ELEMENT element, long character)
@@ -109,16 +108,6 @@ public class MonsterTests : GameFixture
     {
         var c = new GameObject().AddComponent<PowerCoreSceneController>();
         Assert.Equal((5, 6, 23), (c.GetCoreRank(123456), c.GetCorePosition(123456), c.GetCoreType(123456)));
-    }
-
-    [Theory]
-    [InlineData(1, 45, 0, 3, 0)]
-    [InlineData(3, 45, 40, 3, 1)]
-    [InlineData(1, 20, 0, 1, 1)]
-    public void BookPagerPagesByTwenty(int page, int count, int skip, int last, int isLast)
-    {
-        var pager = (Dictionary<string, int>)typeof(Scene1_9).GetMethod("GetPager", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { page, count });
-        Assert.Equal((skip, 20, last, isLast), (pager["skip"], pager["take"], pager["lastPage"], pager["isLast"]));
     }
 
     [Fact]

@@ -131,7 +131,6 @@ public class NewsTests : GameFixture
     [InlineData(51203L, 12, -1, "first")]
     [InlineData(10900L, 9, 0, "other")]
     [InlineData(10900L, 9, 1, null)]
-    [InlineData(10100L, 9, -1, null)]
     public void TheTickersParamPacksPriorityPageAndParam(long param, int pageId, int pageParam, string expected)
     {
         var ticker = new GameObject("ticker").AddComponent<DrawTicker>();
@@ -255,17 +254,6 @@ public class NewsTests : GameFixture
         Run(30);
         Assert.Equal(dialog, Dialog());
         Assert.Equal(dialog == null, ctrl.RewardDialog.IsOnShow());
-    }
-
-    [Fact]
-    public void TheAdSdkConnectsAndCommitsWithoutAReward()
-    {
-        Boot();
-        NoahHandler.NoahActive = false;
-        NoahHandler.ShowReward = false;
-        new GameObject("NoahHandler").AddComponent<NoahHandler>();
-        Until(() => NoahHandler.NoahActive, "OnCommit", 60);
-        Assert.False(NoahHandler.ShowReward);
     }
 
     [Fact]

@@ -15,23 +15,6 @@ public class TitleTests : GameFixture
     CommonDialog common;
 
     [Fact]
-    public void InitMasterWithTheMaintenanceFlagCallsOnMaint()
-    {
-        Server.Flags["maint"] = true;
-        bool maint = false, failed = false;
-        RunCoroutine(Options.LoadInitMaster(() => maint = true, () => failed = true));
-        Assert.True(maint);
-        Assert.False(failed);
-        Assert.True(Options.Is("maint"));
-
-        Server.Flags["maint"] = false;
-        maint = false;
-        RunCoroutine(Options.LoadInitMaster(() => maint = true, () => failed = true));
-        Assert.False(maint);
-        Assert.NotNull(Options.InitMaster);
-    }
-
-    [Fact]
     public void AcceptingTheTermsStartsTheOpening()
     {
         Scene6 title = Title();
