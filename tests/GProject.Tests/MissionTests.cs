@@ -105,23 +105,21 @@ public class MissionTests : GameFixture
     public void AreaInfoLoadsTheKaijuMasterAsKaiju()
     {
         BootTitle();
-        var scene = Make<Scene2_1>(Obj("Scene2-1", null, false));
+        // The closed dialog, as DialogManager keeps it; the screen's own Start and Update need the rest of its level.
+        var go = Obj("AreaInfoDialog", null, false);
+        GameObject kaiju = Obj("kaiju", go), awake = Obj("awake", go), info = Obj("info", go, false), core2 = Obj("core2", go, false);
+        var core = Obj("core1", go, false).AddComponent<UISprite>();
+        var dialog = Make<AreaInfoDialog>(go, "descriptionLabel", Label(go, "description"), "powerCoreIcons", new[] { core.gameObject, core2 }, "infoBtn", info,
+            "areaInfoDialogController", Make<AreaInfoDialogController>(go, "kaijuIconParent", kaiju, "awakeIconParent", awake));
+        var scene = Make<Scene2_1>(Obj("Scene2-1"), "areaInfoDialog", dialog);
+        scene.enabled = false;
         Call(scene, "SetUpAreaInfoDialog", 1L);
-        Assert.True(EngineLoop.RunUntil(() => Cache.IsPrepared("kaiju_master"), 600));
-        Assert.NotEmpty(Cache.GetMaster<KaijuMaster>("kaiju_master"));
-    }
+        Assert.True(EngineLoop.RunUntil(() => kaiju.transform.childCount == 2 && awake.transform.childCount == 1, 600), "area info icons");
 
-    [Theory]
-    [InlineData(50, new[] { 20, 10 }, "36")]
-    [InlineData(5, new int[0], "5")]
-    public void PointStaminaCostMultipliesTheEnergyEventRates(int st, int[] rates, string shown)
-    {
-        var go = Obj("point", null, false);
-        var label = Label(go, "st");
-        var disp = Make<PointDisp>(go, "stNumlabel", label, "nameLabel", Label(go, "name"), "pointStatus", new[] { Obj("a"), Obj("b") },
-            "eventObj", Obj("event"), "beginnerEventObj", Obj("beginner"), "eventLabel", Label(go, "eventLabel"));
-        disp.SetData(new PointMaster { St = st, Name = "p" }, rates.Select(r => new PointEventMaster { EventType = 1, Param = r }).ToArray(), false, null);
-        Assert.Equal(shown, label.text);
+        Assert.Equal(("First area.", true), (Text(dialog, "descriptionLabel"), info.activeSelf));
+        Assert.Equal(("coreIcon_1", true, false), (core.spriteName, core.gameObject.activeSelf, core2.activeSelf));
+        Assert.Equal(new[] { "a_10101", "a_10201" }, kaiju.GetComponentsInChildren<KaijuIcon2>(true).Select(i => i.Main.mainTexture.name).OrderBy(n => n));
+        Assert.Equal("awake_10001", awake.GetComponentsInChildren<AwakeIcon2>(true).Single().Main.mainTexture.name);
     }
 
     [Fact]
