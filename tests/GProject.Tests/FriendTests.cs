@@ -435,7 +435,6 @@ public class FriendTests : GameFixture
         User b = Boot();
         var player = Server.State.ByUserId(me.UserId);
         player.Presents.Add(new UserPresent { UserId = me.UserId, PresentId = 77, RewardGroupMasterId = 1, LimitTime = DateTime.Now.AddDays(1) });
-        bool achieved = Answer<System.Collections.Generic.List<long>>((ok, ng) => api.GetNotAddDayBonusAchievementMasterIds(ok, ng)).Count > 0;
         var root = Obj("footerRoot");
         var footerObj = Obj("footer", root, false);
         var footer = Make<Footer>(footerObj, "notificationFooterLoader", Make<NotificationFooterLoader>(footerObj, "FriendNotificarionIcon", Badge(footerObj, "friend")),
@@ -445,11 +444,10 @@ public class FriendTests : GameFixture
         Run(1);
         loader.SetIcon();
         Run();
-        int news = Answer<NewsMasterResult>((ok, ng) => api.GetNews(me.UserId, ok, ng)).NewsMasterList.Count(n => !n.Read && n.Created >= me.Created);
-        Assert.Equal(news > 0 ? "" + news : null, BadgeText(loader.NewsNotificarionIcon));
+        Assert.Equal("1", BadgeText(loader.NewsNotificarionIcon));
         Assert.Equal("1", BadgeText(loader.PresentNotificarionIcon));
         Assert.True(loader.presentButton.isEnabled);
-        Assert.Equal(achieved ? "!" : null, BadgeText(loader.AchieveNotificarionIcon));
+        Assert.Equal("!", BadgeText(loader.AchieveNotificarionIcon));
         Assert.Equal(1, NotificationFooterLoader.FriendRequestCount);
 
         PlayerPrefs.SetString("NewCommentId", "0");
