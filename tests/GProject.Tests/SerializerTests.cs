@@ -24,72 +24,48 @@ public class SerializerTests
     }
 
     [Fact]
-    public void KaijuMasterTableRoundTrips()
-    {
-        var rows = new[]
-        {
-            new KaijuMaster { KaijuMasterId = 1, Name = "Godzilla", Rank = 5, Hp = 1200, SkillListId = 30001 },
-            new KaijuMaster { KaijuMasterId = 2, Name = "Mothra", ElementId = 3, Speed = 77, KaijuBookFlag = 1 },
-        };
-        var back = (KaijuMaster[])RoundTrip(rows, typeof(KaijuMaster[]));
-
-        Assert.Equal(2, back.Length);
-        Assert.Equal(JsonConvert.SerializeObject(rows), JsonConvert.SerializeObject(back));
-    }
-
-    [Fact]
-    public void DateAndNullableRoundTrip()
-    {
-        // KaijuMaster has neither a date nor a nullable field; AchievementNewMaster has both.
-        var rows = new[]
-        {
-            new AchievementNewMaster { AchievementMasterId = 1, AchievementOptionId = 42, StartTime = new DateTime(2016, 4, 1, 12, 30, 0) },
-            new AchievementNewMaster { AchievementMasterId = 2, AchievementText = "x", EndTime = new DateTime(2017, 1, 1) },
-        };
-        var back = (AchievementNewMaster[])RoundTrip(rows, typeof(AchievementNewMaster[]));
-
-        Assert.Equal(42L, back[0].AchievementOptionId);
-        Assert.Null(back[1].AchievementOptionId);
-        Assert.Equal(rows[0].StartTime, back[0].StartTime);
-        Assert.Equal(rows[1].EndTime, back[1].EndTime);
-        Assert.Equal("x", back[1].AchievementText);
-    }
-
-    [Fact]
     public void EveryKnownTypeRoundTrips()
     {
         var knownTypes = (Dictionary<Type, int>)typeof(GodzillaClientSerializer)
             .GetField("knownTypes", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
         Assert.Equal(132, knownTypes.Count);
 
+        // Each type travels as a table of two rows: one with a value of its own in every member, one left unset
+        // (a nullable stays null).
         foreach (Type type in knownTypes.Keys)
         {
-            object value = Activator.CreateInstance(type);
+            object value = Activator.CreateInstance(type), unset = Activator.CreateInstance(type);
             var members = new List<PropertyInfo>();
             foreach (PropertyInfo p in type.GetProperties())
             {
-                object sample = Sample(Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType);
+                object sample = Sample(Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType, members.Count);
                 if (sample != null && p.CanWrite && p.GetCustomAttribute<ProtoMemberAttribute>() != null)
                 {
                     p.SetValue(value, sample);
                     members.Add(p);
                 }
             }
-            object back = RoundTrip(value, type);
+            Array rows = Array.CreateInstance(type, 2);
+            rows.SetValue(value, 0);
+            rows.SetValue(unset, 1);
+            var back = (Array)RoundTrip(rows, rows.GetType());
 
-            Assert.IsType(type, back);
+            Assert.Equal(2, back.Length);
             foreach (PropertyInfo p in members)
-                Assert.True(Equals(p.GetValue(value), p.GetValue(back)), type.Name + "." + p.Name);
+            {
+                Assert.True(Equals(p.GetValue(value), p.GetValue(back.GetValue(0))), type.Name + "." + p.Name);
+                Assert.True(Equals(p.GetValue(unset), p.GetValue(back.GetValue(1))), type.Name + "." + p.Name + " unset");
+            }
         }
     }
 
-    static object Sample(Type t)
+    static object Sample(Type t, int i)
     {
-        if (t == typeof(int)) return 7;
-        if (t == typeof(long)) return 9000000001L;
-        if (t == typeof(string)) return "s";
+        if (t == typeof(int)) return 7 + i;
+        if (t == typeof(long)) return 9000000001L + i;
+        if (t == typeof(string)) return "s" + i;
         if (t == typeof(bool)) return true;
-        if (t == typeof(DateTime)) return new DateTime(2016, 4, 1, 9, 0, 0);
+        if (t == typeof(DateTime)) return new DateTime(2016, 4, 1, 9, 0, 0).AddMinutes(i);
         return null;
     }
 
