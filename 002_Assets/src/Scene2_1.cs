@@ -141,6 +141,9 @@ public class Scene2_1 : Scene {
             var variations = new long[variationIds.Count];
             charIds.CopyTo(chars, 0);
             variationIds.CopyTo(variations, 0);
+
+            onFinish();
+            SceneManager.sceneController.DisableLoading(true);
         });
     }
 

@@ -64,7 +64,7 @@ public class MissionTests : GameFixture
     static List<long> Party(CommunicationDataController com) => com.PartyMember.Where(k => k != null).Select(k => k.KaijuId).ToList();
 
     [Fact]
-    public void TheMapListsTheAreasPointsWithTheirRunningEventsAndTheChosenPointIsKept()
+    public void TheMapListsTheAreasPointsWithTheirRunningEventsAndATapOpensPartySelect()
     {
         BootTitle();
         DateTime now = DateTime.Now;
@@ -82,8 +82,12 @@ public class MissionTests : GameFixture
         Obj("Button2-2", row).AddComponent<UIButton>();
         var grid = Obj("grid", top);
         var list = Make<AreaList>(Obj("list", top), "misData", mis, "prefab", row, "lockedPrefub", Obj("locked", top), "gridObj", grid,
-            "gridScript", grid.AddComponent<UIGrid>(), "scrollScript", Obj("scroll", top).AddComponent<UIScrollView>(), "sceneScript", Obj("map", top).AddComponent<Scene2>());
+            "gridScript", grid.AddComponent<UIGrid>(), "scrollScript", Obj("scroll", top).AddComponent<UIScrollView>(), "sceneScript", Obj("map", top, false).AddComponent<Scene2>());
         var scene = Make<Scene2_1>(top, "misData", mis, "areaList", list);
+        scene.enabled = false;
+        // The map level's own downloader holds loading id 50, as every level's does past the title.
+        top.AddComponent<AssetBundleDownloader>();
+        top.SetActive(true);
         Assert.True(EngineLoop.RunUntil(() => mis.MissionList != null && com.DataSetId == 3, 600), "GetAllMission");
 
         scene.SetStageData(1);
@@ -99,6 +103,8 @@ public class MissionTests : GameFixture
         Assert.Equal(("Area 1", 1002L), (com.AreaMaster.Name, com.PointMaster.PointMasterId));
         Assert.Equal(40, com.pointEvents.Single().Param);
         Assert.Equal("1002", PlayerPrefs.GetString("MissionData3", ""));
+        // The map's waves hold a boss: once its icons are looked up the overlay goes and the tap opens party select.
+        Assert.True(EngineLoop.RunUntil(() => TitleTests.Level() == "p2-2_partySelect", 600), "party select");
     }
 
     [Fact]

@@ -310,7 +310,7 @@ public class TitleTests : GameFixture
     }
 
     /// <summary>The level that scene switching has sent the game to (through "loading").</summary>
-    static string Level() => Application.loadedLevelName == "loading" ? (string)typeof(LoadingController).GetField("nextScene", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null) : null;
+    internal static string Level() => Application.loadedLevelName == "loading" ? (string)typeof(LoadingController).GetField("nextScene", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null) : null;
 
     string Dialog() => ((UILabel)Get(common, "bodyLabel")).text;
 
