@@ -72,7 +72,7 @@ public class PresentList : MonoBehaviour {
 		Back.gameObject.SetActive(false);
 		
 		Cache.ResetLoading();
-		SceneManager.sceneController.EnableLoading(0);
+		SceneManager.sceneController.EnableLoading(false, 0);
 
 		
 		SceneManager.sceneManager.Comon.LoadMaster<ItemMaster>("item_master");

@@ -196,6 +196,20 @@ public class ShopTests : GameFixture
     }
 
     [Fact]
+    public void ReceivingAllCreditsEveryPresentAndShowsTheSummary()
+    {
+        var p = Server.State.ByUserId(BootTitle().userData.User.UserId);
+        Present(p, 30);
+        Present(p, 30);
+        PresentList list = PresentScreen();
+        list.OnClickGetAll();
+        Assert.True(EngineLoop.RunUntil(() => Dialog() == "プレゼントを一括で\n受け取りました。", 600), "no summary");
+        Assert.Equal(5 + 2 * 2, p.Items[10001]);
+        Assert.Empty(PresentRows(list));
+        Assert.True(list.NoPresent.gameObject.activeSelf);
+    }
+
+    [Fact]
     public void AnExpiredPresentOrOneOverTheHoldingLimitIsRefusedWithItsDialog()
     {
         var p = Server.State.ByUserId(BootTitle().userData.User.UserId);
