@@ -34,7 +34,7 @@ public class Scene2_11 : Scene
             // リスト生成完了以外ではローディングを出す
             if (!pvpController.IsCreateEnemyList)
             {
-                SceneManager.sceneController.EnableLoading(5231, 0, false);
+                SceneManager.sceneController.EnableLoading(5231, SceneController.Window.ShowType.TOP, false);
             }
         }
 	}

@@ -15,6 +15,13 @@ public class SceneController : MonoBehaviour
 	public GameObject outMaskObj;
 	public GameObject[] loadObj;
 
+	// Loading indicator types of EnableLoading (indexes into loadObj).
+	public static class Window {
+		public static class ShowType {
+			public const int TOP = 0;
+		}
+	}
+
 	private GameObject[] sceneObj;
 	private Scene[] sceneScript;
 	private string defaultScene;

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Ixvorio.GProject.Client.Models;
+using Ixvorio.GProject.Client.Enums;
 using Ixvorio.GProject.Client.Messages;
 using Newtonsoft.Json.Linq;
 
@@ -270,7 +271,7 @@ public class UserData_p1 : MonoBehaviour {
 		api.CheckSetDeck((long info) =>{
 			bool isExists = info > 0;
 			if (isExists) {
-				api.GetDeck(user.UserId, 1, (PvpConfirmList res)=>{
+				api.GetDeck(user.UserId, (int)DeckType.PvpDefense, (PvpConfirmList res)=>{
 					// There are six defence slots, filled by position. A deck with no filled slot
 					// is stored as null.
 					defenceDeck = new UserKaiju[6];
