@@ -1480,7 +1480,7 @@ public class BattleController : MonoBehaviour
                 EndPvpInfo on = new EndPvpInfo
                 {
                     isPvpWin = true,
-                    kaijuHpSum = mController.GetAllKaijuHpSum(),
+                    kaijuHpSum = mController.GetAllEnemyHpSum(),
                     onFinish = delegate(EndPvpResult result)
                     {
                         var pvpPrize = new CommunicationDataController.PvpPrizaInfo

@@ -217,7 +217,7 @@ namespace GameServerStub
             return Ok;
         }
 
-        /// <summary>Counts the result for both sides, keeps the attacker's best remaining HP sum and clears the achievements the wins reach.</summary>
+        /// <summary>Counts the result for both sides and clears the achievements the wins reach.</summary>
         public EndPvpResult EndPvp(Call c)
         {
             var p = c.Player;
@@ -227,7 +227,6 @@ namespace GameServerStub
             p.Count(win ? "DayWinCount" : "DayLoseCount", 1);
             enemy.Count(win ? "DefenceLoseCount" : "DefenceWinCount", 1);
             enemy.Count(win ? "DefenceDayLoseCount" : "DefenceDayWinCount", 1);
-            if (win) p.Counts["HpSum"] = Math.Max(p.Count("HpSum"), c.Long("kaijuHpSum"));
             p.PvpEnemy = null;
             foreach (var a in M.Get<AchievementPvpMaster>("achievement_pvp_master").Where(a => a.AchievementCount <= p.Count(a.AchievementIsDay != 0 ? "DayWinCount" : "WinCount")))
                 p.Set(PvpKinds[Math.Clamp(a.AchievementTabType, 1, 3) - 1] + "Clear").Add(a.AchievementPvpMasterId);

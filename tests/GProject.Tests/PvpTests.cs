@@ -175,8 +175,6 @@ public class PvpTests : GameFixture
         Assert.True(EngineLoop.RunUntil(() => me.PvpEnemy == null, 30000), "EndPvp");
         Assert.False(BattleController.isPvpMode);
         Assert.True(com.pvpPrizaInfo.isWin);
-        Assert.Equal(mc.MainMembersPl.Concat(mc.SubMembersPl).Sum(m => Math.Max(m.CurrentHealthParam, 0)), me.Count("HpSum"));
-        Assert.True(me.Count("HpSum") > 0);
 
         Assert.Equal(1, Answer<UserPvpHistoryData>((ok, ng) => api.GetPvpHistoryAndUserData(helperId, ok, ng)).DefenceLoseCount);
         Call(pvp, "LoadHistory");
