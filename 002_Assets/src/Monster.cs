@@ -860,7 +860,7 @@ public abstract class Monster : MonoBehaviour
     private int CalcAttackValue(Grader2AttackBtn.GOOD_NESS catchGoodness, Grader2AttackBtn.GOOD_NESS[] releaseGoodness, int numCombo, bool isCritical, int elem)
     {
         bool goodOrGreat = false;
-        // Returns 0 unless at least one release result is above BAD and DEFAULT. An empty array
+        // Returns 0 unless at least one release result is above MISS and DEFAULT. An empty array
         // therefore also gives 0.
         foreach (var g in from g in releaseGoodness where g != Grader2AttackBtn.GOOD_NESS.MISS && g != Grader2AttackBtn.GOOD_NESS.DEFAULT select g)
         {

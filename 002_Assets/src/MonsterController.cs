@@ -735,7 +735,7 @@ public class MonsterController : MonoBehaviour
 	public float CheckAvoidPenalty(Grader2AttackBtn.GOOD_NESS catchGoodness, Grader2AttackBtn.GOOD_NESS releaseGoodness)
 	{
 		//リリース G が GOOD だったらそもそも回避発生しない
-		if (releaseGoodness == Grader2AttackBtn.GOOD_NESS.NICE) return 1.0f;
+		if (releaseGoodness == Grader2AttackBtn.GOOD_NESS.MISS) return 1.0f;
 
 		switch (catchGoodness)
 		{
@@ -1348,7 +1348,6 @@ public class MonsterController : MonoBehaviour
 			}
 			GameObject obj = rr.asset as GameObject;
 			GameObject SSObj = Instantiate(obj, Vector3.zero, Quaternion.identity) as GameObject;
-			long gwaveId = kaijuMasters[kaijuMasterId].KaijuGwaveMasterId;
 			// The size code is the kaiju master's, as in Scene2_2 and DrawSSKaiju.
 			long gwave = kaijuMasters[kaijuMasterId].Size;
 			/*怪獣の大きさ調整*/

@@ -714,7 +714,6 @@ public class Scene2_12 : Scene {
             while (setDatas.Count() < memberMax)
             {
                 setDatas.Add(-1);
-                memCnt++;
             }
             memCnt = 0;
             while (memCnt < memberMax)

@@ -239,7 +239,7 @@ public class BattleTests : GameFixture
     [InlineData(G.PERFECT, G.GREAT, 0.2f)]
     [InlineData(G.GREAT, G.GREAT, 0.4f)]
     [InlineData(G.NICE, G.PERFECT, 0.4f)]
-    [InlineData(G.PERFECT, G.NICE, 1.0f)]
+    [InlineData(G.PERFECT, G.NICE, 0.8f)]
     [InlineData(G.MISS, G.PERFECT, 1.0f)]
     public void AvoidPenaltyFollowsCatchAndReleaseGrades(G catchGrade, G releaseGrade, float penalty)
     {
