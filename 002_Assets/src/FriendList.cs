@@ -161,8 +161,8 @@ public class FriendList : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Clamps the current page to the last page, e.g. 9 friends with 4 per view gives lastPage 3, so
-	/// page 5 becomes 3. With 0 friends lastPage is 0 and the text shows "0 / 0".
+	/// Clamps page to the last page, e.g. 9 friends with 4 per view gives lastPage 3, so page 5
+	/// becomes 3. With 0 friends lastPage is 0 and the text shows "0 / 0".
 	/// </summary>
 	private Dictionary<string,int> SetPage(int page)
 	{

@@ -137,7 +137,7 @@ public class Scene2_15 : Scene
 		SceneManager.sceneController.EnableLoading(7014, 2, true);
 
 
-		// The tab index picks the server call: 0 overall, 1 daily, 2 event, as PvpController fills the grids. Any other index shows
+		// The tab index picks the server call: 0 overall, 1 daily, 2 event. Any other index shows
 		// the error dialog without contacting the server, but the loading indicator turned on
 		// above is still cleared there.
 		switch (tabType.GetIdx())
