@@ -14,9 +14,6 @@ public class AreaInfoDialogController : MonoBehaviour
     public GameObject kaijuIconParent;
     public int iconDepth = 20;
 
-    /// <summary>Seconds CreateAtlas waits for the icons and their images.</summary>
-    private const float ATLAS_WAIT_TIME = 60f;
-
     private readonly List<Icon> icons = new List<Icon>();
     private Texture2D atlas;
 
@@ -60,10 +57,8 @@ public class AreaInfoDialogController : MonoBehaviour
 
     private IEnumerator PackIcons(int count)
     {
-        float timer = ATLAS_WAIT_TIME;
-        while ((icons.Count < count || icons.Any(x => x != null && x.Main != null && !(x.Main.mainTexture is Texture2D))) && timer > 0)
+        while (icons.Count < count || icons.Any(x => x != null && x.Main != null && !(x.Main.mainTexture is Texture2D)))
         {
-            timer -= Time.deltaTime;
             yield return null;
         }
         var mains = icons.Where(x => x != null && x.Main != null && x.Main.mainTexture is Texture2D).Select(x => x.Main).ToList();

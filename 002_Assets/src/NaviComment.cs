@@ -305,14 +305,14 @@ public class NaviComment : MonoBehaviour
 						var userMissions = missions.UserMissionList.Where (x => x.PointMasterId == pointMasterId);
 
 						if (userMissions != null) {
-								Ixvorio.GProject.Client.Models.PointNaviMaster[] pointNaviMasters = Cache.GetMaster<PointNaviMaster>("point_navi_master") ?? new PointNaviMaster[0];
+								Ixvorio.GProject.Client.Models.PointNaviMaster[] pointNaviMasters = Cache.GetMaster<PointNaviMaster>("point_navi_master");
 
 								Ixvorio.GProject.Client.Models.PointNaviMaster pointNaviMaster = 
 										pointNaviMasters.Where (x => x.PointMasterId == pointMasterId && x.Position == position)
 										.FirstOrDefault ();
 
 								if (pointNaviMaster != null) {
-										Ixvorio.GProject.Client.Models.PointNaviCommentMaster[] PointNaviCommentMasters = Cache.GetMaster<PointNaviCommentMaster>("point_navi_comment_master") ?? new PointNaviCommentMaster[0];
+										Ixvorio.GProject.Client.Models.PointNaviCommentMaster[] PointNaviCommentMasters = Cache.GetMaster<PointNaviCommentMaster>("point_navi_comment_master");
 
 										var pointList = PointNaviCommentMasters.Where (x => x.PointNaviMasterId == pointNaviMaster.PointNaviMasterId);
 

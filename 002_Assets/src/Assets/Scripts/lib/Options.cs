@@ -69,7 +69,7 @@ namespace Assets.Scripts.lib
 			{
 				foreach (var p in flagObj)
 				{
-					read[p.Key] = p.Value.Type == JTokenType.Boolean ? (bool)p.Value : (int)p.Value != 0;
+					read[p.Key] = (bool)p.Value;
 				}
 			}
 			flags = read;
