@@ -5,7 +5,7 @@ using Ixvorio.GProject.Client.Models;
 using Ixvorio.Core.Util;
 
 /// <summary>
-/// Each frame this counts a win while the fever game is not over. It then fades the monster out and
+/// This counts a win once the fever game's target is destroyed. It then fades the monster out and
 /// waits for ResetAndStart before counting again.
 /// </summary>
 public class DownloadDestroyController : MonoBehaviour
@@ -56,7 +56,7 @@ public class DownloadDestroyController : MonoBehaviour
     public void Update()
     {
         //ゲームオーバーにならなければ何度でも
-        if (feverController.CheckFeverStatus() != -1 && !isOnResetting && isStarted)
+        if (feverController.CheckFeverStatus() != FeverModeController.GameOption.GameOver && !isOnResetting && isStarted)
         {
             numDestroyWin++;
 

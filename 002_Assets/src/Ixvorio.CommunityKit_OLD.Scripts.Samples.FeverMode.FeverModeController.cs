@@ -5,6 +5,13 @@ using UnityEngine;
 
 public class FeverModeController : MonoBehaviour
 {
+	// The answer of CheckFeverStatus for which DownloadDestroyController counts no win: the target
+	// still stands. The mini-game never counts its timer down, so its only other answer is 1.
+	public static class GameOption
+	{
+		public const int GameOver = 0;
+	}
+
 	[SerializeField]
 	private GameObject[] collectObejcts;
 

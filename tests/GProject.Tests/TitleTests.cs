@@ -167,6 +167,27 @@ public class TitleTests : GameFixture
         Assert.True(EngineLoop.RunUntil(() => Level() == "p6-75_tutorial2", 600));
     }
 
+    [Fact]
+    public void AMiniGameRoundCountsAWinOnlyOnceItsTargetIsDestroyed()
+    {
+        Boot();
+        var (destroy, tap, count) = MiniGame();
+        destroy.ResetAndStart();
+        Run(600);
+        Assert.Equal(0, destroy.NumDestroyWin);
+
+        for (int i = 0; i < 1000 && destroy.NumDestroyWin == 0; i++)
+        {
+            EventDelegate.Execute(tap.onClick);
+            EngineLoop.Step();
+        }
+        Assert.Equal(1, destroy.NumDestroyWin);
+        Assert.Equal("01", count.text);
+        destroy.ResetAndStart();
+        Run(600);
+        Assert.Equal(1, destroy.NumDestroyWin);
+    }
+
     [Theory]
     [InlineData("maint", "ただ今メンテナンス中です。")]
     [InlineData("upgrade", "ストアに新しいバージョンがあります。")]
@@ -301,6 +322,31 @@ public class TitleTests : GameFixture
             "opalNumLabel", Label(go, "opal"), "rewardMessageLabel", Label(go, "rewardMessage"));
         go.SetActive(true);
         return (screen, all);
+    }
+
+    /// <summary>Screen 6-80's destroy mini-game: the monster, the target's damage sprites, the tap button on FeverModeController.OnToutch.</summary>
+    (DownloadDestroyController, UIButton, UILabel) MiniGame()
+    {
+        var go = Obj("destroy", null, false);
+        var godz = Obj("gidGodz", go);
+        godz.AddComponent<TweenPosition>();
+        Obj("ss", godz).AddComponent<Script_SpriteStudio_PartsRoot>().ListInformationPlay =
+            new[] { "0stand", "attack1", "fade_out" }.Select(n => new Library_SpriteStudio.AnimationInformationPlay { Name = n }).ToArray();
+        var targets = Obj("targets", go);
+        targets.AddComponent<TweenPosition>();
+        var tap = Obj("tap", go).AddComponent<UIButton>();
+        var shake = Make<Shake>(Obj("shake", go), "shakeTargets", new System.Collections.Generic.List<GameObject> { targets });
+        var fever = Make<FeverModeController>(Obj("fever", go), "targetObject", Obj("target", go), "shake", shake, "btnFever", tap, "gauge", Obj("gauge", go),
+            "percentLabel", Label(go, "percent"), "targetsParent", targets, "gaugeTween", Obj("gaugeTween", go).AddComponent<TweenPosition>(),
+            "iconTween", Obj("iconTween", go).AddComponent<TweenPosition>(), "targetArrayForDownLoad", Enumerable.Range(1, 4).Select(i => Obj("d" + i, targets).AddComponent<UISprite>().gameObject).ToArray());
+        tap.onClick.Add(new EventDelegate(fever.OnToutch));
+        var white = Obj("white", go, false).AddComponent<UISprite>();
+        white.gameObject.AddComponent<TweenAlpha>();
+        var count = Label(go, "destroyNum");
+        var destroy = Make<DownloadDestroyController>(go, "feverController", fever, "gidGodz", godz, "whiteSprite", white, "destroyStartMessage", Obj("start", go, false),
+            "waveAnimationParent", Obj("wave", go), "waveNumLabel", Label(go, "waveNum"), "destroyNumLabel", count, "destroyGauge", Obj("destroyGauge", go), "fingerIcon", Obj("finger", go));
+        go.SetActive(true);
+        return (destroy, tap, count);
     }
 
     void SetState(int state)
