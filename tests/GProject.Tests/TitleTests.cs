@@ -134,6 +134,26 @@ public class TitleTests : GameFixture
     }
 
     [Fact]
+    public void TheTutorialMissionStartsFromTheNaviOf678()
+    {
+        Boot();
+        SetState(5);
+        var com = MissionTests.Com();
+        var go = Obj("Scene6-78");
+        var navi = Obj("navi", go, false);
+        var bubble = Obj("bubble", navi, false);
+        var party = Obj("party", go);
+        Make<Scene6_78>(go, "nameLabel", Label(go, "name"),
+            "naviScript", Make<Navigation>(navi, "naviObj", new[] { bubble }, "currentObj", Obj("current", navi), "logObj", Obj("log", navi), "currentMove", bubble.AddComponent<TweenPosition>()),
+            "userDataScript", Make<TutorialUserData>(party, "parentObj_p", Enumerable.Range(0, 3).Select(i => Obj("p" + i, party)).ToArray(), "partyParam", Enumerable.Range(0, 4).Select(i => Label(party, "s" + i)).ToArray()));
+        Run(240);
+        navi.GetComponent<Navigation>().OnClicked();
+        Assert.True(EngineLoop.RunUntil(() => Level() == "p3_battle", 600), "the battle level");
+        Assert.Equal(1L, Server.State.Users[me.UserId].MissionPoint);
+        Assert.Equal(new long[] { 1, 2 }, com.enemyMainMembers.Where(e => e != null).Select(e => e.enemyMaster.EnemyMasterId));
+    }
+
+    [Fact]
     public void TheDownloaderFetchesTheListAndPaysTheDestroyedWins()
     {
         Boot();
