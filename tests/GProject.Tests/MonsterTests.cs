@@ -166,6 +166,32 @@ public class MonsterTests : GameFixture
         Assert.Equal((Kaiju(0).KaijuId, Kaiju(0).KaijuId, false), (me.Favorite, data.FavoriteUserKaijuId, detail.sellBtn.isEnabled));
     }
 
+    /// <summary>Skill icons as the level lays them out: each under its button, the screen under the downloader's camera.</summary>
+    static SkillData Skills(GameObject go, int n)
+    {
+        go.transform.parent = GameObject.Find("assetbundleDownloader/UI Root/Camera").transform;
+        return Make<SkillData>(Obj("sd", go), "skillIcon", Enumerable.Range(0, n).Select(i => Obj("si", Obj("skill" + i, go).AddComponent<UIButton>().gameObject).AddComponent<UITexture>()).ToArray());
+    }
+
+    [Fact]
+    public void TheDetailScreenShowsTheStatusAndTheSkillIcons()
+    {
+        Boot();
+        UserKaiju k = Kaiju(0);
+        MonsterTop().SetCurrentMonster(k.KaijuId);
+        Sprites();
+        var go = Hidden("Scene1-8");
+        var detail = Make<Scene1_8>(go, "userDataScript", data, "statusDraw", Make<StatusDraw>(Obj("st", go), "labelScript", Labels(go, 11)), "SSParentObj", Obj("ssp", go),
+            "favoriteBtn", Obj("fav", go).AddComponent<UIButton>(), "lockBtn", Obj("lock", go).AddComponent<UIButton>(), "lockImage", go.AddComponent<UISprite>(),
+            "sellBtn", Obj("sell", go).AddComponent<UIButton>(), "sellLabel", Label(go, "price"), "kaijuDesc", Label(go, "desc"), "skillData", Skills(go, 3),
+            "expSprite", Obj("exp", go).AddComponent<UISprite>(), "expMaxObj", new GameObject[0], "arrowLabel", Enumerable.Range(0, 6).Select(i => Obj("a", go)).ToArray(), "nowLabel", Labels(go, 8));
+        go.SetActive(true);
+        Assert.True(EngineLoop.RunUntil(() => detail.skillData.IsSet, 300), "skill icons");
+        Assert.Equal(new[] { true, true, false }, detail.skillData.skillIcon.Select(t => t.mainTexture != null));
+        Assert.Equal(Master<CharacterMaster>("character_master").First(c => c.CharacterMasterId == k.CharacterMasterId).CharacterName, detail.statusDraw.labelScript[0].text);
+        Assert.NotEqual("通信環境の良いところで再度お試しください", Dialog());
+    }
+
     [Fact]
     public void SellingOffersNoLockedMonsterAndPaysForTheRest()
     {
@@ -478,10 +504,9 @@ public class MonsterTests : GameFixture
         PlayerPrefs.SetInt("TutorialAwake", 1);
         Sprites();
         var go = Hidden("Scene1-7");
-        var icons = Obj("icons", go);
         var s = Make<Scene1_7>(go, "userDataScript", data, "statusDraw", Make<StatusDraw>(Obj("st", go), "labelScript", Labels(go, 1)), "ExeBtn", Obj("exe", go).AddComponent<UIButton>(),
             "awakeItem", Make<AwakeItem>(Obj("items", go), "itemImage", Enumerable.Range(0, 5).Select(i => Obj("i", go)).ToArray(), "itemNum", Labels(go, 5)),
-            "SSParentObj", Obj("ssp", go), "skillData", Make<SkillData>(Obj("sd", go), "skillIcon", Enumerable.Range(0, 3).Select(i => Obj("si", icons).AddComponent<UITexture>()).ToArray()),
+            "SSParentObj", Obj("ssp", go), "skillData", Skills(go, 3),
             "nextSkillText", Label(go, "next"), "kaijuSelect", Hidden("ks").AddComponent<KaijuSelect>(), "parentObj", Obj("grid", go).AddComponent<UIGrid>().gameObject,
             "sortDialog", Sort(), "iconParent", Obj("ip", go));
         go.SetActive(true);
@@ -490,6 +515,8 @@ public class MonsterTests : GameFixture
         // Pattern 10111 asks for one item 10001 (five owned); a first awakening of a rank 1 opens one skill.
         Assert.Equal(("05/01", "覚醒条件を満たすと、「Guard」を新たに獲得！", true), (s.awakeItem.itemNum[0].text, s.nextSkillText.text, s.ExeBtn.isEnabled));
         Assert.Equal(new[] { true, true, false }, s.skillData.skillIcon.Select(t => t.gameObject.activeSelf));
+        Assert.True(EngineLoop.RunUntil(() => s.skillData.IsSet, 300), "skill icons");
+        Assert.Equal(new[] { true, true, false }, s.skillData.skillIcon.Select(t => t.mainTexture != null));
         s.OnClicked();
         Assert.True(EngineLoop.RunUntil(() => data.UserMonsterDB != null && Shown(id).AwakeCount == 1, 300), "no answer");
         Run();
