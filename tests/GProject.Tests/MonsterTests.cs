@@ -353,9 +353,12 @@ public class MonsterTests : GameFixture
         return s;
     }
 
+    /// <summary>Taps a monster that the screen's list shows.</summary>
     void Pick(Scene1_1 s, UserKaiju k)
     {
-        UIButton.current = data.GetMonsterObj(k.KaijuId).GetComponent<UIButton>();
+        GameObject icon = data.GetMonsterObj(k.KaijuId);
+        Assert.True(icon.activeSelf && icon.transform.parent == s.parentObj.transform, "not listed");
+        UIButton.current = icon.GetComponent<UIButton>();
         s.OnClickedMonster();
         Run();
     }
