@@ -98,13 +98,13 @@ namespace GameServerStub
 
         public HelpResult GetHelp(Call c) => new HelpResult { HelpCategory = M.Get<HelpCategory>("help_category").ToList() };
 
-        /// <summary>The news with the user's read state (an undated row counts as posted now); GetNews needs no session, so the user comes from userId.</summary>
+        /// <summary>The news with the user's read state; GetNews needs no session, so the user comes from userId.</summary>
         public NewsMasterResult GetNews(Call c)
         {
             var p = c.Player ?? S.ByUserId(c.Long("userId"));
             return new NewsMasterResult
             {
-                NewsMasterList = M.Get<NewsMaster>("news_master").Select(n => new NewsMaster { NewsMasterId = n.NewsMasterId, Title = n.Title, Body = n.Body, Created = n.Created == default ? DateTime.Now : n.Created, Read = p != null && p.Read.Contains("news" + n.NewsMasterId) }).ToArray(),
+                NewsMasterList = M.Get<NewsMaster>("news_master").Select(n => new NewsMaster { NewsMasterId = n.NewsMasterId, Title = n.Title, Body = n.Body, Created = n.Created, Read = p != null && p.Read.Contains("news" + n.NewsMasterId) }).ToArray(),
             };
         }
 
