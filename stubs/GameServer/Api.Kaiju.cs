@@ -205,13 +205,16 @@ namespace GameServerStub
             return new JObject { ["Result"] = "OK", ["UserKaiju"] = JObject.FromObject(kaiju), ["UserPowerCore"] = JObject.FromObject(core) };
         }
 
+        /// <summary>Result is the outcome that UserData_p1 plays (1 success, 2 failure), drawn at the cost row's success rate in percent.</summary>
         public JContainer TrainingPowerCore(Call c)
         {
             var core = Core(c.Player, c.Long("powerCoreId"));
             if (!CoreMasters.Any(m => m.PowerCoreMasterId == core.PowerCoreMasterId && m.Level == core.Level + 1)) throw new ApiException("power core level max");
-            Pay(c.Player, CoreCost(core)?.Cost ?? 0);
-            core.Level++;
-            return new JObject { ["Result"] = "OK", ["UserPowerCore"] = JObject.FromObject(core) };
+            var cost = CoreCost(core);
+            Pay(c.Player, cost?.Cost ?? 0);
+            var success = random.Next(100) < (cost?.SuccessRate ?? 100);
+            if (success) core.Level++;
+            return new JObject { ["Result"] = success ? 1 : 2, ["UserPowerCore"] = JObject.FromObject(core) };
         }
 
         public ResultMassage SellPowerCore(Call c)

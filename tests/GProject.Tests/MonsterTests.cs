@@ -34,6 +34,8 @@ public class MonsterTests : GameFixture
         return Make<Header>(h, "moneyLabel", Label(h, "money"), "staminaLabel", Label(h, "st"), "stGauge", h.AddComponent<UISprite>(), "stMaxEffect", Obj("max", h));
     }
 
+    static ObjectActivater Effect(GameObject parent) => Make<ObjectActivater>(Obj("effect", parent), "prefabs", new GameObject[0], "activationDelay", new float[1], "durationTime", new float[1]);
+
     /// <summary>UserData_p1 as the level wires it, started and run until its monster objects are built.</summary>
     UserData_p1 MonsterTop()
     {
@@ -50,7 +52,7 @@ public class MonsterTests : GameFixture
             "header", NewHeader(), "trainRes", Make<TrainResult>(Obj("train", pf), "resultObj", new GameObject[0]),
             "evoRes", Make<EvolRankDraw>(Obj("evo", pf), "rankUpObj", Obj("up", pf), "grid", Obj("g", pf).AddComponent<UIGrid>(), "rankObj", Enumerable.Range(0, 6).Select(i => Obj("r", pf)).ToArray()),
             "awakeAnim", Make<AwakeAnimation>(Obj("awake", pf), "animationObj", Obj("a", pf), "activator", new[] { Obj("a0", pf).AddComponent<ObjectActivater>() }),
-            "coreAnim", Make<CoreAnimation>(Obj("core", pf), "animationObj", Obj("c", pf), "activator", new ObjectActivater[0]), "coreSceneCtrl", Hidden("cores").AddComponent<PowerCoreSceneController>(), "delaySE", new float[4],
+            "coreAnim", Make<CoreAnimation>(Obj("core", pf), "animationObj", Obj("c", pf), "activator", new[] { Effect(pf), Effect(pf) }), "coreSceneCtrl", Hidden("cores").AddComponent<PowerCoreSceneController>(), "delaySE", new float[4],
             "collectionSceneScript", Make<Scene1_9>(book, "loadingPf", Obj("l", pf), "loadingParent", book.transform));
         Assert.True(EngineLoop.RunUntil(() => data.MonsterObj != null && !data.InIconCreate && data.PowerCoreMasterList != null, 900), "monster top");
         Run(20);
@@ -496,6 +498,23 @@ public class MonsterTests : GameFixture
         Tap(s.sellDlgBtn, s.OnClickedSellExe);
         Assert.Empty(ctrl.PowerCoreList.UserPowerCoreData);
         Assert.Equal(money + 50, me.User.UserStatus.MoneyPoint);
+    }
+
+    [Fact]
+    public void CoreTrainingRaisesTheCoreAndShowsItsResult()
+    {
+        Boot();
+        UserPowerCore core = me.Cores[0];
+        long money = me.User.UserStatus.MoneyPoint;
+        MonsterTop().SetCurrentMonster(Kaiju(0).KaijuId);
+        Scene1_6 s = CoreScreen();
+        Tap(Obj("cat_1").AddComponent<UIButton>(), data.coreSceneCtrl.OpenCategory);
+        Tap(data.coreSceneCtrl.GetCoreObj(core.PowerCoreId).GetComponent<UIButton>(), () => { s.powerCoreCtrl.OnClicked(); s.TrainingOnClick(); });
+        Assert.True(EngineLoop.RunUntil(() => data.coreAnim.gameObject.activeSelf, 300), "no result");
+        // The level 1 cost row: 100 paid, a success rate of 100% (result 1, the first animation).
+        Assert.Equal(new[] { true, false }, data.coreAnim.activator.Select(a => a.gameObject.activeSelf));
+        Assert.Equal((2, money - 100), (core.Level, me.User.UserStatus.MoneyPoint));
+        Assert.False(SceneManager.sceneController.IsLoading(6199));
     }
 
     [Fact]
