@@ -260,7 +260,7 @@ namespace GameServerStub
             var change = M.Get<ItemChangeMaster>("item_change_master").FirstOrDefault(x => x.ItemChangeMasterId == c.Long("itemChangeMasterId")) ?? throw new ApiException("item_change_master_id error");
             if (DateTime.Now < change.StartTime || DateTime.Now > change.EndTime) throw new ApiException("item change period error");
             var max = M.Get<ItemMaster>("item_master").FirstOrDefault(x => x.ItemMasterId == change.AfterItemMasterId)?.MaxItemNum ?? int.MaxValue;
-            if ((c.Player.Items.TryGetValue(change.AfterItemMasterId, out var held) ? held : 0) >= max) throw new ApiException("item max error");
+            if ((c.Player.Items.TryGetValue(change.AfterItemMasterId, out var held) ? held : 0) >= max) throw new ApiException("change item over limit item");
             Pay(c.Player, change.MoneyPoint);
             Take(c.Player, change.ItemMasterId, change.UseCount);
             Give(c.Player, change.AfterItemMasterId, change.AfterCount);
