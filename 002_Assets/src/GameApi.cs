@@ -16,7 +16,8 @@ using Ixvorio.GProject.Client.Messages;
 /// </summary>
 public class GameApi : MonoBehaviour
 {
-	const string Version = "1.0.0";
+	/// <summary>The client's own version, sent at login and with the init master; the title shows it.</summary>
+	public const string Version = "1.0.0";
 	static readonly TimeSpan Timeout = TimeSpan.FromSeconds(30);
 	static readonly HashSet<string> OgbCalls = new HashSet<string> { "GetNews", "SetNewsRead", "GetHelp", "GetTicker", "CheckOgbBonus", "AddOgbBonus" };
 

@@ -18,7 +18,8 @@ namespace GameServerStub
         private static readonly HashSet<string> Open = new HashSet<string> { "RegisterDevice", "BindDevice", "LoginChallenge", "Login", "GetProto", "GetTicker", "GetHelp", "GetNews" };
 
         public readonly Dictionary<string, bool> Flags = new Dictionary<string, bool> { ["maint"] = false, ["upgrade"] = false, ["ringo"] = false };
-        public string VersionName = "1.0.0";
+        /// <summary>The lowest client version that the init data allows; GetInitMaster answers "upgrade" below it.</summary>
+        public string RequiredVersion = "1.0.0";
         public string MarketUrl = "market://details?id=gproj";
         /// <summary>Serial codes EnterCode accepts: code → event_serial_master id.</summary>
         public readonly Dictionary<long, long> Codes = new Dictionary<long, long> { [12345678] = 1 };
@@ -108,7 +109,7 @@ namespace GameServerStub
         /// <summary>Answers one API call by the method's name; throws ApiException for a refusal.</summary>
         public object Call(string name, JObject body)
         {
-            if (name == "GetInitMaster") return new { Flags, VersionName, MarketUrl };
+            if (name == "GetInitMaster") return InitMaster((string)body["version"]);
             var method = typeof(Api).GetMethod(name, BindingFlags.Public | BindingFlags.Instance);
             if (method == null || method.DeclaringType != typeof(Api)) throw new ApiException("Unknown method " + name + ".", 404);
             lock (State)
@@ -117,6 +118,14 @@ namespace GameServerStub
                 if (player == null && !Open.Contains(name)) throw new ApiException("Session expired.", 401);
                 return method.Invoke(api, new object[] { new Call(body, player) });
             }
+        }
+
+        /// <summary>The init flags for the client's version: a client that sends none, or one below RequiredVersion, gets "upgrade".</summary>
+        private object InitMaster(string version)
+        {
+            var flags = new Dictionary<string, bool>(Flags);
+            if (!Version.TryParse(version, out var v) || v < Version.Parse(RequiredVersion)) flags["upgrade"] = true;
+            return new { Flags = flags, MarketUrl };
         }
 
         private static void Write(HttpListenerResponse res, int status, string type, byte[] bytes)

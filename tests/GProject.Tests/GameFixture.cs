@@ -54,9 +54,18 @@ public abstract class GameFixture : IDisposable
 
     /// <summary>
     /// Starts the game as the Player does (TitleLevel.Open on the server stand-in) and runs frames until the title's
-    /// login has finished; returns SceneManager's GameApi. Statics that a new process would start without are reset first.
+    /// login has finished; returns SceneManager's GameApi.
     /// </summary>
     protected GameApi BootTitle(int maxFrames = 600)
+    {
+        OpenTitle();
+        Assert.True(EngineLoop.RunUntil(() => SceneManager.sceneManager != null && SceneManager.sceneManager.GameApi.userData.IsLogin
+            && !SceneManager.sceneManager.GameApi.IsRunningLogin, maxFrames), "the title did not log in");
+        return SceneManager.sceneManager.GameApi;
+    }
+
+    /// <summary>Opens the title level as the Player does; statics that a new process would start without are reset first.</summary>
+    protected void OpenTitle()
     {
         SceneManager.IsCreateSceneCtrl = false;
         foreach (string name in new[] { "InitMaster", "InitMasterRefreshed", "isShowMenteDialog" })
@@ -65,9 +74,6 @@ public abstract class GameFixture : IDisposable
             p.SetValue(null, p.PropertyType == typeof(bool) ? (object)false : null);
         }
         TitleLevel.Open(Server.BaseUrl);
-        Assert.True(EngineLoop.RunUntil(() => SceneManager.sceneManager != null && SceneManager.sceneManager.GameApi.userData.IsLogin
-            && !SceneManager.sceneManager.GameApi.IsRunningLogin, maxFrames), "the title did not log in");
-        return SceneManager.sceneManager.GameApi;
     }
 
     /// <summary>Runs a coroutine of the game's on a host object until it ends.</summary>

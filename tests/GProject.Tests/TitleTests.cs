@@ -196,16 +196,25 @@ public class TitleTests : GameFixture
         Boot();
         if (flag != null) Server.Flags[flag] = true;
         RunCoroutine(Options.LoadInitMaster(null, null));
-        Application.LoadLevel("p6-99_maint");
-        var go = Obj("p6_99");
-        var label = Label(go, "message");
-        var ok = Obj("ok", go).AddComponent<UIButton>();
-        Make<p6_99>(go, "messageLabel", label, "okButton", ok);
-        Run(2);
+        var (label, ok) = Notice();
         Assert.StartsWith(message, label.text);
         EventDelegate.Execute(ok.onClick);
         Run(1);
         Assert.Equal(flag == null ? "Title" : "p6-99_maint", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void TheTitleShowsTheClientsVersionAndAnOlderClientGetsTheStoreNotice()
+    {
+        Server.RequiredVersion = GameApi.Version;
+        Assert.Equal("v" + GameApi.Version, Title().versionLabel.text);
+
+        EngineLoop.Clear();
+        Server.RequiredVersion = "1.0.1";
+        OpenTitle();
+        Assert.True(EngineLoop.RunUntil(() => Level() == "p6-99_maint", 600), "the notice");
+        Assert.False(SceneManager.sceneManager.GameApi.userData.IsLogin);
+        Assert.StartsWith("ストアに新しいバージョンがあります。", Notice().label.text);
     }
 
     [Fact]
@@ -321,6 +330,18 @@ public class TitleTests : GameFixture
             "opalNumLabel", Label(go, "opal"), "rewardMessageLabel", Label(go, "rewardMessage"));
         go.SetActive(true);
         return (screen, all);
+    }
+
+    /// <summary>Level p6-99_maint with its notice screen.</summary>
+    static (UILabel label, UIButton ok) Notice()
+    {
+        Application.LoadLevel("p6-99_maint");
+        var go = Obj("p6_99");
+        var label = Label(go, "message");
+        var ok = Obj("ok", go).AddComponent<UIButton>();
+        Make<p6_99>(go, "messageLabel", label, "okButton", ok);
+        Run(2);
+        return (label, ok);
     }
 
     void SetState(int state)

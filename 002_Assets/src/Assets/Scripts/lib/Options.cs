@@ -1,20 +1,22 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Text;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 
 namespace Assets.Scripts.lib
 {
 	/// <summary>
-	/// The init flags that the server hands out before login (GetInitMaster): maintenance ("maint"),
-	/// a required update ("upgrade"), store review mode ("ringo"), the version name and the store URL.
+	/// The init flags that the server hands out before login (GetInitMaster) for the client's version:
+	/// maintenance ("maint"), a required update ("upgrade"), store review mode ("ringo"), and the store URL.
 	/// </summary>
 	public static class Options
 	{
 		private static Dictionary<string, bool> flags = new Dictionary<string, bool>();
 
-		/// <summary>Empty until the init master has been read; Scene6 waits for it.</summary>
+		/// <summary>The client's own version (GameApi.Version), empty until the init master has been read; Scene6 waits for it.</summary>
 		public static string VersionName = string.Empty;
 		public static string MarketUrl = string.Empty;
 
@@ -41,7 +43,8 @@ namespace Assets.Scripts.lib
 		/// </summary>
 		public static IEnumerator LoadInitMaster(Action onMaint, Action onFail)
 		{
-			WWW www = new WWW(Config.parameter["ApiHost"] + "/GetInitMaster");
+			byte[] body = Encoding.UTF8.GetBytes(new JObject { ["version"] = GameApi.Version }.ToString(Formatting.None));
+			WWW www = new WWW(Config.parameter["ApiHost"] + "/GetInitMaster", body, new Dictionary<string, string> { { "Content-Type", "application/json" } });
 			yield return www;
 
 			JObject master = null;
@@ -73,7 +76,7 @@ namespace Assets.Scripts.lib
 				}
 			}
 			flags = read;
-			VersionName = (string)master["VersionName"] ?? string.Empty;
+			VersionName = GameApi.Version;
 			MarketUrl = (string)master["MarketUrl"] ?? string.Empty;
 
 			if (Is("maint") || Is("upgrade"))
