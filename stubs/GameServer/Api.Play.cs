@@ -13,6 +13,13 @@ namespace GameServerStub
 
         private PointMaster Point(long id) => M.Get<PointMaster>("point_master").FirstOrDefault(p => p.PointMasterId == id);
 
+        /// <summary>UserMission.CanChallenge (1 no, 2 yes): a point opens first in the point order (no point names it next) or once a point that names it is cleared.</summary>
+        private bool Opened(PlayerState p, long id)
+        {
+            var before = M.Get<PointMaster>("point_master").Where(x => (x.NextPoint ?? "").Split('/').Contains("" + id)).ToArray();
+            return before.Length == 0 || before.Any(x => p.Count("clear" + x.PointMasterId) > 0);
+        }
+
         public AllMissionList GetAllMission(Call c) => new AllMissionList
         {
             WorldMasterList = M.Get<WorldMaster>("world_master"),
@@ -22,7 +29,7 @@ namespace GameServerStub
             OpenEventPointMasterList = new PointMaster[0],
             OpenEventAreaMasterList = new AreaMaster[0],
             EventPointList = new long[0],
-            UserMissionList = M.Get<PointMaster>("point_master").Select(p => new UserMission { UserId = c.Player.User.UserId, PointMasterId = p.PointMasterId, CanChallenge = 1, ClearCount = (int)c.Player.Count("clear" + p.PointMasterId) }).ToArray(),
+            UserMissionList = M.Get<PointMaster>("point_master").Select(p => new UserMission { UserId = c.Player.User.UserId, PointMasterId = p.PointMasterId, CanChallenge = Opened(c.Player, p.PointMasterId) ? 2 : 1, ClearCount = (int)c.Player.Count("clear" + p.PointMasterId) }).ToArray(),
             EventMasterList = new EventMissionMaster[0],
             PointEventMaster = M.Get<PointEventMaster>("point_event_master").Where(e => e.StartDate <= DateTime.Now && DateTime.Now < e.EndDate).ToArray(),
             AreaEventMaster = new AreaEventMaster[0],
