@@ -205,13 +205,16 @@ namespace GameServerStub
             return new JObject { ["Result"] = "OK", ["UserKaiju"] = JObject.FromObject(kaiju), ["UserPowerCore"] = JObject.FromObject(core) };
         }
 
+        /// <summary>Result is the outcome that UserData_p1 plays (1 success, 2 failure), drawn at the cost row's success rate in percent.</summary>
         public JContainer TrainingPowerCore(Call c)
         {
             var core = Core(c.Player, c.Long("powerCoreId"));
             if (!CoreMasters.Any(m => m.PowerCoreMasterId == core.PowerCoreMasterId && m.Level == core.Level + 1)) throw new ApiException("power core level max");
-            Pay(c.Player, CoreCost(core)?.Cost ?? 0);
-            core.Level++;
-            return new JObject { ["Result"] = "OK", ["UserPowerCore"] = JObject.FromObject(core) };
+            var cost = CoreCost(core);
+            Pay(c.Player, cost?.Cost ?? 0);
+            var success = random.Next(100) < (cost?.SuccessRate ?? 100);
+            if (success) core.Level++;
+            return new JObject { ["Result"] = success ? 1 : 2, ["UserPowerCore"] = JObject.FromObject(core) };
         }
 
         public ResultMassage SellPowerCore(Call c)
@@ -257,7 +260,7 @@ namespace GameServerStub
             var change = M.Get<ItemChangeMaster>("item_change_master").FirstOrDefault(x => x.ItemChangeMasterId == c.Long("itemChangeMasterId")) ?? throw new ApiException("item_change_master_id error");
             if (DateTime.Now < change.StartTime || DateTime.Now > change.EndTime) throw new ApiException("item change period error");
             var max = M.Get<ItemMaster>("item_master").FirstOrDefault(x => x.ItemMasterId == change.AfterItemMasterId)?.MaxItemNum ?? int.MaxValue;
-            if ((c.Player.Items.TryGetValue(change.AfterItemMasterId, out var held) ? held : 0) >= max) throw new ApiException("item max error");
+            if ((c.Player.Items.TryGetValue(change.AfterItemMasterId, out var held) ? held : 0) >= max) throw new ApiException("change item over limit item");
             Pay(c.Player, change.MoneyPoint);
             Take(c.Player, change.ItemMasterId, change.UseCount);
             Give(c.Player, change.AfterItemMasterId, change.AfterCount);

@@ -434,6 +434,8 @@ public class FriendTests : GameFixture
     {
         User b = Boot();
         var player = Server.State.ByUserId(me.UserId);
+        // A user registered on the day of the seed's second news sees that one.
+        SceneManager.ComManager.User.Created = new DateTime(2020, 1, 2);
         player.Presents.Add(new UserPresent { UserId = me.UserId, PresentId = 77, RewardGroupMasterId = 1, LimitTime = DateTime.Now.AddDays(1) });
         var root = Obj("footerRoot");
         var footerObj = Obj("footer", root, false);

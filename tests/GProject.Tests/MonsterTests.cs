@@ -34,6 +34,8 @@ public class MonsterTests : GameFixture
         return Make<Header>(h, "moneyLabel", Label(h, "money"), "staminaLabel", Label(h, "st"), "stGauge", h.AddComponent<UISprite>(), "stMaxEffect", Obj("max", h));
     }
 
+    static ObjectActivater Effect(GameObject parent) => Make<ObjectActivater>(Obj("effect", parent), "prefabs", new GameObject[0], "activationDelay", new float[1], "durationTime", new float[1]);
+
     /// <summary>UserData_p1 as the level wires it, started and run until its monster objects are built.</summary>
     UserData_p1 MonsterTop()
     {
@@ -50,7 +52,7 @@ public class MonsterTests : GameFixture
             "header", NewHeader(), "trainRes", Make<TrainResult>(Obj("train", pf), "resultObj", new GameObject[0]),
             "evoRes", Make<EvolRankDraw>(Obj("evo", pf), "rankUpObj", Obj("up", pf), "grid", Obj("g", pf).AddComponent<UIGrid>(), "rankObj", Enumerable.Range(0, 6).Select(i => Obj("r", pf)).ToArray()),
             "awakeAnim", Make<AwakeAnimation>(Obj("awake", pf), "animationObj", Obj("a", pf), "activator", new[] { Obj("a0", pf).AddComponent<ObjectActivater>() }),
-            "coreAnim", Make<CoreAnimation>(Obj("core", pf), "animationObj", Obj("c", pf), "activator", new ObjectActivater[0]), "coreSceneCtrl", Hidden("cores").AddComponent<PowerCoreSceneController>(), "delaySE", new float[4],
+            "coreAnim", Make<CoreAnimation>(Obj("core", pf), "animationObj", Obj("c", pf), "activator", new[] { Effect(pf), Effect(pf) }), "coreSceneCtrl", Hidden("cores").AddComponent<PowerCoreSceneController>(), "delaySE", new float[4],
             "collectionSceneScript", Make<Scene1_9>(book, "loadingPf", Obj("l", pf), "loadingParent", book.transform));
         Assert.True(EngineLoop.RunUntil(() => data.MonsterObj != null && !data.InIconCreate && data.PowerCoreMasterList != null, 900), "monster top");
         Run(20);
@@ -153,6 +155,32 @@ public class MonsterTests : GameFixture
         detail.OnClickedFavorite();
         Run();
         Assert.Equal((Kaiju(0).KaijuId, Kaiju(0).KaijuId, false), (me.Favorite, data.FavoriteUserKaijuId, detail.sellBtn.isEnabled));
+    }
+
+    /// <summary>Skill icons as the level lays them out: each under its button, the screen under the downloader's camera.</summary>
+    static SkillData Skills(GameObject go, int n)
+    {
+        go.transform.parent = GameObject.Find("assetbundleDownloader/UI Root/Camera").transform;
+        return Make<SkillData>(Obj("sd", go), "skillIcon", Enumerable.Range(0, n).Select(i => Obj("si", Obj("skill" + i, go).AddComponent<UIButton>().gameObject).AddComponent<UITexture>()).ToArray());
+    }
+
+    [Fact]
+    public void TheDetailScreenShowsTheStatusAndTheSkillIcons()
+    {
+        Boot();
+        UserKaiju k = Kaiju(0);
+        MonsterTop().SetCurrentMonster(k.KaijuId);
+        Sprites();
+        var go = Hidden("Scene1-8");
+        var detail = Make<Scene1_8>(go, "userDataScript", data, "statusDraw", Make<StatusDraw>(Obj("st", go), "labelScript", Labels(go, 11)), "SSParentObj", Obj("ssp", go),
+            "favoriteBtn", Obj("fav", go).AddComponent<UIButton>(), "lockBtn", Obj("lock", go).AddComponent<UIButton>(), "lockImage", go.AddComponent<UISprite>(),
+            "sellBtn", Obj("sell", go).AddComponent<UIButton>(), "sellLabel", Label(go, "price"), "kaijuDesc", Label(go, "desc"), "skillData", Skills(go, 3),
+            "expSprite", Obj("exp", go).AddComponent<UISprite>(), "expMaxObj", new GameObject[0], "arrowLabel", Enumerable.Range(0, 6).Select(i => Obj("a", go)).ToArray(), "nowLabel", Labels(go, 8));
+        go.SetActive(true);
+        Assert.True(EngineLoop.RunUntil(() => detail.skillData.IsSet, 300), "skill icons");
+        Assert.Equal(new[] { true, true, false }, detail.skillData.skillIcon.Select(t => t.mainTexture != null));
+        Assert.Equal(Master<CharacterMaster>("character_master").First(c => c.CharacterMasterId == k.CharacterMasterId).CharacterName, detail.statusDraw.labelScript[0].text);
+        Assert.NotEqual("通信環境の良いところで再度お試しください", Dialog());
     }
 
     [Fact]
@@ -316,9 +344,12 @@ public class MonsterTests : GameFixture
         return s;
     }
 
+    /// <summary>Taps a monster that the screen's list shows.</summary>
     void Pick(Scene1_1 s, UserKaiju k)
     {
-        UIButton.current = data.GetMonsterObj(k.KaijuId).GetComponent<UIButton>();
+        GameObject icon = data.GetMonsterObj(k.KaijuId);
+        Assert.True(icon.activeSelf && icon.transform.parent == s.parentObj.transform, "not listed");
+        UIButton.current = icon.GetComponent<UIButton>();
         s.OnClickedMonster();
         Run();
     }
@@ -459,6 +490,23 @@ public class MonsterTests : GameFixture
     }
 
     [Fact]
+    public void CoreTrainingRaisesTheCoreAndShowsItsResult()
+    {
+        Boot();
+        UserPowerCore core = me.Cores[0];
+        long money = me.User.UserStatus.MoneyPoint;
+        MonsterTop().SetCurrentMonster(Kaiju(0).KaijuId);
+        Scene1_6 s = CoreScreen();
+        Tap(Obj("cat_1").AddComponent<UIButton>(), data.coreSceneCtrl.OpenCategory);
+        Tap(data.coreSceneCtrl.GetCoreObj(core.PowerCoreId).GetComponent<UIButton>(), () => { s.powerCoreCtrl.OnClicked(); s.TrainingOnClick(); });
+        Assert.True(EngineLoop.RunUntil(() => data.coreAnim.gameObject.activeSelf, 300), "no result");
+        // The level 1 cost row: 100 paid, a success rate of 100% (result 1, the first animation).
+        Assert.Equal(new[] { true, false }, data.coreAnim.activator.Select(a => a.gameObject.activeSelf));
+        Assert.Equal((2, money - 100), (core.Level, me.User.UserStatus.MoneyPoint));
+        Assert.False(SceneManager.sceneController.IsLoading(6199));
+    }
+
+    [Fact]
     public void TheAwakeScreenShowsThePatternsItemsAndNextSkillAndAwakens()
     {
         Boot();
@@ -467,10 +515,9 @@ public class MonsterTests : GameFixture
         PlayerPrefs.SetInt("TutorialAwake", 1);
         Sprites();
         var go = Hidden("Scene1-7");
-        var icons = Obj("icons", go);
         var s = Make<Scene1_7>(go, "userDataScript", data, "statusDraw", Make<StatusDraw>(Obj("st", go), "labelScript", Labels(go, 1)), "ExeBtn", Obj("exe", go).AddComponent<UIButton>(),
             "awakeItem", Make<AwakeItem>(Obj("items", go), "itemImage", Enumerable.Range(0, 5).Select(i => Obj("i", go)).ToArray(), "itemNum", Labels(go, 5)),
-            "SSParentObj", Obj("ssp", go), "skillData", Make<SkillData>(Obj("sd", go), "skillIcon", Enumerable.Range(0, 3).Select(i => Obj("si", icons).AddComponent<UITexture>()).ToArray()),
+            "SSParentObj", Obj("ssp", go), "skillData", Skills(go, 3),
             "nextSkillText", Label(go, "next"), "kaijuSelect", Hidden("ks").AddComponent<KaijuSelect>(), "parentObj", Obj("grid", go).AddComponent<UIGrid>().gameObject,
             "sortDialog", Sort(), "iconParent", Obj("ip", go));
         go.SetActive(true);
@@ -479,6 +526,8 @@ public class MonsterTests : GameFixture
         // Pattern 10111 asks for one item 10001 (five owned); a first awakening of a rank 1 opens one skill.
         Assert.Equal(("05/01", "覚醒条件を満たすと、「Guard」を新たに獲得！", true), (s.awakeItem.itemNum[0].text, s.nextSkillText.text, s.ExeBtn.isEnabled));
         Assert.Equal(new[] { true, true, false }, s.skillData.skillIcon.Select(t => t.gameObject.activeSelf));
+        Assert.True(EngineLoop.RunUntil(() => s.skillData.IsSet, 300), "skill icons");
+        Assert.Equal(new[] { true, true, false }, s.skillData.skillIcon.Select(t => t.mainTexture != null));
         s.OnClicked();
         Assert.True(EngineLoop.RunUntil(() => data.UserMonsterDB != null && Shown(id).AwakeCount == 1, 300), "no answer");
         Run();

@@ -61,8 +61,9 @@ public class NewsTests : GameFixture
         Assert.True(SceneManager.ComManager.User.TodayReceived);
         Assert.Equal(1, SceneManager.ComManager.User.UserStatus.LoginBonusCount);
 
-        // Back the same day: no stamp card; the news, all read, lead on to the home screen.
-        p.Read.Add("news1");
+        // Back the same day: no stamp card; the news posted since the user registered, all read, lead on to the home screen.
+        SceneManager.ComManager.User.Created = new DateTime(2020, 1, 2);
+        p.Read.Add("news2");
         UnityEngine.Object.Destroy(news.gameObject);
         NewsScene();
         Until(() => (string)Get(SceneManager.sceneController, "btnName") == "2", "home", 1200);

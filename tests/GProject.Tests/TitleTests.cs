@@ -117,6 +117,26 @@ public class TitleTests : GameFixture
     }
 
     [Fact]
+    public void TheTutorialMissionStartsFromTheNaviOf678()
+    {
+        Boot();
+        SetState(5);
+        var com = MissionTests.Com();
+        var go = Obj("Scene6-78");
+        var navi = Obj("navi", go, false);
+        var bubble = Obj("bubble", navi, false);
+        var party = Obj("party", go);
+        Make<Scene6_78>(go, "nameLabel", Label(go, "name"),
+            "naviScript", Make<Navigation>(navi, "naviObj", new[] { bubble }, "currentObj", Obj("current", navi), "logObj", Obj("log", navi), "currentMove", bubble.AddComponent<TweenPosition>()),
+            "userDataScript", Make<TutorialUserData>(party, "parentObj_p", Enumerable.Range(0, 3).Select(i => Obj("p" + i, party)).ToArray(), "partyParam", Enumerable.Range(0, 4).Select(i => Label(party, "s" + i)).ToArray()));
+        Run(240);
+        navi.GetComponent<Navigation>().OnClicked();
+        Assert.True(EngineLoop.RunUntil(() => Level() == "p3_battle", 600), "the battle level");
+        Assert.Equal(1L, Server.State.Users[me.UserId].MissionPoint);
+        Assert.Equal(new long[] { 1, 2 }, com.enemyMainMembers.Where(e => e != null).Select(e => e.enemyMaster.EnemyMasterId));
+    }
+
+    [Fact]
     public void TheDownloaderFetchesTheListAndPaysTheDestroyedWins()
     {
         Boot();
@@ -180,16 +200,25 @@ public class TitleTests : GameFixture
         Boot();
         if (flag != null) Server.Flags[flag] = true;
         RunCoroutine(Options.LoadInitMaster(null, null));
-        Application.LoadLevel("p6-99_maint");
-        var go = Obj("p6_99");
-        var label = Label(go, "message");
-        var ok = Obj("ok", go).AddComponent<UIButton>();
-        Make<p6_99>(go, "messageLabel", label, "okButton", ok);
-        Run(2);
+        var (label, ok) = Notice();
         Assert.StartsWith(message, label.text);
         EventDelegate.Execute(ok.onClick);
         Run(1);
         Assert.Equal(flag == null ? "Title" : "p6-99_maint", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void TheTitleShowsTheClientsVersionAndAnOlderClientGetsTheStoreNotice()
+    {
+        Server.RequiredVersion = GameApi.Version;
+        Assert.Equal("v" + GameApi.Version, Title().versionLabel.text);
+
+        EngineLoop.Clear();
+        Server.RequiredVersion = "1.0.1";
+        OpenTitle();
+        Assert.True(EngineLoop.RunUntil(() => Level() == "p6-99_maint", 600), "the notice");
+        Assert.False(SceneManager.sceneManager.GameApi.userData.IsLogin);
+        Assert.StartsWith("ストアに新しいバージョンがあります。", Notice().label.text);
     }
 
     [Fact]
@@ -330,6 +359,18 @@ public class TitleTests : GameFixture
             "waveAnimationParent", Obj("wave", go), "waveNumLabel", Label(go, "waveNum"), "destroyNumLabel", count, "destroyGauge", Obj("destroyGauge", go), "fingerIcon", Obj("finger", go));
         go.SetActive(true);
         return (destroy, tap, count);
+    }
+
+    /// <summary>Level p6-99_maint with its notice screen.</summary>
+    static (UILabel label, UIButton ok) Notice()
+    {
+        Application.LoadLevel("p6-99_maint");
+        var go = Obj("p6_99");
+        var label = Label(go, "message");
+        var ok = Obj("ok", go).AddComponent<UIButton>();
+        Make<p6_99>(go, "messageLabel", label, "okButton", ok);
+        Run(2);
+        return (label, ok);
     }
 
     void SetState(int state)
