@@ -64,4 +64,25 @@ public class ApiTests : GameFixture
         Assert.NotEmpty(list.UserKaiju);
         Assert.All(list.UserKaiju, k => Assert.Equal(userId, k.UserId));
     }
+
+    [Fact]
+    public void ACommunicationManagerMadeAfterALevelChangeSetsItsOwnStateAndEndsTheLoadingWithItsCall()
+    {
+        BootTitle();
+        CommunicationManager first = SceneManager.ComManager;
+        Application.LoadLevel("p1_monsterTop");
+        Run(1);
+        Obj("Camera", Obj("UI Root"));
+        Run(70);
+        CommunicationManager second = SceneManager.ComManager;
+        Assert.True(first == null);
+        Assert.NotNull(second.drawParam);
+
+        UserKaijuList list = null;
+        second.GetUserKaijuList(x => list = x, true);
+        Assert.True(EngineLoop.RunUntil(() => list != null, 600));
+        Assert.True(SceneManager.sceneController.IsLoading(737));
+        Assert.True(EngineLoop.RunUntil(() => !SceneManager.sceneController.IsLoading(737), 60), "the loading overlay stayed on");
+        Assert.False(SceneManager.sceneController.IsLoading());
+    }
 }

@@ -5,20 +5,22 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
+[Serializable]
 public class EventDelegate
 {
     public delegate void Callback();
 
+    [Serializable]
     public class Parameter
     {
         public UnityEngine.Object obj;
     }
 
     Callback callback;
-    MonoBehaviour target;
-    string methodName;
+    [SerializeField] MonoBehaviour target;
+    [SerializeField] string methodName;
     MethodInfo method;
-    Parameter[] mParameters;
+    [SerializeField] Parameter[] mParameters;
 
     public EventDelegate() { }
 

@@ -4,7 +4,7 @@ using UnityEngine;
 public class TweenScale : UITweener
 {
     public Vector3 from = Vector3.one;
-    internal Vector3 to = Vector3.one;
+    [SerializeField] internal Vector3 to = Vector3.one;
 
     internal override void OnUpdate(float factor, bool isFinished)
     {

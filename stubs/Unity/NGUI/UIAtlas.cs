@@ -3,5 +3,5 @@ using UnityEngine;
 
 public class UIAtlas : MonoBehaviour
 {
-    public Material spriteMaterial { get; set; }
+    [field: SerializeField] public Material spriteMaterial { get; set; }
 }

@@ -1,7 +1,9 @@
 // Stand-in for NGUI's UIBasicSprite: the fill amount of sprites and textures.
+using UnityEngine;
+
 public abstract class UIBasicSprite : UIWidget
 {
-    float mFillAmount = 1f;
+    [SerializeField] float mFillAmount = 1f;
 
     public float fillAmount
     {

@@ -1,5 +1,6 @@
 // Stand-in for NGUI's UIButton: keeps its state and sprite names; a click (the engine's OnClick message) runs onClick
 // with UIButton.current set to the button.
+using UnityEngine;
 using System.Collections.Generic;
 
 public class UIButton : UIButtonColor
@@ -11,8 +12,8 @@ public class UIButton : UIButtonColor
     public string pressedSprite;
     public string disabledSprite;
 
-    bool mIsEnabled = true;
-    string mNormalSprite;
+    [SerializeField] bool mIsEnabled = true;
+    [SerializeField] string mNormalSprite;
 
     public bool isEnabled
     {

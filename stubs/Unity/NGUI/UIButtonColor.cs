@@ -8,5 +8,5 @@ public class UIButtonColor : MonoBehaviour
     public Color pressed = new Color(0.72f, 0.72f, 0.72f, 1f);
     public Color disabledColor = Color.gray;
 
-    public Color defaultColor { get; set; } = Color.white;
+    [field: SerializeField] public Color defaultColor { get; set; } = Color.white;
 }

@@ -8,7 +8,7 @@ public class UIInput : MonoBehaviour
     public UILabel label;
     public bool hideInput;
 
-    string mValue = "";
+    [SerializeField] string mValue = "";
 
     public string value
     {

@@ -10,13 +10,13 @@ public class UILabel : UIWidget
 
     const int LineHeight = 20;
 
-    string mText = "";
+    [SerializeField] string mText = "";
 
     public string text { get { return mText; } set { mText = value ?? ""; } }
 
-    public Color effectColor { get; set; } = new Color(0f, 0f, 0f, 1f);
+    [field: SerializeField] public Color effectColor { get; set; } = new Color(0f, 0f, 0f, 1f);
 
-    public Overflow overflowMethod { get; set; }
+    [field: SerializeField] public Overflow overflowMethod { get; set; }
 
     public Vector2 printedSize { get { return new Vector2(width, mText.Split('\n').Length * LineHeight); } }
 

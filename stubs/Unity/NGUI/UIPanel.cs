@@ -3,11 +3,11 @@ using UnityEngine;
 
 public class UIPanel : UIRect
 {
-    Vector2 viewSize = Vector2.zero;
+    [SerializeField] Vector2 viewSize = Vector2.zero;
 
-    public override float alpha { get; set; } = 1f;
+    [field: SerializeField] public override float alpha { get; set; } = 1f;
 
-    public Vector2 clipOffset { get; set; }
+    [field: SerializeField] public Vector2 clipOffset { get; set; }
 
     public override void SetRect(float x, float y, float width, float height)
     {

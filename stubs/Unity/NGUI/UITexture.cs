@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class UITexture : UIBasicSprite
 {
-    public Texture mainTexture { get; set; }
+    [field: SerializeField] public Texture mainTexture { get; set; }
 
-    public Rect uvRect { get; set; } = new Rect(0f, 0f, 1f, 1f);
+    [field: SerializeField] public Rect uvRect { get; set; } = new Rect(0f, 0f, 1f, 1f);
 }

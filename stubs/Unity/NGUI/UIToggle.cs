@@ -1,5 +1,7 @@
 // Stand-in for NGUI's UIToggle: keeps its checked state.
+using UnityEngine;
+
 public class UIToggle : UnityEngine.MonoBehaviour
 {
-    public bool value { get; set; }
+    [field: SerializeField] public bool value { get; set; }
 }

@@ -3,17 +3,17 @@ using UnityEngine;
 
 public class UIWidget : UIRect
 {
-    Color mColor = Color.white;
+    [SerializeField] Color mColor = Color.white;
 
     public Color color { get { return mColor; } set { mColor = value; } }
 
     public override float alpha { get { return mColor.a; } set { mColor.a = value; } }
 
-    public int depth { get; set; }
+    [field: SerializeField] public int depth { get; set; }
 
-    public int width { get; set; } = 100;
+    [field: SerializeField] public int width { get; set; } = 100;
 
-    public int height { get; set; } = 100;
+    [field: SerializeField] public int height { get; set; } = 100;
 
     public Vector2 localSize { get { return new Vector2(width, height); } }
 

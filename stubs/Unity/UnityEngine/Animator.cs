@@ -3,11 +3,11 @@ namespace UnityEngine
 {
     public sealed class Animator : Behaviour
     {
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+        [field: SerializeField] public RuntimeAnimatorController runtimeAnimatorController { get; set; }
     }
 
     public sealed class ParticleSystem : Component
     {
-        public Color startColor { get; set; } = Color.white;
+        [field: SerializeField] public Color startColor { get; set; } = Color.white;
     }
 }

@@ -12,15 +12,15 @@ namespace UnityEngine
     {
         double endsAt = double.NegativeInfinity;
 
-        public AudioClip clip { get; set; }
+        [field: SerializeField] public AudioClip clip { get; set; }
 
-        public bool loop { get; set; }
+        [field: SerializeField] public bool loop { get; set; }
 
-        public bool mute { get; set; }
+        [field: SerializeField] public bool mute { get; set; }
 
-        public bool playOnAwake { get; set; } = true;
+        [field: SerializeField] public bool playOnAwake { get; set; } = true;
 
-        public float volume { get; set; } = 1;
+        [field: SerializeField] public float volume { get; set; } = 1;
 
         public bool isPlaying { get { return clip != null && (loop ? endsAt > double.NegativeInfinity : Time.now < endsAt); } }
 

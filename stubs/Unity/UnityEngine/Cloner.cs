@@ -1,5 +1,6 @@
-// Stand-in for the Unity engine: what Object.Instantiate does — copies an object tree with its components' fields,
-// pointing references inside the copied tree at the copies.
+// Stand-in for the Unity engine: what Object.Instantiate does — copies an object tree with the fields of its components
+// that Unity serializes, pointing references inside the copied tree at the copies; other fields start as the class's
+// initializers give them.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -62,7 +63,24 @@ namespace UnityEngine
         {
             if (src is Behaviour b) ((Behaviour)dst).enabled = b.enabled;
             for (Type t = src.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
-                foreach (FieldInfo f in t.GetFields(Fields)) f.SetValue(dst, Copy(f.GetValue(src), map, 0));
+                CopySerialized(t, src, dst, map, 0);
+        }
+
+        /// <summary>Copies the fields that Unity serializes: public or [SerializeField], not readonly or [NonSerialized], of a serializable type.</summary>
+        static void CopySerialized(Type t, object src, object dst, Dictionary<Object, Object> map, int depth)
+        {
+            foreach (FieldInfo f in t.GetFields(Fields))
+                if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsInitOnly && !f.IsNotSerialized && Serializable(f.FieldType, true))
+                    f.SetValue(dst, Copy(f.GetValue(src), map, depth));
+        }
+
+        static bool Serializable(Type t, bool allowList)
+        {
+            if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return t != typeof(IntPtr) && t != typeof(UIntPtr);
+            if (t.IsArray) return allowList && t.GetArrayRank() == 1 && Serializable(t.GetElementType(), false);
+            if (t.IsGenericType) return allowList && t.GetGenericTypeDefinition() == typeof(List<>) && Serializable(t.GetGenericArguments()[0], false);
+            if (t.IsValueType && t.Assembly == typeof(Object).Assembly) return true;
+            return t.IsDefined(typeof(SerializableAttribute), false) && t.Assembly != typeof(object).Assembly && !t.IsAbstract && !typeof(Delegate).IsAssignableFrom(t);
         }
 
         static object Copy(object value, Dictionary<Object, Object> map, int depth)
@@ -70,28 +88,23 @@ namespace UnityEngine
             if (value == null) return null;
             if (value is Object o) return map.TryGetValue(o, out Object mapped) ? mapped : o;
             Type t = value.GetType();
-            if (t.IsValueType || value is string || value is Delegate || depth > 8) return value;
+            if (t.IsPrimitive || t.IsEnum || value is string || t.IsValueType && t.Assembly == typeof(Object).Assembly) return value;
+            if (depth > 8) return null;
             if (value is Array a)
             {
-                var copy = (Array)a.Clone();
-                if (!t.GetElementType().IsValueType && a.Rank == 1)
-                    for (int i = 0; i < a.Length; i++) copy.SetValue(Copy(a.GetValue(i), map, depth + 1), i);
+                Array copy = Array.CreateInstance(t.GetElementType(), a.Length);
+                for (int i = 0; i < a.Length; i++) copy.SetValue(Copy(a.GetValue(i), map, depth + 1), i);
                 return copy;
             }
-            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+            if (value is IList items)
             {
                 var list = (IList)Activator.CreateInstance(t);
-                foreach (object item in (IList)value) list.Add(Copy(item, map, depth + 1));
+                foreach (object item in items) list.Add(Copy(item, map, depth + 1));
                 return list;
             }
-            if (t.IsDefined(typeof(SerializableAttribute), false) && t.Assembly != typeof(object).Assembly && !(value is IEnumerable))
-            {
-                object copy = RuntimeHelpers.GetUninitializedObject(t);
-                for (Type s = t; s != null && s != typeof(object); s = s.BaseType)
-                    foreach (FieldInfo f in s.GetFields(Fields)) f.SetValue(copy, Copy(f.GetValue(value), map, depth + 1));
-                return copy;
-            }
-            return value;
+            object clone = t.IsValueType || t.GetConstructor(Fields, Type.EmptyTypes) == null ? RuntimeHelpers.GetUninitializedObject(t) : Activator.CreateInstance(t, true);
+            for (Type s = t; s != null && s != typeof(object) && s != typeof(ValueType); s = s.BaseType) CopySerialized(s, value, clone, map, depth + 1);
+            return clone;
         }
     }
 }

@@ -3,14 +3,14 @@ namespace UnityEngine
 {
     public class Collider : Component
     {
-        public bool enabled { get; set; } = true;
+        [field: SerializeField] public bool enabled { get; set; } = true;
     }
 
     public sealed class BoxCollider : Collider
     {
-        public Vector3 center { get; set; }
+        [field: SerializeField] public Vector3 center { get; set; }
 
-        public Vector3 size { get; set; } = new Vector3(1, 1, 1);
+        [field: SerializeField] public Vector3 size { get; set; } = new Vector3(1, 1, 1);
     }
 
     public sealed class SphereCollider : Collider

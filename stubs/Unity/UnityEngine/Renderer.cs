@@ -3,14 +3,14 @@ namespace UnityEngine
 {
     public class Renderer : Component
     {
-        Material mat;
+        [SerializeField] Material mat;
 
         public Material material { get { return mat ??= new Material { name = gameObject?.name + " (Instance)" }; } set { mat = value; } }
     }
 
     public sealed class LineRenderer : Renderer
     {
-        internal Vector3[] positions = new Vector3[2];
+        [SerializeField] internal Vector3[] positions = new Vector3[2];
 
         public void SetColors(Color start, Color end) { }
 
