@@ -130,7 +130,7 @@ public class Scene2_2 : Scene
 
     IEnumerator LoadMasterData(System.Action onFinish = null)
     {
-        SceneManager.sceneController.EnableLoading(221);
+        SceneManager.sceneController.EnableLoading(221, 0, true);
         SceneManager.sceneManager.Comon.LoadMaster<PlayerLevelMaster>("player_level_master");
         SceneManager.sceneManager.Comon.LoadMaster<CharacterMaster>("character_master");
         SceneManager.sceneManager.Comon.LoadMaster<KaijuGwaveMaster>("kaiju_gwave_master");
@@ -222,7 +222,7 @@ public class Scene2_2 : Scene
     }
     IEnumerator StopLoading()
     {
-        SceneManager.sceneController.EnableLoading(3254);
+        SceneManager.sceneController.EnableLoading(3254, 0, true);
         // Enemy and wave masters become available only once the data controller reports data set 3
         // or higher.
         while (!GetComDataCtrl() || comDataCtrl.DataSetId < 3)
@@ -393,7 +393,7 @@ public class Scene2_2 : Scene
     }
     IEnumerator WaitEnterMission()
     {
-        SceneManager.sceneController.EnableLoading(1391);
+        SceneManager.sceneController.EnableLoading(1391, 2, true);
         while (comStatus.Any(x => x == 0))
         {
             yield return null;
@@ -1038,7 +1038,7 @@ public class Scene2_2 : Scene
             return;
         }
         SoundManager.Instance.PlaySE("10017");
-        SceneManager.sceneController.EnableLoading(8261);
+        SceneManager.sceneController.EnableLoading(8261, 3, true);
 
         // The header counts down from current stamina to current minus the mission cost before the
         // server confirms; WaitEnterMission resets the gauge and label to the header's current
@@ -1149,7 +1149,7 @@ public class Scene2_2 : Scene
                     });
             yield break;
         }
-        SceneManager.sceneController.EnableLoading(3371);
+        SceneManager.sceneController.EnableLoading(3371, 2, true);
         api.GetUserItemList(
             (res) =>
             {
@@ -1165,7 +1165,7 @@ public class Scene2_2 : Scene
                     DialogManager.ShowCommonDialog("スタミナが不足しています。", string.Format("{1}を一つ消費して\nスタミナを回復しますか？\n（所持数：{0}個→[DDDD05]{2}[-]個）", target_d.Num, itemMaster.First(x => x.ItemMasterId == itemId).Name, target_d.Num - 1),
                         () =>
                         {
-                            SceneManager.sceneController.EnableLoading(2785);
+                            SceneManager.sceneController.EnableLoading(2785, 2, true);
                             api.UseItem(itemId,
                                 result =>
                                 {
@@ -1207,7 +1207,7 @@ public class Scene2_2 : Scene
                             , "回復アイテムなし\nGオパールを10個消費して\nスタミナを全回復しますか？\n（所持数：" + SceneManager.ComManager.User.UserStatus.GoldPoint + "個→[DDDD05]" + (SceneManager.ComManager.User.UserStatus.GoldPoint - 10) + "[-]個）"
                             , () =>
                             {
-                                SceneManager.sceneController.EnableLoading(8335);
+                                SceneManager.sceneController.EnableLoading(8335, 2, true);
                                 api.RecoverStByStone(
                                     (user) =>
                                     {
@@ -1262,7 +1262,7 @@ public class Scene2_2 : Scene
     IEnumerator OpenAgeDialog()
     {
         scrollObj.SetActive(false);
-        SceneManager.sceneController.EnableLoading(2419);
+        SceneManager.sceneController.EnableLoading(2419, 2, true);
         birthday = -1;
         useMonthly = -1;
         SceneManager.ComManager.GameApi.GetUserBirthday(res =>
@@ -1367,7 +1367,7 @@ public class Scene2_2 : Scene
             string.Format("{0}/{1}/{2}     {3}歳\n\nでよろしいでしょうか？", year, month, day, age),
             () =>
             {
-                SceneManager.sceneController.EnableLoading(9514);
+                SceneManager.sceneController.EnableLoading(9514, 2, true);
                 // Packs the date in the same yyyymmdd form used by GetAgeFromBirthday.
                 int inputBirth = year * 10000 + (month * 100) + day;
                 SceneManager.ComManager.GameApi.SetUserBirthday(inputBirth,

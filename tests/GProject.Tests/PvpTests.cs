@@ -149,7 +149,7 @@ public class PvpTests : GameFixture
 
     /// <summary>Three attackers against the Helper's defence deck of one, on the frame loop in auto mode.</summary>
     [Fact]
-    public void AnAttackRunsFromStartPvpThroughTheBattleToEndPvpIntoTheHistory()
+    public void AnAttackRunsFromTheExeTapThroughStartPvpAndTheBattleToEndPvpIntoTheHistory()
     {
         var pvp = Boot();
         BattleTests.PastTutorial(Server);
@@ -157,11 +157,14 @@ public class PvpTests : GameFixture
         helper.Decks[1] = new List<long> { helper.Kaiju[0].KaijuId, 0, 0 };
         Call(pvp, "LoadHistory");
         var k = Mine(pvp);
-        var scene = Idle<Scene2_12>("pvpController", pvp, "memberSetId", new[] { k[0].KaijuId, k[1].KaijuId, k[2].KaijuId, -1, -1, -1 },
-            "memberData", new[] { k[0], k[1], k[2], null, null, null }, "enemyUserId", helperId);
-        Call(scene, "MissionDataCheck");
+        var scene = Idle<Scene2_12>("pvpController", pvp, "header", pvp.header, "bpEffectObj", Obj("bpEffect"), "currentTimeChecker", Obj("time").AddComponent<CurrentTimeChecker>(),
+            "memberSetId", new[] { k[0].KaijuId, k[1].KaijuId, k[2].KaijuId, -1, -1, -1 }, "memberData", new[] { k[0], k[1], k[2], null, null, null }, "enemyUserId", helperId);
+        Set(pvp.header, "pvpStaminaLabel", Label(pvp.header.gameObject, "bp"));
+        scene.Start();
+        scene.OnClickExe();
+        Assert.Equal(3, SceneManager.sceneController.LoadingType);
         var status = (List<int>)Get(scene, "comStatus");
-        Assert.True(EngineLoop.RunUntil(() => status.Last() != 0 && pvp.UserPvpHistory != null, 600), "StartPvp");
+        Assert.True(EngineLoop.RunUntil(() => status.Count == 3 && !status.Contains(0) && pvp.UserPvpHistory != null, 600), "StartPvp");
         Assert.Equal(1, status.Last());
         var com = GameObject.Find("CommunicationDataController").GetComponent<CommunicationDataController>();
         com.gameObject.AddComponent<MonsterParamConverter>();
