@@ -1,5 +1,6 @@
 // Stand-in for the SpriteStudio 5 player's parts root: nothing is drawn and no animation data is read, so an animation
-// played a given number of times ends on the next frame and calls FunctionPlayEnd; one played 0 times loops for ever.
+// played a given number of times ends on the next frame and calls FunctionPlayEnd; one played 0 times loops for ever;
+// an index that ListInformationPlay doesn't hold plays nothing and answers false.
 using Library_SpriteStudio;
 using UnityEngine;
 
@@ -31,6 +32,7 @@ public class Script_SpriteStudio_PartsRoot : MonoBehaviour
     public bool AnimationPlay(int No, int TimesPlay, int FrameInitial, float RateSpeed, PlayStyle KindStylePlay,
         string LabelStart, int FrameOffsetStart, string LabelEnd, int FrameOffsetEnd)
     {
+        if (ListInformationPlay == null || No < 0 || No >= ListInformationPlay.Length) return false;
         playingToEnd = TimesPlay > 0;
         return true;
     }
