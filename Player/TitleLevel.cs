@@ -22,8 +22,9 @@ public static class TitleLevel
         soundManager.LocalSE = new List<AudioClip>();
         soundManager.LocalVoice = new List<AudioClip>();
 
+        // The manager's object is where the registered dialogs go; a close button (SetDialogObj.CloseOwn) looks for it by name.
         GameObject dialogs = Root("dialogManager");
-        DialogManager dialogManager = dialogs.AddComponent<DialogManager>();
+        DialogManager dialogManager = Child(dialogs, "managerObj").AddComponent<DialogManager>();
         GameObject bg = Child(dialogs, "bg");
         bg.AddComponent<UISprite>();
         bg.AddComponent<UIButton>();
@@ -52,6 +53,15 @@ public static class TitleLevel
         scene6.loginScript = title.AddComponent<Login>();
         scene6.versionLabel = Child(title, "versionLabel").AddComponent<UILabel>();
         scene6.loginScript.viewIDText = Child(title, "viewIDText").AddComponent<UILabel>();
+        // The terms dialog, the title's first registered dialog (ShowDialogAtIndex(0) for a new user).
+        GameObject terms = Child(title, "kiyakuDialog");
+        title.AddComponent<SetDialogObj>().dialogObj = new[] { terms.AddComponent<Dialog2>() };
+        scene6.kiyakuText = Child(terms, "kiyakuText").AddComponent<UILabel>();
+        Child(terms, "agreeButton").AddComponent<UIButton>().onClick.Add(new EventDelegate(scene6, "OnClickKiyaku"));
+
+        // The ad SDK's receiver; it keeps itself across levels.
+        GameObject noah = Root("NoahHandler");
+        noah.AddComponent<NoahHandler>();
 
         GameObject manager = Root("sceneManager");
         manager.AddComponent<SceneManager>();
@@ -61,7 +71,7 @@ public static class TitleLevel
         change.defaultScene = "6";
 
         // SceneManager's Awake parents the scene controller to the downloader's camera, which must exist by then.
-        foreach (GameObject root in new[] { sound, dialogs, dialogController, downloader, manager }) root.SetActive(true);
+        foreach (GameObject root in new[] { sound, dialogs, dialogController, downloader, manager, noah }) root.SetActive(true);
     }
 
     static GameObject Root(string name)

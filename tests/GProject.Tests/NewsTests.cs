@@ -273,7 +273,7 @@ public class NewsTests : GameFixture
     {
         Boot();
         NoahHandler.NoahActive = false;
-        var noah = new GameObject("NoahHandler").AddComponent<NoahHandler>();
+        var noah = GameObject.Find("NoahHandler").GetComponent<NoahHandler>();
         var count = (List<string>)Get(noah, "ConnectionCount");
         string failure = "{\"result\":" + (int)NoahUnity.Noah.ResultState.RESULT_STATE_FAILURE + ",\"action_id\":\"a\"}";
         for (int i = 1; i <= 3; i++)

@@ -32,14 +32,37 @@ public class TitleTests : GameFixture
     }
 
     [Fact]
-    public void AcceptingTheTermsStartsTheOpening()
+    public void ANewUsersEnterShowsTheTermsAndAgreeingStartsTheOpening()
     {
         Scene6 title = Title();
-        SetState(0);
-        title.OnClickKiyaku();
+        Assert.Equal(0, ServerUser.UserStatus.TutorialState);
+        title.OnClickEnter();
+        Dialog2 terms = GameObject.Find("/dialogManager/managerObj/kiyakuDialog").GetComponent<Dialog2>();
+        Assert.True(EngineLoop.RunUntil(() => terms.IsOnShow() && terms.gameObject.activeSelf, 600), "terms");
+        Call(terms.transform.Find("agreeButton").GetComponent<UIButton>(), "OnClick");
         Assert.True(EngineLoop.RunUntil(() => Level() == "p6-65_tutorial", 600));
         Assert.Equal((int)STATE.TUTORIAL_START, ServerUser.UserStatus.TutorialState);
         Assert.Equal((int)STATE.TUTORIAL_START, SceneManager.ComManager.User.UserStatus.TutorialState);
+    }
+
+    [Fact]
+    public void ADialogOpenedByItsScreenClosesWithItsCloseButton()
+    {
+        Boot();
+        var screen = Obj("screen");
+        var dialog = Obj("dialog", screen).AddComponent<Dialog2>();
+        var dialogs = Make<SetDialogObj>(screen, "dialogObj", new[] { dialog });
+        var open = Obj("dlg1", screen).AddComponent<UIButton>();
+        open.onClick.Add(new EventDelegate(dialogs, "Open"));
+        var close = Obj("close", dialog.gameObject).AddComponent<UIButton>();
+        close.onClick.Add(new EventDelegate(dialogs, "CloseOwn"));
+        Run(2);
+        Call(open, "OnClick");
+        Run(30);
+        Assert.True(dialog.IsOnShow() && dialog.gameObject.activeSelf);
+        Call(close, "OnClick");
+        Assert.True(EngineLoop.RunUntil(() => !dialog.gameObject.activeSelf, 60), "the dialog stayed open");
+        Assert.False(dialog.IsOnShow());
     }
 
     [Theory]
