@@ -258,14 +258,17 @@ public class NewsTests : GameFixture
     }
 
     [Fact]
-    public void TheAdSdkConnectsAndCommitsWithoutAReward()
+    public void TheTitlesAdSdkCommitsAndARewardItGivesIsShownAtLoginThenRefreshesTheUser()
     {
-        Boot();
         NoahHandler.NoahActive = false;
-        NoahHandler.ShowReward = false;
-        new GameObject("NoahHandler").AddComponent<NoahHandler>();
-        Until(() => NoahHandler.NoahActive, "OnCommit", 60);
+        NoahUnity.Noah.NextRewardNum = 1;
+        PlayerState me = Boot();
+        Assert.True(NoahHandler.NoahActive);
+        Assert.Equal("Ｇオパールを獲得しました。", Dialog());
         Assert.False(NoahHandler.ShowReward);
+        me.User.UserStatus.GoldPoint += 10;
+        EventDelegate.Execute(((UIButton)Get(common, "okButton")).onClick);
+        Until(() => SceneManager.ComManager.User.UserStatus.GoldPoint == me.User.UserStatus.GoldPoint, "UpdateUser");
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 // Stand-in for the NOAH ad SDK: connects, answers connect, commit and GUID on the next frame to the
-// object that holds a NoahHandlerInterface, offers no reward and no offer wall, and shows no banner.
+// object that holds a NoahHandlerInterface, offers no offer wall, and shows no banner. It gives no reward unless a
+// test's own call sets NextRewardNum, the reward count of the next GetRewardNum answer.
 using UnityEngine;
 
 namespace NoahUnity
@@ -26,6 +27,9 @@ namespace NoahUnity
         public enum Orientation { ORIENTATION_LANDSCAPE }
 
         public static Noah Instance { get; } = new Noah();
+
+        /// <summary>The stand-in's own: the rewards that the next GetRewardNum answers; set by tests alone, reset after that answer.</summary>
+        public static int NextRewardNum;
 
         bool connected;
 
@@ -62,7 +66,12 @@ namespace NoahUnity
 
         public void Close() { connected = false; }
 
-        public int GetRewardNum() { return 0; }
+        public int GetRewardNum()
+        {
+            int num = NextRewardNum;
+            NextRewardNum = 0;
+            return num;
+        }
 
         public bool GetOfferFlag() { return false; }
 
