@@ -70,7 +70,7 @@ namespace UnityEngine
         static void CopySerialized(Type t, object src, object dst, Dictionary<Object, Object> map, int depth)
         {
             foreach (FieldInfo f in t.GetFields(Fields))
-                if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsInitOnly && !f.IsNotSerialized && Serializable(f.FieldType, true))
+                if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && Serializable(f.FieldType, true))
                     f.SetValue(dst, Copy(f.GetValue(src), map, depth));
         }
 
