@@ -159,7 +159,10 @@ public class PvpTests : GameFixture
         var k = Mine(pvp);
         var scene = Idle<Scene2_12>("pvpController", pvp, "header", pvp.header, "bpEffectObj", Obj("bpEffect"), "currentTimeChecker", Obj("time").AddComponent<CurrentTimeChecker>(),
             "memberSetId", new[] { k[0].KaijuId, k[1].KaijuId, k[2].KaijuId, -1, -1, -1 }, "memberData", new[] { k[0], k[1], k[2], null, null, null }, "enemyUserId", helperId);
-        Set(pvp.header, "pvpStaminaLabel", Label(pvp.header.gameObject, "bp"));
+        GameObject h = pvp.header.gameObject;
+        Set(pvp.header, "pvpStaminaLabel", Label(h, "bp"));
+        Set(pvp.header, "bpGauge", Obj("bpGauge", h).AddComponent<UISprite>());
+        Set(pvp.header, "bpMaxEffect", Obj("bpMax", h));
         scene.Start();
         scene.OnClickExe();
         Assert.Equal(3, SceneManager.sceneController.LoadingType);
