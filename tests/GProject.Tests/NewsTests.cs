@@ -258,11 +258,25 @@ public class NewsTests : GameFixture
     }
 
     [Fact]
+    public void TheTitlesAdSdkCommitsAndARewardItGivesIsShownAtLoginThenRefreshesTheUser()
+    {
+        NoahHandler.NoahActive = false;
+        NoahUnity.Noah.NextRewardNum = 1;
+        PlayerState me = Boot();
+        Assert.True(NoahHandler.NoahActive);
+        Assert.Equal("Ｇオパールを獲得しました。", Dialog());
+        Assert.False(NoahHandler.ShowReward);
+        me.User.UserStatus.GoldPoint += 10;
+        EventDelegate.Execute(((UIButton)Get(common, "okButton")).onClick);
+        Until(() => SceneManager.ComManager.User.UserStatus.GoldPoint == me.User.UserStatus.GoldPoint, "UpdateUser");
+    }
+
+    [Fact]
     public void AFailedCommitIsRetriedThreeTimesThenGoesOn()
     {
         Boot();
         NoahHandler.NoahActive = false;
-        var noah = new GameObject("NoahHandler").AddComponent<NoahHandler>();
+        var noah = GameObject.Find("NoahHandler").GetComponent<NoahHandler>();
         var count = (List<string>)Get(noah, "ConnectionCount");
         string failure = "{\"result\":" + (int)NoahUnity.Noah.ResultState.RESULT_STATE_FAILURE + ",\"action_id\":\"a\"}";
         for (int i = 1; i <= 3; i++)
