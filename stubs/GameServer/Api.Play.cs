@@ -28,6 +28,11 @@ namespace GameServerStub
             AreaEventMaster = new AreaEventMaster[0],
         };
 
+        /// <summary>The point's stamina after its running stamina events (type 1), each taking its Param per cent off, as Scene2_2 shows it.</summary>
+        private int StCost(PointMaster point) => (int)(point.St * M.Get<PointEventMaster>("point_event_master")
+            .Where(e => e.PointMasterId == point.PointMasterId && e.EventType == 1 && e.StartDate <= DateTime.Now && DateTime.Now < e.EndDate)
+            .Aggregate(1d, (rate, e) => rate * (1d - e.Param / 100d)));
+
         /// <summary>The point's waves as the client decodes them: "sub-main", waves split by '#', three slots by ','.</summary>
         public Dictionary<string, object> StartMission(Call c)
         {
@@ -35,13 +40,23 @@ namespace GameServerStub
             var point = Point(c.Long("pointMasterId")) ?? throw new ApiException("start mission point_master_id error");
             var ids = c.Arg<long[]>("kaijuIds") ?? new long[0];
             if (ids.Length == 0) throw new ApiException("start mission error on attackKaiju");
-            if (ids.Any(id => id != 0 && p.Kaiju.All(k => k.KaijuId != id))) throw new ApiException("start mission monster_id error");
-            if (p.User.UserStatus.St < point.St) throw new ApiException("start mission under st");
+            // "userId,kaijuId" pairs split by '#': the kaiju must be a friend's, and that friend free to help.
+            var helpers = new Dictionary<long, long>();
+            foreach (var pair in (c.Arg<string>("friendUserIdsKaijuIds") ?? "").Split('#', StringSplitOptions.RemoveEmptyEntries).Select(x => x.Split(',')))
+            {
+                var friend = pair.Length == 2 && long.TryParse(pair[0], out var uid) && p.Friends.TryGetValue(uid, out var f) && (f.Status == 1 || f.Status == 2) ? S.ByUserId(uid) : null;
+                if (friend == null || !long.TryParse(pair[1], out var kid) || friend.Kaiju.All(k => k.KaijuId != kid)) throw new ApiException("start mission error on friends");
+                if (HelperTime(p, friend.User.UserId) > DateTime.Now) throw new ApiException("start mission friend time error");
+                helpers[kid] = friend.User.UserId;
+            }
+            if (ids.Any(id => id != 0 && !helpers.ContainsKey(id) && p.Kaiju.All(k => k.KaijuId != id))) throw new ApiException("start mission monster_id error");
+            if (p.User.UserStatus.St < StCost(point)) throw new ApiException("start mission under st");
             var waves = M.Get<WaveMaster>("wave_master").Where(w => w.WaveGroupId == point.WaveGroupId && w.IsFront != 0).OrderBy(w => w.Wave)
                 .Select(w => M.Get<EnemyMaster>("enemy_master").Where(e => e.EnemyGroupId == w.EnemyGroupId).Take(3).ToArray()).ToArray();
             string Encode(Func<EnemyMaster, long> f) => string.Join("#", waves.Select(_ => "0,0,0")) + "-" +
                 string.Join("#", waves.Select(w => string.Join(",", w.Select(f).Concat(new long[3]).Take(3))));
             p.MissionPoint = point.PointMasterId;
+            foreach (var h in helpers.Values) p.HelperLimits[h] = DateTime.Now.Add(HelperWait);
             var all = waves.SelectMany(w => w).ToArray();
             return new Dictionary<string, object>
             {
@@ -66,7 +81,7 @@ namespace GameServerStub
         {
             var p = c.Player;
             if (p.MissionPoint == null) throw new ApiException("confirm mission not start mission");
-            var st = Point(p.MissionPoint.Value)?.St ?? 0;
+            var st = Point(p.MissionPoint.Value) is PointMaster point ? StCost(point) : 0;
             if (p.User.UserStatus.St < st) throw new ApiException("confirm mission under st");
             p.User.UserStatus.St -= st;
             return Ok;

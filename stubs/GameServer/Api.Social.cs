@@ -92,11 +92,17 @@ namespace GameServerStub
             return new GetLoginBonusResult { user = p.Now(), overLimitItemIds = over };
         }
 
+        /// <summary>How long a friend's kaiju rests after helping in one of the user's missions.</summary>
+        private static readonly TimeSpan HelperWait = TimeSpan.FromHours(1);
+
+        /// <summary>When the other user's kaiju may help the user again; a past time when it never has.</summary>
+        private static DateTime HelperTime(PlayerState me, long otherId) => me.HelperLimits.TryGetValue(otherId, out var t) ? t : DateTime.MinValue;
+
         private FriendResult Friend(PlayerState me, PlayerState other) => new FriendResult
         {
             friend = me.Friends.TryGetValue(other.User.UserId, out var f) ? f : null,
             user = other.User,
-            missionLimitTime = DateTime.Now.AddMinutes(-1),
+            missionLimitTime = HelperTime(me, other.User.UserId),
             kaijuFavoriteId = other.Favorite,
             kaijuFavoriteData = other.Kaiju.FirstOrDefault(k => k.KaijuId == other.Favorite),
             kaijuSkillLevel = other.SkillLevels.Where(s => s.UserKaijuId == other.Favorite).ToArray(),
@@ -200,7 +206,7 @@ namespace GameServerStub
         {
             Friends = S.Users.Values.Where(u => u != c.Player && !c.Player.Friends.ContainsKey(u.User.UserId)).Take(10).Select(u => new RecommendUserResult
             {
-                user = u.User, userViewId = u.User.UserViewId, missionLimitTime = DateTime.Now, kaijuFavoriteId = u.Favorite,
+                user = u.User, userViewId = u.User.UserViewId, missionLimitTime = HelperTime(c.Player, u.User.UserId), kaijuFavoriteId = u.Favorite,
                 kaijuFavoriteData = u.Kaiju.FirstOrDefault(k => k.KaijuId == u.Favorite), kaijuSkillLevel = u.SkillLevels.Where(s => s.UserKaijuId == u.Favorite).ToArray(),
             }).ToArray(),
         };

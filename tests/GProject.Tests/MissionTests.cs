@@ -202,6 +202,58 @@ public class MissionTests : GameFixture
         Assert.Equal(("Mission", "Awake Stone S  1\n\n\n以上のアイテムを入手しました。"), (Text(reward, "titleLabel"), Text(reward, "descriptionLabel")));
     }
 
+    /// <summary>
+    /// Scene2_2 with a party of two own kaiju and the helper friend's favourite under a 40% energy event: the screen shows the
+    /// discounted stamina, its OK button starts the mission with the friend, the battle level's ConfirmMission takes that much,
+    /// and the friend then waits before helping again.
+    /// </summary>
+    [Fact]
+    public void APartyWithAFriendsKaijuStartsUnderAnEnergyEventAndPaysTheDiscountedStamina()
+    {
+        BootTitle();
+        BattleTests.PastTutorial(Server);
+        DateTime now = DateTime.Now;
+        Server.Masters.Tables["point_event_master"] = new[] { new PointEventMaster { PointMasterId = 1001, EventType = 1, Param = 40, StartDate = now.AddDays(-1), EndDate = now.AddDays(1) } };
+        var me = Server.State.Users[SceneManager.ComManager.User.UserId];
+        var helper = Server.State.Users[me.Friends.Keys.Single()];
+        // The news screen's login bonus stamps the time that CurrentTimeChecker compares the day with.
+        CurrentTimeChecker.lastLoginBonusTime = SceneManager.ComManager.User.CurrentServerTime.ToLocalTime();
+        // As AreaList.OnClicked hands the chosen point and its running events to the party screen.
+        var com = Com();
+        com.gameObject.AddComponent<MonsterParamConverter>();
+        Assert.True(EngineLoop.RunUntil(() => com.DataSetId == 3, 600), "mission masters");
+        com.AreaMaster = new AreaMaster { AreaMasterId = 1, Name = "Area 1" };
+        com.PointMaster = com.PointMasterList.Single(p => p.PointMasterId == 1001);
+        com.pointEvents = ((PointEventMaster[])Server.Masters.Tables["point_event_master"]).ToArray();
+
+        var go = Obj("Scene2-2", null, false);
+        var stLabel = Label(go, "st");
+        var stEffect = Obj("stEffect", go).AddComponent<TweenScale>();
+        var scene = Make<Scene2_2>(go, "stNumLabel", stLabel, "header", Header(), "stEffectObj", stEffect.gameObject, "currentTimeChecker", Obj("time", go).AddComponent<CurrentTimeChecker>(),
+            "PaymentDialog", Obj("PaymentDialog", go, false).AddComponent<Dialog2>(), "kaijuSelect", Obj("ks", go, false).AddComponent<KaijuSelect>(), "SSParentObj", Obj("ss", go), "ssLoadingObj", Obj("ssLoading", go),
+            "bossLevelLabel", Label(go, "bossLevel"), "bossRankSprite", Obj("rank", go).AddComponent<UISprite>(), "bossElementSprite", Obj("element", go).AddComponent<UISprite>(), "bossElementIcon", Obj("icon", go).AddComponent<UISprite>());
+        // The level wires the stamina effect's end to the screen's EnterMission.
+        EventDelegate.Set(stEffect.onFinished, scene.EnterMission);
+        go.SetActive(true);
+        Assert.True(EngineLoop.RunUntil(() => stLabel.text == "3" && SceneManager.ComManager.FriendList != null, 600), "the screen's stamina");
+
+        var own = SceneManager.ComManager.UserKaijuList.UserKaiju;
+        Assert.True(scene.SetPartyMember(new long[,] { { own[0].KaijuId, 0 }, { own[1].KaijuId, 0 }, { helper.Favorite, 1 } }));
+        long st = me.User.UserStatus.St;
+        scene.OnClicked();
+        // The screen's switch to the battle goes through the "loading" level, which is to open p3_battle.
+        Assert.True(EngineLoop.RunUntil(() => Application.loadedLevelName == "loading"
+            && (string)typeof(LoadingController).GetField("nextScene", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null) == "p3_battle", 600), "the battle level");
+        Assert.Equal(new[] { own[0].KaijuId, own[1].KaijuId, helper.Favorite }, com.PartyMember.Where(k => k != null).Select(k => k.KaijuId));
+        Assert.Equal(2, com.numWaveMax);
+        // The battle level's first call (BattleController.CallConfirmMission) pays the stamina.
+        Answer<ResultMassage>((ok, ng) => SceneManager.ComManager.GameApi.ConfirmMission(ok, ng));
+        Assert.Equal(st - 3, me.User.UserStatus.St);
+
+        var friend = Answer<FriendListResult>((ok, ng) => SceneManager.ComManager.GameApi.GetFriendList("Established,Invite", ok, ng)).Friends.Single();
+        Assert.InRange(friend.missionLimitTime, now.AddMinutes(59), now.AddMinutes(61));
+    }
+
     /// <summary>Scene2_2 after its stamina check failed: OnClicked leaves comStatus [time ok, -5] and WaitEnterMission takes -5 to the recovery.</summary>
     static Scene2_2 ShortOfStamina(CommunicationDataController com, out PaymentItems pay)
     {
