@@ -33,7 +33,20 @@ namespace GameServerStub
             .Where(e => e.PointMasterId == point.PointMasterId && e.EventType == 1 && e.StartDate <= DateTime.Now && DateTime.Now < e.EndDate)
             .Aggregate(1d, (rate, e) => rate * (1d - e.Param / 100d)));
 
-        /// <summary>The point's waves as the client decodes them: "sub-main", waves split by '#', three slots by ','.</summary>
+        /// <summary>Index of a weighted pick among the weights, or -1 when none is positive.</summary>
+        private int Pick(IList<int> weights)
+        {
+            var r = random.Next(Math.Max(1, weights.Sum(w => Math.Max(0, w))));
+            for (var i = 0; i < weights.Count; i++)
+                if (weights[i] > 0 && (r -= weights[i]) < 0) return i;
+            return -1;
+        }
+
+        /// <summary>
+        /// The point's waves as the client decodes them: "sub-main", waves split by '#', three slots by ','. Each front row
+        /// (isFront 1) is a main wave and the rear row of the same wave its sub wave. Up to max times, with rate per cent,
+        /// one more enemy drops a stamina (or G-opal) point, picked by its weight.
+        /// </summary>
         public Dictionary<string, object> StartMission(Call c)
         {
             var p = c.Player;
@@ -51,27 +64,47 @@ namespace GameServerStub
             }
             if (ids.Any(id => id != 0 && !helpers.ContainsKey(id) && p.Kaiju.All(k => k.KaijuId != id))) throw new ApiException("start mission monster_id error");
             if (p.User.UserStatus.St < StCost(point)) throw new ApiException("start mission under st");
-            var waves = M.Get<WaveMaster>("wave_master").Where(w => w.WaveGroupId == point.WaveGroupId && w.IsFront != 0).OrderBy(w => w.Wave)
-                .Select(w => M.Get<EnemyMaster>("enemy_master").Where(e => e.EnemyGroupId == w.EnemyGroupId).Take(3).ToArray()).ToArray();
-            string Encode(Func<EnemyMaster, long> f) => string.Join("#", waves.Select(_ => "0,0,0")) + "-" +
-                string.Join("#", waves.Select(w => string.Join(",", w.Select(f).Concat(new long[3]).Take(3))));
+            var rows = M.Get<WaveMaster>("wave_master").Where(w => w.WaveGroupId == point.WaveGroupId).ToArray();
+            var fronts = rows.Where(w => w.IsFront != 0).OrderBy(w => w.Wave).ToArray();
+            EnemyMaster[] Slots(WaveMaster w) => (w == null ? new EnemyMaster[0] : M.Get<EnemyMaster>("enemy_master").Where(e => e.EnemyGroupId == w.EnemyGroupId).Take(3)).Concat(new EnemyMaster[3]).Take(3).ToArray();
+            var slots = fronts.SelectMany(f => Slots(rows.FirstOrDefault(w => w.IsFront == 0 && w.Wave == f.Wave))).Concat(fronts.SelectMany(Slots)).ToArray();
+            long[] Drops(int rate, int max, Func<EnemyMaster, int> weight)
+            {
+                var flags = new long[slots.Length];
+                for (var i = 0; i < max; i++)
+                {
+                    if (random.Next(100) >= rate) continue;
+                    var j = Pick(slots.Select((e, k) => e == null || flags[k] != 0 ? 0 : weight(e)).ToList());
+                    if (j >= 0) flags[j] = 1;
+                }
+                return flags;
+            }
+            string Encode(IEnumerable<long> values)
+            {
+                var v = values.ToArray();
+                string Side(int side) => string.Join("#", fronts.Select((_, w) => string.Join(",", v.Skip(side * v.Length / 2 + w * 3).Take(3))));
+                return Side(0) + "-" + Side(1);
+            }
+            var st = Drops(point.DropStRate, point.DropStMax, e => e.StWeight);
+            var gold = Drops(point.DropGoldPointRate, point.DropGoldPointMax, e => e.GoldPointWeight);
+            var objects = M.Get<DestroyObjectWeightMaster>("destroy_object_weight_master").Where(w => w.DestroyObjectGroupId == point.DestroyObjectGroupId).ToArray();
+            var pick = Pick(objects.Select(w => w.Weight).ToList());
             p.MissionPoint = point.PointMasterId;
             foreach (var h in helpers.Values) p.HelperLimits[h] = DateTime.Now.Add(HelperWait);
-            var all = waves.SelectMany(w => w).ToArray();
-            return new Dictionary<string, object>
+            return p.Mission = new Dictionary<string, object>
             {
-                ["waveMonsterIds"] = Encode(e => e.EnemyMasterId),
-                ["waveEnemyMoneyPoints"] = Encode(e => e.MoneyPoint),
-                ["waveEnemyMonsterExps"] = Encode(e => e.ExpMonster),
-                ["waveEnemySt"] = Encode(e => 0),
-                ["waveEnemyGoldPoint"] = Encode(e => 0),
-                ["destroyFlag"] = point.DestroyModeRate > 0 ? 1L : 0L,
-                ["destoryObjectMasterId"] = M.Get<DestroyObjectMaster>("destroy_object_master").FirstOrDefault()?.DestroyObjectMasterId ?? 0L,
+                ["waveMonsterIds"] = Encode(slots.Select(e => e?.EnemyMasterId ?? 0)),
+                ["waveEnemyMoneyPoints"] = Encode(slots.Select(e => (long)(e?.MoneyPoint ?? 0))),
+                ["waveEnemyMonsterExps"] = Encode(slots.Select(e => (long)(e?.ExpMonster ?? 0))),
+                ["waveEnemySt"] = Encode(st),
+                ["waveEnemyGoldPoint"] = Encode(gold),
+                ["destroyFlag"] = point.DestroyModeRate > 0 && pick >= 0 ? 1L : 0L,
+                ["destoryObjectMasterId"] = pick >= 0 ? objects[pick].DestroyObjectMasterId : 0L,
                 ["destroyTime"] = 30L,
-                ["monsterExp"] = (long)all.Sum(e => e.ExpMonster),
-                ["goldPoint"] = 0L,
-                ["st"] = 0L,
-                ["moneyPoint"] = (long)all.Sum(e => e.MoneyPoint),
+                ["monsterExp"] = (long)slots.Sum(e => e?.ExpMonster ?? 0),
+                ["goldPoint"] = gold.Sum(),
+                ["st"] = st.Sum(),
+                ["moneyPoint"] = (long)slots.Sum(e => e?.MoneyPoint ?? 0),
                 ["dropRewardGroupMasterId"] = point.DropGroupId,
                 ["userExp"] = (long)point.ExpUser,
             };

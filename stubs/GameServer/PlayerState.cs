@@ -29,6 +29,8 @@ namespace GameServerStub
         public DateTime? TutorialEnd;
         public long? MissionPoint;
         public long? PvpEnemy;
+        /// <summary>The StartMission answer of the mission under way, whose enemies EndMission16 credits.</summary>
+        public Dictionary<string, object> Mission;
         /// <summary>Friend user id → when that friend's kaiju may help in a mission again (UserMissionFriend.LimitTime).</summary>
         public readonly Dictionary<long, DateTime> HelperLimits = new Dictionary<long, DateTime>();
         /// <summary>The user ids of the PvP opponent list and when it was drawn.</summary>

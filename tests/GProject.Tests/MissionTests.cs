@@ -124,9 +124,17 @@ public class MissionTests : GameFixture
         Assert.Equal(shown, label.text);
     }
 
+    /// <summary>Wave 2 of point 1001 gets a rear row (enemy 1), its boss a sure stamina drop, and the point's destroy group the second object.</summary>
     [Fact]
     public void StartMissionSetsUpTheWavesOfThePoint()
     {
+        var tables = Server.Masters.Tables;
+        tables["wave_master"] = ((WaveMaster[])tables["wave_master"]).Append(new WaveMaster { WaveMasterId = 3, WaveGroupId = 1, Wave = 2, IsFront = 0, EnemyGroupId = 1, Weight = 100 }).ToArray();
+        var point = ((PointMaster[])tables["point_master"]).Single(p => p.PointMasterId == 1001);
+        (point.DropStRate, point.DropStMax, point.DestroyModeRate) = (100, 1, 100);
+        ((EnemyMaster[])tables["enemy_master"]).Single(e => e.EnemyMasterId == 2).StWeight = 1;
+        tables["destroy_object_master"] = ((DestroyObjectMaster[])tables["destroy_object_master"]).Append(new DestroyObjectMaster { DestroyObjectMasterId = 2 }).ToArray();
+        tables["destroy_object_weight_master"] = new[] { new DestroyObjectWeightMaster { DestroyObjectMasterId = 2, DestroyObjectGroupId = 1, Weight = 1 } };
         BootTitle();
         var com = MissionData(1001);
         Assert.Equal(1, StartMission(com, Party(com)));
@@ -134,8 +142,10 @@ public class MissionTests : GameFixture
         Assert.Equal(1, com.enemyMainMembers[0].enemyMaster.EnemyMasterId);
         Assert.Equal(2, com.enemyMainMembers[3].enemyMaster.EnemyMasterId);
         Assert.Null(com.enemyMainMembers[1]);
-        Assert.All(com.enemySubMembers, Assert.Null);
-        Assert.Equal(30, com.missionPrizeInfo.getKaijuExp);
+        Assert.Equal(new long?[] { null, null, null, 1, null, null }, com.enemySubMembers.Select(e => e?.enemyMaster.EnemyMasterId));
+        Assert.Equal(new[] { 3 }, com.enemyMainMembers.Concat(com.enemySubMembers).Select((e, i) => e != null && e.isStDrop ? i : -1).Where(i => i >= 0));
+        Assert.Equal((40L, 1L), (com.missionPrizeInfo.getKaijuExp, com.missionPrizeInfo.getSt));
+        Assert.Equal(2, com.destroyInfo.destroyObjectMaster.DestroyObjectMasterId);
     }
 
     [Theory]
