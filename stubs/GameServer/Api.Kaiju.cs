@@ -351,10 +351,10 @@ namespace GameServerStub
             var g = ByMethod(c);
             var kaiju = Roll(c, g);
             var group = M.Get<GachaBonusMaster>("gacha_bonus_master").FirstOrDefault(b => b.GachaMasterId == g.GachaMasterId)?.RewardGroupMasterId ?? 0;
-            foreach (var r in Rewards(group)) Give(c.Player, r.ItemMasterId, r.ItemNum, r.Param1, r.Param2);
+            var over = Grant(c.Player, group);
             return new GachaWithItemResult
             {
-                userKaijuList = kaiju, rewardGroupMasterId = group, overLimitItemIds = new List<long>(),
+                userKaijuList = kaiju, rewardGroupMasterId = group, overLimitItemIds = over,
                 itemList = Rewards(group).Select(r => new Dictionary<string, long> { ["item_master_id"] = r.ItemMasterId, ["item_num"] = r.ItemNum }).ToList(),
             };
         }

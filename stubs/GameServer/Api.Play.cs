@@ -162,6 +162,14 @@ namespace GameServerStub
             return rewards;
         }
 
+        /// <summary>A wave string ("sub-main", '#', ',') as one list of slots: the sub waves' then the main waves'.</summary>
+        private static long[] Flat(object waves) => ((string)waves ?? "").Split('-', '#', ',').Select(x => long.TryParse(x, out var v) ? v : 0).ToArray();
+
+        /// <summary>
+        /// A clear credits the enemies that enemyIsDead names (money, each party kaiju's exp, dropped stamina and G-opals),
+        /// the point's user exp and its drop group. A loss credits what the lose screen shows: 5% of the mission's money, and
+        /// the kaiju exp of MonsterController.GetExpOnLose (5% of the cleared waves' money and the dead enemies' exp of the wave lost in).
+        /// </summary>
         public EndMissionResult EndMission16(Call c)
         {
             var p = c.Player;
@@ -169,23 +177,52 @@ namespace GameServerStub
             if (ends.TryGetValue(p.User.UserId, out var last) && last.nonce == c.Long("nonce")) return last.res;
             var point = p.MissionPoint is long id ? Point(id) : null;
             var res = new EndMissionResult { resMission = new Dictionary<string, long>(), resDestroy = new Dictionary<string, long>(), missionOverLimitItemIds = new List<long>(), destroyOverLimitItemIds = new List<long>() };
-            if (c.Arg<bool>("isMissionCleared") && point != null)
+            if (point != null && p.Mission != null)
             {
-                var before = p.User.Level;
-                GainExp(p, point.ExpUser);
-                res.resMission["beforeLevel"] = before;
-                res.resMission["afterLevle"] = p.User.Level;
-                res.IsOverLevelUp = p.User.Level > before;
-                var enemies = M.Get<WaveMaster>("wave_master").Where(w => w.WaveGroupId == point.WaveGroupId && w.IsFront != 0)
-                    .SelectMany(w => M.Get<EnemyMaster>("enemy_master").Where(e => e.EnemyGroupId == w.EnemyGroupId).Take(3)).ToArray();
+                var s = p.User.UserStatus;
+                var dead = Flat(c.Arg<string>("enemyIsDead"));
+                var enemies = Flat(p.Mission["waveMonsterIds"]);
+                var money = Flat(p.Mission["waveEnemyMoneyPoints"]);
+                var exps = Flat(p.Mission["waveEnemyMonsterExps"]);
+                long Dead(long[] values) => values.Where((v, i) => i < dead.Length && dead[i] == 1 && enemies[i] != 0).Sum();
+                long kaijuExp;
+                if (c.Arg<bool>("isMissionCleared"))
+                {
+                    var before = p.User.Level;
+                    GainExp(p, point.ExpUser);
+                    res.resMission["beforeLevel"] = before;
+                    res.resMission["afterLevle"] = p.User.Level;
+                    res.IsOverLevelUp = p.User.Level > before;
+                    kaijuExp = Dead(exps);
+                    s.MoneyPoint += Dead(money);
+                    s.St += (int)Dead(Flat(p.Mission["waveEnemySt"]));
+                    s.GoldPoint += (int)Dead(Flat(p.Mission["waveEnemyGoldPoint"]));
+                    p.Count("clear" + point.PointMasterId, 1);
+                    res.resMission["rewardGroupMasterId"] = point.DropGroupId;
+                    res.missionOverLimitItemIds = Grant(p, point.DropGroupId);
+                }
+                else
+                {
+                    s.MoneyPoint += (long)((long)p.Mission["moneyPoint"] * 0.05f);
+                    // The wave lost in: the first with a main enemy alive; the main slots are the second half.
+                    int half = enemies.Length / 2, waves = half / 3;
+                    var wave = Enumerable.Range(0, waves).FirstOrDefault(w => Enumerable.Range(half + w * 3, 3).Any(i => enemies[i] != 0 && (i >= dead.Length || dead[i] != 1)), waves - 1);
+                    long lost = 0;
+                    for (var i = 0; wave > 0 && i < wave * 3; i++)
+                    {
+                        if (enemies[half + i] == 0) continue;
+                        lost += money[half + i];
+                        if (enemies[i] != 0) lost += money[i];
+                    }
+                    foreach (var i in new[] { 0, half }.SelectMany(side => Enumerable.Range(side + wave * 3, 3)))
+                        if (wave > 0 && enemies[i] != 0 && i < dead.Length && dead[i] == 1) lost += exps[i];
+                    kaijuExp = (long)(lost * 0.05f);
+                }
                 var ids = c.Arg<long[]>("kaijuIds") ?? new long[0];
-                foreach (var k in p.Kaiju.Where(k => ids.Contains(k.KaijuId))) k.Exp += enemies.Sum(e => e.ExpMonster);
-                p.User.UserStatus.MoneyPoint += enemies.Sum(e => e.MoneyPoint);
-                p.Count("clear" + point.PointMasterId, 1);
-                res.resMission["rewardGroupMasterId"] = point.DropGroupId;
-                foreach (var r in Rewards(point.DropGroupId)) Give(p, r.ItemMasterId, r.ItemNum, r.Param1, r.Param2);
+                foreach (var k in p.Kaiju.Where(k => ids.Contains(k.KaijuId))) k.Exp += kaijuExp;
             }
             p.MissionPoint = null;
+            p.Mission = null;
             p.User.UserMissionContinue = null;
             ends[p.User.UserId] = (c.Long("nonce"), res);
             return res;

@@ -220,6 +220,40 @@ public class BattleTests : GameFixture
         Assert.Equal((exp, 0L, false), (status.Exp, player.Count("clear1001"), com.missionPrizeInfo.isWin));
     }
 
+    /// <summary>
+    /// The party clears wave 1 and falls to wave 2's level-2 boss, then retires: EndMission16 credits the money and the kaiju
+    /// exp that the lose screen then shows (5% of the mission's money; 5% of the cleared wave's money for each kaiju).
+    /// </summary>
+    [Fact]
+    public void ARetireCreditsWhatTheLoseScreenShows()
+    {
+        foreach (KaijuLevelMaster l in Server.Masters.Tables["kaiju_level_master"]) if (l.Level == 2) l.Attack = l.Hp = 1000000;
+        foreach (EnemyMaster e in Server.Masters.Tables["enemy_master"]) e.MoneyPoint *= 100;
+        var battle = OpenBattle(out CommunicationDataController com);
+        var player = Player;
+        long money = player.User.UserStatus.MoneyPoint;
+        var exps = player.Kaiju.ToDictionary(k => k.KaijuId, k => k.Exp);
+        ((Grader2AttackBtn)made[typeof(Grader2AttackBtn)]).ChangeAutoManual();
+        Assert.True(EngineLoop.RunUntil(() => Get<bool>(battle, "alreadyShowedContinue"), 30000), "the party was not beaten");
+        Assert.Equal(2, Get<int>(battle, "numCurrentWave"));
+        battle.ShowRetireConfirm();
+        battle.Retire();
+        Assert.True(EngineLoop.RunUntil(() => player.MissionPoint == null, 600), "EndMission16 did not reach the server");
+        // The battle asks for the result level; it is opened here in place, as the other result test opens it.
+        Assert.True(EngineLoop.RunUntil(() => Get<string>(SceneManager.sceneController, "btnName") == "2-4", 600), "the result level");
+        Set(SceneManager.sceneController, "btnName", "");
+        var scene = MissionTests.ResultScreen(com);
+        var prize = Get<PrizeAnimationController>(scene, "prizeAnimationController");
+        Run(120);
+        Assert.True(Get<GameObject>(prize, "loseMessage").activeSelf);
+        Assert.Equal("" + (player.User.UserStatus.MoneyPoint - money), Get<UILabel>(prize, "moneyLabel").text);
+        var rows = Get<GameObject>(Get<KaijuStatusObjectController>(scene, "kaijuStatusObjController"), "kaijuGridObj").transform.Cast<Transform>().ToList();
+        Assert.Equal(3, rows.Count);
+        Assert.All(rows, r => Assert.Equal("+50", r.Find("expNum").GetComponent<UILabel>().text));
+        Assert.Equal((150L, 50L), (player.User.UserStatus.MoneyPoint - money, player.Kaiju.First().Exp - exps[player.Kaiju.First().KaijuId]));
+        Assert.All(com.PartyMember.Where(k => k != null), k => Assert.Equal(exps[k.KaijuId] + 50, player.FindKaiju(k.KaijuId).Exp));
+    }
+
     static MonsterController Controller() => new GameObject("Controller").AddComponent<MonsterController>();
 
     [Theory]

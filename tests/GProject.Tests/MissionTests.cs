@@ -180,10 +180,30 @@ public class MissionTests : GameFixture
         com.missionPrizeInfo.isOverLevelUp = result.IsOverLevelUp;
         com.missionPrizeInfo.overItemIds = result.missionOverLimitItemIds;
         com.missionPrizeInfo.isWin = true;
+        var scene = ResultScreen(com);
+        var prize = (PrizeAnimationController)Get(scene, "prizeAnimationController");
+        var grid = (GameObject)Get(Get(scene, "kaijuStatusObjController"), "kaijuGridObj");
+        var levelUp = (UserLevelupDialog)Get(scene, "userLevelupDialog");
+        var reward = (RewardDialog)Get(scene, "rewardDialog");
+        Run(120);
+        Assert.Equal(("Point 1001", "2", "+10"), (Text(scene, "pointName"), Text(prize, "userLevelLabel"), Text(prize, "userExpLabel")));
+        Assert.All(grid.transform.Cast<Transform>(), t => Assert.Equal("+30", t.Find("expNum").GetComponent<UILabel>().text));
+
+        Assert.True(EngineLoop.RunUntil(() => ((GameObject)Get(scene, "rewardBox")).activeSelf, 900), "the exp gauges end and the reward box opens");
+        scene.CheckOpenDialig();
+        Assert.True(levelUp.IsOnShow());
+        Assert.Equal(("1", "2", "フレンド上限：20⇒20\nスタミナ：31⇒32\n怪獣BOX上限：50⇒50"), (Text(levelUp, "beforeLevelLabel"), Text(levelUp, "afterLevelLabel"), Text(levelUp, "detaillabel")));
+        scene.CheckLevelAndSelectDialog();
+        Assert.True(EngineLoop.RunUntil(() => reward.IsOnShow(), 300), "reward dialog");
+        Assert.Equal(("Mission", "Awake Stone S  1\n\n\n以上のアイテムを入手しました。"), (Text(reward, "titleLabel"), Text(reward, "descriptionLabel")));
+    }
+
+    /// <summary>The result level (Scene2_4 with its prize, kaiju rows, level-up and reward dialogs) set up for the mission in com.</summary>
+    internal static Scene2_4 ResultScreen(CommunicationDataController com)
+    {
         SceneManager.sceneManager.Comon.LoadMaster<PowerCoreMaster>("power_core_master");
         Assert.True(EngineLoop.RunUntil(() => Cache.IsPrepared("power_core_master"), 600));
         com.allPowerCoreMaster = Cache.GetMaster<PowerCoreMaster>("power_core_master");
-
         var t = Obj("Scene2-4", null, false);
         var prize = Make<PrizeAnimationController>(Obj("prize", t), "winMessage", Obj("win", t), "loseMessage", Obj("lose", t), "stLabel", Label(t, "l"),
             "moneyLabel", Label(t, "l"), "goldPointLabel", Label(t, "l"), "moneyLabelDestroyBonus", Label(t, "l"), "userExpLabel", Label(t, "l"), "userLevelLabel", Label(t, "l"));
@@ -198,18 +218,9 @@ public class MissionTests : GameFixture
             "userLevelMaxDialog", Make<UserLevelupDialog>(Obj("DialogLevelMax", t), "afterLevelLabel", Label(t, "l")), "rewardDialog", reward, "rewardBox", Obj("box", t, false), "particleRoot", Obj("particles", t, false),
             "kaijuStatusObjController", Make<KaijuStatusObjectController>(Obj("kaiju", t), "kaijuGridObj", grid, "monsterPf", row));
         t.SetActive(true);
-        Assert.True(EngineLoop.RunUntil(() => grid.transform.Cast<Transform>().Count(t => t.gameObject.activeSelf) == 3 && (bool)Get(scene, "isSetuped"), 900), "result set up");
-        Run(120);
-        Assert.Equal(("Point 1001", "2", "+10"), (Text(scene, "pointName"), Text(prize, "userLevelLabel"), Text(prize, "userExpLabel")));
-        Assert.All(grid.transform.Cast<Transform>(), t => Assert.Equal("+30", t.Find("expNum").GetComponent<UILabel>().text));
-
-        Assert.True(EngineLoop.RunUntil(() => ((GameObject)Get(scene, "rewardBox")).activeSelf, 900), "the exp gauges end and the reward box opens");
-        scene.CheckOpenDialig();
-        Assert.True(levelUp.IsOnShow());
-        Assert.Equal(("1", "2", "フレンド上限：20⇒20\nスタミナ：31⇒32\n怪獣BOX上限：50⇒50"), (Text(levelUp, "beforeLevelLabel"), Text(levelUp, "afterLevelLabel"), Text(levelUp, "detaillabel")));
-        scene.CheckLevelAndSelectDialog();
-        Assert.True(EngineLoop.RunUntil(() => reward.IsOnShow(), 300), "reward dialog");
-        Assert.Equal(("Mission", "Awake Stone S  1\n\n\n以上のアイテムを入手しました。"), (Text(reward, "titleLabel"), Text(reward, "descriptionLabel")));
+        int party = com.PartyMember.Count(k => k != null);
+        Assert.True(EngineLoop.RunUntil(() => grid.transform.Cast<Transform>().Count(t => t.gameObject.activeSelf) == party && (bool)Get(scene, "isSetuped"), 900), "result set up");
+        return scene;
     }
 
     /// <summary>
