@@ -317,10 +317,18 @@ namespace GameServerStub
             foreach (var a in M.Get<AchievementPvpMaster>("achievement_pvp_master").Where(a => a.AchievementCount <= p.Count(a.AchievementIsDay != 0 ? "DayWinCount" : "WinCount")))
                 p.Set(PvpKinds[Math.Clamp(a.AchievementTabType, 1, 3) - 1] + "Clear").Add(a.AchievementPvpMasterId);
             var before = p.User.Level;
-            GainExp(p, win ? 10 : 2);
+            // A win gives the exp of the user's band (pvp_matching_master: the rankings that hold the user's place by wins)
+            // and one of the band's bonus groups (pvp_bonus_master), drawn by weight.
+            var rank = 1 + S.Users.Values.Count(u => u.Count("WinCount") > p.Count("WinCount"));
+            var band = win ? M.Get<PvpMatchingMaster>("pvp_matching_master").FirstOrDefault(m => m.StartRanking <= rank && rank <= m.EndRanking) : null;
+            var bonus = M.Get<PvpBonusMaster>("pvp_bonus_master").Where(b => band != null && b.PvpMatchingGroup == band.PvpMatchingGroup).ToArray();
+            var pick = Pick(bonus.Select(b => b.BonusWeight).ToList());
+            var group = pick >= 0 ? bonus[pick].RewardGroupMasterId : 0;
+            GainExp(p, band?.ExpUser ?? 0);
             return new EndPvpResult
             {
-                BeforeLevel = before, AfterLevle = p.User.Level, IsOverLevelUp = p.User.Level > before, ExpUser = win ? 10 : 2, OverLimitItemIds = new List<long>(),
+                BeforeLevel = before, AfterLevle = p.User.Level, IsOverLevelUp = p.User.Level > before, ExpUser = band?.ExpUser ?? 0,
+                RewardGroupMasterId = group, OverLimitItemIds = group == 0 ? new List<long>() : Grant(p, group),
                 WinCount = (int)p.Count("WinCount"), LoseCount = (int)p.Count("LoseCount"), DayWinCount = (int)p.Count("DayWinCount"), DayLoseCount = (int)p.Count("DayLoseCount"),
             };
         }

@@ -220,6 +220,26 @@ public class PvpTests : GameFixture
         Assert.Equal(helperId, me.PvpEnemy);
     }
 
+    /// <summary>A win gives the exp of the user's band and its bonus group, whose item over the holding limit goes to the present box; a loss gives neither.</summary>
+    [Fact]
+    public void AWinGivesTheBandsExpAndBonusAndALossNeither()
+    {
+        var pvp = Boot();
+        var me = Server.State.Users[user.UserId];
+        me.Items[10001] = 99;
+        EndPvpResult Battle(int win)
+        {
+            Answer<PvpConfirmList>((ok, ng) => api.StartPvp(helperId, 1, new List<long> { Mine(pvp)[0].KaijuId }, ok, ng));
+            Answer<ResultMassage>((ok, ng) => api.ConfirmPvp(ok, ng));
+            return Answer<EndPvpResult>((ok, ng) => api.EndPvp(win, 100, ok, ng));
+        }
+        var won = Battle(1);
+        Assert.Equal((6L, 10L, 10001L), (won.RewardGroupMasterId, won.ExpUser, won.OverLimitItemIds.Single()));
+        Assert.Equal((99, 6L), (me.Items[10001], me.Presents.Single().RewardGroupMasterId));
+        var lost = Battle(0);
+        Assert.Equal((0L, 0L, 1), (lost.RewardGroupMasterId, lost.ExpUser, me.Presents.Count));
+    }
+
     [Fact]
     public void AWinsAchievementsAreListedAndClaimedFromTheirTab()
     {
