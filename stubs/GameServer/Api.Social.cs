@@ -182,6 +182,9 @@ namespace GameServerStub
             return Ok;
         }
 
+        /// <summary>The reward group (reward_group_master) that an accepted invite code gives to both users.</summary>
+        private const long InviteReward = 7;
+
         public List<long> Invited(Call c)
         {
             var code = c.Arg<string>("inviteCode");
@@ -190,7 +193,9 @@ namespace GameServerStub
             c.Player.User.InvitedBy = host.User.UserId;
             host.User.UserStatus.InviteCount++;
             if (!c.Player.Friends.ContainsKey(host.User.UserId)) Link(c.Player, host, 2, 2);
-            return new List<long>();
+            // Both sides get the invite reward; the answer holds the invitee's items over their holding limit.
+            Grant(host, InviteReward);
+            return Grant(c.Player, InviteReward);
         }
 
         /// <summary>Result codes: 1 found, 2 own id, 3 already a friend, 4 request pending, 9 no such user.</summary>

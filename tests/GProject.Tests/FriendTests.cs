@@ -319,12 +319,16 @@ public class FriendTests : GameFixture
 
         input.value = "" + b.InviteCode;
         UIInput.current = input;
+        int[] Opals() => new[] { me, b }.Select(u => Server.State.ByUserId(u.UserId).User.UserStatus.GoldPoint).ToArray();
+        int[] before = Opals();
         invite.OnClickInput();
         Run();
         Assert.Equal("招待コードの入力に成功しました。", Dialog());
         Assert.False(invite.send.isEnabled);
         Assert.Equal(me.UserId, Server.State.ByUserId(b.UserId).Friends[me.UserId].FriendUserId);
         Assert.Equal(1, Server.State.ByUserId(b.UserId).User.UserStatus.InviteCount);
+        // Both sides get the invite reward (5 G-opals).
+        Assert.Equal(before.Select(g => g + 5), Opals());
 
         invite.OnClickInput();
         Run();
