@@ -198,6 +198,8 @@ namespace GameServerStub
                     s.St += (int)Dead(Flat(p.Mission["waveEnemySt"]));
                     s.GoldPoint += (int)Dead(Flat(p.Mission["waveEnemyGoldPoint"]));
                     p.Count("clear" + point.PointMasterId, 1);
+                    p.Count("dayClear" + Today, 1);
+                    p.Set("dayCleared" + Today).Add(point.PointMasterId);
                     res.resMission["rewardGroupMasterId"] = point.DropGroupId;
                     res.missionOverLimitItemIds = Grant(p, point.DropGroupId);
                 }

@@ -238,8 +238,24 @@ namespace GameServerStub
             return Ok;
         }
 
-        /// <summary>Progress: day achievements count today's login, the others the missions cleared.</summary>
-        private long Progress(PlayerState p, AchievementNewMaster a) => a.AchievementIsDay != 0 ? 1 : p.Counts.Where(x => x.Key.StartsWith("clear")).Sum(x => x.Value);
+        /// <summary>
+        /// Progress by the achievement's type (AchievementNewMaster.AchievementType): 4 PvP wins, 5 missions cleared, 7 friends,
+        /// 8 its points (achievement_opt_point_week_master) cleared, 12 the player level; a day achievement counts today's.
+        /// </summary>
+        private long Progress(PlayerState p, AchievementNewMaster a)
+        {
+            var day = a.AchievementIsDay != 0;
+            switch (a.AchievementType)
+            {
+                case 4: return p.Count(day ? "DayWinCount" : "WinCount");
+                case 5: return day ? p.Count("dayClear" + Today) : p.Counts.Where(x => x.Key.StartsWith("clear")).Sum(x => x.Value);
+                case 7: return p.Friends.Values.Count(f => f.Status == 1);
+                case 8: return M.Get<AchievementOptPointWeekMaster>("achievement_opt_point_week_master").Count(w => w.AchievementMasterId == a.AchievementMasterId
+                    && (day ? p.Set("dayCleared" + Today).Contains(w.PointMasterId) : p.Count("clear" + w.PointMasterId) > 0));
+                case 12: return p.User.Level;
+                default: return 0;
+            }
+        }
 
         private IEnumerable<AchievementNewMaster> Cleared(PlayerState p) => M.Get<AchievementNewMaster>("achievement_new_master").Where(a => Progress(p, a) >= a.AchievementCount);
 

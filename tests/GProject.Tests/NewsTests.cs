@@ -166,6 +166,20 @@ public class NewsTests : GameFixture
         return row;
     }
 
+    /// <summary>Each achievement type counts its own: missions cleared (5, today's for a day achievement), friends (7), the player level (12).</summary>
+    [Fact]
+    public void AchievementProgressCountsWhatItsTypeCounts()
+    {
+        PlayerState p = Boot();
+        var api = SceneManager.ComManager.GameApi;
+        Server.Masters.Tables["achievement_new_master"] = new[] { (1, 5, 0), (2, 7, 0), (3, 12, 0), (4, 5, 1) }
+            .Select(a => new AchievementNewMaster { AchievementMasterId = a.Item1, AchievementType = a.Item2, AchievementIsDay = a.Item3, AchievementCount = 9 }).ToArray();
+        p.Count("clear1001", 2);
+        p.User.Level = 4;
+        Assert.Equal(new long[] { 2, 1, 4, 0 }, new[] { (1, 5), (2, 7), (3, 12), (4, 5) }
+            .Select(a => Answer<long>((ok, ng) => api.CheckAchivementNewMasterProgress(a.Item1, a.Item2, ok, ng))));
+    }
+
     [Fact]
     public void AnAchievementIsClaimedFromItsRowOnceAndARepeatShowsTheError()
     {
