@@ -114,12 +114,15 @@ namespace GameServerStub
             return Ok;
         }
 
-        /// <summary>1 when the news item has a bonus the user has not received yet.</summary>
-        public long CheckOgbBonus(Call c) => c.Player.Read.Contains("ogb" + c.Long("newsId")) || !M.Get<OgbNewsBonusMaster>("ogb_news_bonus_master").Any(b => b.NewsMasterId == c.Long("newsId")) ? 0 : 1;
+        /// <summary>The news item's bonus row whose period holds now.</summary>
+        private OgbNewsBonusMaster OgbBonus(Call c) => M.Get<OgbNewsBonusMaster>("ogb_news_bonus_master").FirstOrDefault(b => b.NewsMasterId == c.Long("newsId") && b.StartTime <= DateTime.Now && DateTime.Now <= b.EndTime);
+
+        /// <summary>1 when the news item has a bonus in its period that the user has not received yet.</summary>
+        public long CheckOgbBonus(Call c) => c.Player.Read.Contains("ogb" + c.Long("newsId")) || OgbBonus(c) == null ? 0 : 1;
 
         public ResultMassage AddOgbBonus(Call c)
         {
-            var bonus = M.Get<OgbNewsBonusMaster>("ogb_news_bonus_master").FirstOrDefault(b => b.NewsMasterId == c.Long("newsId"));
+            var bonus = OgbBonus(c);
             if (bonus != null && c.Player.Read.Add("ogb" + c.Long("newsId"))) Present(c.Player, bonus.RewardGroupMasterId);
             return Ok;
         }

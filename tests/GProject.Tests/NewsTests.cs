@@ -180,6 +180,18 @@ public class NewsTests : GameFixture
             .Select(a => Answer<long>((ok, ng) => api.CheckAchivementNewMasterProgress(a.Item1, a.Item2, ok, ng))));
     }
 
+    /// <summary>A news bonus whose period has ended is neither offered (NewsList's CheckOgbBonus) nor given.</summary>
+    [Fact]
+    public void ANewsBonusPastItsPeriodIsNotGiven()
+    {
+        PlayerState p = Boot();
+        var api = SceneManager.ComManager.GameApi;
+        ((OgbNewsBonusMaster[])Server.Masters.Tables["ogb_news_bonus_master"]).Single().EndTime = DateTime.Now.AddDays(-1);
+        Assert.Equal(0, Answer<long>((ok, ng) => api.CheckOgbBonus(1, ok, ng)));
+        Answer<ResultMassage>((ok, ng) => api.AddOgbBonus(1, ok, ng));
+        Assert.Empty(p.Presents);
+    }
+
     [Fact]
     public void AnAchievementIsClaimedFromItsRowOnceAndARepeatShowsTheError()
     {
