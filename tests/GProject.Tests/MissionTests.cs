@@ -30,10 +30,10 @@ public class MissionTests : GameFixture
     }
 
     /// <summary>Scene2_2's own StartMission call, as its OK button makes it; returns the screen's status code.</summary>
-    internal static int StartMission(CommunicationDataController com, List<long> kaijuIds)
+    internal static int StartMission(CommunicationDataController com, List<long> kaijuIds, List<long> friendUserIds = null, List<long> friendKaijuIds = null)
     {
         var scene = Make<Scene2_2>(Obj("Scene2-2", null, false), "comDataCtrl", com);
-        Call(scene, "StartMission", com.PointMaster.PointMasterId, new List<long>(), new List<long>(), kaijuIds);
+        Call(scene, "StartMission", com.PointMaster.PointMasterId, friendUserIds ?? new List<long>(), friendKaijuIds ?? new List<long>(), kaijuIds);
         var status = (List<int>)Get(scene, "comStatus");
         Assert.True(EngineLoop.RunUntil(() => status[0] != 0, 600), "StartMission did not answer");
         return status[0];
@@ -161,6 +161,39 @@ public class MissionTests : GameFixture
         Server.State.Users[SceneManager.ComManager.User.UserId].User.UserStatus.St = st;
         var ids = code == -13 ? new List<long>() : code == -16 ? new List<long> { 424242 } : Party(com);
         Assert.Equal(code, StartMission(com, ids));
+    }
+
+    /// <summary>The friend slot names a user who is no friend (-12), or the helper friend still resting from a mission (-17).</summary>
+    [Theory]
+    [InlineData(false, -12)]
+    [InlineData(true, -17)]
+    public void AFriendSlotOfNoFriendOrOfAFriendStillRestingIsRefused(bool friend, int code)
+    {
+        BootTitle();
+        var com = MissionData(1001);
+        var me = Server.State.Users[SceneManager.ComManager.User.UserId];
+        var helper = Server.State.Users[me.Friends.Keys.Single()];
+        me.HelperLimits[helper.User.UserId] = DateTime.Now.AddMinutes(30);
+        var ids = Party(com);
+        ids.Add(helper.Favorite);
+        Assert.Equal(code, StartMission(com, ids, new List<long> { friend ? helper.User.UserId : 424242 }, new List<long> { helper.Favorite }));
+    }
+
+    /// <summary>A clear credits only the enemies that enemyIsDead names: here the first wave's enemy 1 (money 10, exp 10), not wave 2's boss.</summary>
+    [Fact]
+    public void AClearCreditsTheEnemiesThatEnemyIsDeadNames()
+    {
+        BootTitle();
+        var api = SceneManager.ComManager.GameApi;
+        var com = MissionData(1001);
+        var party = Party(com);
+        var me = Server.State.Users[SceneManager.ComManager.User.UserId];
+        Assert.Equal(1, StartMission(com, party));
+        Answer<ResultMassage>((ok, ng) => api.ConfirmMission(ok, ng));
+        long money = me.User.UserStatus.MoneyPoint;
+        long exp = me.FindKaiju(party[0]).Exp;
+        Answer<EndMissionResult>((ok, ng) => api.EndMission16(true, party, "0,0,0#0,0,0-1,0,0#0,0,0", false, 40, 0, 5, ok, ng));
+        Assert.Equal((money + 10, exp + 10), (me.User.UserStatus.MoneyPoint, me.FindKaiju(party[0]).Exp));
     }
 
     [Fact]
