@@ -183,28 +183,31 @@ public class MissionTests : GameFixture
     [Fact]
     public void AClearCreditsTheEnemiesThatEnemyIsDeadNames()
     {
-        BootTitle();
+        var party = ConfirmedMission(out _);
         var api = SceneManager.ComManager.GameApi;
-        var com = MissionData(1001);
-        var party = Party(com);
         var me = Server.State.Users[SceneManager.ComManager.User.UserId];
-        Assert.Equal(1, StartMission(com, party));
-        Answer<ResultMassage>((ok, ng) => api.ConfirmMission(ok, ng));
         long money = me.User.UserStatus.MoneyPoint;
         long exp = me.FindKaiju(party[0]).Exp;
         Answer<EndMissionResult>((ok, ng) => api.EndMission16(true, party, "0,0,0#0,0,0-1,0,0#0,0,0", false, 40, 0, 5, ok, ng));
         Assert.Equal((money + 10, exp + 10), (me.User.UserStatus.MoneyPoint, me.FindKaiju(party[0]).Exp));
     }
 
+    /// <summary>Point 1001 started by Scene2_2's StartMission and confirmed as the battle confirms it; returns the party.</summary>
+    List<long> ConfirmedMission(out CommunicationDataController com)
+    {
+        BootTitle();
+        com = MissionData(1001);
+        var party = Party(com);
+        Assert.Equal(1, StartMission(com, party));
+        Answer<ResultMassage>((ok, ng) => SceneManager.ComManager.GameApi.ConfirmMission(ok, ng));
+        return party;
+    }
+
     [Fact]
     public void TheResultShowsTheEndMissionsExpLevelUpAndDrops()
     {
-        BootTitle();
+        var party = ConfirmedMission(out CommunicationDataController com);
         var api = SceneManager.ComManager.GameApi;
-        var com = MissionData(1001);
-        var party = Party(com);
-        Assert.Equal(1, StartMission(com, party));
-        Answer<ResultMassage>((ok, ng) => api.ConfirmMission(ok, ng));
         Server.State.Users[SceneManager.ComManager.User.UserId].User.UserStatus.Exp = 395;
         var result = Answer<EndMissionResult>((ok, ng) => api.EndMission16(true, party, "0,0,0", false, 40, 0, 77, ok, ng));
         // As BattleController.CallEndMissionApi and ChangeToResult hand the answer to the result level.
