@@ -321,7 +321,7 @@ namespace GameServerStub
             var before = p.User.Level;
             // A win gives the exp of the user's band (pvp_matching_master: the rankings that hold the user's place by wins)
             // and one of the band's bonus groups (pvp_bonus_master), drawn by weight.
-            var rank = 1 + S.Users.Values.Count(u => u.Count("WinCount") > p.Count("WinCount"));
+            var rank = 1 + S.Users.Values.Count(u => u.Counts.GetValueOrDefault("WinCount") > p.Count("WinCount"));
             var band = win ? M.Get<PvpMatchingMaster>("pvp_matching_master").FirstOrDefault(m => m.StartRanking <= rank && rank <= m.EndRanking) : null;
             var bonus = M.Get<PvpBonusMaster>("pvp_bonus_master").Where(b => band != null && b.PvpMatchingGroup == band.PvpMatchingGroup).ToArray();
             var pick = Pick(bonus.Select(b => b.BonusWeight).ToList());
