@@ -68,10 +68,14 @@ public class NewsTests : GameFixture
         Until(() => (string)Get(SceneManager.sceneController, "btnName") == "2", "home", 1200);
     }
 
-    [Fact]
-    public void NewsIsReadThroughTheListAndItsBonusClaimed()
+    /// <summary>The news item's bonus is given once it is read, unless the bonus row's period has ended.</summary>
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void NewsIsReadThroughTheListAndItsBonusClaimed(bool ended)
     {
         PlayerState p = Boot();
+        if (ended) ((OgbNewsBonusMaster[])Server.Masters.Tables["ogb_news_bonus_master"]).Single().EndTime = DateTime.Now.AddDays(-1);
         var go = Obj("NewsListDialog");
         var list = Make<NewsList>(go, "NewsTitleText", Label(go, "title"), "NewsMainText", Label(go, "body"));
         var dialog = Obj("NewsDialog", go).AddComponent<Dialog2>();
@@ -91,7 +95,7 @@ public class NewsTests : GameFixture
         Until(() => info.Bg.color.Equals(info.ReadColor), "shown as read");
         Assert.Equal("Welcome", list.NewsTitleText.text);
         Assert.True(dialog.IsOnShow());
-        Assert.Single(p.Presents);
+        Assert.Equal(ended ? 0 : 1, p.Presents.Count);
         Assert.True(Load().Read);
     }
 
@@ -180,7 +184,6 @@ public class NewsTests : GameFixture
             .Select(a => Answer<long>((ok, ng) => api.CheckAchivementNewMasterProgress(a.Item1, a.Item2, ok, ng))));
     }
 
-    /// <summary>A news bonus whose period has ended is neither offered (NewsList's CheckOgbBonus) nor given.</summary>
     [Fact]
     public void ANewsBonusPastItsPeriodIsNotGiven()
     {
