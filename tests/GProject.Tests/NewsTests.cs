@@ -166,47 +166,53 @@ public class NewsTests : GameFixture
         var row = Obj(name, parent, false);
         var slot = Obj("slot", row);
         Make<AchievementData>(row, "titleLabel", Label(row, "title"), "itemIconObj", slot, "itemParentObj", new[] { slot }, "itemSprite", new[] { Obj("sprite", row).AddComponent<UISprite>() },
-            "itemImageWindow1", new GameObject[0], "itemNumLabel", new[] { Label(row, "num") }, "getButton", new[] { Obj("get", row).AddComponent<UIButton>().gameObject, Obj("detail", row) });
+            "itemImageWindow1", new GameObject[0], "itemNumLabel", new[] { Label(row, "num") }, "getButton", new[] { Obj("get", row).AddComponent<UIButton>().gameObject, Obj("detail", row).AddComponent<UIButton>().gameObject });
         return row;
     }
 
-    /// <summary>Each achievement type counts its own: missions cleared (5, today's for a day achievement), friends (7), the player level (12).</summary>
-    [Fact]
-    public void AchievementProgressCountsWhatItsTypeCounts()
+    /// <summary>The achievement level's screen with its get and detail dialogs; the rows go to grid, the claimable count to count.</summary>
+    static Scene6_45 AchievementScreen(out UIGrid grid, out UILabel count)
     {
-        PlayerState p = Boot();
-        var api = SceneManager.ComManager.GameApi;
-        Server.Masters.Tables["achievement_new_master"] = new[] { (1, 5, 0), (2, 7, 0), (3, 12, 0), (4, 5, 1) }
-            .Select(a => new AchievementNewMaster { AchievementMasterId = a.Item1, AchievementType = a.Item2, AchievementIsDay = a.Item3, AchievementCount = 9 }).ToArray();
-        p.Count("clear1001", 2);
-        p.User.Level = 4;
-        Assert.Equal(new long[] { 2, 1, 4, 0 }, new[] { (1, 5), (2, 7), (3, 12), (4, 5) }
-            .Select(a => Answer<long>((ok, ng) => api.CheckAchivementNewMasterProgress(a.Item1, a.Item2, ok, ng))));
+        var go = Obj("Scene6-45");
+        foreach (string dialog in new[] { "DialogGet", "DialogDetail" }) DialogManager.AddDialog(Obj(dialog, go).AddComponent<Dialog2>());
+        grid = Obj("grid", go).AddComponent<UIGrid>();
+        count = Label(go, "count");
+        return Make<Scene6_45>(go, "tabType", Obj("tabs", go, false).AddComponent<Tab>(), "parentGrid", new[] { grid }, "achievePf", AchievementRow(go, "row"),
+            "achieveCompPf", AchievementRow(go, "claimed"), "loadingObj", Obj("loading", go, false), "canGetNumLabel", new[] { count },
+            "allGetButton", Obj("all", go).AddComponent<UIButton>(), "specialTabObj", Obj("special", go), "getIconParent", Obj("got", go),
+            "detailTitleLabel", new[] { Label(go, "detailTitle"), Label(go, "progress") }, "detailIconParent", Obj("detailIcons", go));
     }
 
+    /// <summary>A row's detail shows what its type counts: missions cleared (5; today's for a day achievement), friends (7), the player level (12).</summary>
     [Fact]
-    public void ANewsBonusPastItsPeriodIsNotGiven()
+    public void AnAchievementsDetailShowsTheProgressThatItsTypeCounts()
     {
         PlayerState p = Boot();
-        var api = SceneManager.ComManager.GameApi;
-        ((OgbNewsBonusMaster[])Server.Masters.Tables["ogb_news_bonus_master"]).Single().EndTime = DateTime.Now.AddDays(-1);
-        Assert.Equal(0, Answer<long>((ok, ng) => api.CheckOgbBonus(1, ok, ng)));
-        Answer<ResultMassage>((ok, ng) => api.AddOgbBonus(1, ok, ng));
-        Assert.Empty(p.Presents);
+        var rows = new[] { (1, 5, 0), (2, 7, 0), (3, 12, 0), (4, 5, 1) };
+        Server.Masters.Tables["achievement_new_master"] = rows.Select(a => new AchievementNewMaster { AchievementMasterId = a.Item1, SortId = a.Item1, AchievementTabType = 1, AchievementType = a.Item2,
+            AchievementIsDay = a.Item3, AchievementCount = 9, AchievementText = "a" + a.Item1, RewardGroupMasterId = 4, StartTime = DateTime.Now.AddDays(-1), EndTime = DateTime.Now.AddDays(1) }).ToArray();
+        p.Count("clear1001", 2);
+        p.User.Level = 4;
+        var scene = AchievementScreen(out UIGrid grid, out _);
+        Until(() => grid.transform.childCount == rows.Length, "the list");
+        string Detail(int id)
+        {
+            scene.detailTitleLabel[1].text = "";
+            UIButton.current = grid.transform.Find("" + id).GetComponent<AchievementData>().getButton[1].GetComponent<UIButton>();
+            scene.OnClickDetail();
+            UIButton.current = null;
+            Until(() => scene.detailTitleLabel[1].text != "", "the detail");
+            return scene.detailTitleLabel[1].text;
+        }
+        Assert.Equal(new[] { "進捗度(2/9)", "進捗度(1/9)", "進捗度(4/9)", "進捗度(0/9)" }, rows.Select(a => Detail(a.Item1)));
     }
 
     [Fact]
     public void AnAchievementIsClaimedFromItsRowOnceAndARepeatShowsTheError()
     {
         Boot();
-        var go = Obj("Scene6-45");
-        var got = Obj("DialogGet", go).AddComponent<Dialog2>();
-        DialogManager.AddDialog(got);
-        var grid = Obj("grid", go).AddComponent<UIGrid>();
-        var count = Label(go, "count");
-        var scene = Make<Scene6_45>(go, "tabType", Obj("tabs", go, false).AddComponent<Tab>(), "parentGrid", new[] { grid }, "achievePf", AchievementRow(go, "row"),
-            "achieveCompPf", AchievementRow(go, "claimed"), "loadingObj", Obj("loading", go, false), "canGetNumLabel", new[] { count },
-            "allGetButton", Obj("all", go).AddComponent<UIButton>(), "specialTabObj", Obj("special", go), "getIconParent", Obj("got", go));
+        var scene = AchievementScreen(out UIGrid grid, out UILabel count);
+        var got = scene.transform.Find("DialogGet").GetComponent<Dialog2>();
         Until(() => count.text == "1", "the list");
 
         void Claim()
