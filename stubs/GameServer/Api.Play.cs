@@ -35,35 +35,83 @@ namespace GameServerStub
             AreaEventMaster = new AreaEventMaster[0],
         };
 
-        /// <summary>The point's waves as the client decodes them: "sub-main", waves split by '#', three slots by ','.</summary>
+        /// <summary>The point's stamina after its running stamina events (type 1), each taking its Param per cent off, as Scene2_2 shows it.</summary>
+        private int StCost(PointMaster point) => (int)(point.St * M.Get<PointEventMaster>("point_event_master")
+            .Where(e => e.PointMasterId == point.PointMasterId && e.EventType == 1 && e.StartDate <= DateTime.Now && DateTime.Now < e.EndDate)
+            .Aggregate(1d, (rate, e) => rate * (1d - e.Param / 100d)));
+
+        /// <summary>Index of a weighted pick among the weights, or -1 when none is positive.</summary>
+        private int Pick(IList<int> weights)
+        {
+            var r = random.Next(Math.Max(1, weights.Sum(w => Math.Max(0, w))));
+            for (var i = 0; i < weights.Count; i++)
+                if (weights[i] > 0 && (r -= weights[i]) < 0) return i;
+            return -1;
+        }
+
+        /// <summary>
+        /// The point's waves as the client decodes them: "sub-main", waves split by '#', three slots by ','. Each front row
+        /// (isFront 1) is a main wave and the rear row of the same wave its sub wave. Up to max times, with rate per cent,
+        /// one more enemy drops a stamina (or G-opal) point, picked by its weight.
+        /// </summary>
         public Dictionary<string, object> StartMission(Call c)
         {
             var p = c.Player;
             var point = Point(c.Long("pointMasterId")) ?? throw new ApiException("start mission point_master_id error");
             var ids = c.Arg<long[]>("kaijuIds") ?? new long[0];
             if (ids.Length == 0) throw new ApiException("start mission error on attackKaiju");
-            if (ids.Any(id => id != 0 && p.Kaiju.All(k => k.KaijuId != id))) throw new ApiException("start mission monster_id error");
-            if (p.User.UserStatus.St < point.St) throw new ApiException("start mission under st");
-            var waves = M.Get<WaveMaster>("wave_master").Where(w => w.WaveGroupId == point.WaveGroupId && w.IsFront != 0).OrderBy(w => w.Wave)
-                .Select(w => M.Get<EnemyMaster>("enemy_master").Where(e => e.EnemyGroupId == w.EnemyGroupId).Take(3).ToArray()).ToArray();
-            string Encode(Func<EnemyMaster, long> f) => string.Join("#", waves.Select(_ => "0,0,0")) + "-" +
-                string.Join("#", waves.Select(w => string.Join(",", w.Select(f).Concat(new long[3]).Take(3))));
-            p.MissionPoint = point.PointMasterId;
-            var all = waves.SelectMany(w => w).ToArray();
-            return new Dictionary<string, object>
+            // "userId,kaijuId" pairs split by '#': the kaiju must be a friend's, and that friend free to help.
+            var helpers = new Dictionary<long, long>();
+            foreach (var pair in (c.Arg<string>("friendUserIdsKaijuIds") ?? "").Split('#', StringSplitOptions.RemoveEmptyEntries).Select(x => x.Split(',')))
             {
-                ["waveMonsterIds"] = Encode(e => e.EnemyMasterId),
-                ["waveEnemyMoneyPoints"] = Encode(e => e.MoneyPoint),
-                ["waveEnemyMonsterExps"] = Encode(e => e.ExpMonster),
-                ["waveEnemySt"] = Encode(e => 0),
-                ["waveEnemyGoldPoint"] = Encode(e => 0),
-                ["destroyFlag"] = point.DestroyModeRate > 0 ? 1L : 0L,
-                ["destoryObjectMasterId"] = M.Get<DestroyObjectMaster>("destroy_object_master").FirstOrDefault()?.DestroyObjectMasterId ?? 0L,
+                var friend = pair.Length == 2 && long.TryParse(pair[0], out var uid) && p.Friends.TryGetValue(uid, out var f) && (f.Status == 1 || f.Status == 2) ? S.ByUserId(uid) : null;
+                if (friend == null || !long.TryParse(pair[1], out var kid) || friend.Kaiju.All(k => k.KaijuId != kid)) throw new ApiException("start mission error on friends");
+                if (HelperTime(p, friend.User.UserId) > DateTime.Now) throw new ApiException("start mission friend time error");
+                helpers[kid] = friend.User.UserId;
+            }
+            if (ids.Any(id => id != 0 && !helpers.ContainsKey(id) && p.Kaiju.All(k => k.KaijuId != id))) throw new ApiException("start mission monster_id error");
+            if (p.User.UserStatus.St < StCost(point)) throw new ApiException("start mission under st");
+            var rows = M.Get<WaveMaster>("wave_master").Where(w => w.WaveGroupId == point.WaveGroupId).ToArray();
+            var fronts = rows.Where(w => w.IsFront != 0).OrderBy(w => w.Wave).ToArray();
+            EnemyMaster[] Slots(WaveMaster w) => (w == null ? new EnemyMaster[0] : M.Get<EnemyMaster>("enemy_master").Where(e => e.EnemyGroupId == w.EnemyGroupId).Take(3)).Concat(new EnemyMaster[3]).Take(3).ToArray();
+            var slots = fronts.SelectMany(f => Slots(rows.FirstOrDefault(w => w.IsFront == 0 && w.Wave == f.Wave))).Concat(fronts.SelectMany(Slots)).ToArray();
+            long[] Drops(int rate, int max, Func<EnemyMaster, int> weight)
+            {
+                var flags = new long[slots.Length];
+                for (var i = 0; i < max; i++)
+                {
+                    if (random.Next(100) >= rate) continue;
+                    var j = Pick(slots.Select((e, k) => e == null || flags[k] != 0 ? 0 : weight(e)).ToList());
+                    if (j >= 0) flags[j] = 1;
+                }
+                return flags;
+            }
+            string Encode(IEnumerable<long> values)
+            {
+                var v = values.ToArray();
+                string Side(int side) => string.Join("#", fronts.Select((_, w) => string.Join(",", v.Skip(side * v.Length / 2 + w * 3).Take(3))));
+                return Side(0) + "-" + Side(1);
+            }
+            var st = Drops(point.DropStRate, point.DropStMax, e => e.StWeight);
+            var gold = Drops(point.DropGoldPointRate, point.DropGoldPointMax, e => e.GoldPointWeight);
+            var objects = M.Get<DestroyObjectWeightMaster>("destroy_object_weight_master").Where(w => w.DestroyObjectGroupId == point.DestroyObjectGroupId).ToArray();
+            var pick = Pick(objects.Select(w => w.Weight).ToList());
+            p.MissionPoint = point.PointMasterId;
+            foreach (var h in helpers.Values) p.HelperLimits[h] = DateTime.Now.Add(HelperWait);
+            return p.Mission = new Dictionary<string, object>
+            {
+                ["waveMonsterIds"] = Encode(slots.Select(e => e?.EnemyMasterId ?? 0)),
+                ["waveEnemyMoneyPoints"] = Encode(slots.Select(e => (long)(e?.MoneyPoint ?? 0))),
+                ["waveEnemyMonsterExps"] = Encode(slots.Select(e => (long)(e?.ExpMonster ?? 0))),
+                ["waveEnemySt"] = Encode(st),
+                ["waveEnemyGoldPoint"] = Encode(gold),
+                ["destroyFlag"] = point.DestroyModeRate > 0 && pick >= 0 ? 1L : 0L,
+                ["destoryObjectMasterId"] = pick >= 0 ? objects[pick].DestroyObjectMasterId : 0L,
                 ["destroyTime"] = 30L,
-                ["monsterExp"] = (long)all.Sum(e => e.ExpMonster),
-                ["goldPoint"] = 0L,
-                ["st"] = 0L,
-                ["moneyPoint"] = (long)all.Sum(e => e.MoneyPoint),
+                ["monsterExp"] = (long)slots.Sum(e => e?.ExpMonster ?? 0),
+                ["goldPoint"] = gold.Sum(),
+                ["st"] = st.Sum(),
+                ["moneyPoint"] = (long)slots.Sum(e => e?.MoneyPoint ?? 0),
                 ["dropRewardGroupMasterId"] = point.DropGroupId,
                 ["userExp"] = (long)point.ExpUser,
             };
@@ -73,7 +121,7 @@ namespace GameServerStub
         {
             var p = c.Player;
             if (p.MissionPoint == null) throw new ApiException("confirm mission not start mission");
-            var st = Point(p.MissionPoint.Value)?.St ?? 0;
+            var st = Point(p.MissionPoint.Value) is PointMaster point ? StCost(point) : 0;
             if (p.User.UserStatus.St < st) throw new ApiException("confirm mission under st");
             p.User.UserStatus.St -= st;
             return Ok;
@@ -121,6 +169,14 @@ namespace GameServerStub
             return rewards;
         }
 
+        /// <summary>A wave string ("sub-main", '#', ',') as one list of slots: the sub waves' then the main waves'.</summary>
+        private static long[] Flat(object waves) => ((string)waves ?? "").Split('-', '#', ',').Select(x => long.TryParse(x, out var v) ? v : 0).ToArray();
+
+        /// <summary>
+        /// A clear credits the enemies that enemyIsDead names (money, each party kaiju's exp, dropped stamina and G-opals),
+        /// the point's user exp and its drop group. A loss credits what the lose screen shows: 5% of the mission's money, and
+        /// the kaiju exp of MonsterController.GetExpOnLose (5% of the cleared waves' money and the dead enemies' exp of the wave lost in).
+        /// </summary>
         public EndMissionResult EndMission16(Call c)
         {
             var p = c.Player;
@@ -128,23 +184,54 @@ namespace GameServerStub
             if (ends.TryGetValue(p.User.UserId, out var last) && last.nonce == c.Long("nonce")) return last.res;
             var point = p.MissionPoint is long id ? Point(id) : null;
             var res = new EndMissionResult { resMission = new Dictionary<string, long>(), resDestroy = new Dictionary<string, long>(), missionOverLimitItemIds = new List<long>(), destroyOverLimitItemIds = new List<long>() };
-            if (c.Arg<bool>("isMissionCleared") && point != null)
+            if (point != null && p.Mission != null)
             {
-                var before = p.User.Level;
-                GainExp(p, point.ExpUser);
-                res.resMission["beforeLevel"] = before;
-                res.resMission["afterLevle"] = p.User.Level;
-                res.IsOverLevelUp = p.User.Level > before;
-                var enemies = M.Get<WaveMaster>("wave_master").Where(w => w.WaveGroupId == point.WaveGroupId && w.IsFront != 0)
-                    .SelectMany(w => M.Get<EnemyMaster>("enemy_master").Where(e => e.EnemyGroupId == w.EnemyGroupId).Take(3)).ToArray();
+                var s = p.User.UserStatus;
+                var dead = Flat(c.Arg<string>("enemyIsDead"));
+                var enemies = Flat(p.Mission["waveMonsterIds"]);
+                var money = Flat(p.Mission["waveEnemyMoneyPoints"]);
+                var exps = Flat(p.Mission["waveEnemyMonsterExps"]);
+                long Dead(long[] values) => values.Where((v, i) => i < dead.Length && dead[i] == 1 && enemies[i] != 0).Sum();
+                long kaijuExp;
+                if (c.Arg<bool>("isMissionCleared"))
+                {
+                    var before = p.User.Level;
+                    GainExp(p, point.ExpUser);
+                    res.resMission["beforeLevel"] = before;
+                    res.resMission["afterLevle"] = p.User.Level;
+                    res.IsOverLevelUp = p.User.Level > before;
+                    kaijuExp = Dead(exps);
+                    s.MoneyPoint += Dead(money);
+                    s.St += (int)Dead(Flat(p.Mission["waveEnemySt"]));
+                    s.GoldPoint += (int)Dead(Flat(p.Mission["waveEnemyGoldPoint"]));
+                    p.Count("clear" + point.PointMasterId, 1);
+                    p.Count("dayClear" + Today, 1);
+                    p.Set("dayCleared" + Today).Add(point.PointMasterId);
+                    res.resMission["rewardGroupMasterId"] = point.DropGroupId;
+                    res.missionOverLimitItemIds = Grant(p, point.DropGroupId);
+                }
+                else
+                {
+                    s.MoneyPoint += (long)((long)p.Mission["moneyPoint"] * 0.05f);
+                    // The wave lost in: the first with a main enemy alive; the main slots are the second half.
+                    int half = enemies.Length / 2, waves = half / 3;
+                    var wave = Enumerable.Range(0, waves).FirstOrDefault(w => Enumerable.Range(half + w * 3, 3).Any(i => enemies[i] != 0 && (i >= dead.Length || dead[i] != 1)), waves - 1);
+                    long lost = 0;
+                    for (var i = 0; wave > 0 && i < wave * 3; i++)
+                    {
+                        if (enemies[half + i] == 0) continue;
+                        lost += money[half + i];
+                        if (enemies[i] != 0) lost += money[i];
+                    }
+                    foreach (var i in new[] { 0, half }.SelectMany(side => Enumerable.Range(side + wave * 3, 3)))
+                        if (wave > 0 && enemies[i] != 0 && i < dead.Length && dead[i] == 1) lost += exps[i];
+                    kaijuExp = (long)(lost * 0.05f);
+                }
                 var ids = c.Arg<long[]>("kaijuIds") ?? new long[0];
-                foreach (var k in p.Kaiju.Where(k => ids.Contains(k.KaijuId))) k.Exp += enemies.Sum(e => e.ExpMonster);
-                p.User.UserStatus.MoneyPoint += enemies.Sum(e => e.MoneyPoint);
-                p.Count("clear" + point.PointMasterId, 1);
-                res.resMission["rewardGroupMasterId"] = point.DropGroupId;
-                foreach (var r in Rewards(point.DropGroupId)) Give(p, r.ItemMasterId, r.ItemNum, r.Param1, r.Param2);
+                foreach (var k in p.Kaiju.Where(k => ids.Contains(k.KaijuId))) k.Exp += kaijuExp;
             }
             p.MissionPoint = null;
+            p.Mission = null;
             p.User.UserMissionContinue = null;
             ends[p.User.UserId] = (c.Long("nonce"), res);
             return res;
@@ -238,10 +325,18 @@ namespace GameServerStub
             foreach (var a in M.Get<AchievementPvpMaster>("achievement_pvp_master").Where(a => a.AchievementCount <= p.Count(a.AchievementIsDay != 0 ? "DayWinCount" : "WinCount")))
                 p.Set(PvpKinds[Math.Clamp(a.AchievementTabType, 1, 3) - 1] + "Clear").Add(a.AchievementPvpMasterId);
             var before = p.User.Level;
-            GainExp(p, win ? 10 : 2);
+            // A win gives the exp of the user's band (pvp_matching_master: the rankings that hold the user's place by wins)
+            // and one of the band's bonus groups (pvp_bonus_master), drawn by weight.
+            var rank = 1 + S.Users.Values.Count(u => u.Counts.GetValueOrDefault("WinCount") > p.Count("WinCount"));
+            var band = win ? M.Get<PvpMatchingMaster>("pvp_matching_master").FirstOrDefault(m => m.StartRanking <= rank && rank <= m.EndRanking) : null;
+            var bonus = M.Get<PvpBonusMaster>("pvp_bonus_master").Where(b => band != null && b.PvpMatchingGroup == band.PvpMatchingGroup).ToArray();
+            var pick = Pick(bonus.Select(b => b.BonusWeight).ToList());
+            var group = pick >= 0 ? bonus[pick].RewardGroupMasterId : 0;
+            GainExp(p, band?.ExpUser ?? 0);
             return new EndPvpResult
             {
-                BeforeLevel = before, AfterLevle = p.User.Level, IsOverLevelUp = p.User.Level > before, ExpUser = win ? 10 : 2, OverLimitItemIds = new List<long>(),
+                BeforeLevel = before, AfterLevle = p.User.Level, IsOverLevelUp = p.User.Level > before, ExpUser = band?.ExpUser ?? 0,
+                RewardGroupMasterId = group, OverLimitItemIds = group == 0 ? new List<long>() : Grant(p, group),
                 WinCount = (int)p.Count("WinCount"), LoseCount = (int)p.Count("LoseCount"), DayWinCount = (int)p.Count("DayWinCount"), DayLoseCount = (int)p.Count("DayLoseCount"),
             };
         }

@@ -92,11 +92,17 @@ namespace GameServerStub
             return new GetLoginBonusResult { user = p.Now(), overLimitItemIds = over };
         }
 
+        /// <summary>How long a friend's kaiju rests after helping in one of the user's missions.</summary>
+        private static readonly TimeSpan HelperWait = TimeSpan.FromHours(1);
+
+        /// <summary>When the other user's kaiju may help the user again; a past time when it never has.</summary>
+        private static DateTime HelperTime(PlayerState me, long otherId) => me.HelperLimits.TryGetValue(otherId, out var t) ? t : DateTime.MinValue;
+
         private FriendResult Friend(PlayerState me, PlayerState other) => new FriendResult
         {
             friend = me.Friends.TryGetValue(other.User.UserId, out var f) ? f : null,
             user = other.User,
-            missionLimitTime = DateTime.Now.AddMinutes(-1),
+            missionLimitTime = HelperTime(me, other.User.UserId),
             kaijuFavoriteId = other.Favorite,
             kaijuFavoriteData = other.Kaiju.FirstOrDefault(k => k.KaijuId == other.Favorite),
             kaijuSkillLevel = other.SkillLevels.Where(s => s.UserKaijuId == other.Favorite).ToArray(),
@@ -176,6 +182,9 @@ namespace GameServerStub
             return Ok;
         }
 
+        /// <summary>The reward group (reward_group_master) that an accepted invite code gives to both users.</summary>
+        private const long InviteReward = 7;
+
         public List<long> Invited(Call c)
         {
             var code = c.Arg<string>("inviteCode");
@@ -184,7 +193,9 @@ namespace GameServerStub
             c.Player.User.InvitedBy = host.User.UserId;
             host.User.UserStatus.InviteCount++;
             if (!c.Player.Friends.ContainsKey(host.User.UserId)) Link(c.Player, host, 2, 2);
-            return new List<long>();
+            // Both sides get the invite reward; the answer holds the invitee's items over their holding limit.
+            Grant(host, InviteReward);
+            return Grant(c.Player, InviteReward);
         }
 
         /// <summary>Result codes: 1 found, 2 own id, 3 already a friend, 4 request pending, 9 no such user.</summary>
@@ -200,7 +211,7 @@ namespace GameServerStub
         {
             Friends = S.Users.Values.Where(u => u != c.Player && !c.Player.Friends.ContainsKey(u.User.UserId)).Take(10).Select(u => new RecommendUserResult
             {
-                user = u.User, userViewId = u.User.UserViewId, missionLimitTime = DateTime.Now, kaijuFavoriteId = u.Favorite,
+                user = u.User, userViewId = u.User.UserViewId, missionLimitTime = HelperTime(c.Player, u.User.UserId), kaijuFavoriteId = u.Favorite,
                 kaijuFavoriteData = u.Kaiju.FirstOrDefault(k => k.KaijuId == u.Favorite), kaijuSkillLevel = u.SkillLevels.Where(s => s.UserKaijuId == u.Favorite).ToArray(),
             }).ToArray(),
         };
@@ -227,8 +238,24 @@ namespace GameServerStub
             return Ok;
         }
 
-        /// <summary>Progress: day achievements count today's login, the others the missions cleared.</summary>
-        private long Progress(PlayerState p, AchievementNewMaster a) => a.AchievementIsDay != 0 ? 1 : p.Counts.Where(x => x.Key.StartsWith("clear")).Sum(x => x.Value);
+        /// <summary>
+        /// Progress by the achievement's type (AchievementNewMaster.AchievementType): 4 PvP wins, 5 missions cleared, 7 friends,
+        /// 8 its points (achievement_opt_point_week_master) cleared, 12 the player level; a day achievement counts today's.
+        /// </summary>
+        private long Progress(PlayerState p, AchievementNewMaster a)
+        {
+            var day = a.AchievementIsDay != 0;
+            switch (a.AchievementType)
+            {
+                case 4: return p.Count(day ? "DayWinCount" : "WinCount");
+                case 5: return day ? p.Count("dayClear" + Today) : p.Counts.Where(x => x.Key.StartsWith("clear")).Sum(x => x.Value);
+                case 7: return p.Friends.Values.Count(f => f.Status == 1);
+                case 8: return M.Get<AchievementOptPointWeekMaster>("achievement_opt_point_week_master").Count(w => w.AchievementMasterId == a.AchievementMasterId
+                    && (day ? p.Set("dayCleared" + Today).Contains(w.PointMasterId) : p.Count("clear" + w.PointMasterId) > 0));
+                case 12: return p.User.Level;
+                default: return 0;
+            }
+        }
 
         private IEnumerable<AchievementNewMaster> Cleared(PlayerState p) => M.Get<AchievementNewMaster>("achievement_new_master").Where(a => Progress(p, a) >= a.AchievementCount);
 

@@ -30,10 +30,10 @@ public class MissionTests : GameFixture
     }
 
     /// <summary>Scene2_2's own StartMission call, as its OK button makes it; returns the screen's status code.</summary>
-    internal static int StartMission(CommunicationDataController com, List<long> kaijuIds)
+    internal static int StartMission(CommunicationDataController com, List<long> kaijuIds, List<long> friendUserIds = null, List<long> friendKaijuIds = null)
     {
         var scene = Make<Scene2_2>(Obj("Scene2-2", null, false), "comDataCtrl", com);
-        Call(scene, "StartMission", com.PointMaster.PointMasterId, new List<long>(), new List<long>(), kaijuIds);
+        Call(scene, "StartMission", com.PointMaster.PointMasterId, friendUserIds ?? new List<long>(), friendKaijuIds ?? new List<long>(), kaijuIds);
         var status = (List<int>)Get(scene, "comStatus");
         Assert.True(EngineLoop.RunUntil(() => status[0] != 0, 600), "StartMission did not answer");
         return status[0];
@@ -128,9 +128,17 @@ public class MissionTests : GameFixture
         Assert.Equal("awake_10001", awake.GetComponentsInChildren<AwakeIcon2>(true).Single().Main.mainTexture.name);
     }
 
+    /// <summary>Wave 2 of point 1001 gets a rear row (enemy 1), its boss a sure stamina drop, and the point's destroy group the second object.</summary>
     [Fact]
     public void StartMissionSetsUpTheWavesOfThePoint()
     {
+        var tables = Server.Masters.Tables;
+        tables["wave_master"] = ((WaveMaster[])tables["wave_master"]).Append(new WaveMaster { WaveMasterId = 3, WaveGroupId = 1, Wave = 2, IsFront = 0, EnemyGroupId = 1, Weight = 100 }).ToArray();
+        var point = ((PointMaster[])tables["point_master"]).Single(p => p.PointMasterId == 1001);
+        (point.DropStRate, point.DropStMax, point.DestroyModeRate) = (100, 1, 100);
+        ((EnemyMaster[])tables["enemy_master"]).Single(e => e.EnemyMasterId == 2).StWeight = 1;
+        tables["destroy_object_master"] = ((DestroyObjectMaster[])tables["destroy_object_master"]).Append(new DestroyObjectMaster { DestroyObjectMasterId = 2 }).ToArray();
+        tables["destroy_object_weight_master"] = new[] { new DestroyObjectWeightMaster { DestroyObjectMasterId = 2, DestroyObjectGroupId = 1, Weight = 1 } };
         BootTitle();
         var com = MissionData(1001);
         Assert.Equal(1, StartMission(com, Party(com)));
@@ -138,8 +146,10 @@ public class MissionTests : GameFixture
         Assert.Equal(1, com.enemyMainMembers[0].enemyMaster.EnemyMasterId);
         Assert.Equal(2, com.enemyMainMembers[3].enemyMaster.EnemyMasterId);
         Assert.Null(com.enemyMainMembers[1]);
-        Assert.All(com.enemySubMembers, Assert.Null);
-        Assert.Equal(30, com.missionPrizeInfo.getKaijuExp);
+        Assert.Equal(new long?[] { null, null, null, 1, null, null }, com.enemySubMembers.Select(e => e?.enemyMaster.EnemyMasterId));
+        Assert.Equal(new[] { 3 }, com.enemyMainMembers.Concat(com.enemySubMembers).Select((e, i) => e != null && e.isStDrop ? i : -1).Where(i => i >= 0));
+        Assert.Equal((40L, 1L), (com.missionPrizeInfo.getKaijuExp, com.missionPrizeInfo.getSt));
+        Assert.Equal(2, com.destroyInfo.destroyObjectMaster.DestroyObjectMasterId);
     }
 
     [Theory]
@@ -157,15 +167,51 @@ public class MissionTests : GameFixture
         Assert.Equal(code, StartMission(com, ids));
     }
 
+    /// <summary>The friend slot names a user who is no friend (-12), or the helper friend still resting from a mission (-17).</summary>
+    [Theory]
+    [InlineData(false, -12)]
+    [InlineData(true, -17)]
+    public void AFriendSlotOfNoFriendOrOfAFriendStillRestingIsRefused(bool friend, int code)
+    {
+        BootTitle();
+        var com = MissionData(1001);
+        var me = Server.State.Users[SceneManager.ComManager.User.UserId];
+        var helper = Server.State.Users[me.Friends.Keys.Single()];
+        me.HelperLimits[helper.User.UserId] = DateTime.Now.AddMinutes(30);
+        var ids = Party(com);
+        ids.Add(helper.Favorite);
+        Assert.Equal(code, StartMission(com, ids, new List<long> { friend ? helper.User.UserId : 424242 }, new List<long> { helper.Favorite }));
+    }
+
+    /// <summary>A clear credits only the enemies that enemyIsDead names: here the first wave's enemy 1 (money 10, exp 10), not wave 2's boss.</summary>
+    [Fact]
+    public void AClearCreditsTheEnemiesThatEnemyIsDeadNames()
+    {
+        var party = ConfirmedMission(out _);
+        var api = SceneManager.ComManager.GameApi;
+        var me = Server.State.Users[SceneManager.ComManager.User.UserId];
+        long money = me.User.UserStatus.MoneyPoint;
+        long exp = me.FindKaiju(party[0]).Exp;
+        Answer<EndMissionResult>((ok, ng) => api.EndMission16(true, party, "0,0,0#0,0,0-1,0,0#0,0,0", false, 40, 0, 5, ok, ng));
+        Assert.Equal((money + 10, exp + 10), (me.User.UserStatus.MoneyPoint, me.FindKaiju(party[0]).Exp));
+    }
+
+    /// <summary>Point 1001 started by Scene2_2's StartMission and confirmed as the battle confirms it; returns the party.</summary>
+    List<long> ConfirmedMission(out CommunicationDataController com)
+    {
+        BootTitle();
+        com = MissionData(1001);
+        var party = Party(com);
+        Assert.Equal(1, StartMission(com, party));
+        Answer<ResultMassage>((ok, ng) => SceneManager.ComManager.GameApi.ConfirmMission(ok, ng));
+        return party;
+    }
+
     [Fact]
     public void TheResultShowsTheEndMissionsExpLevelUpAndDrops()
     {
-        BootTitle();
+        var party = ConfirmedMission(out CommunicationDataController com);
         var api = SceneManager.ComManager.GameApi;
-        var com = MissionData(1001);
-        var party = Party(com);
-        Assert.Equal(1, StartMission(com, party));
-        Answer<ResultMassage>((ok, ng) => api.ConfirmMission(ok, ng));
         Server.State.Users[SceneManager.ComManager.User.UserId].User.UserStatus.Exp = 395;
         var result = Answer<EndMissionResult>((ok, ng) => api.EndMission16(true, party, "0,0,0", false, 40, 0, 77, ok, ng));
         // As BattleController.CallEndMissionApi and ChangeToResult hand the answer to the result level.
@@ -174,10 +220,30 @@ public class MissionTests : GameFixture
         com.missionPrizeInfo.isOverLevelUp = result.IsOverLevelUp;
         com.missionPrizeInfo.overItemIds = result.missionOverLimitItemIds;
         com.missionPrizeInfo.isWin = true;
+        var scene = ResultScreen(com);
+        var prize = (PrizeAnimationController)Get(scene, "prizeAnimationController");
+        var grid = (GameObject)Get(Get(scene, "kaijuStatusObjController"), "kaijuGridObj");
+        var levelUp = (UserLevelupDialog)Get(scene, "userLevelupDialog");
+        var reward = (RewardDialog)Get(scene, "rewardDialog");
+        Run(120);
+        Assert.Equal(("Point 1001", "2", "+10"), (Text(scene, "pointName"), Text(prize, "userLevelLabel"), Text(prize, "userExpLabel")));
+        Assert.All(grid.transform.Cast<Transform>(), t => Assert.Equal("+30", t.Find("expNum").GetComponent<UILabel>().text));
+
+        Assert.True(EngineLoop.RunUntil(() => ((GameObject)Get(scene, "rewardBox")).activeSelf, 900), "the exp gauges end and the reward box opens");
+        scene.CheckOpenDialig();
+        Assert.True(levelUp.IsOnShow());
+        Assert.Equal(("1", "2", "フレンド上限：20⇒20\nスタミナ：31⇒32\n怪獣BOX上限：50⇒50"), (Text(levelUp, "beforeLevelLabel"), Text(levelUp, "afterLevelLabel"), Text(levelUp, "detaillabel")));
+        scene.CheckLevelAndSelectDialog();
+        Assert.True(EngineLoop.RunUntil(() => reward.IsOnShow(), 300), "reward dialog");
+        Assert.Equal(("Mission", "Awake Stone S  1\n\n\n以上のアイテムを入手しました。"), (Text(reward, "titleLabel"), Text(reward, "descriptionLabel")));
+    }
+
+    /// <summary>The result level (Scene2_4 with its prize, kaiju rows, level-up and reward dialogs) set up for the mission in com.</summary>
+    internal static Scene2_4 ResultScreen(CommunicationDataController com)
+    {
         SceneManager.sceneManager.Comon.LoadMaster<PowerCoreMaster>("power_core_master");
         Assert.True(EngineLoop.RunUntil(() => Cache.IsPrepared("power_core_master"), 600));
         com.allPowerCoreMaster = Cache.GetMaster<PowerCoreMaster>("power_core_master");
-
         var t = Obj("Scene2-4", null, false);
         var prize = Make<PrizeAnimationController>(Obj("prize", t), "winMessage", Obj("win", t), "loseMessage", Obj("lose", t), "stLabel", Label(t, "l"),
             "moneyLabel", Label(t, "l"), "goldPointLabel", Label(t, "l"), "moneyLabelDestroyBonus", Label(t, "l"), "userExpLabel", Label(t, "l"), "userLevelLabel", Label(t, "l"));
@@ -192,18 +258,61 @@ public class MissionTests : GameFixture
             "userLevelMaxDialog", Make<UserLevelupDialog>(Obj("DialogLevelMax", t), "afterLevelLabel", Label(t, "l")), "rewardDialog", reward, "rewardBox", Obj("box", t, false), "particleRoot", Obj("particles", t, false),
             "kaijuStatusObjController", Make<KaijuStatusObjectController>(Obj("kaiju", t), "kaijuGridObj", grid, "monsterPf", row));
         t.SetActive(true);
-        Assert.True(EngineLoop.RunUntil(() => grid.transform.Cast<Transform>().Count(t => t.gameObject.activeSelf) == 3 && (bool)Get(scene, "isSetuped"), 900), "result set up");
-        Run(120);
-        Assert.Equal(("Point 1001", "2", "+10"), (Text(scene, "pointName"), Text(prize, "userLevelLabel"), Text(prize, "userExpLabel")));
-        Assert.All(grid.transform.Cast<Transform>(), t => Assert.Equal("+30", t.Find("expNum").GetComponent<UILabel>().text));
+        int party = com.PartyMember.Count(k => k != null);
+        Assert.True(EngineLoop.RunUntil(() => grid.transform.Cast<Transform>().Count(t => t.gameObject.activeSelf) == party && (bool)Get(scene, "isSetuped"), 900), "result set up");
+        return scene;
+    }
 
-        Assert.True(EngineLoop.RunUntil(() => ((GameObject)Get(scene, "rewardBox")).activeSelf, 900), "the exp gauges end and the reward box opens");
-        scene.CheckOpenDialig();
-        Assert.True(levelUp.IsOnShow());
-        Assert.Equal(("1", "2", "フレンド上限：20⇒20\nスタミナ：31⇒32\n怪獣BOX上限：50⇒50"), (Text(levelUp, "beforeLevelLabel"), Text(levelUp, "afterLevelLabel"), Text(levelUp, "detaillabel")));
-        scene.CheckLevelAndSelectDialog();
-        Assert.True(EngineLoop.RunUntil(() => reward.IsOnShow(), 300), "reward dialog");
-        Assert.Equal(("Mission", "Awake Stone S  1\n\n\n以上のアイテムを入手しました。"), (Text(reward, "titleLabel"), Text(reward, "descriptionLabel")));
+    /// <summary>
+    /// Scene2_2 with a party of two own kaiju and the helper friend's favourite under a 40% energy event: the screen shows the
+    /// discounted stamina, its OK button starts the mission with the friend, the battle level's ConfirmMission takes that much,
+    /// and the friend then waits before helping again.
+    /// </summary>
+    [Fact]
+    public void APartyWithAFriendsKaijuStartsUnderAnEnergyEventAndPaysTheDiscountedStamina()
+    {
+        BootTitle();
+        BattleTests.PastTutorial(Server);
+        DateTime now = DateTime.Now;
+        Server.Masters.Tables["point_event_master"] = new[] { new PointEventMaster { PointMasterId = 1001, EventType = 1, Param = 40, StartDate = now.AddDays(-1), EndDate = now.AddDays(1) } };
+        var me = Server.State.Users[SceneManager.ComManager.User.UserId];
+        var helper = Server.State.Users[me.Friends.Keys.Single()];
+        // The news screen's login bonus stamps the time that CurrentTimeChecker compares the day with.
+        CurrentTimeChecker.lastLoginBonusTime = SceneManager.ComManager.User.CurrentServerTime.ToLocalTime();
+        // As AreaList.OnClicked hands the chosen point and its running events to the party screen.
+        var com = Com();
+        com.gameObject.AddComponent<MonsterParamConverter>();
+        Assert.True(EngineLoop.RunUntil(() => com.DataSetId == 3, 600), "mission masters");
+        com.AreaMaster = new AreaMaster { AreaMasterId = 1, Name = "Area 1" };
+        com.PointMaster = com.PointMasterList.Single(p => p.PointMasterId == 1001);
+        com.pointEvents = ((PointEventMaster[])Server.Masters.Tables["point_event_master"]).ToArray();
+
+        var go = Obj("Scene2-2", null, false);
+        var stLabel = Label(go, "st");
+        var stEffect = Obj("stEffect", go).AddComponent<TweenScale>();
+        var scene = Make<Scene2_2>(go, "stNumLabel", stLabel, "header", Header(), "stEffectObj", stEffect.gameObject, "currentTimeChecker", Obj("time", go).AddComponent<CurrentTimeChecker>(),
+            "PaymentDialog", Obj("PaymentDialog", go, false).AddComponent<Dialog2>(), "kaijuSelect", Obj("ks", go, false).AddComponent<KaijuSelect>(), "SSParentObj", Obj("ss", go), "ssLoadingObj", Obj("ssLoading", go),
+            "bossLevelLabel", Label(go, "bossLevel"), "bossRankSprite", Obj("rank", go).AddComponent<UISprite>(), "bossElementSprite", Obj("element", go).AddComponent<UISprite>(), "bossElementIcon", Obj("icon", go).AddComponent<UISprite>());
+        // The level wires the stamina effect's end to the screen's EnterMission.
+        EventDelegate.Set(stEffect.onFinished, scene.EnterMission);
+        go.SetActive(true);
+        Assert.True(EngineLoop.RunUntil(() => stLabel.text == "3" && SceneManager.ComManager.FriendList != null, 600), "the screen's stamina");
+
+        var own = SceneManager.ComManager.UserKaijuList.UserKaiju;
+        Assert.True(scene.SetPartyMember(new long[,] { { own[0].KaijuId, 0 }, { own[1].KaijuId, 0 }, { helper.Favorite, 1 } }));
+        long st = me.User.UserStatus.St;
+        scene.OnClicked();
+        // The screen's switch to the battle goes through the "loading" level, which is to open p3_battle.
+        Assert.True(EngineLoop.RunUntil(() => Application.loadedLevelName == "loading"
+            && (string)typeof(LoadingController).GetField("nextScene", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null) == "p3_battle", 600), "the battle level");
+        Assert.Equal(new[] { own[0].KaijuId, own[1].KaijuId, helper.Favorite }, com.PartyMember.Where(k => k != null).Select(k => k.KaijuId));
+        Assert.Equal(2, com.numWaveMax);
+        // The battle level's first call (BattleController.CallConfirmMission) pays the stamina.
+        Answer<ResultMassage>((ok, ng) => SceneManager.ComManager.GameApi.ConfirmMission(ok, ng));
+        Assert.Equal(st - 3, me.User.UserStatus.St);
+
+        var friend = Answer<FriendListResult>((ok, ng) => SceneManager.ComManager.GameApi.GetFriendList("Established,Invite", ok, ng)).Friends.Single();
+        Assert.InRange(friend.missionLimitTime, now.AddMinutes(59), now.AddMinutes(61));
     }
 
     /// <summary>Scene2_2 after its stamina check failed: OnClicked leaves comStatus [time ok, -5] and WaitEnterMission takes -5 to the recovery.</summary>
