@@ -104,17 +104,6 @@ public abstract class GameFixture : IDisposable
         return (T)answer;
     }
 
-    /// <summary>Runs frames until the call fails and returns the error.</summary>
-    protected static ErrorResult Refusal<T>(Action<Action<T>, Action<ErrorResult>> call)
-    {
-        ErrorResult error = null;
-        bool done = false;
-        call(x => done = true, e => { error = e; done = true; });
-        Assert.True(EngineLoop.RunUntil(() => done, 600), "no answer");
-        Assert.NotNull(error);
-        return error;
-    }
-
     /// <summary>Registers the device as Login.cs does and logs in with its auth code.</summary>
     protected static Ixvorio.GProject.Client.Models.User LogIn(GameApi api)
     {
