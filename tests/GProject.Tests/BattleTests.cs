@@ -133,7 +133,10 @@ public class BattleTests : GameFixture
         new GameObject("GUIforBattle");
         var root = new GameObject("Controller");
         root.SetActive(false);
-        root.transform.parent = GameObject.Find("assetbundleDownloader").transform.Find("UI Root");
+        var downloader = GameObject.Find("assetbundleDownloader");
+        root.transform.parent = downloader.transform.Find("UI Root");
+        // The battle level's downloader, which BattleController looks up in its parents (the title's, where the level opens in place).
+        if (downloader.GetComponent<AssetBundleDownloader>() == null) downloader.AddComponent<AssetBundleDownloader>();
         var battle = root.AddComponent<BattleController>();
         made.Clear();
         prefabs = new GameObject("prefabs");
@@ -239,9 +242,7 @@ public class BattleTests : GameFixture
         battle.ShowRetireConfirm();
         battle.Retire();
         Assert.True(EngineLoop.RunUntil(() => player.MissionPoint == null, 600), "EndMission16 did not reach the server");
-        // The battle asks for the result level; it is opened here in place, as the other result test opens it.
-        Assert.True(EngineLoop.RunUntil(() => Get<string>(SceneManager.sceneController, "btnName") == "2-4", 600), "the result level");
-        Set(SceneManager.sceneController, "btnName", "");
+        TitleTests.EnterLevel("p2-4_result");
         var scene = MissionTests.ResultScreen(com);
         var prize = Get<PrizeAnimationController>(scene, "prizeAnimationController");
         Run(120);

@@ -302,13 +302,11 @@ public class MissionTests : GameFixture
         Assert.True(scene.SetPartyMember(new long[,] { { own[0].KaijuId, 0 }, { own[1].KaijuId, 0 }, { helper.Favorite, 1 } }));
         long st = me.User.UserStatus.St;
         scene.OnClicked();
-        // The screen's switch to the battle goes through the "loading" level, which is to open p3_battle.
-        Assert.True(EngineLoop.RunUntil(() => Application.loadedLevelName == "loading"
-            && (string)typeof(LoadingController).GetField("nextScene", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null) == "p3_battle", 600), "the battle level");
+        TitleTests.EnterLevel("p3_battle");
         Assert.Equal(new[] { own[0].KaijuId, own[1].KaijuId, helper.Favorite }, com.PartyMember.Where(k => k != null).Select(k => k.KaijuId));
         Assert.Equal(2, com.numWaveMax);
-        // The battle level's first call (BattleController.CallConfirmMission) pays the stamina.
-        Answer<ResultMassage>((ok, ng) => SceneManager.ComManager.GameApi.ConfirmMission(ok, ng));
+        // The battle level opens; its BattleController's ConfirmMission pays the stamina.
+        BattleTests.OpenLevel(out _);
         Assert.Equal(st - 3, me.User.UserStatus.St);
 
         var friend = Answer<FriendListResult>((ok, ng) => SceneManager.ComManager.GameApi.GetFriendList("Established,Invite", ok, ng)).Friends.Single();

@@ -405,6 +405,19 @@ public class TitleTests : GameFixture
     /// <summary>The level that scene switching has sent the game to (through "loading").</summary>
     internal static string Level() => Application.loadedLevelName == "loading" ? (string)typeof(LoadingController).GetField("nextScene", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null) : null;
 
+    /// <summary>
+    /// Runs until scene switching sends the game to the level, then does the engine's part of both levels: the "loading"
+    /// level's camera with its LoadingController, which opens the level, and the level's camera under `assetbundleDownloader/UI Root`; the scene controller joins each camera.
+    /// </summary>
+    internal static void EnterLevel(string name)
+    {
+        Assert.True(EngineLoop.RunUntil(() => Level() == name, 600), "the switch to " + name);
+        Obj("Camera", Obj("UI Root")).AddComponent<LoadingController>();
+        Assert.True(EngineLoop.RunUntil(() => Application.loadedLevelName == name, 600), name + " did not open");
+        Obj("Camera", Obj("UI Root", Obj("assetbundleDownloader")));
+        Assert.True(EngineLoop.RunUntil(() => SceneManager.sceneController != null, 120), "the scene controller");
+    }
+
     string Dialog() => ((UILabel)Get(common, "bodyLabel")).text;
 
     void PressOk() => EventDelegate.Execute(((UIButton)Get(common, "okButton")).onClick);
