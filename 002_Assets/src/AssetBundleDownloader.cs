@@ -137,7 +137,7 @@ public class AssetBundleDownloader : MonoBehaviour
                 if (!downloadList.ContainsKey(split[0]))
                 {
                     Debug.Log("not found download list key");
-                    SceneManager.sceneController.DisableLoading();
+                    SceneManager.sceneController.DisableLoading(50);
                     downloading = false;
                     break;
                 }
@@ -147,13 +147,13 @@ public class AssetBundleDownloader : MonoBehaviour
             }
             if (downloadMaxCount == 0)
             {
-                SceneManager.sceneController.DisableLoading();
+                SceneManager.sceneController.DisableLoading(50);
                 downloading = false;
             }
         }
         else
         {
-            SceneManager.sceneController.DisableLoading();
+            SceneManager.sceneController.DisableLoading(50);
             downloading = false;
         }
 
@@ -522,7 +522,7 @@ public class AssetBundleDownloader : MonoBehaviour
             return;
         }
         downloading = false;
-        SceneManager.sceneController.DisableLoading();
+        SceneManager.sceneController.DisableLoading(50);
 
     }
 
