@@ -183,19 +183,6 @@ public class MissionTests : GameFixture
         Assert.Equal(code, StartMission(com, ids, new List<long> { friend ? helper.User.UserId : 424242 }, new List<long> { helper.Favorite }));
     }
 
-    /// <summary>A clear credits only the enemies that enemyIsDead names: here the first wave's enemy 1 (money 10, exp 10), not wave 2's boss.</summary>
-    [Fact]
-    public void AClearCreditsTheEnemiesThatEnemyIsDeadNames()
-    {
-        var party = ConfirmedMission(out _);
-        var api = SceneManager.ComManager.GameApi;
-        var me = Server.State.Users[SceneManager.ComManager.User.UserId];
-        long money = me.User.UserStatus.MoneyPoint;
-        long exp = me.FindKaiju(party[0]).Exp;
-        Answer<EndMissionResult>((ok, ng) => api.EndMission16(true, party, "0,0,0#0,0,0-1,0,0#0,0,0", false, 40, 0, 5, ok, ng));
-        Assert.Equal((money + 10, exp + 10), (me.User.UserStatus.MoneyPoint, me.FindKaiju(party[0]).Exp));
-    }
-
     /// <summary>Point 1001 started by Scene2_2's StartMission and confirmed as the battle confirms it; returns the party.</summary>
     List<long> ConfirmedMission(out CommunicationDataController com)
     {
@@ -213,7 +200,7 @@ public class MissionTests : GameFixture
         var party = ConfirmedMission(out CommunicationDataController com);
         var api = SceneManager.ComManager.GameApi;
         Server.State.Users[SceneManager.ComManager.User.UserId].User.UserStatus.Exp = 395;
-        var result = Answer<EndMissionResult>((ok, ng) => api.EndMission16(true, party, "0,0,0", false, 40, 0, 77, ok, ng));
+        var result = Answer<EndMissionResult>((ok, ng) => api.EndMission16(true, party, "0,0,0#0,0,0-1,0,0#0,0,0", false, 40, 0, 77, ok, ng));
         // As BattleController.CallEndMissionApi and ChangeToResult hand the answer to the result level.
         com.missionPrizeInfo.beforeLevel = result.resMission["beforeLevel"];
         com.missionPrizeInfo.afterLevel = result.resMission["afterLevle"];
@@ -230,6 +217,8 @@ public class MissionTests : GameFixture
         Assert.All(grid.transform.Cast<Transform>(), t => Assert.Equal("+30", t.Find("expNum").GetComponent<UILabel>().text));
 
         Assert.True(EngineLoop.RunUntil(() => ((GameObject)Get(scene, "rewardBox")).activeSelf, 900), "the exp gauges end and the reward box opens");
+        // The bars end at the exp that the server credited: only what enemyIsDead names, wave 1's enemy (10 of level 1's 100), not wave 2's boss.
+        Assert.All(grid.transform.Cast<Transform>(), t => Assert.Equal(0.1f, t.Find("bar").GetComponent<UISprite>().fillAmount));
         scene.CheckOpenDialig();
         Assert.True(levelUp.IsOnShow());
         Assert.Equal(("1", "2", "フレンド上限：20⇒20\nスタミナ：31⇒32\n怪獣BOX上限：50⇒50"), (Text(levelUp, "beforeLevelLabel"), Text(levelUp, "afterLevelLabel"), Text(levelUp, "detaillabel")));

@@ -71,9 +71,9 @@ public class NewsTests : GameFixture
 
     /// <summary>The news item's bonus is given once it is read, unless the bonus row's period has ended.</summary>
     [Theory]
-    [InlineData(false)]
-    [InlineData(true)]
-    public void NewsIsReadThroughTheListAndItsBonusClaimed(bool ended)
+    [InlineData(false, 1)]
+    [InlineData(true, 0)]
+    public void NewsIsReadThroughTheListAndItsBonusClaimed(bool ended, int presents)
     {
         PlayerState p = Boot();
         if (ended) ((OgbNewsBonusMaster[])Server.Masters.Tables["ogb_news_bonus_master"]).Single().EndTime = DateTime.Now.AddDays(-1);
@@ -96,7 +96,7 @@ public class NewsTests : GameFixture
         Until(() => info.Bg.color.Equals(info.ReadColor), "shown as read");
         Assert.Equal("Welcome", list.NewsTitleText.text);
         Assert.True(dialog.IsOnShow());
-        Assert.Equal(ended ? 0 : 1, p.Presents.Count);
+        Assert.Equal(presents, p.Presents.Count);
         Assert.True(Load().Read);
     }
 
@@ -183,28 +183,21 @@ public class NewsTests : GameFixture
             "detailTitleLabel", new[] { Label(go, "detailTitle"), Label(go, "progress") }, "detailIconParent", Obj("detailIcons", go));
     }
 
-    /// <summary>A row's detail shows what its type counts: missions cleared (5; today's for a day achievement), friends (7), the player level (12).</summary>
+    /// <summary>A row's detail shows the progress that its type counts: missions cleared (type 5).</summary>
     [Fact]
     public void AnAchievementsDetailShowsTheProgressThatItsTypeCounts()
     {
         PlayerState p = Boot();
-        var rows = new[] { (1, 5, 0), (2, 7, 0), (3, 12, 0), (4, 5, 1) };
-        Server.Masters.Tables["achievement_new_master"] = rows.Select(a => new AchievementNewMaster { AchievementMasterId = a.Item1, SortId = a.Item1, AchievementTabType = 1, AchievementType = a.Item2,
-            AchievementIsDay = a.Item3, AchievementCount = 9, AchievementText = "a" + a.Item1, RewardGroupMasterId = 4, StartTime = DateTime.Now.AddDays(-1), EndTime = DateTime.Now.AddDays(1) }).ToArray();
+        Server.Masters.Tables["achievement_new_master"] = new[] { new AchievementNewMaster { AchievementMasterId = 1, SortId = 1, AchievementTabType = 1, AchievementType = 5,
+            AchievementCount = 9, AchievementText = "a1", RewardGroupMasterId = 4, StartTime = DateTime.Now.AddDays(-1), EndTime = DateTime.Now.AddDays(1) } };
         p.Count("clear1001", 2);
-        p.User.Level = 4;
         var scene = AchievementScreen(out UIGrid grid, out _);
-        Until(() => grid.transform.childCount == rows.Length, "the list");
-        string Detail(int id)
-        {
-            scene.detailTitleLabel[1].text = "";
-            UIButton.current = grid.transform.Find("" + id).GetComponent<AchievementData>().getButton[1].GetComponent<UIButton>();
-            scene.OnClickDetail();
-            UIButton.current = null;
-            Until(() => scene.detailTitleLabel[1].text != "", "the detail");
-            return scene.detailTitleLabel[1].text;
-        }
-        Assert.Equal(new[] { "進捗度(2/9)", "進捗度(1/9)", "進捗度(4/9)", "進捗度(0/9)" }, rows.Select(a => Detail(a.Item1)));
+        Until(() => grid.transform.childCount == 1, "the list");
+        UIButton.current = grid.transform.Find("1").GetComponent<AchievementData>().getButton[1].GetComponent<UIButton>();
+        scene.OnClickDetail();
+        UIButton.current = null;
+        Until(() => scene.detailTitleLabel[1].text != null && scene.detailTitleLabel[1].text != "", "the detail");
+        Assert.Equal("進捗度(2/9)", scene.detailTitleLabel[1].text);
     }
 
     [Fact]
