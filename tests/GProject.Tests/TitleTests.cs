@@ -145,6 +145,7 @@ public class TitleTests : GameFixture
         Boot();
         SetState(5);
         var com = MissionTests.Com();
+        com.gameObject.AddComponent<MonsterParamConverter>();
         var go = Obj("Scene6-78");
         var navi = Obj("navi", go, false);
         var bubble = Obj("bubble", navi, false);
@@ -154,9 +155,11 @@ public class TitleTests : GameFixture
             "userDataScript", Make<TutorialUserData>(party, "parentObj_p", Enumerable.Range(0, 3).Select(i => Obj("p" + i, party)).ToArray(), "partyParam", Enumerable.Range(0, 4).Select(i => Label(party, "s" + i)).ToArray()));
         Run(240);
         navi.GetComponent<Navigation>().OnClicked();
-        Assert.True(EngineLoop.RunUntil(() => Level() == "p3_battle", 600), "the battle level");
+        EnterLevel("p3_battle");
         Assert.Equal(1L, Server.State.Users[me.UserId].MissionPoint);
         Assert.Equal(new long[] { 1, 2 }, com.enemyMainMembers.Where(e => e != null).Select(e => e.enemyMaster.EnemyMasterId));
+        BattleTests.OpenLevel(out NaviData[] bubbles);
+        Assert.Equal("Tutorial: here they come.", bubbles[0].commentLabel.text);
     }
 
     [Fact]
