@@ -320,6 +320,11 @@ namespace GameServerStub
             var count = Math.Max(1, c.Arg<int>("count"));
             if (!p.Set("nonce").Add(c.Long("nonce"))) throw new ApiException("nonce error");
             if (p.Kaiju.Count + count > p.User.TotalBoxLimit) throw new ApiException("over monster box");
+            // The rolls left as Scene4 counts them: the gacha's total limit, else its day limit.
+            var limit = M.Get<GachaLimitMaster>("gacha_limit_master").FirstOrDefault(x => x.GachaMasterId == g.GachaMasterId);
+            var day = M.Get<GachaLimitDayMaster>("gacha_limit_day_master").FirstOrDefault(x => x.GachaMasterId == g.GachaMasterId);
+            if (limit != null ? p.Count("gacha" + g.GachaMasterId) + count > limit.LimitCount
+                : day != null && p.Count("gacha" + g.GachaMasterId + "_" + DateTime.Today.ToString("yyyyMMdd")) + count > day.LimitDayCount) throw new ApiException("over gacha limit");
             var price = g.IsVariable == 1 ? (long)g.Price * count : g.Price;
             if (s.TutorialState == 4) price = 0; // the tutorial's first draw (at FIRST_TOUCH_REPORT_END) is free
             switch (g.ItemMasterId)
