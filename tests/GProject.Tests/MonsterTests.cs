@@ -54,6 +54,8 @@ public class MonsterTests : GameFixture
             "awakeAnim", Make<AwakeAnimation>(Obj("awake", pf), "animationObj", Obj("a", pf), "activator", new[] { Obj("a0", pf).AddComponent<ObjectActivater>() }),
             "coreAnim", Make<CoreAnimation>(Obj("core", pf), "animationObj", Obj("c", pf), "activator", new[] { Effect(pf), Effect(pf) }), "coreSceneCtrl", Hidden("cores").AddComponent<PowerCoreSceneController>(), "delaySE", new float[4],
             "collectionSceneScript", Make<Scene1_9>(book, "loadingPf", Obj("l", pf), "loadingParent", book.transform));
+        // The monster level's own downloader holds loading id 50, as every level's does past the title.
+        top.AddComponent<AssetBundleDownloader>();
         Assert.True(EngineLoop.RunUntil(() => data.MonsterObj != null && !data.InIconCreate && data.PowerCoreMasterList != null, 900), "monster top");
         Run(20);
         return data;
@@ -414,7 +416,8 @@ public class MonsterTests : GameFixture
         return pos;
     }
 
-    /// <summary>Scene1_6 with the level's PowerCoreSceneController and PowerCoreController, reset for the current monster.</summary>
+    /// <summary>Scene1_6 with the level's PowerCoreSceneController and PowerCoreController, opened from the footer's button
+    /// (a BackButton to SceneManager.SC_MoveScene) once the level's SceneChange has handed the screen to the scene controller.</summary>
     Scene1_6 CoreScreen()
     {
         PlayerPrefs.SetInt("TutorialCore", 1);
@@ -444,11 +447,28 @@ public class MonsterTests : GameFixture
         foreach (var (f, v) in new (string, object)[] { ("userDataScript", data), ("sceneScript", s), ("powerCoreCtrl", s.powerCoreCtrl), ("powerCoreItem", item), ("corePositionPf", CorePosition(pf)),
             ("uiGrid", Obj("cores", go).AddComponent<UIGrid>()), ("coreWindowObj", window), ("closeBtn", Button("close")), ("shopBtn", Button("shop")), ("categoryName", Label(go, "cn")),
             ("coreCategory", new[] { Make<CoreCategory>(cat, "btnScript", cat.AddComponent<UIButton>(), "numObj", Obj("num", cat), "numLabel", Label(cat, "n")) }) }) Set(ctrl, f, v);
+        var footer = Hidden("Footer");
+        UIButton button = Obj("Button1-6", footer).AddComponent<UIButton>();
+        Make<BackButton>(button.gameObject, "btnScript", button);
+        var manager = Hidden("sceneManager");
+        Make<SceneChange>(manager, "sceneObj", new GameObject[0], "sceneScript", new Scene[] { s });
         go.SetActive(true);
         ctrl.gameObject.SetActive(true);
-        s.Reset();
+        manager.SetActive(true);
+        footer.SetActive(true);
+        UIButton.current = button;
+        EventDelegate.Execute(button.onClick);
         Run();
         return s;
+    }
+
+    [Fact]
+    public void TheCoreScreenOpenedWithNoMonsterChosenAsksForOne()
+    {
+        Boot();
+        MonsterTop();
+        CoreScreen();
+        Assert.Equal("能力コアをセットする怪獣を\n選択してください", Dialog());
     }
 
     /// <summary>Presses a button of the screen's and runs frames until the refreshed core list is drawn.</summary>
