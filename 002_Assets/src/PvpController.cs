@@ -107,7 +107,8 @@ public class PvpController : MonoBehaviour
             list =>
             {
                 userKaijuList = list;
-                CreateUserMonsterScroll();
+                // The scrolls need the masters too; once they are in, LoadMasterData builds them.
+                if (kaijuLevelMasterList != null) CreateUserMonsterScroll();
             },
             error => { OpenErrorDialog(); });
 
@@ -245,6 +246,7 @@ public class PvpController : MonoBehaviour
         playerLevelMasterList = Cache.GetMaster<PlayerLevelMaster>("player_level_master");
         skillListMasterList = Cache.GetMaster<SkillListMaster>("skill_list_master");
         kaijuGwaveMasterList = Cache.GetMaster<KaijuGwaveMaster>("kaiju_gwave_master");
+        if (userKaijuList != null) CreateUserMonsterScroll();
 
         // 達成状況の読み込み待機
         while (canGetList == null || canGetDayList == null || canGetEventList == null || completedList == null || completedDayList == null || completedEventList == null || SkillStatusDic == null || SkillLevelDic == null)

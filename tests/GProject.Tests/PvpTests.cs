@@ -26,29 +26,102 @@ public class PvpTests : GameFixture
 
     static T[] Many<T>(int n) where T : Component => Enumerable.Range(0, n).Select(i => Obj(typeof(T).Name + i).AddComponent<T>()).ToArray();
 
-    /// <summary>A logged-in title, the CommunicationDataController, and a PvpController wired as the level wires it.</summary>
-    PvpController Boot()
+    /// <summary>
+    /// A logged-in title (then `before`), and the arena level (p2-10_pvpTop) entered as the footer enters it, laid out as the level holds it:
+    /// its downloader, the PvpController, and the attack (2-12) and defence (2-13) party screens with their monster scrolls. The controller's
+    /// own Start runs; returns once both parties are built and no loading shows.
+    /// </summary>
+    PvpController Boot(Action before = null)
     {
         api = BootTitle();
         user = api.userData.User;
         helperId = Server.State.Users.Single(u => u.Value.User.Name == "Helper").Key;
+        before?.Invoke();
+        MissionTests.Com();
+        SceneManager.sceneController.SetNextScene("2-10");
+        TitleTests.EnterLevel("p2-10_pvpTop");
+        var downloader = GameObject.Find("assetbundleDownloader");
+        var level = Obj("pvp", downloader.transform.Find("UI Root/Camera").gameObject, false);
         var enemy = Obj("enemyData", null, false);
         Make<PvpEnemyData>(enemy, "iconParentObj", Obj("icon", enemy), "nameLabel", Label(enemy, "name"), "statusLabel", Label(enemy, "status"), "winLabel", Label(enemy, "win"),
             "enterButton", Obj("enter", enemy).AddComponent<UIButton>(), "duelObj", Obj("duel", enemy), "unduelObj", Obj("unduel", enemy));
-        return Idle<PvpController>("header", MissionTests.Header(), "enemyDataPf", enemy, "enemyParentGrid", Obj("grid").AddComponent<UIGrid>(), "loadingObj", Obj("loading"),
-            "limitTimeLabel", Label(null, "limit"), "userHistoryLabel", Many<UILabel>(8), "canGetNumLabel", Many<UILabel>(4), "achieveParentGrid", Many<UIGrid>(3),
-            "gameApi", api, "comDataCtrl", MissionTests.Com(), "userKaijuList", Answer<UserKaijuList>((ok, ng) => api.GetKaijuList(ok, ng)));
+        var header = MissionTests.Header();
+        GameObject h = header.gameObject;
+        Set(header, "pvpStaminaLabel", Label(h, "bp"));
+        Set(header, "bpGauge", Obj("bpGauge", h).AddComponent<UISprite>());
+        Set(header, "bpMaxEffect", Obj("bpMax", h));
+        var pvp = Make<PvpController>(Obj("PvpController", level), "header", header, "enemyDataPf", enemy, "enemyParentGrid", Obj("grid", level).AddComponent<UIGrid>(), "loadingObj", Obj("loading", level),
+            "limitTimeLabel", Label(level, "limit"), "userHistoryLabel", Many<UILabel>(8), "canGetNumLabel", Many<UILabel>(4), "achieveParentGrid", Many<UIGrid>(3),
+            "monsterScroll", new[] { Scroll(level) }, "defMonsterScroll", new[] { Scroll(level) });
+        pvp.partySelectScene = PartyScreen<Scene2_12>(level, pvp, "bpEffectObj", Obj("bpEffect", level), "currentTimeChecker", Obj("time", level).AddComponent<CurrentTimeChecker>(), "header", header);
+        pvp.defenceSelectScene = PartyScreen<Scene2_13>(level, pvp);
+        downloader.AddComponent<AssetBundleDownloader>();
+        level.SetActive(true);
+        Assert.True(EngineLoop.RunUntil(() => Get(pvp.defenceSelectScene, "partyObj") != null && !SceneManager.sceneController.IsLoading(), 900), "the arena");
+        return pvp;
     }
+
+    /// <summary>A monster scroll of the level: its grid and the icon prefab (a button named by the kaiju id, wired by MonsterScroll.Create).</summary>
+    static MonsterScroll Scroll(GameObject level)
+    {
+        var go = Obj("MonsterScroll", level);
+        Obj("MonsterGrid", go).AddComponent<UIGrid>();
+        var icon = Obj("icon", null, false);
+        icon.AddComponent<UISprite>();
+        icon.AddComponent<UIButton>();
+        Obj("loading", icon);
+        return Make<MonsterScroll>(go, "monsterPf", icon, "darkObj", Enumerable.Range(0, 6).Select(i => Obj("dark", go, false)).ToArray());
+    }
+
+    /// <summary>A party screen of the arena, not the one shown: six slot buttons named by their index, the slot prefab, the picker, and the monster dialog's set and remove buttons.</summary>
+    static T PartyScreen<T>(GameObject level, PvpController pvp, params object[] more) where T : Scene
+    {
+        var go = Obj(typeof(T).Name, level);
+        var slot = Obj("member", null, false);
+        slot.AddComponent<UIButton>();
+        slot.AddComponent<BoxCollider>();
+        Obj("Selected", slot);
+        Label(Obj("EmptyIcon", slot), "level");
+        Obj("BgWindow", slot).AddComponent<UISprite>();
+        var picker = Obj("kaijuSelect", go, false);
+        var select = Make<KaijuSelect>(Obj("KaijuSelect", go), "kaijuSelectObj", picker, "kaijuBoxObj", Obj("box", picker), "userKaijuTab", Obj("mine", picker).AddComponent<UISprite>().gameObject,
+            "friendKaijuTab", Obj("friends", picker).AddComponent<UISprite>().gameObject, "kaijuNumText", Label(picker, "num"), "selectMoveTween", picker.AddComponent<TweenPosition>(), "enterButton", Obj("enter", go).AddComponent<UIButton>());
+        var status = Make<PartyStatus>(Obj("status", go), "hp", Label(go, "hp"), "attack", Label(go, "attack"), "defence", Label(go, "defence"), "speed", Label(go, "speed"));
+        GameObject[] slots = Enumerable.Range(0, 6).Select(i => Obj("" + i, go)).ToArray(), set = { Obj("set", go), Obj("unset", go) };
+        T scene = Make<T>(go, new object[] { "pvpController", pvp, "memberPf", slot, "partyParentObj", slots, "setKaijuButton", set, "kaijuSelectScript", select, "detailScript", Idle<Scene2_10>(),
+            "partyStatus", status, "statusDraw", Make<StatusDraw>(Obj("statusDraw", go), "labelScript", Many<UILabel>(5)), "iconParent", Obj("iconParent", go),
+            "pertyAnimationController", Obj("perty", go).AddComponent<PertyAnimationController>(), "dialogObj", new GameObject[0] }.Concat(more).ToArray());
+        scene.enabled = false;
+        foreach (var (b, m) in slots.Select(o => (o, "OnClickParty")).Append((set[0], "OnClickSetMonsterDialog")).Append((set[1], "OnClickUnsetMonsterDialog")))
+            b.AddComponent<UIButton>().onClick.Add(new EventDelegate(scene, m));
+        return scene;
+    }
+
+    /// <summary>A tap on a button of the level: UIButton.current is the button while its onClick runs.</summary>
+    static void Tap(GameObject button)
+    {
+        UIButton.current = button.GetComponent<UIButton>();
+        EventDelegate.Execute(UIButton.current.onClick);
+        UIButton.current = null;
+    }
+
+    /// <summary>The icon of a monster scroll for a kaiju (-1: the remove button).</summary>
+    static GameObject Icon(MonsterScroll scroll, long kaijuId) => scroll.KaijuObj.Single(o => o.name == "" + kaijuId);
 
     UserKaiju[] Mine(PvpController pvp) => pvp.UserKaijuList.UserKaiju;
 
+    /// <summary>
+    /// The session's first visit (the arena's tables not yet in memory, no deck yet): 2-13 fills its party [A, B, C] once the kaiju list
+    /// and the masters are in; with B taken out of the second slot it stores the deck, and the controller loads it and the opponents.
+    /// </summary>
     [Fact]
     public void Scene2_13StoresTheDefenceDeckAndTheControllerLoadsItAndTheOpponents()
     {
         var pvp = Boot();
         var k = Mine(pvp);
-        var scene = Idle<Scene2_13>("pvpController", pvp);
-        Set(scene, "memberSetId", new[] { k[0].KaijuId, -1, k[2].KaijuId, -1, -1, -1 });
+        var scene = pvp.defenceSelectScene;
+        Tap(scene.partyParentObj[1]);
+        Tap(Icon(pvp.DefMonsterScroll[0], -1));
         scene.OnClickSetParty();
 
         Assert.True(EngineLoop.RunUntil(() => pvp.IsCreateEnemyList, 600), "opponents");
@@ -140,11 +213,13 @@ public class PvpTests : GameFixture
         Assert.Equal(refused, (bool)Call(scene, "CheckSameCharacter", candidate, slot));
     }
 
-    Scene2_12 AttackScene(PvpController pvp, long leader)
+    /// <summary>2-12 with its party as filled [A, B, C] (or its leader taken out), against the Helper, whom 2-11's tap on his panel names.</summary>
+    Scene2_12 AttackScene(PvpController pvp, bool leader = true)
     {
-        var k = Mine(pvp);
-        return Idle<Scene2_12>("pvpController", pvp, "header", pvp.header, "memberSetId", new[] { leader, k[1].KaijuId, -1, -1, -1, -1 },
-            "memberData", new[] { k[0], k[1], null, null, null, null }, "enemyUserId", helperId);
+        var scene = pvp.partySelectScene;
+        Set(scene, "enemyUserId", helperId);
+        if (!leader) { Tap(scene.partyParentObj[0]); Tap(Icon(pvp.MonsterScroll[0], -1)); }
+        return scene;
     }
 
     /// <summary>Three attackers against the Helper's defence deck of one, on the frame loop in auto mode.</summary>
@@ -155,19 +230,12 @@ public class PvpTests : GameFixture
         BattleTests.PastTutorial(Server);
         var helper = Server.State.Users[helperId];
         helper.Decks[1] = new List<long> { helper.Kaiju[0].KaijuId, 0, 0 };
-        Call(pvp, "LoadHistory");
-        var k = Mine(pvp);
-        var scene = Idle<Scene2_12>("pvpController", pvp, "header", pvp.header, "bpEffectObj", Obj("bpEffect"), "currentTimeChecker", Obj("time").AddComponent<CurrentTimeChecker>(),
-            "memberSetId", new[] { k[0].KaijuId, k[1].KaijuId, k[2].KaijuId, -1, -1, -1 }, "memberData", new[] { k[0], k[1], k[2], null, null, null }, "enemyUserId", helperId);
-        GameObject h = pvp.header.gameObject;
-        Set(pvp.header, "pvpStaminaLabel", Label(h, "bp"));
-        Set(pvp.header, "bpGauge", Obj("bpGauge", h).AddComponent<UISprite>());
-        Set(pvp.header, "bpMaxEffect", Obj("bpMax", h));
+        var scene = AttackScene(pvp);
         scene.Start();
         scene.OnClickExe();
         Assert.Equal(3, SceneManager.sceneController.LoadingType);
         var status = (List<int>)Get(scene, "comStatus");
-        Assert.True(EngineLoop.RunUntil(() => status.Count == 3 && !status.Contains(0) && pvp.UserPvpHistory != null, 600), "StartPvp");
+        Assert.True(EngineLoop.RunUntil(() => status.Count == 3 && !status.Contains(0), 600), "StartPvp");
         Assert.Equal(1, status.Last());
         var com = GameObject.Find("CommunicationDataController").GetComponent<CommunicationDataController>();
         com.gameObject.AddComponent<MonsterParamConverter>();
@@ -194,7 +262,7 @@ public class PvpTests : GameFixture
     public void TheAttackStartIsStoppedBeforeStartPvp(int bp, bool leader, int status)
     {
         var pvp = Boot();
-        var scene = AttackScene(pvp, leader ? Mine(pvp)[0].KaijuId : -1);
+        var scene = AttackScene(pvp, leader);
         Call(scene, "MissionBpCheck", new User { UserStatus = new UserStatus { PvpSt = bp } });
         Assert.Equal(status, ((List<int>)Get(scene, "comStatus")).Last());
         Assert.Null(Server.State.Users[user.UserId].PvpEnemy);
@@ -209,7 +277,7 @@ public class PvpTests : GameFixture
         var me = Server.State.Users[user.UserId];
         me.User.UserStatus.PvpSt = 0;
         if (item) { me.Items[60201] = 1; me.Items[60101] = 2; }
-        var scene = AttackScene(pvp, Mine(pvp)[0].KaijuId);
+        var scene = AttackScene(pvp);
         SceneManager.sceneManager.Comon.LoadMaster<ItemMaster>("item_master");
         scene.StartCoroutine((System.Collections.IEnumerator)Call(scene, "DownloadByItemMaster"));
         MissionTests.RunUntilDialog("BP");
@@ -244,15 +312,18 @@ public class PvpTests : GameFixture
         Assert.Equal((0L, 0L, 1), (lost.RewardGroupMasterId, lost.ExpUser, me.Presents.Count));
     }
 
+    /// <summary>Back in the arena after a win (a defence deck set), its rewards waiting: their tab lists them and one is claimed there.</summary>
     [Fact]
     public void AWinsAchievementsAreListedAndClaimedFromTheirTab()
     {
-        var pvp = Boot();
-        Answer<PvpConfirmList>((ok, ng) => api.StartPvp(helperId, 1, new List<long> { Mine(pvp)[0].KaijuId }, ok, ng));
-        Answer<ResultMassage>((ok, ng) => api.ConfirmPvp(ok, ng));
-        Answer<EndPvpResult>((ok, ng) => api.EndPvp(1, 100, ok, ng));
-        Call(pvp, "LoadUserAchievementData");
-        pvp.StartCoroutine((System.Collections.IEnumerator)Call(pvp, "LoadMasterData"));
+        var pvp = Boot(() =>
+        {
+            long mine = Server.State.Users[user.UserId].Kaiju[0].KaijuId;
+            Server.State.Users[user.UserId].Decks[1] = new List<long> { mine, 0, 0 };
+            Answer<PvpConfirmList>((ok, ng) => api.StartPvp(helperId, 1, new List<long> { mine }, ok, ng));
+            Answer<ResultMassage>((ok, ng) => api.ConfirmPvp(ok, ng));
+            Answer<EndPvpResult>((ok, ng) => api.EndPvp(1, 100, ok, ng));
+        });
         Assert.True(EngineLoop.RunUntil(() => pvp.canGetNumLabel[3].text == "2", 900), "list");
         Assert.Equal(new[] { "1", "1", "0" }, pvp.canGetNumLabel.Take(3).Select(l => l.text));
         var row = pvp.AchieveParentGrid[0].transform.GetChild(0).GetComponent<AchievementData>();
