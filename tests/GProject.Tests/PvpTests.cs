@@ -312,9 +312,9 @@ public class PvpTests : GameFixture
         Assert.Equal((0L, 0L, 1), (lost.RewardGroupMasterId, lost.ExpUser, me.Presents.Count));
     }
 
-    /// <summary>Back in the arena after a win (a defence deck set), its rewards waiting: their tab lists them and one is claimed there.</summary>
+    /// <summary>Back in the arena after a win (a defence deck set), its rewards waiting: the arena prompts for them, their tab lists them and one is claimed there.</summary>
     [Fact]
-    public void AWinsAchievementsAreListedAndClaimedFromTheirTab()
+    public void AWinsAchievementsArePromptedOnEnteringListedAndClaimedFromTheirTab()
     {
         var pvp = Boot(() =>
         {
@@ -324,6 +324,7 @@ public class PvpTests : GameFixture
             Answer<ResultMassage>((ok, ng) => api.ConfirmPvp(ok, ng));
             Answer<EndPvpResult>((ok, ng) => api.EndPvp(1, 100, ok, ng));
         });
+        MissionTests.RunUntilDialog("未受け取りの決闘報酬があります。");
         Assert.True(EngineLoop.RunUntil(() => pvp.canGetNumLabel[3].text == "2", 900), "list");
         Assert.Equal(new[] { "1", "1", "0" }, pvp.canGetNumLabel.Take(3).Select(l => l.text));
         var row = pvp.AchieveParentGrid[0].transform.GetChild(0).GetComponent<AchievementData>();
