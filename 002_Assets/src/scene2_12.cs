@@ -1023,6 +1023,7 @@ public class Scene2_12 : Scene {
                 this.partyObj[idx].transform.Find("EmptyIcon").gameObject.SetActive(true);
                 this.ResetEmptyTween();
                 this.memberSetId[idx] = -1;
+                this.memberData[idx] = null;
                 SetKaijuStatus(idx);
             }
         }

@@ -213,6 +213,21 @@ public class PvpTests : GameFixture
         Assert.Equal(refused, (bool)Call(scene, "CheckSameCharacter", candidate, slot));
     }
 
+    /// <summary>2-12 fills its party [A, B, C]; B, taken out of the second slot (its slot, then the picker's remove button), is set into the fourth: the party that StartPvp takes holds it there only.</summary>
+    [Fact]
+    public void AMonsterTakenOutOfTheAttackPartyIsSetAgainInAnotherSlot()
+    {
+        var pvp = Boot();
+        var k = Mine(pvp);
+        var scene = pvp.partySelectScene;
+        Tap(scene.partyParentObj[1]);
+        Tap(Icon(pvp.MonsterScroll[0], -1));
+        Tap(scene.partyParentObj[3]);
+        Tap(Icon(pvp.MonsterScroll[0], k[1].KaijuId));
+        Tap(scene.setKaijuButton[0]);
+        Assert.Equal(new long?[] { k[0].KaijuId, null, k[2].KaijuId, k[1].KaijuId, null, null }, ((UserKaiju[])Get(scene, "memberData")).Select(m => m?.KaijuId));
+    }
+
     /// <summary>2-12 with its party as filled [A, B, C] (or its leader taken out), against the Helper, whom 2-11's tap on his panel names.</summary>
     Scene2_12 AttackScene(PvpController pvp, bool leader = true)
     {
