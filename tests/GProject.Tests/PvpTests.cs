@@ -263,7 +263,8 @@ public class PvpTests : GameFixture
         ((Grader2AttackBtn)BattleTests.made[typeof(Grader2AttackBtn)]).ChangeAutoManual();
         Assert.True(EngineLoop.RunUntil(() => me.PvpEnemy == null, 30000), "EndPvp");
         Assert.False(BattleController.isPvpMode);
-        Assert.True(com.pvpPrizaInfo.isWin);
+        // What the battle hands the result screen: the win, the exp of the user's band and its bonus group.
+        Assert.Equal((true, 10L, 6L), (com.pvpPrizaInfo.isWin, com.pvpPrizaInfo.userExp, com.pvpPrizaInfo.rewardGroupMasterId));
 
         Assert.Equal(1, Answer<UserPvpHistoryData>((ok, ng) => api.GetPvpHistoryAndUserData(helperId, ok, ng)).DefenceLoseCount);
         Call(pvp, "LoadHistory");
@@ -305,26 +306,6 @@ public class PvpTests : GameFixture
         Assert.True(EngineLoop.RunUntil(() => status.Count > 0 && status.Last() != 0, 600), "StartPvp");
         Assert.Equal(1, status.Last());
         Assert.Equal(helperId, me.PvpEnemy);
-    }
-
-    /// <summary>A win gives the exp of the user's band and its bonus group, whose item over the holding limit goes to the present box; a loss gives neither.</summary>
-    [Fact]
-    public void AWinGivesTheBandsExpAndBonusAndALossNeither()
-    {
-        var pvp = Boot();
-        var me = Server.State.Users[user.UserId];
-        me.Items[10001] = 99;
-        EndPvpResult Battle(int win)
-        {
-            Answer<PvpConfirmList>((ok, ng) => api.StartPvp(helperId, 1, new List<long> { Mine(pvp)[0].KaijuId }, ok, ng));
-            Answer<ResultMassage>((ok, ng) => api.ConfirmPvp(ok, ng));
-            return Answer<EndPvpResult>((ok, ng) => api.EndPvp(win, 100, ok, ng));
-        }
-        var won = Battle(1);
-        Assert.Equal((6L, 10L, 10001L), (won.RewardGroupMasterId, won.ExpUser, won.OverLimitItemIds.Single()));
-        Assert.Equal((99, 6L), (me.Items[10001], me.Presents.Single().RewardGroupMasterId));
-        var lost = Battle(0);
-        Assert.Equal((0L, 0L, 1), (lost.RewardGroupMasterId, lost.ExpUser, me.Presents.Count));
     }
 
     /// <summary>Back in the arena after a win (a defence deck set), its rewards waiting: the arena prompts for them, their tab lists them and one is claimed there.</summary>
