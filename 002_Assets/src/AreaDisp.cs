@@ -136,9 +136,9 @@ public class AreaDisp : MonoBehaviour
         string endTxt = string.Empty;
         if (endTime.TotalMinutes >= 60)
         {
-            // Hours is the hours component only, so spans of a day or more lose whole days; 25h10m
-            // shows as 1 hour 10 minutes.
-            endTxt = string.Format("あと{0}時間{1}分", endTime.Hours, endTime.Minutes);
+            // TotalHours is truncated to whole hours, so spans of a day or more keep their days; 25h10m
+            // shows as 25 hours 10 minutes.
+            endTxt = string.Format("あと{0}時間{1}分", (int)endTime.TotalHours, endTime.Minutes);
         }
         else
         {
