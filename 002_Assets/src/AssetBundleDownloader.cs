@@ -165,7 +165,7 @@ public class AssetBundleDownloader : MonoBehaviour
         //アセットダイナミックDL
         StartCoroutine
             (
-                LoadAssetBundle
+                LoadAndCount(LoadAssetBundle
                 ( //ネット通信
                     filename,
                     version,
@@ -193,8 +193,14 @@ public class AssetBundleDownloader : MonoBehaviour
                         }
                     },
                     count
-                )
+                ))
             );
+    }
+
+    private IEnumerator LoadAndCount(IEnumerator load)
+    {
+        yield return StartCoroutine(load);
+        CountDownload();
     }
 
     public IEnumerator LoadAssetBundle(string fileName, int version, string type, System.Action onFinish = null, int count = -1)
@@ -244,6 +250,7 @@ public class AssetBundleDownloader : MonoBehaviour
                             () => { SceneManager.sceneController.SetNextScene("6"); }
                         );
                     DeleteLoadingFile(fileName);
+                    yield break;
                 }
 
                 var asset = www.assetBundle;
@@ -270,12 +277,12 @@ public class AssetBundleDownloader : MonoBehaviour
             //モンスターリストでは、versionが0なのでスキップ
             if (version <= 0)
             {
-                yield break;
+                continue;
             }
 
             if (string.IsNullOrEmpty(type))
             {
-                yield break;
+                continue;
             }
 
             if (fileName.StartsWith("11801"))
@@ -317,7 +324,10 @@ public class AssetBundleDownloader : MonoBehaviour
                                 );
                             DeleteLoadingFile(fileName);
                         }
-                        www.assetBundle.Unload(true);
+                        else
+                        {
+                            www.assetBundle.Unload(true);
+                        }
                     }
                 }
 
@@ -515,7 +525,10 @@ public class AssetBundleDownloader : MonoBehaviour
         {
             sprite.atlas = atlas;
         }
+    }
 
+    private void CountDownload()
+    {
         ++downloadCount;
         if (downloadCount < downloadMaxCount)
         {
