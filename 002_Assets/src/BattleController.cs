@@ -379,7 +379,7 @@ public class BattleController : MonoBehaviour
 
         // A pending damage value, meaning anything 0 or more, -1 or -2, skips straight to DAMAGE.
         // Only the idle -10 value starts a new attack.
-        battleState = currentDamage < 0 ? BATTLE_STATE.ATTACK : BATTLE_STATE.DAMAGE;
+        battleState = currentDamage == CURRENT_DAMAGE_DEFAULT ? BATTLE_STATE.ATTACK : BATTLE_STATE.DAMAGE;
 
         return;
     }
