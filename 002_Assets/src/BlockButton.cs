@@ -86,6 +86,7 @@ public class BlockButton : MonoBehaviour {
 	}
 
 	public void DisableLine(){
+		isOpened = false;
 		if (lineObj != null)
         {
 			foreach(GameObject l in lineObj)
