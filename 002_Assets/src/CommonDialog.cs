@@ -35,7 +35,6 @@ public class CommonDialog : Dialog2
     {
         if (IsOnShow())
         {
-            cancelButton.gameObject.SetActive(false);
             return false;
         }
 
@@ -52,6 +51,10 @@ public class CommonDialog : Dialog2
 
     public bool Show(DialogManager.DialogInfo info)
     {
+        if (IsOnShow())
+        {
+            return false;
+        }
         cancelButton.gameObject.SetActive(true);
         okButton.transform.SetLocalPositionX(143f);
         return ShowBase(info);
@@ -59,6 +62,10 @@ public class CommonDialog : Dialog2
 
     public bool ShowOneButton(DialogManager.DialogInfo info)
     {
+        if (IsOnShow())
+        {
+            return false;
+        }
         cancelButton.gameObject.SetActive(false);
         okButton.transform.SetLocalPositionX(0f);
         return ShowBase(info);
