@@ -647,10 +647,10 @@ public class CommunicationDataController : MonoBehaviour
 						waveMaster.Add (one_waveM);
 					}
 				}
-				// One point with no waves ends the whole callback, so onFinish is skipped for
-				// every point, not just that one.
+				// A point with no waves gets an empty set, and the other points are still searched.
 				if (waveMaster.Count == 0) {
-					return;
+					bosses.Add (new HashSet<KaijuMaster> ());
+					continue;
 				}
 				
 				HashSet<KaijuMaster> boss = new HashSet<KaijuMaster> ();
