@@ -93,12 +93,12 @@ public class Comon : MonoBehaviour
         var skillIdDictionary = this.GetSkillIdDictionary(skillListMasterDic, kaijuMasterDic, userKaijus);
         foreach (var kaiju in userKaijus)
         {
-            // pos goes up only after a non-null skill id, because the continue skips the
-            // increment.
+            // pos goes up for every slot, empty ones included, so it stays equal to the slot
+            // index.
             int pos = 0; // スキルスロット位置を指定
             foreach (var skillId in skillIdDictionary[kaiju.KaijuId])
             {
-                if (skillId == null) continue;
+                if (skillId == null) { pos++; continue; }
                 // First throws if there is no level row whose UserKaijuId equals this kaiju's
                 // KaijuId.
                 var userKaijuSkillLevel = userKaijuSkillLevels.First(x => x.UserKaijuId == kaiju.KaijuId);
@@ -134,12 +134,12 @@ public class Comon : MonoBehaviour
         var skillIdDictionary = this.GetSkillIdDictionary(skillListMasterDic, kaijuMasterDic, userKaijus);
         foreach (var kaiju in userKaijus)
         {
-            // pos goes up only after a non-null skill id, because the continue skips the
-            // increment.
+            // pos goes up for every slot, empty ones included, so it stays equal to the slot
+            // index.
             int pos = 0; // スキルスロット位置を指定
             foreach (var skillId in skillIdDictionary[kaiju.KaijuId])
             {
-                if (skillId == null) continue;
+                if (skillId == null) { pos++; continue; }
                 // First throws if there is no level row whose UserKaijuId equals this kaiju's
                 // KaijuId.
                 var userKaijuSkillLevel = userKaijuSkillLevels.First(x => x.UserKaijuId == kaiju.KaijuId);
