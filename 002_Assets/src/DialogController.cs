@@ -115,6 +115,7 @@ public class DialogController : MonoBehaviour {
 
             } else {
                 CloseAll();
+                dialogIdx = -1;
             }
         }
     }
@@ -124,7 +125,7 @@ public class DialogController : MonoBehaviour {
         // Only the first active dialog is closed; the loop stops there and does not touch later
         // ones.
         for (int n = 0; n < dialogMax; ++n) {
-            if (obj[n].activeSelf) {
+            if (obj[n] && obj[n].activeSelf) {
                 Dialog dlg = obj[n].GetComponent<Dialog>();
                 dlg.Close();
                 break;
@@ -134,7 +135,7 @@ public class DialogController : MonoBehaviour {
     public void OffAllMask() {
 
         for (int n = 0; n < dialogMax; ++n) {
-            if (obj[n].activeSelf) {
+            if (obj[n] && obj[n].activeSelf) {
                 Dialog dlg = obj[n].GetComponent<Dialog>();
                 dlg.OffMask();
                 break;
