@@ -199,9 +199,10 @@ public class DialogManager : MonoBehaviour
 
 	public static bool ShowCommonDialog(string title, string body, Action onOk = null, Action onCancel = null, System.Action onClose = null, bool closeCurrent = true, string okButtonText = "はい", string cancelButtonText = "いいえ")
     {
-		// AssignDialog can return null when there is no instance or common dialog, and info is
-		// used without a check here.
+		// AssignDialog can return null when there is no instance or common dialog, and false is
+		// returned in that case.
 		DialogInfo info = AssignDialog(title, body, onOk, closeCurrent, onClose, okButtonText, cancelButtonText);
+		if (info == null) return false;
 
 		onCancel = onCancel ?? delegate() { };
 		info.CancelAct = delegate()
@@ -218,6 +219,7 @@ public class DialogManager : MonoBehaviour
 		// Only the OK label is passed through; the cancel label keeps its default because a
 		// one-button dialog has no cancel.
 		DialogInfo info = AssignDialog(title, body, onOk, closeCurrent, onClose, buttonText);
+		if (info == null) return false;
 
 		return instance.commonDialog.ShowOneButton(info);
 	}
@@ -225,6 +227,7 @@ public class DialogManager : MonoBehaviour
 	public static bool ShowCommonDialogWithConnectionErrorTemplate(Action onOk = null)
 	{
 		DialogInfo info = AssignDialog("実行に失敗しました", "通信環境の良いところで再度お試しください", onOk);
+		if (info == null) return false;
 
 		// This fallback is set after AssignDialog has already wrapped the original onOk, so
 		// info.OkAct is replaced below to pick it up.
@@ -581,8 +584,9 @@ public class DialogManager : MonoBehaviour
         if (!setParent)
         {
             // Reparenting waits until no asset bundle download is running; Find returns null when
-            // the object is missing, and GetComponent on it would throw.
-            var assetBundleDownloader = GameObject.Find("assetbundleDownloader").GetComponent<AssetBundleDownloader>();
+            // the object is missing, and then no downloader is assumed.
+            var downloaderObject = GameObject.Find("assetbundleDownloader");
+            var assetBundleDownloader = downloaderObject == null ? null : downloaderObject.GetComponent<AssetBundleDownloader>();
             if (assetBundleDownloader == null || !assetBundleDownloader.Downloading)
             {
                 foreach (var dlg in instance.dialogs)
