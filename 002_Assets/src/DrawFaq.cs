@@ -73,7 +73,7 @@ public class DrawFaq : MonoBehaviour
 			faqList = new List<GameObject>();
 			faqTween = new List<TweenPosition>();
 			// Rows start at y 520 and move by titleWidth after each title and bodyWidth after each
-			// question, so with 520 and 100 the second row lands at 620.
+			// question, so with 520 and 100 the second row lands at 420.
 			var posY = 520;
 			var scrollView = parentTrans.GetComponent<UIScrollView>();
 			foreach (var helpCategory in helpList.HelpCategory)
@@ -89,7 +89,7 @@ public class DrawFaq : MonoBehaviour
 				}
 				faqList.Add(obj1);
 				faqTween.Add(obj1.GetComponent<TweenPosition>());
-				posY = posY + titleWidth;
+				posY = posY - titleWidth;
 				foreach (var helpMaster in helpCategory.HelpList)
 				{
 					var obj2 = (GameObject)Instantiate(bodyPf, new Vector3(0f, 0f, 0f), Quaternion.identity);
@@ -112,7 +112,7 @@ public class DrawFaq : MonoBehaviour
 					// rows do not.
 					tween.onFinished.Add(new EventDelegate(this, "OnFinished"));
 					faqTween.Add(tween);
-					posY = posY + bodyWidth;
+					posY = posY - bodyWidth;
 				}
 			}
 		}
