@@ -61,6 +61,8 @@ public class DropInfoAnimation : MonoBehaviour
 
     private bool[] isOpalTweenFinish = new bool[2];                     //ゲムパールの回収完了フラグ
 
+    private Dictionary<UITweener, float[]> baseTweenTimes = new Dictionary<UITweener, float[]>();  //tweenの元のduration/delay
+
     public void Start()
     {
 
@@ -193,15 +195,13 @@ public class DropInfoAnimation : MonoBehaviour
         var aTween = target.GetComponent<TweenAlpha>();
         aTween.ResetToBeginning();
         aTween.enabled = true;
-        aTween.duration *= invokeInterval;
-        aTween.delay *= invokeInterval;
+        ScaleTweenTime(aTween, invokeInterval);
         aTween.PlayForward();
 
         var pTween = target.GetComponent<TweenPosition>();
         pTween.ResetToBeginning();
         pTween.enabled = true;
-        pTween.duration *= invokeInterval;
-        pTween.delay *= invokeInterval;
+        ScaleTweenTime(pTween, invokeInterval);
         pTween.PlayForward();
         pTween.SetOnFinished(onFinish);
     }
@@ -221,8 +221,7 @@ public class DropInfoAnimation : MonoBehaviour
         {
             pTween.ResetToBeginning();
             pTween.enabled = true;
-            pTween.delay *= invokeInterval;
-            pTween.duration *= invokeInterval;
+            ScaleTweenTime(pTween, invokeInterval);
             pTween.PlayForward();
 
             // Only the TweenPosition on a child named "icon" gets the arrival callback.
@@ -245,6 +244,21 @@ public class DropInfoAnimation : MonoBehaviour
 
         animTarget.SetActive(true);
         return;
+    }
+
+    /// <summary>
+    /// tweenの元のduration/delayに時間倍率を掛けてセット
+    /// </summary>
+    private void ScaleTweenTime(UITweener tween, float rate)
+    {
+        float[] baseTimes;
+        if (!baseTweenTimes.TryGetValue(tween, out baseTimes))
+        {
+            baseTimes = new float[] { tween.duration, tween.delay };
+            baseTweenTimes[tween] = baseTimes;
+        }
+        tween.duration = baseTimes[0] * rate;
+        tween.delay = baseTimes[1] * rate;
     }
 
     /// <summary>
