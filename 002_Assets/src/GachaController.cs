@@ -303,12 +303,12 @@ public class GachaController : MonoBehaviour
 
     private void ChengeTab(int index)
     {
-        // Assigns before the null check, so a tab with no open draws leaves
-        // currentDispGachaMasterList null. Until a valid tab is chosen, calls that index it will
-        // fail.
-        currentDispGachaMasterList = gachaMasterDic[index];
-        if (currentDispGachaMasterList == null)
+        // Checks before assigning, so a tab with no open draws keeps the previous tab's
+        // currentDispGachaMasterList and its rotation.
+        var gachaList = gachaMasterDic[index];
+        if (gachaList == null)
             return;
+        currentDispGachaMasterList = gachaList;
 
         gachaIndex = 0;
         recommendIndex = 0;
