@@ -265,6 +265,8 @@ public class GachaTopKaijuController : MonoBehaviour
     private IEnumerator ViewSSObject(KaijuMaster kaijuMaster)
     {
         var ssItem = GetSsManager.GetKaiju(kaijuMaster);
+        // A monster still being built is shown by its own switch once creation finishes.
+        if (ssItem == null) yield break;
 
         // ロード開始
         var ss = ssItem.SsObject;
