@@ -135,6 +135,10 @@ public class Icon : MonoBehaviour
 				});
 			}));
 		}
+		else
+		{
+			this._mainImageLoadFinish = true;
+		}
 	}
 
 	private IEnumerator WaitLoadMaster(Action onFinish)
