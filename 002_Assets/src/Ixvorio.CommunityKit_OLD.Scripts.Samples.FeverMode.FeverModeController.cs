@@ -343,7 +343,7 @@ public class FeverModeController : MonoBehaviour
 			{
 				Finish(false);
 				status = -1;
-				return -status;
+				return status;
 			}
 		}
 		return status;
@@ -433,14 +433,14 @@ public class FeverModeController : MonoBehaviour
 
 	public void OnToutch()
 	{
-		if (sSKaiju == null)
+		if (sSKaiju == null && sSObj != null)
 		{
 			sSKaiju = sSObj.GetComponentInChildren<Script_SpriteStudio_PartsRoot>();
 		}
 		SoundManager.Instance.PlaySE("40002");
 		// A tap during an attack animation still deals damage but does not restart the animation.
 		// The end callback clears the flag and returns the monster to "0stand".
-		if (!isOnAttackAnimation)
+		if (!isOnAttackAnimation && sSKaiju != null)
 		{
 			// Picks "attack1" to "attack3", and falls back to attack1 if that clip is missing.
 			int attackNo = Random.Range(1, 4);
