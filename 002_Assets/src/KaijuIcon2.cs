@@ -70,8 +70,9 @@ public class KaijuIcon2 : Icon
 			var elementId = kaijuMaster.ElementId;
 			var iconImageName = string.Format("bg_rank{0}_{1}", kaijuMaster.Rank, elementId);
 			var frameName = string.Format("{0}_frame_{1}", IconSize, elementId);
-			// The variation is not padded here, so character 12 with variation 3 gives "a_123".
-			var imgapName = string.Format("a_{0}{1}", kaijuMaster.CharacterMasterId, kaijuMaster.VariationId);
+			// D2 pads the variation to two digits, so character 12 with variation 3 gives
+			// "a_1203".
+			var imgapName = string.Format("a_{0}{1:D2}", kaijuMaster.CharacterMasterId, kaijuMaster.VariationId);
 			Init(iconImageName, frameName, imgapName);
 			SetRank(kaijuMaster.Rank,false);
 		});
