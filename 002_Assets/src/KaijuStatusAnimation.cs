@@ -171,7 +171,7 @@ public class KaijuStatusAnimation : MonoBehaviour {
 		// chain still advances.
 		if(startValue == finishValue)
 		{
-			expBar.fillAmount = finishValue;
+			this.SetExpGaugeValue(finishValue);
 			this.OnFinishExpTween();
 		}
 		else
