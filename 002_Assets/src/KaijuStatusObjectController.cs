@@ -232,7 +232,7 @@ public class KaijuStatusObjectController : MonoBehaviour {
 
 		for(int i = 0; i < count; i++)
 		{
-			if(userKaijus[i] == null)
+			if(userKaijus != null && userKaijus[i] == null)
 			{
 				continue;
 			}
