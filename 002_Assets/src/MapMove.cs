@@ -64,9 +64,11 @@ public class MapMove : MonoBehaviour
                 Debug.Log("defPos:" + defPos);
 
                 // The new offset scales the old offset by how far the block moved between the two
-                // measurements; if the block did not move, this divides by zero.
-                transform.localPosition = new Vector3((pvParent.x / (defPos.x - blockPosNew.x)) * defPos.x,
-                                                      (pvParent.y - offsetY) / (defPos.y - blockPosNew.y) * defPos.y,
+                // measurements; if the block did not move on an axis, that axis keeps its old offset.
+                var dx = defPos.x - blockPosNew.x;
+                var dy = defPos.y - blockPosNew.y;
+                transform.localPosition = new Vector3(dx != 0 ? (pvParent.x / dx) * defPos.x : pvParent.x,
+                                                      dy != 0 ? (pvParent.y - offsetY) / dy * defPos.y : pvParent.y,
                                                       pvParent.z);
 
             }
