@@ -640,17 +640,15 @@ public abstract class Monster : MonoBehaviour
 
         KnockOutEathShake();
 
-        // Ko hides the objects when the knockout animation ends, but FunctionPlayEnd is replaced
-        // straight after. The callback actually used is the one below, which also asks the
-        // controller to swap in a replacement.
-        StartAnimation(ANIMATION_INDEX.KNOCK_OUT, 1, 0, 1, Ko);
-        sSRoot.FunctionPlayEnd = (sSObj) =>
+        // The callback below hides the objects when the knockout animation ends, and also asks
+        // the controller to swap in a replacement.
+        StartAnimation(ANIMATION_INDEX.KNOCK_OUT, 1, 0, 1, (sSObj) =>
         {
             SsObject.SetActive(false);
             gameObject.SetActive(false);
             monsterController.SwapOnKnockOut(this, indexOnMonsterArray);
             return true;
-        };
+        });
         ui.FadeOut();
     }
 
