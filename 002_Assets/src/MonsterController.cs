@@ -1351,9 +1351,9 @@ public class MonsterController : MonoBehaviour
 			// The size code is the kaiju master's, as in Scene2_2 and DrawSSKaiju.
 			long gwave = kaijuMasters[kaijuMasterId].Size;
 			/*怪獣の大きさ調整*/
-			SetKaijuScale(SSObj, (int)gwave);
 			SSObj.layer = LayerMask.NameToLayer("Kaiju");
 			SSObj.transform.SetLocalScale(1.0f, 1.0f, 1f);
+			SetKaijuScale(SSObj, (int)gwave);
 			SSObj.transform.SetLocalRotationO();
 			KaijuPositionAdjuster position = SSObj.AddComponent<KaijuPositionAdjuster>();
 			position.SSObject = SSObj;
