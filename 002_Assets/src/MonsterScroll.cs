@@ -253,8 +253,8 @@ public class MonsterScroll : MonoBehaviour {
 			objIdx++;
 		}
 
-		// Restores the slot count, including the remove button, after the loop.
-		this.length = listNum;
+		// Sets the slot count to the slots actually filled, including the remove button.
+		this.length = objIdx;
 
 		if (this.panelScript != null){
 			this.endOffset = (int)((111 * this.length) - this.panelScript.GetViewSize().x - 20f);
@@ -266,12 +266,12 @@ public class MonsterScroll : MonoBehaviour {
 			yield break;
 		}
 
-		this.length = data.GetLength(0) + 1;
+		int dataNum = data.GetLength(0) + 1;
 
 		int objIdx = 0, monsterCnt = 0;
 		// Must skip the same null entries as CreateFriend so objIdx lines up with the slots filled
 		// there.
-		for (; monsterCnt < this.length; monsterCnt++)
+		for (; monsterCnt < dataNum; monsterCnt++)
 		{
 			if (monsterCnt > 0){
 				UserKaiju uk = data[monsterCnt - 1].kaijuFavoriteData;
@@ -279,7 +279,8 @@ public class MonsterScroll : MonoBehaviour {
 					continue;
 				}
 
-				SceneManager.sceneManager.IconFactory.CreateKaijuIcon(uk, iconScript[objIdx].gameObject, 20, IconFactory.KAIJU_ICON_SIZE.MIDDLE, (KaijuIcon2 icon) => {
+				int slot = objIdx;
+				SceneManager.sceneManager.IconFactory.CreateKaijuIcon(uk, iconScript[slot].gameObject, 20, IconFactory.KAIJU_ICON_SIZE.MIDDLE, (KaijuIcon2 icon) => {
 					icon.SetPos(Vector2.zero);
 					float SCALE = 0.9f;
 					icon.SetScale(new Vector2(SCALE, SCALE));
@@ -288,10 +289,10 @@ public class MonsterScroll : MonoBehaviour {
 					UIButton button = icon.GetComponent<UIButton>();
 					if (button != null) button.enabled = false;
 
-					// Both indices are read when the callback runs, after the loop may have moved
-					// on; they only match the queued icon if it is built synchronously.
-					iconScript[objIdx].tweenTarget = icon.transform.FindChild("Objects/Main").gameObject;
-					iconScript[monsterCnt].transform.FindChild("loading").gameObject.SetActive(false);
+					// The slot is captured when the icon is queued, so the callback targets it
+					// even if it runs after the loop has moved on.
+					iconScript[slot].tweenTarget = icon.transform.FindChild("Objects/Main").gameObject;
+					iconScript[slot].transform.FindChild("loading").gameObject.SetActive(false);
 				}, null);
 			}
 
