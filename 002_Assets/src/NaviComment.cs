@@ -321,10 +321,10 @@ public class NaviComment : MonoBehaviour
 										// break below.
 										naviData = this.GetComponentsInChildren<NaviData> ();
 										Debug.Log ("@@@@@@@@@@@@@@@@@@@@@@@@@@@ navi comment 1 : " + pointList.Count ());
-										// naviLen is the comment count and can be larger than the
-										// number of slots filled. With zero comments it stays 0,
+										// naviLen is the comment count, capped at the number of
+										// slots. With zero comments it stays 0,
 										// and index 0 is still shown below.
-										naviLen = pointList.Count ();
+										naviLen = Mathf.Min (pointList.Count (), naviData.Length);
 										Debug.Log ("@@@@@@@@@@@@@@@@@@@@@@@@@@@ navi comment 2 : " + naviData.Length);
 
 										naviIdx = 0;
@@ -355,6 +355,10 @@ public class NaviComment : MonoBehaviour
 						// layout.
 						naviLen = 1;
 						naviData [0].Set ("", GetImageName (1), 1);
+				}
+				if (naviData == null) {
+						CloseNavi ();
+						yield break;
 				}
 				naviIdx = 0;
 				naviData [naviIdx].gameObject.SetActive (true);
