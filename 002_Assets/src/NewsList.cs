@@ -180,6 +180,7 @@ public class NewsList : MonoBehaviour
         //テキストを入れる
         NewsMainText.text = ReplaceURL(newsData.Body);
         if (urlBtnObj != null) {
+            urlBtnObj.SetActive (false);
             if (urlIndex > 0) {
                 
                 int index = 0;
@@ -215,6 +216,8 @@ public class NewsList : MonoBehaviour
         });
     }
     private string ReplaceURL (string src) {
+        urlText = null;
+        urlIndex = 0;
         int st = src.IndexOf ("[http://") + 1;
         if (st <= 0) return src;
         int end = 0;
