@@ -67,8 +67,8 @@ public class ObjectActivater : MonoBehaviour {
             CopyTransform(this.gameObject.transform, obj.transform);
 
 			current.Add(obj);
-			// This activates the prefab asset itself, not the new instance.
-			prefabs[activationIndex].SetActive(true);
+			// This activates the new instance, not the prefab asset itself.
+			obj.SetActive(true);
 
             activationIndex++;
             // After the last delay entry, timer is left as is and keeps decreasing. Only the
