@@ -131,6 +131,7 @@ public class PlayerMonster : Monster {
 
         int arrayCounter = 0;
         int skillArrayCounter = 0;
+        int slotIndex = -1;
 
         // Unlocked slot count; -1 when there is no UserKaiju, which stops the loop before any
         // skill is added.
@@ -138,6 +139,7 @@ public class PlayerMonster : Monster {
 
         foreach( long skillId in skillIdArray )
         {
+            slotIndex++;
             if( skillId == -1L )
             {
                 continue;
@@ -174,16 +176,15 @@ public class PlayerMonster : Monster {
                 SkillCalcMaster skillCalcMaster = calcMaster[skillId];
                 SkillStatusMaster skillStatusMaster = statusMaster[skillId];
                 TargetElementMaster skillElementMaster = elementMaster[targetMaster[skillId].TargetElementMasterId];
-                // Names, details, levels and effects are read by unlocked-skill order, not by the
-                // slot the id came from.
-                string skillName = nameArray[arrayCounter];
-                string skillDetail = detailArray[arrayCounter];
-                int skillLevel = skillLevelArray[arrayCounter];
+                // Names, details, levels and effects are read by the slot the id came from.
+                string skillName = nameArray[slotIndex];
+                string skillDetail = detailArray[slotIndex];
+                int skillLevel = skillLevelArray[slotIndex];
 
                 EffectMaster skillEffectMaster;
-                if( effectMasterIdArray[arrayCounter].HasValue )
+                if( effectMasterIdArray[slotIndex].HasValue )
                 {
-                    skillEffectMaster = effectMaster[effectMasterIdArray[arrayCounter].Value];
+                    skillEffectMaster = effectMaster[effectMasterIdArray[slotIndex].Value];
                 }
                 else
                 {
@@ -192,7 +193,7 @@ public class PlayerMonster : Monster {
 
                 firstSkill.SetUp(skillTargetMaster, skillCalcMaster, skillStatusMaster, skillElementMaster,
                                  skillName, skillDetail, skillLevel, skillEffectMaster, this, 
-                                 string.IsNullOrEmpty(skillIconSpriteArray[arrayCounter]) ? null : "skill_" + skillIconSpriteArray[arrayCounter],
+                                 string.IsNullOrEmpty(skillIconSpriteArray[slotIndex]) ? null : "skill_" + skillIconSpriteArray[slotIndex],
                                     (resultSkill) =>
                     {
                         // Skills are stored in callback order, so skillArray may be incomplete
