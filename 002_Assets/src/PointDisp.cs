@@ -41,7 +41,7 @@ public class PointDisp : MonoBehaviour
     public void SetData(PointMaster pointMaster, PointEventMaster[] eventMaster, bool isCleared, string beginnerTime)
     {
         // エネルギーイベントを検索
-        var energyEvents = eventMaster.Where(x => x.EventType == 1).ToList();
+        var energyEvents = (eventMaster ?? new PointEventMaster[0]).Where(x => x.EventType == 1).ToList();
         // st計算
         float st = pointMaster.St;
         // Each energy event cuts cost by Param percent and rates multiply: 20 and 10 give 0.8 *
@@ -92,14 +92,15 @@ public class PointDisp : MonoBehaviour
         else
         {
             events = PackEventMastersWithType(eventMaster);
+            eventIndex = 0;
         }
         
         // ビギナークエストイベントじゃなければ通常のイベントを表示
         // ビギナーイベントの場合は通常のイベントは表示しない
         if (!isBeginner)
         {
-            // eventIndex is not reset here, so calling SetData again on the same object starts
-            // from wherever rotation left off.
+            // eventIndex is reset when the events are packed, so calling SetData again on the same
+            // object starts from the first event.
             PointEventMaster setEvent = events[eventIndex];
             eventLabel.text = GetEventTitle(setEvent.EventType, setEvent.Param);
             Invoke("EnableEventObj", 0.1f);
@@ -119,13 +120,15 @@ public class PointDisp : MonoBehaviour
                 PointEventMaster event_data = new PointEventMaster();
                 event_data.EventType = type;
                 int param = events_list[0].Param;
+                double stRate = 1 - param / 100.0;
                 for (int i = 1; i < events_list.Count; i++)
                 {
                     if (event_data.EventType == (int)PointEventType.ENERGY)
                     {
-                        // Energy entries after the first scale the running value by (1 +
-                        // Param/100): 20 then 10 gives (int)(20 * 1.1) = 22.
-                        param = (int)(param * (1 + events_list[i].Param / 100f));
+                        // Energy rates multiply as in SetData's cost, and the banner shows the
+                        // whole cut: 20 then 10 gives 100 * (1 - 0.8 * 0.9) = 28.
+                        stRate *= (1 - events_list[i].Param / 100.0);
+                        param = Mathf.RoundToInt((float)(100 * (1 - stRate)));
                     }
                     else
                     {

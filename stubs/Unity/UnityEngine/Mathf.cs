@@ -16,5 +16,7 @@ namespace UnityEngine
         public static int Min(int a, int b) { return a < b ? a : b; }
 
         public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
+
+        public static int RoundToInt(float f) { return (int)Math.Round(f); }
     }
 }
