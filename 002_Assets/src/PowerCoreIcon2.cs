@@ -17,7 +17,10 @@ public class PowerCoreIcon2 : Icon
 	public void Init(PowerCoreMaster powerCoreMaster)
 	{
 		// The symbol stays hidden until SetSymbol has a sprite name for it.
-		Symbol.gameObject.SetActive(false);
+		if (Symbol != null)
+		{
+			Symbol.gameObject.SetActive(false);
+		}
 		// Core number and symbol are digits of the master id: id 1234 gives core 4 and symbol 2.
 		var coreNumber = powerCoreMaster.PowerCoreMasterId%10;
 		var symbol = powerCoreMaster.PowerCoreMasterId/100%10;
