@@ -91,10 +91,15 @@ public class PowerCoreSceneController : MonoBehaviour
 
 		yield return null;
 
-		// Waits for the GetPowerCoreList callback. If that request fails, the loop never ends and
-		// the loading indicator stays shown.
-		while (!isCreateCoreAsset) {
+		// Waits for the GetPowerCoreList callback. If that request fails, the loading indicator is
+		// hidden and no refresh is done.
+		while (!isCreateCoreAsset && !isErrored) {
 			yield return null;
+		}
+
+		if (!isCreateCoreAsset) {
+			SceneManager.sceneController.DisableLoading(9182);
+			yield break;
 		}
 
 		UserKaiju uk = userDataScript.CurrentUK;
@@ -561,6 +566,7 @@ public class PowerCoreSceneController : MonoBehaviour
 		}
 
 		isSet = false;
+		isErrored = false;
 		isCreateCoreAsset = false;
 		// The list is cleared before the request, so SetPowerCore and OpenCoreList stay idle until
 		// the new data arrives.
@@ -574,6 +580,10 @@ public class PowerCoreSceneController : MonoBehaviour
 				}
 			},
 			(ErrorResult error) => {
+				isErrored = true;
+				if (isLoading) {
+					SceneManager.sceneController.DisableLoading(6291);
+				}
 				return;
 			}
 		);
