@@ -687,7 +687,7 @@ public class PresentList : MonoBehaviour {
 	#endregion
 	public void OnClickNext() {
 		// Both paging handlers do nothing at the ends, so pages stay between 1 and pageMax.
-		if (page == pageMax)
+		if (page >= pageMax)
 			return;
 		page++;
 		LoadPresentList();
@@ -707,7 +707,7 @@ public class PresentList : MonoBehaviour {
 		} else if(page == 1 && page < pageMax) {
 			Next.gameObject.SetActive(true);
 			Back.gameObject.SetActive(false);
-		} else if(page == pageMax) {
+		} else if(page >= pageMax) {
 			Next.gameObject.SetActive(false);
 			Back.gameObject.SetActive(true);
 		} else {
