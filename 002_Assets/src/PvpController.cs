@@ -86,6 +86,7 @@ public class PvpController : MonoBehaviour
     private List<int> drawIdx = new List<int>();
 
     private DateTime nowTime = new DateTime();
+    private DateTime reloadedListTime = new DateTime();
 
     public void Start()
     {
@@ -144,7 +145,11 @@ public class PvpController : MonoBehaviour
         // touch comDataCtrl must run after this succeeds.
         while (comDataCtrl == null)
         {
-            comDataCtrl = GameObject.Find("CommunicationDataController").GetComponent<CommunicationDataController>();
+            var ctrlObj = GameObject.Find("CommunicationDataController");
+            if (ctrlObj != null)
+            {
+                comDataCtrl = ctrlObj.GetComponent<CommunicationDataController>();
+            }
             yield return null;
         }
     }
@@ -500,7 +505,11 @@ public class PvpController : MonoBehaviour
         {
             remained = 0;
             // On expiry the list is reloaded from the server, which rebuilds the opponent panels.
-            LoadMatchingUserList();
+            if (startTime != reloadedListTime)
+            {
+                reloadedListTime = startTime;
+                LoadMatchingUserList();
+            }
         }
         else
         {
@@ -1265,9 +1274,11 @@ public class PvpController : MonoBehaviour
         // Parked far below the view so the model is hidden until WaitCreate enables its position
         // adjuster.
         SSObj.transform.SetLocalPosition(0.0f, -9999.0f, 0.0f);
-        // Scaled before the adjuster is added, using the master size; kMaster must not be null
-        // here.
-        MonsterController.SetKaijuScale(SSObj, kMaster.Size);
+        // Scaled before the adjuster is added, using the master size when a master is known.
+        if (kMaster != null)
+        {
+            MonsterController.SetKaijuScale(SSObj, kMaster.Size);
+        }
         StartCoroutine(WaitCreate(SSObj));
 
         KaijuPositionAdjuster comp = (KaijuPositionAdjuster)SSObj.AddComponent("KaijuPositionAdjuster");
@@ -1287,7 +1298,7 @@ public class PvpController : MonoBehaviour
     private GameObject SelectAura(KaijuMaster kaijuMaster, GameObject[] awakenAuras, bool isAwaken)
     {
         // 小
-        if (kaijuMaster.Size == 3)
+        if (kaijuMaster != null && kaijuMaster.Size == 3)
         {
             if (isAwaken)
             {
