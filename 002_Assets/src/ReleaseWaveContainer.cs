@@ -91,8 +91,8 @@ public class ReleaseWaveContainer : MonoBehaviour
 		float maxScale = -1.0f;
 		foreach (ReleaseWave wave in waves) {			
 			if ( wave.SpriteObj.activeSelf && !wave.IsOnToutchButton ) {			
-				if(wave.transform.localScale.y > maxScale){
-					maxScale = wave.transform.localScale.y;
+				if(wave.SpriteObj.transform.localScale.y > maxScale){
+					maxScale = wave.SpriteObj.transform.localScale.y;
 					waveIndex = wave.IndexOnArray;
 				}			
 			}
