@@ -1029,8 +1029,8 @@ public class Scene1_1 : Scene
         exeLabel[0].text = "強化     " + cost[0].ToString();
         exeLabel[1].text = "進化     " + cost[1].ToString();
 
-        // user is dereferenced here even on the path where it was found null above.
-        long moneyPoint = user.UserStatus.MoneyPoint;
+        // With no user loaded, the money point counts as zero.
+        long moneyPoint = user != null ? user.UserStatus.MoneyPoint : 0;
 
         for (int i = 0; i < 2; i++)
         {
