@@ -345,7 +345,9 @@ public class Scene1_11 : Scene
                             {
                                 
                                 // This runs when the dialog is closed, so the new item list may
-                                // not have arrived yet; in that case userItemList is still null.
+                                // not have arrived yet; the refresh waits until it is present.
+                                StartCoroutine(this.WaitForUserItems(() =>
+                                {
                                 var hasItem = from x in this.userItemList where x.ItemMasterId == changeMaster.ItemMasterId select x;
                                 int ownedNum = 0;
                                 if (hasItem.Any())
@@ -355,6 +357,7 @@ public class Scene1_11 : Scene
                                 
                                 this.itemNumLabel[0].text = string.Format("必要数 {0}/{1}", ownedNum, changeMaster.UseCount);
                                 this.UpdateExeButton(changeMaster);
+                                }));
                             },
                             null);
                     },
@@ -374,6 +377,15 @@ public class Scene1_11 : Scene
                         }
                     });
             }, null);
+    }
+
+    private IEnumerator WaitForUserItems(Action onReady)
+    {
+        while (this.userItemList == null)
+        {
+            yield return null;
+        }
+        onReady();
     }
 
     private void UpdateExeButton(ItemChangeMaster changeMaster)
