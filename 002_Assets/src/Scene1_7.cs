@@ -313,8 +313,9 @@ public class Scene1_7 : Scene {
 
 		ExeBtn.isEnabled = false;
 
-		// Clearing isSetCanAwake forces SetAwakeItem to recompute the skill preview and button
-		// after an awakening or a reselection.
+		// Clearing isSet and isSetCanAwake forces SetAwakeItem to reload the items and recompute
+		// the skill preview and button after an awakening or a reselection.
+		isSet = false;
 		isSetCanAwake = false;
 		userDataScript.DisableAwakeAnimation();
 		StartCoroutine(CloseKaijuSelect());
