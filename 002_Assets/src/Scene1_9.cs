@@ -230,6 +230,7 @@ public class Scene1_9 : Scene
             {
                 // isGetData stays true on this path, so no refetch happens until a tab or pager
                 // tap.
+                inCommunicate = false;
                 isClickAllow = false;
                 SceneManager.sceneController.AllDisableLoading();
                 DialogManager.ShowCommonDialogWithConnectionErrorTemplate(
