@@ -636,15 +636,17 @@ public class Scene2_2 : Scene
         }
         SSObj.transform.parent = parentTransform;
         SSObj.transform.SetLocalPosition(0, -9999f, 0);
-        // k is non-null here, because a null master gives the default path and, if that fails to
-        // load, the early return above.
-        MonsterController.SetKaijuScale(SSObj, k.Size);
+        // k is null here when the default path was loaded, so the scale is left as it is.
+        if (k != null)
+        {
+            MonsterController.SetKaijuScale(SSObj, k.Size);
+        }
         StartCoroutine(WaitCreate(SSObj));
         KaijuPositionAdjuster posAdjuster_ = (KaijuPositionAdjuster)SSObj.AddComponent("KaijuPositionAdjuster");
         posAdjuster_.SSObject = SSObj;
         posAdjuster_.KaijuParent = parentTransform.gameObject;
         posAdjuster_.enabled = false;
-        if (awakenAuras == null)
+        if (awakenAuras == null || k == null)
         {
             return SSObj;
         }
@@ -1057,6 +1059,12 @@ public class Scene2_2 : Scene
             },
             error =>
             {
+                SceneManager.sceneController.AllDisableLoading();
+                DialogManager.ShowCommonDialogWithConnectionErrorTemplate(
+                    () =>
+                    {
+                        SceneManager.sceneController.SetNextScene("6");
+                    });
             }
         );
     }
@@ -1265,12 +1273,14 @@ public class Scene2_2 : Scene
         SceneManager.sceneController.EnableLoading(2419, 2, true);
         birthday = -1;
         useMonthly = -1;
+        bool isRequestFailed = false;
         SceneManager.ComManager.GameApi.GetUserBirthday(res =>
             {
                 birthday = (int)res;
             },
             error =>
             {
+                isRequestFailed = true;
                 DialogManager.ShowCommonDialogWithConnectionErrorTemplate(null);
             }
         );
@@ -1280,14 +1290,20 @@ public class Scene2_2 : Scene
             },
             error =>
             {
+                isRequestFailed = true;
                 DialogManager.ShowCommonDialogWithConnectionErrorTemplate(null);
             }
         );
 
-        // Both fields start at -1, so the loop waits for both replies; a failed request leaves its
-        // field at -1 and the wait never ends.
+        // Both fields start at -1, so the loop waits for both replies; a failed request ends the
+        // wait and releases the loading screen.
         while (birthday < 0 || useMonthly < 0)
         {
+            if (isRequestFailed)
+            {
+                SceneManager.sceneController.DisableLoading(2419);
+                yield break;
+            }
             yield return null;
         }
         SceneManager.sceneController.DisableLoading(2419);
