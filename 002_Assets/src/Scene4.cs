@@ -705,8 +705,8 @@ public class Scene4 : Scene {
 		SceneManager.sceneManager.GameApi.GachaRoll(gachaMasterId, count, nonce, (kaiju) => 
 		{
 			// After a successful draw, the user is fetched again so the header shows the spent
-			// currency. Results are shown only after that, so a failed UpdateUser leaves the
-			// loading overlay on screen.
+			// currency. Results are shown after that, and are still shown without the refresh
+			// if UpdateUser fails.
 			SceneManager.sceneManager.GameApi.UpdateUser((res) =>
 			{
                 var userData = SceneManager.sceneManager.GameApi.userData;
@@ -724,7 +724,10 @@ public class Scene4 : Scene {
 
                 SetResult(kaiju);
 
-            }, null);
+            }, (error) =>
+            {
+                SetResult(kaiju);
+            });
 
         }, (error) =>
 		{
@@ -753,7 +756,10 @@ public class Scene4 : Scene {
 
                 SetResult(kaiju);
 
-            }, null);
+            }, (error) =>
+            {
+                SetResult(kaiju);
+            });
 
         }, (error) =>
         {
@@ -787,7 +793,11 @@ public class Scene4 : Scene {
 
                 SetResult(uks, items, itemover);
 
-            }, null);
+            }, (error) =>
+            {
+                gachaWithItem = result;
+                SetResult(gachaWithItem.userKaijuList, gachaWithItem.itemList, gachaWithItem.overLimitItemIds);
+            });
 
         },
         (error) =>
