@@ -283,7 +283,7 @@ public class Scene4_1 : Scene {
     GameObject CreateKaijuSS(int idx) {
         KaijuMaster km = SelectKaijuMaster(resultKaijuArray[idx].KaijuMasterId);
         if (km == null) {
-            return null;
+            return CreateKaijuSS(resultKaijuArray[idx].KaijuMasterId);
         }
 
         return CreateKaijuSS(km.KaijuMasterId);
@@ -295,10 +295,12 @@ public class Scene4_1 : Scene {
         // Only asset is read from the LoadAsync request, so whether the prefab is there depends on
         // it already being loaded. If no asset is there, the default monster is used.
         ResourceRequest request = Resources.LoadAsync(path);
+        GameObject SSObj;
         if (request == null || request.asset == null) {
-            return GetKaijuSSDefault();
+            SSObj = GetKaijuSSDefault();
+        } else {
+            SSObj = (GameObject)Instantiate(request.asset);
         }
-        GameObject SSObj = (GameObject)Instantiate(request.asset);
 
         // Textures and parenting finish in WaitCreate only after the download list arrives, so the
         // returned object isn't set up yet.
