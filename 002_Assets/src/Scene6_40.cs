@@ -56,6 +56,7 @@ public class Scene6_40 : Scene {
 				userItemList = list.ToDictionary(x => x.ItemMasterId);
 			},
 			error => {
+				userItemList = new Dictionary<long, UserItemList>();
 				SceneManager.sceneController.DisableLoading(1948);
 			}
 		);
