@@ -146,6 +146,7 @@ public class Scene6_50 : Scene
           InitShopItem();
         }, delegate
         {
+          SceneManager.sceneController.DisableLoading(9514);
           DialogManager.ShowCommonDialogWithConnectionErrorTemplate(delegate
           {
             StartCoroutine(OpenAgeDialog());
