@@ -133,10 +133,12 @@ public class Scene6_76 : Scene
 		// asset is read right after LoadAsync without waiting for isDone; a request that has not
 		// finished yet gives null here and takes the default path.
 		ResourceRequest req = Resources.LoadAsync( kaiju_rpath );
+		GameObject SSObj;
 		if ( req == null || req.asset == null ) {
-			return GetKaijuSSDefault();
+			SSObj = GetKaijuSSDefault();
+		} else {
+			SSObj = GameObject.Instantiate( req.asset ) as GameObject;
 		}
-		GameObject SSObj = GameObject.Instantiate( req.asset ) as GameObject;
 
 		// Texture swap, parenting and OnFinish all happen later in WaitCreate, after the download
 		// list arrives.
