@@ -58,10 +58,10 @@ public class Scene6_78 : Scene {
 			}
 		}
 
-		// This check runs before the API call, so a missing reward master stops the coroutine
-		// before any mission is started on the server.
-		if(Cache.GetMaster<RewardGroupMaster>("reward_group_master")==null)
-			throw new Exception("reward_group_master not loaded");
+		// This wait runs before the API call, so no mission is started on the server until the
+		// reward master is loaded.
+		while(Cache.GetMaster<RewardGroupMaster>("reward_group_master")==null)
+			yield return null;
 
 		while(comDataCtrl.PointMaster == null)
 			yield return null;
