@@ -303,6 +303,7 @@ IEnumerator DebugDraw()
 			if(string.Compare(Application.loadedLevelName, "loading") == 0 || SceneController.useFade == false) {
 				this.fadeObj.SetActive(false);
 				this.isFade = false;
+				this.Closed();
 			} else {
 				this.fadeObj.SetActive(true);
 
