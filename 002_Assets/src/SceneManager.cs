@@ -164,8 +164,10 @@ public class SceneManager : MonoBehaviour {
 		if (parent == null) {
 			parent = GameObject.Find("/UI Root/Camera");
 		}
-		// Throws if neither camera path exists in the loaded scene, after the flag is already set.
-		sceneCtrlObj.transform.parent 		 = parent.transform;
+		// Left unparented if neither camera path exists in the loaded scene.
+		if (parent != null) {
+			sceneCtrlObj.transform.parent 		 = parent.transform;
+		}
 		sceneCtrlObj.transform.localScale 	 = GameConst.VEC3_ONE;
 		sceneCtrlObj.transform.localPosition = GameConst.VEC3_ZERO;
 
