@@ -353,7 +353,7 @@ public class Skill : MonoBehaviour
             // num at most the list size gives distinct targets.
             for (int i = 0; i < num; ++i)
             {
-                if (i >= selectedMonstersOnElement.Count)
+                if (selectedMonstersOnElement.Count == 0)
                     break;
                 var idx = UnityEngine.Random.Range(0, selectedMonstersOnElement.Count);
                 selectedMonstersOnElement[idx].AddActiveSkill(this);
