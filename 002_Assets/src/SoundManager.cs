@@ -396,6 +396,8 @@ public class SoundManager : MonoBehaviour
         // old volume rather than at zero.
         StartCoroutine(Fadeout(1, duration, (vol) =>
         {
+            introSource.Stop();
+            introSource.clip = null;
             BGMsource.Stop();
             BGMsource.clip = null;
             volume.BGM = vol;
@@ -477,8 +479,7 @@ public class SoundManager : MonoBehaviour
     /// <param name="duration">演出時間</param>
     public void StopSEFadeout(float duration = 1.0f)
     {
-        // Fadeout aborts early whenever isFadeout is false, and this call never sets it, so the SE
-        // fade only completes while some other fade has set the flag.
+        // The SE fade runs to the end regardless of isFadeout, which only cancels BGM fades.
         StartCoroutine(Fadeout(2, duration, (vol) =>
         {
             foreach (var se in SEsources)
@@ -579,9 +580,9 @@ public class SoundManager : MonoBehaviour
 
         while (duration > currentTime)
         {
-            // Any play or stop call that clears isFadeout ends this loop without calling onFinish,
-            // leaving the volume wherever the fade had reached.
-            if (!isFadeout)
+            // Any BGM play or stop call that clears isFadeout ends a BGM fade without calling
+            // onFinish, leaving the volume wherever the fade had reached.
+            if (!isFadeout && source == 1)
                 yield break;
 
             float vol = Mathf.Lerp(firstVol, 0, currentTime / duration);
