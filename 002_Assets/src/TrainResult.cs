@@ -10,7 +10,7 @@ public class TrainResult : MonoBehaviour {
 
     private bool isSet;
 
-    [HideInInspector] public TrainingResult TrainingResult { get; set; }
+    [field: HideInInspector] public TrainingResult TrainingResult { get; set; }
 
 	public void Awake(){}
 
