@@ -144,6 +144,7 @@ public class TutorialUserData : MonoBehaviour {
 		}
 		memCnt = 0;
 		for(int mem = dispCnt - 1; mem >= 0; mem--) {
+			int slot = mem;
 			// Old icons under the slot are removed before the new one is created.
 			var tmp = parentObj_p[memCnt].GetChildren(true);
 			foreach(var t in tmp){
@@ -157,15 +158,15 @@ public class TutorialUserData : MonoBehaviour {
 				20,
 				IconFactory.KAIJU_ICON_SIZE.MIDDLE,
 				icon=>{
-					iconObj[mem] = icon.gameObject;
+					iconObj[slot] = icon.gameObject;
 					icon.SetPos(new Vector2(0, 0));
 					icon.SetScale(new Vector2(1, 1));
 					//using colider
-					var bc = iconObj[mem].GetComponent<BoxCollider>();
+					var bc = iconObj[slot].GetComponent<BoxCollider>();
 					if(bc != null)
 						bc.enabled = false;
 					//using button
-					var b = iconObj[mem].GetComponent<UIButton>();
+					var b = iconObj[slot].GetComponent<UIButton>();
 					if(b != null)
 						b.enabled = false;
 				});
