@@ -1242,7 +1242,7 @@ public class UserData_p1 : MonoBehaviour {
 		int idx = 0;
 		for (int cnt=0; cnt<len; cnt++) {
 			idx = GetIdxFromId(id[cnt]);
-			if (monBtnScript[idx] != null) {
+			if (idx >= 0 && monBtnScript[idx] != null) {
 				monBtnScript[idx].isEnabled = flag;
 			}
 		}
