@@ -8,6 +8,9 @@ public class WaveNumAnimation : MonoBehaviour {
     [SerializeField] private TweenPosition currentOldTweenPos;
     [SerializeField] private TweenPosition currentNewTweenPos;
 
+    private bool baseTimingCaptured;
+    private float oldBaseDelay, oldBaseDuration, newBaseDelay, newBaseDuration;
+
     public void Start() {
 
     }
@@ -28,13 +31,20 @@ public class WaveNumAnimation : MonoBehaviour {
         currentOldTweenPos.enabled = true;
         currentNewTweenPos.enabled = true;
 
-        // Multiplies the serialized values in place, so each call compounds the scaling; with rate
-        // 2, the second call makes a 1s duration 4s.
-        currentOldTweenPos.delay *= timeRate;
-        currentOldTweenPos.duration *= timeRate;
+        // Scales the serialized values captured on the first call, so the scaling does not compound
+        // across calls.
+        if (!baseTimingCaptured) {
+            oldBaseDelay = currentOldTweenPos.delay;
+            oldBaseDuration = currentOldTweenPos.duration;
+            newBaseDelay = currentNewTweenPos.delay;
+            newBaseDuration = currentNewTweenPos.duration;
+            baseTimingCaptured = true;
+        }
+        currentOldTweenPos.delay = oldBaseDelay * timeRate;
+        currentOldTweenPos.duration = oldBaseDuration * timeRate;
 
-        currentNewTweenPos.delay *= timeRate;
-        currentNewTweenPos.duration *= timeRate;
+        currentNewTweenPos.delay = newBaseDelay * timeRate;
+        currentNewTweenPos.duration = newBaseDuration * timeRate;
 
         currentOldTweenPos.PlayForward();
         currentNewTweenPos.PlayForward();
