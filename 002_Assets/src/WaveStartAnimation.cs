@@ -13,12 +13,16 @@ public class WaveStartAnimation : MonoBehaviour
 	/// 終了時間(delay + duration)の昇順でソートしている
 	/// </summary>
 	List<UITweener> tweens;
+	Dictionary<UITweener, float> baseDurations;
+	Dictionary<UITweener, float> baseDelays;
 	public void Start (){
 
 		tweens = new List<UITweener> (this.transform.GetComponentsInChildren<UITweener> (true));
 		// Sorting by end time (delay + duration) leaves the tween that finishes last at the end of
 		// the list, which SetOnFinish relies on.
 		tweens = tweens.OrderBy (x => x.delay + x.duration).ToList ();
+		baseDurations = tweens.ToDictionary (x => x, x => x.duration);
+		baseDelays = tweens.ToDictionary (x => x, x => x.delay);
 	}
 
 	/// <summary>
@@ -44,10 +48,10 @@ public class WaveStartAnimation : MonoBehaviour
 		foreach (UITweener tw in tweens) {
 			tw.ResetToBeginning ();
 			tw.enabled = true;
-			// Scaling is applied in place on every call, so each replay multiplies the
-			// already-scaled values by tr again.
-			tw.duration = tw.duration * tr;
-			tw.delay = tw.delay * tr;
+			// Scaling starts from the original values stored in Start, so replays do not
+			// compound the time rate.
+			tw.duration = baseDurations [tw] * tr;
+			tw.delay = baseDelays [tw] * tr;
 		}
 
 		SetWaveSprite (currentWave);
