@@ -72,8 +72,9 @@ public static class Cache
             }
 
             Debug.Log("Cache:Add to loading:" + tableName);
-            // This entry is removed only in CacheOnMemory, so a failed load leaves the name here
-            // until ResetLoading clears it, and further requests for it are ignored until then.
+            // This entry is removed in CacheOnMemory, or by LoadDownloadMastersMaster when the version
+            // list fails, so any other failed load leaves the name here until ResetLoading clears it,
+            // and further requests for it are ignored until then.
             isLoading.Add(tableName);
         }
 
@@ -416,10 +417,31 @@ public static class Cache
             cache.Remove(tableName);
         }
 
-        LoadMaster<DownloadMastersMaster>(tableName, errorMessage);
+        var loadFailed = false;
+        LoadMaster<DownloadMastersMaster>(tableName, name =>
+        {
+            loadFailed = true;
+            if (errorMessage != null) errorMessage(name);
+        });
 
         while (!IsPrepared(tableName))
         {
+            if (loadFailed || HasError)
+            {
+                lock (cache)
+                {
+                    isLoading.Remove(tableName);
+                }
+
+                if (!loadFailed)
+                {
+                    ResetError();
+                    if (errorMessage != null) errorMessage(tableName);
+                }
+
+                yield break;
+            }
+
             yield return null;
         }
 
