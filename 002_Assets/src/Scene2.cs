@@ -303,7 +303,7 @@ public class Scene2 : Scene
                 // The same hours in a daily event run into tomorrow, so the end time is counted
                 // from tomorrow.
                 var t2 = DateTime.Today.AddDays(1).AddHours(eventMaster.EndHour) - DateTime.Now;
-                return string.Format("あと{0}時間{1}分", t2.Hours, t2.Minutes);
+                return string.Format("あと{0}時間{1}分", (int)t2.TotalHours, t2.Minutes);
         }
         
         return returnValue;
