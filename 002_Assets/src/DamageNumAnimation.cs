@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// Shows one floating damage popup: optional critical and guard marks, then the digits appearing
@@ -45,6 +46,7 @@ public class DamageNumAnimation : MonoBehaviour
     private bool isCritical;            //クリティカルヒットかどうか
     private float countAnimationTimer;  //ダメージ数値を変化させるアニメーション時に用いるタイマー
     private bool ownerIsPlayer;
+    private Dictionary<UITweener, float[]> baseTweenTimes = new Dictionary<UITweener, float[]>();  //tweenの元のduration/delay
 
     public void Awake()
     {
@@ -168,10 +170,9 @@ public class DamageNumAnimation : MonoBehaviour
         {
             tween.ResetToBeginning();
             tween.enabled = true;
-            // Tween durations and delays are multiplied in place, so each play scales them again
-            // by timeRate. They stay unchanged only while timeRate is 1.
-            tween.duration *= invokeInterval;
-            tween.delay *= invokeInterval;
+            // Durations and delays are scaled from the values of the first play, so replays do not
+            // compound timeRate.
+            DropInfoAnimation.ScaleTweenTime(baseTweenTimes, tween, invokeInterval);
             tween.PlayForward();
         }
     }
@@ -188,8 +189,7 @@ public class DamageNumAnimation : MonoBehaviour
         {
             tween.ResetToBeginning();
             tween.enabled = true;
-            tween.duration *= invokeInterval;
-            tween.delay *= invokeInterval;
+            DropInfoAnimation.ScaleTweenTime(baseTweenTimes, tween, invokeInterval);
             tween.PlayForward();
         }
     }
@@ -206,8 +206,7 @@ public class DamageNumAnimation : MonoBehaviour
         {
             tween.ResetToBeginning();
             tween.enabled = true;
-            tween.duration *= invokeInterval;
-            tween.delay *= invokeInterval;
+            DropInfoAnimation.ScaleTweenTime(baseTweenTimes, tween, invokeInterval);
             tween.PlayForward();
         }
     }

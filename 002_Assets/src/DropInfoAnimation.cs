@@ -195,13 +195,13 @@ public class DropInfoAnimation : MonoBehaviour
         var aTween = target.GetComponent<TweenAlpha>();
         aTween.ResetToBeginning();
         aTween.enabled = true;
-        ScaleTweenTime(aTween, invokeInterval);
+        ScaleTweenTime(baseTweenTimes, aTween, invokeInterval);
         aTween.PlayForward();
 
         var pTween = target.GetComponent<TweenPosition>();
         pTween.ResetToBeginning();
         pTween.enabled = true;
-        ScaleTweenTime(pTween, invokeInterval);
+        ScaleTweenTime(baseTweenTimes, pTween, invokeInterval);
         pTween.PlayForward();
         pTween.SetOnFinished(onFinish);
     }
@@ -221,7 +221,7 @@ public class DropInfoAnimation : MonoBehaviour
         {
             pTween.ResetToBeginning();
             pTween.enabled = true;
-            ScaleTweenTime(pTween, invokeInterval);
+            ScaleTweenTime(baseTweenTimes, pTween, invokeInterval);
             pTween.PlayForward();
 
             // Only the TweenPosition on a child named "icon" gets the arrival callback.
@@ -249,7 +249,7 @@ public class DropInfoAnimation : MonoBehaviour
     /// <summary>
     /// tweenの元のduration/delayに時間倍率を掛けてセット
     /// </summary>
-    private void ScaleTweenTime(UITweener tween, float rate)
+    internal static void ScaleTweenTime(Dictionary<UITweener, float[]> baseTweenTimes, UITweener tween, float rate)
     {
         float[] baseTimes;
         if (!baseTweenTimes.TryGetValue(tween, out baseTimes))
