@@ -137,6 +137,7 @@ public class MonsterScroll : MonoBehaviour {
 		// is spread over frames.
 		while(monsterCnt < this.length){
 			if (monsterCnt > 0){
+				int slot = monsterCnt;
 				SceneManager.sceneManager.IconFactory.CreateKaijuIcon(data[monsterCnt - 1], iconScript[monsterCnt].gameObject, 20, IconFactory.KAIJU_ICON_SIZE.MIDDLE,
 				                                                      (KaijuIcon2 icon) => {
 					icon.SetPos(Vector2.zero);
@@ -147,9 +148,7 @@ public class MonsterScroll : MonoBehaviour {
 					UIButton button = icon.GetComponent<UIButton>();
 					if (button != null) button.enabled = false;
 
-					// The callback reads monsterCnt when it runs, not when it was queued; the
-					// tween target is only right if the icon is created before the loop moves on.
-					iconScript[monsterCnt].tweenTarget = icon.transform.FindChild("Objects/Main").gameObject;
+					iconScript[slot].tweenTarget = icon.transform.FindChild("Objects/Main").gameObject;
 				}, null);
 			}
 			if (count-- <= 0){
