@@ -1821,6 +1821,7 @@ public class BattleController : MonoBehaviour
         SceneManager.sceneController.EnableLoading(2419, 2, true);
         birthday = -1;
         useMonthly = -1;
+        bool isRequestFailed = false;
 
         SceneManager.ComManager.GameApi.GetUserBirthday((long res) =>
         {
@@ -1828,6 +1829,7 @@ public class BattleController : MonoBehaviour
         },
         (ErrorResult error) =>
         {
+            isRequestFailed = true;
             DialogManager.ShowCommonDialogWithConnectionErrorTemplate();
         });
         SceneManager.ComManager.GameApi.GetCoinMonthly((long res) =>
@@ -1836,13 +1838,21 @@ public class BattleController : MonoBehaviour
         },
         (ErrorResult error) =>
         {
+            isRequestFailed = true;
             DialogManager.ShowCommonDialogWithConnectionErrorTemplate();
         });
 
         // Both values start at -1 and are waited on with yield null, which keeps running while
-        // timeScale is 0. The loop ends only after both callbacks have stored a result.
+        // timeScale is 0. The loop ends after both callbacks have stored a result, or on a failed
+        // request, which releases the pause and the loading screen.
         while (birthday < 0 || useMonthly < 0)
         {
+            if (isRequestFailed)
+            {
+                ReleasePause();
+                SceneManager.sceneController.DisableLoading(2419);
+                yield break;
+            }
             yield return null;
         }
         ReleasePause();
