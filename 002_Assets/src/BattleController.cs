@@ -2237,6 +2237,7 @@ public class BattleController : MonoBehaviour
                     DialogManager.DisableBg();
                 }, (ErrorResult error) =>
                 {
+                    SceneManager.sceneController.DisableLoading(9514);
                     DialogManager.ShowCommonDialogWithConnectionErrorTemplate(() => { StartCoroutine(OpenAgeDialog()); });
                 });
             },
