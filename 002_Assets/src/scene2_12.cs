@@ -236,7 +236,10 @@ public class Scene2_12 : Scene {
             // PVP状態チェック
             MissionBpCheck(user);
         }, (error) => {
-            
+            SceneManager.sceneController.AllDisableLoading();
+            DialogManager.ShowCommonDialogWithConnectionErrorTemplate(()=>{
+                SceneManager.sceneController.SetNextScene("6");
+            });
         });
     }
 
