@@ -1402,6 +1402,7 @@ public class Scene2_2 : Scene
                     },
                     error =>
                     {
+                        SceneManager.sceneController.DisableLoading(9514);
                         DialogManager.ShowCommonDialogWithConnectionErrorTemplate(
                             () =>
                             {
