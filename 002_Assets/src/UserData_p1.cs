@@ -520,6 +520,7 @@ public class UserData_p1 : MonoBehaviour {
 		// to 24 are badged.
 		int firstNewIdx = userMonsterLen - newKaijuNum;
 		for (int dataCnt=0; dataCnt < userMonsterLen; dataCnt++) {
+			int slot = dataCnt;
 			SceneManager.sceneManager.IconFactory.CreateKaijuIcon(userMonsterDb[dataCnt], monsterObj[dataCnt], 10, IconFactory.KAIJU_ICON_SIZE.MIDDLE, (icon)=>{
 				icon.SetActive(false);
 				icon.SetPos(new Vector2(0, 0));
@@ -533,20 +534,20 @@ public class UserData_p1 : MonoBehaviour {
 				if (main != null) {
 					// The button is briefly enabled so NGUI accepts the new tweenTarget, then put
 					// back to its earlier state so a disabled button stays disabled.
-					bool beforeActive = monBtnScript[dataCnt].isEnabled;
-					monBtnScript[dataCnt].isEnabled = true;
-					monBtnScript[dataCnt].tweenTarget = main.gameObject;
-					monBtnScript[dataCnt].isEnabled = beforeActive;
+					bool beforeActive = monBtnScript[slot].isEnabled;
+					monBtnScript[slot].isEnabled = true;
+					monBtnScript[slot].tweenTarget = main.gameObject;
+					monBtnScript[slot].isEnabled = beforeActive;
 				}
 				
 				// This replaces the loading placeholder made in CreateMonsterData. The slot stays
 				// null if no icon came back.
-				Destroy(monIconObj[dataCnt]);
-				monIconObj[dataCnt] = null;
+				Destroy(monIconObj[slot]);
+				monIconObj[slot] = null;
 				if (icon != null)
 				{
 					icon.SetActiveAfterSetPos(true);
-					monIconObj[dataCnt] = icon.gameObject;
+					monIconObj[slot] = icon.gameObject;
 				}
 			}, null);
 			//NEWアイコン
