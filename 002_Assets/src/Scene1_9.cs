@@ -329,20 +329,17 @@ public class Scene1_9 : Scene
                 }
             }
 
+            int slot = kaijuCnt;
             SceneManager.sceneManager.IconFactory.CreateKaijuIcon(kms[kmIds[kaijuCnt]],
                                                                   monsterObj[kaijuCnt], 10,
                                                                   IconFactory.KAIJU_ICON_SIZE.MIDDLE,
                                                                   icon =>
                                                                   {
-                                                                      // kaijuCnt is the loop variable that this callback
-                                                                      // captures. The callback runs right for synchronous
-                                                                      // creation; a deferred callback would read the value
-                                                                      // left after the loop ends.
-                                                                      monIconObj[kaijuCnt] = icon.gameObject;
+                                                                      monIconObj[slot] = icon.gameObject;
                                                                       icon.SetPos(0, 0);
                                                                       icon.SetScale(1, 1);
                                                                       BoxCollider col =
-                                                                          monIconObj[kaijuCnt].GetComponent<BoxCollider>
+                                                                          monIconObj[slot].GetComponent<BoxCollider>
                                                                               ();
                                                                       if (col != null)
                                                                       {
@@ -351,20 +348,20 @@ public class Scene1_9 : Scene
                                                                           col.enabled = false;
                                                                       }
                                                                       UIButton btn =
-                                                                          monIconObj[kaijuCnt].GetComponent<UIButton>();
+                                                                          monIconObj[slot].GetComponent<UIButton>();
                                                                       if (btn != null)
                                                                       {
                                                                           btn.enabled = false;
                                                                       }
                                                                       
-                                                                      UIButton btnKaiju = monsterObj[kaijuCnt].GetComponent<UIButton>();
-                                                                      Transform tsfmKaiju = monIconObj[kaijuCnt].transform.FindChild("Objects/Main");
+                                                                      UIButton btnKaiju = monsterObj[slot].GetComponent<UIButton>();
+                                                                      Transform tsfmKaiju = monIconObj[slot].transform.FindChild("Objects/Main");
                                                                       if (tsfmKaiju != null)
                                                                       {
                                                                           btnKaiju.tweenTarget = tsfmKaiju.gameObject;
                                                                       }
 
-                                                                      var d = data.First(x => x.KaijuMasterId == kmIds[kaijuCnt]);
+                                                                      var d = data.First(x => x.KaijuMasterId == kmIds[slot]);
                                                                       // Unowned cells are disabled, which locks them; only
                                                                       // owned cells get the detail handler.
                                                                       btnKaiju.isEnabled = d.Have;
