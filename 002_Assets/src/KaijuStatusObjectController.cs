@@ -92,9 +92,10 @@ public class KaijuStatusObjectController : MonoBehaviour {
                 KaijuMaster kMaster = kaiju[before.KaijuMasterId];
                 Dictionary<long, KaijuLevelMaster> levelMasters = this.SelectlevelMastersForOneKaiju(kMaster.AttributeId);
 
+                int slot = i;
                 SceneManager.sceneManager.IconFactory.CreateKaijuIcon(before, kaijuStatusAnimationList[i].gameObject, this.iconDepth, IconFactory.KAIJU_ICON_SIZE.MIDDLE, delegate(KaijuIcon2 icon)
                 {
-                    float deray = i == 0 ? 0 :this.expAnimationStartInterval;
+                    float deray = slot == 0 ? 0 :this.expAnimationStartInterval;
 
                     UserKaiju setAfter = null;
                     exp = 0;
@@ -110,8 +111,8 @@ public class KaijuStatusObjectController : MonoBehaviour {
                             exp = comDataCtlr.pvpPrizaInfo != null ? 0 : this.comDataCtlr.missionPrizeInfo.getKaijuExp;
                         }
                     }
-                    kaijuStatusAnimationList[i].SetUpParam(icon.gameObject, levelMasters, kMaster, before, setAfter, exp, deray * i);
-                    kaijuStatusAnimationList[i].gameObject.SetActive(true);
+                    kaijuStatusAnimationList[slot].SetUpParam(icon.gameObject, levelMasters, kMaster, before, setAfter, exp, deray * slot);
+                    kaijuStatusAnimationList[slot].gameObject.SetActive(true);
 
                 });
                 i++;
