@@ -185,6 +185,18 @@ public class TitleTests : GameFixture
     }
 
     [Fact]
+    public void ALevelsDownloaderWithAVoiceInItsFileListEndsItsLoading()
+    {
+        Boot();
+        var go = Obj("level", null, false);
+        var downloader = go.AddComponent<AssetBundleDownloader>();
+        downloader.Filename.Add("101_1-1-voice");
+        go.SetActive(true);
+        Assert.True(EngineLoop.RunUntil(() => !downloader.Downloading, 600), "the level kept downloading");
+        Assert.False(SceneManager.sceneController.IsLoading(50));
+    }
+
+    [Fact]
     public void ADestroyTutorialAlreadyPaidGoesStraightToTheFirstDraw()
     {
         Boot();
