@@ -48,6 +48,28 @@ public class TitleTests : GameFixture
         Assert.False(dialog.IsOnShow());
     }
 
+    /// <summary>A level's dialogController with Dialog1: its dlg1 button opens the dialog, a second press closes it, and it stays closed.</summary>
+    [Fact]
+    public void ADialogControllersButtonPressedAgainClosesItsDialogForGood()
+    {
+        var dialog = Obj("Dialog1", null, false);
+        Obj("Bg", dialog);
+        var window = Obj("WindowSize", dialog);
+        Obj("Mask", window).AddComponent<BoxCollider>();
+        Obj("Window", window).AddComponent<UISprite>();
+        dialog.AddComponent<Dialog>();
+        var level = Obj("dialogController", null, false);
+        var controller = Make<DialogController>(level, "obj", new[] { dialog });
+        level.SetActive(true);
+        var button = Obj("dlg1");
+        controller.OnClicked(button);
+        Run(2);
+        Assert.True(dialog.activeSelf);
+        controller.OnClicked(button);
+        Run(10);
+        Assert.False(dialog.activeSelf, "the dialog opened again");
+    }
+
     [Theory]
     [InlineData(1, "6-65")]
     [InlineData(2, "6-65_6-60")]
