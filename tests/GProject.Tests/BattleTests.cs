@@ -195,6 +195,20 @@ public class BattleTests : GameFixture
         Assert.NotEqual(0L, (((long, EndMissionResult))ends[player.User.UserId]).Item1);
     }
 
+    /// <summary>Sprite data without the knockout clip, so its playback fails: a knocked-out enemy still swaps out and the wave is cleared.</summary>
+    [Fact]
+    public void AKnockoutWithoutItsClipStillEndsTheSwap()
+    {
+        var battle = OpenBattle(out _);
+        foreach (Monster m in Get<MonsterController>(battle, "mController").MainMembersNonPl.Where(m => m != null && m.SsObject != null))
+        {
+            var root = m.SsObject.GetComponentInChildren<Script_SpriteStudio_PartsRoot>();
+            root.ListInformationPlay = root.ListInformationPlay.Where(a => a.Name != "knockout").ToArray();
+        }
+        ((Grader2AttackBtn)made[typeof(Grader2AttackBtn)]).ChangeAutoManual();
+        Assert.True(EngineLoop.RunUntil(() => Get<int>(battle, "numCurrentWave") == 2, 20000), "the first wave was not cleared");
+    }
+
     /// <summary>Level-3 enemies far stronger than the party: a continue costs 10 G-opals and brings the party back full; then a retire.</summary>
     [Fact]
     public void ALostBattleContinuesForTenGOpalsAndRetires()
