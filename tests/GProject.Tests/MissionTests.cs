@@ -227,6 +227,27 @@ public class MissionTests : GameFixture
         Assert.Equal(("Mission", "Awake Stone S  1\n\n\n以上のアイテムを入手しました。"), (Text(reward, "titleLabel"), Text(reward, "descriptionLabel")));
     }
 
+    /// <summary>A kaiju that the mission takes from level 1 to exactly level 2's exp, none into level 2, shows one level up, not two.</summary>
+    [Fact]
+    public void AKaijuEndingExactlyOnANewLevelShowsThatLevel()
+    {
+        var party = ConfirmedMission(out CommunicationDataController com);
+        var result = Answer<EndMissionResult>((ok, ng) => SceneManager.ComManager.GameApi.EndMission16(true, party, "0,0,0#0,0,0-1,0,0#0,0,0", false, 40, 0, 77, ok, ng));
+        com.missionPrizeInfo.beforeLevel = result.resMission["beforeLevel"];
+        com.missionPrizeInfo.afterLevel = result.resMission["afterLevle"];
+        com.missionPrizeInfo.isWin = true;
+        // The stand-in server credits the exp but keeps the level; level 2 starts at 100 exp.
+        var kaiju = Server.State.Users[SceneManager.ComManager.User.UserId].FindKaiju(party[0]);
+        (kaiju.Exp, kaiju.Level) = (100, 2);
+        // The stand-in's icon prefab has no level labels; the game's has.
+        var pf = (GameObject)Resources.Load("Prefabs/common/Icon/KaijuIcon2_M_Prefab");
+        (pf.GetComponent<KaijuIcon2>().Level, pf.GetComponent<KaijuIcon2>().LevelNum) = (Label(pf, "lv"), Label(pf, "num"));
+        var scene = ResultScreen(com);
+        var grid = (GameObject)Get(Get(scene, "kaijuStatusObjController"), "kaijuGridObj");
+        Assert.True(EngineLoop.RunUntil(() => ((GameObject)Get(scene, "rewardBox")).activeSelf, 900), "the exp gauges end and the reward box opens");
+        Assert.Equal(new[] { "2", "1", "1" }, grid.transform.Cast<Transform>().Select(t => ((KaijuIcon2)Get(t.GetComponent<KaijuStatusAnimation>(), "icon")).LevelNum.text));
+    }
+
     /// <summary>The result level (Scene2_4 with its prize, kaiju rows, level-up and reward dialogs) set up for the mission in com.</summary>
     internal static Scene2_4 ResultScreen(CommunicationDataController com)
     {
@@ -237,7 +258,12 @@ public class MissionTests : GameFixture
         var prize = Make<PrizeAnimationController>(Obj("prize", t), "winMessage", Obj("win", t), "loseMessage", Obj("lose", t), "stLabel", Label(t, "l"),
             "moneyLabel", Label(t, "l"), "goldPointLabel", Label(t, "l"), "moneyLabelDestroyBonus", Label(t, "l"), "userExpLabel", Label(t, "l"), "userLevelLabel", Label(t, "l"));
         var row = Obj("monster", null, false);
-        Make<KaijuStatusAnimation>(row, "expBar", Obj("bar", row).AddComponent<UISprite>(), "levelUpObj", Obj("up", row), "levelMaxObj", Obj("max", row), "kaijuName", Label(row, "l"), "expNum", Label(row, "expNum"));
+        var up = Obj("up", row);
+        var anim = Make<KaijuStatusAnimation>(row, "expBar", Obj("bar", row).AddComponent<UISprite>(), "levelUpObj", up, "levelMaxObj", Obj("max", row, false), "kaijuName", Label(row, "l"), "expNum", Label(row, "expNum"));
+        // The level-up effect's end hands back to its row, as the level wires it.
+        var pop = up.AddComponent<TweenScale>();
+        pop.enabled = false;
+        pop.onFinished.Add(new EventDelegate(anim, nameof(KaijuStatusAnimation.OnFinishLevelUpTween)));
         var grid = Obj("grid", t);
         grid.AddComponent<UIGrid>();
         var levelUp = Make<UserLevelupDialog>(Obj("DialogLevelUp", t), "beforeLevelLabel", Label(t, "l"), "afterLevelLabel", Label(t, "l"), "detaillabel", Label(t, "l"));
