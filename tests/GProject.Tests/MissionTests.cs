@@ -63,6 +63,29 @@ public class MissionTests : GameFixture
 
     static List<long> Party(CommunicationDataController com) => com.PartyMember.Where(k => k != null).Select(k => k.KaijuId).ToList();
 
+    /// <summary>The map level's Scene2_1 and AreaList drawing area 1's points (PointDisp rows) under the server's point events.</summary>
+    static List<Transform> AreaOneRows(CommunicationDataController com, out AreaList list, out GameObject grid)
+    {
+        var mis = Obj("MissionData").AddComponent<MissionData>();
+        var top = Obj("Scene2-1", null, false);
+        var row = Obj("point", top);
+        Make<PointDisp>(row, "nameLabel", Label(row, "name"), "stNumlabel", Label(row, "st"), "pointStatus", new[] { Obj("new", row), Obj("clear", row) },
+            "eventObj", Obj("event", row), "beginnerEventObj", Obj("beginner", row), "eventLabel", Label(row, "eventLabel"));
+        Obj("Button2-2", row).AddComponent<UIButton>();
+        grid = Obj("grid", top);
+        list = Make<AreaList>(Obj("list", top), "misData", mis, "prefab", row, "lockedPrefub", Obj("locked", top), "gridObj", grid,
+            "gridScript", grid.AddComponent<UIGrid>(), "scrollScript", Obj("scroll", top).AddComponent<UIScrollView>(), "sceneScript", Obj("map", top, false).AddComponent<Scene2>());
+        var scene = Make<Scene2_1>(top, "misData", mis, "areaList", list);
+        scene.enabled = false;
+        // The map level's own downloader holds loading id 50, as every level's does past the title.
+        top.AddComponent<AssetBundleDownloader>();
+        top.SetActive(true);
+        Assert.True(EngineLoop.RunUntil(() => mis.MissionList != null && com.DataSetId == 3, 600), "GetAllMission");
+
+        scene.SetStageData(1);
+        return grid.transform.Cast<Transform>().Where(t => t.GetComponent<PointDisp>() != null).ToList();
+    }
+
     [Fact]
     public void TheMapListsTheAreasPointsWithTheirRunningEventsAndATapOpensPartySelect()
     {
@@ -74,24 +97,7 @@ public class MissionTests : GameFixture
             new PointEventMaster { PointMasterId = 1001, EventType = 1, Param = 40, StartDate = now.AddDays(-2), EndDate = now.AddDays(-1) },
         };
         var com = Com();
-        var mis = Obj("MissionData").AddComponent<MissionData>();
-        var top = Obj("Scene2-1", null, false);
-        var row = Obj("point", top);
-        Make<PointDisp>(row, "nameLabel", Label(row, "name"), "stNumlabel", Label(row, "st"), "pointStatus", new[] { Obj("new", row), Obj("clear", row) },
-            "eventObj", Obj("event", row), "beginnerEventObj", Obj("beginner", row), "eventLabel", Label(row, "eventLabel"));
-        Obj("Button2-2", row).AddComponent<UIButton>();
-        var grid = Obj("grid", top);
-        var list = Make<AreaList>(Obj("list", top), "misData", mis, "prefab", row, "lockedPrefub", Obj("locked", top), "gridObj", grid,
-            "gridScript", grid.AddComponent<UIGrid>(), "scrollScript", Obj("scroll", top).AddComponent<UIScrollView>(), "sceneScript", Obj("map", top, false).AddComponent<Scene2>());
-        var scene = Make<Scene2_1>(top, "misData", mis, "areaList", list);
-        scene.enabled = false;
-        // The map level's own downloader holds loading id 50, as every level's does past the title.
-        top.AddComponent<AssetBundleDownloader>();
-        top.SetActive(true);
-        Assert.True(EngineLoop.RunUntil(() => mis.MissionList != null && com.DataSetId == 3, 600), "GetAllMission");
-
-        scene.SetStageData(1);
-        var rows = grid.transform.Cast<Transform>().Where(t => t.GetComponent<PointDisp>() != null).ToList();
+        var rows = AreaOneRows(com, out AreaList list, out GameObject grid);
         Assert.Equal(new[] { "1001", "1002" }, rows.Select(t => t.name));
         Assert.Equal(new[] { "5", "3" }, rows.Select(t => t.Find("st").GetComponent<UILabel>().text));
         Assert.Equal(new[] { "", "消費Gエナジー 40% OFF" }, rows.Select(t => t.Find("eventLabel").GetComponent<UILabel>().text));
@@ -105,6 +111,19 @@ public class MissionTests : GameFixture
         Assert.Equal("1002", PlayerPrefs.GetString("MissionData3", ""));
         // The map's waves hold a boss: once its icons are looked up the overlay goes and the tap opens party select.
         Assert.True(EngineLoop.RunUntil(() => TitleTests.Level() == "p2-2_partySelect", 600), "party select");
+    }
+
+    [Fact]
+    public void StackedEnergyEventsShowTheCutTheCostIsChargedAt()
+    {
+        BootTitle();
+        DateTime now = DateTime.Now;
+        PointEventMaster Energy(long point, int param) => new PointEventMaster { PointMasterId = point, EventType = 1, Param = param, StartDate = now.AddDays(-1), EndDate = now.AddDays(1) };
+        Server.Masters.Tables["point_event_master"] = new[] { Energy(1001, 20), Energy(1001, 10), Energy(1002, 5), Energy(1002, 10), Energy(1002, 20) };
+        var rows = AreaOneRows(Com(), out _, out _);
+        // Cost 5 at 0.8 * 0.9 = 0.72 and at 0.95 * 0.9 * 0.8 = 0.684: 28% and 31.6% off.
+        Assert.Equal(new[] { "3", "3" }, rows.Select(t => t.Find("st").GetComponent<UILabel>().text));
+        Assert.Equal(new[] { "消費Gエナジー 28% OFF", "消費Gエナジー 32% OFF" }, rows.Select(t => t.Find("eventLabel").GetComponent<UILabel>().text));
     }
 
     [Fact]
