@@ -527,6 +527,25 @@ public class MonsterTests : GameFixture
     }
 
     [Fact]
+    public void CoreTrainingShowsItsResultWhenTheCoreListReloadFails()
+    {
+        Boot();
+        UserPowerCore core = me.Cores[0];
+        MonsterTop().SetCurrentMonster(Kaiju(0).KaijuId);
+        Scene1_6 s = CoreScreen();
+        Tap(Obj("cat_1").AddComponent<UIButton>(), data.coreSceneCtrl.OpenCategory);
+        UIButton.current = data.coreSceneCtrl.GetCoreObj(core.PowerCoreId).GetComponent<UIButton>();
+        s.powerCoreCtrl.OnClicked();
+        s.TrainingOnClick();
+        // The training is on its way; the core list's reload after it meets a network error.
+        Set(SceneManager.ComManager.GameApi, "apiHost", "http://127.0.0.1:1");
+        // The result animation waits until no loading is shown.
+        Assert.True(EngineLoop.RunUntil(() => !data.coreAnim.activator[1].gameObject.activeSelf, 300), "no result");
+        Assert.Equal(2, core.Level);
+        Assert.False(SceneManager.sceneController.IsLoading());
+    }
+
+    [Fact]
     public void TheAwakeScreenShowsThePatternsItemsAndNextSkillAndAwakens()
     {
         Boot();
