@@ -414,4 +414,22 @@ public class MissionTests : GameFixture
         Assert.True(EngineLoop.RunUntil(() => (long)Get(pay, "useMonthly") == 3000, 600), "payment");
         Assert.Equal((15, (long)birthday), ((int)Get(pay, "userAge"), me.Birthday));
     }
+
+    /// <summary>The connection is lost as the shop is asked for: the error shows, the loading screen goes and no payment opens.</summary>
+    [Fact]
+    public void AFailedBirthdayOrMonthlyRequestReleasesTheLoadingAndOpensNoPayment()
+    {
+        BootTitle();
+        var com = MissionData(1001);
+        var me = Server.State.Users[SceneManager.ComManager.User.UserId];
+        me.User.UserStatus.St = 0;
+        SceneManager.ComManager.User.UserStatus.GoldPoint = 9;
+        var scene = ShortOfStamina(com, out _);
+        RunUntilDialog("Gオパールを購入して回復しますか？");
+        Server.Stop();
+        PressOk();
+        RunUntilDialog("通信環境の良いところで再度お試しください");
+        Assert.True(EngineLoop.RunUntil(() => !SceneManager.sceneController.IsLoading(2419), 600), "the loading screen stayed on");
+        Assert.False(scene.PaymentDialog.IsOnShow());
+    }
 }
