@@ -148,6 +148,22 @@ public class PvpTests : GameFixture
         Assert.Equal(minutesAgo > 60, Server.State.Users[user.UserId].Matching.Count > 0);
     }
 
+    /// <summary>Past 60 minutes by the client's server time the list is fetched again; the server still keeps it and answers the same time: one fetch, not one after another.</summary>
+    [Fact]
+    public void AnExpiredListThatTheServerKeepsIsFetchedOnce()
+    {
+        var pvp = Boot();
+        var me = Server.State.Users[user.UserId];
+        me.Matching.Add(helperId);
+        me.MatchingTime = DateTime.Now.AddMinutes(-59);
+        SceneManager.ComManager.User.CurrentServerTime = DateTime.Now.AddMinutes(2);
+        Call(pvp, "LoadMatchingUserList");
+        Run(120);
+        int panels = pvp.enemyParentGrid.transform.childCount;
+        Run(120);
+        Assert.Equal(panels, pvp.enemyParentGrid.transform.childCount);
+    }
+
     [Fact]
     public void UpdatingTheOpponentListForFiveGOpalsRedrawsIt()
     {
