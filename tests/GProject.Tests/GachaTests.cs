@@ -49,6 +49,19 @@ public class GachaTests : GameFixture
         Assert.Equal(6, scene.userRollLimit[2]);
     }
 
+    [Fact]
+    public void ADrawIsShownEvenWhenTheUserRefreshAfterItFails()
+    {
+        GameApi api = BootTitle();
+        Server.State.ByUserId(api.userData.User.UserId).User.UserStatus.GoldPoint = 22;
+        Scene4 scene = GachaScreen();
+        RunCoroutine((System.Collections.IEnumerator)Call(scene, "GetUserData", (System.Action)(() => { })));
+        scene.ExeGacha(Master(2), false);
+        Set(api, "apiHost", "http://127.0.0.1:1"); // the connection drops once the draw is sent
+        Assert.True(EngineLoop.RunUntil(() => !scene.p4KaijuViewObj.activeSelf, 600), "the draw was not shown");
+        Assert.Equal(4, ((UserKaiju[])Get(scene.resultScript, "resultKaijuArray")).Length);
+    }
+
     static Scene4 Scene4With(int boxLimit, long owned, int gold, UserItemList[] items)
     {
         var go = new GameObject("Scene4");
