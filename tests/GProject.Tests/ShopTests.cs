@@ -137,6 +137,28 @@ public class ShopTests : GameFixture
         Assert.Equal(new[] { 1200 }, Rows(grid).Select(r => r.PaymentData.price));
     }
 
+    [Fact]
+    public void ABirthdayNotSavedForANetworkErrorIsAskedForAgain()
+    {
+        GameApi api = BootTitle();
+        var p = Server.State.ByUserId(api.userData.User.UserId);
+        var go = Obj("PaymentItems");
+        go.AddComponent<StorePlugin>();
+        var pay = Make<PaymentItems>(go, "ShopItemPF", ShopRow(), "scroll", Obj("scroll").AddComponent<UIScrollView>(), "shopList", Grid("payments"));
+        var lists = Obj("lists", null, false);
+        var shop = Make<Scene6_50>(Obj("Scene6_50"), "paymentItems", pay, "shopType", Obj("tabs", null, false).AddComponent<Tab>(), "scrollObj", lists,
+            "scrollList", new[] { "2000", "1", "1" }.Select(d => Make<ScrollList>(Obj("s"), "labelScript", Label(Obj("l"), d))).ToArray());
+        foreach (var l in shop.scrollList) l.labelScript.text = l.labelScript.name;
+        Assert.True(EngineLoop.RunUntil(() => lists.activeSelf, 600), "age dialog");
+        Set(api, "apiHost", "http://127.0.0.1:1"); // the connection drops
+        shop.OnClickBirthDay();
+        PressOk();
+        Assert.True(EngineLoop.RunUntil(() => Dialog() == "通信環境の良いところで再度お試しください", 600), "no error");
+        PressOk();
+        Assert.True(EngineLoop.RunUntil(() => lists.activeSelf, 600), "the age dialog did not come back");
+        Assert.Equal(0, p.Birthday);
+    }
+
     [Theory]
     [InlineData(20, 100000, -1)]
     [InlineData(16, 0, 20000)]
