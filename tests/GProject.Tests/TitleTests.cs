@@ -299,6 +299,18 @@ public class TitleTests : GameFixture
         Assert.False(Caching.IsVersionCached(url, 1));
     }
 
+    /// <summary>Enter an hour on, with the version list's download failing: the connection error shows, once.</summary>
+    [Fact]
+    public void EnterWithTheVersionListFailingShowsTheConnectionError()
+    {
+        Scene6 title = Title();
+        Server.Masters.Tables.Remove("download_masters_master");
+        typeof(Cache).GetField("LastDownloadMastersMasterLoaded", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        title.OnClickEnter();
+        Assert.True(EngineLoop.RunUntil(() => Dialog() == "通信環境の良いところで再度お試しください", 600), "no error shown");
+        Assert.False(Cache.HasError);
+    }
+
     [Fact]
     public void ModelChangeMovesTheAccountToTheNewDeviceWithItsCode()
     {
