@@ -63,6 +63,29 @@ public class MissionTests : GameFixture
 
     static List<long> Party(CommunicationDataController com) => com.PartyMember.Where(k => k != null).Select(k => k.KaijuId).ToList();
 
+    /// <summary>The map level's Scene2_1 and AreaList drawing area 1's points (PointDisp rows) under the server's point events.</summary>
+    static List<Transform> AreaOneRows(CommunicationDataController com, out AreaList list, out GameObject grid)
+    {
+        var mis = Obj("MissionData").AddComponent<MissionData>();
+        var top = Obj("Scene2-1", null, false);
+        var row = Obj("point", top);
+        Make<PointDisp>(row, "nameLabel", Label(row, "name"), "stNumlabel", Label(row, "st"), "pointStatus", new[] { Obj("new", row), Obj("clear", row) },
+            "eventObj", Obj("event", row), "beginnerEventObj", Obj("beginner", row), "eventLabel", Label(row, "eventLabel"));
+        Obj("Button2-2", row).AddComponent<UIButton>();
+        grid = Obj("grid", top);
+        list = Make<AreaList>(Obj("list", top), "misData", mis, "prefab", row, "lockedPrefub", Obj("locked", top), "gridObj", grid,
+            "gridScript", grid.AddComponent<UIGrid>(), "scrollScript", Obj("scroll", top).AddComponent<UIScrollView>(), "sceneScript", Obj("map", top, false).AddComponent<Scene2>());
+        var scene = Make<Scene2_1>(top, "misData", mis, "areaList", list);
+        scene.enabled = false;
+        // The map level's own downloader holds loading id 50, as every level's does past the title.
+        top.AddComponent<AssetBundleDownloader>();
+        top.SetActive(true);
+        Assert.True(EngineLoop.RunUntil(() => mis.MissionList != null && com.DataSetId == 3, 600), "GetAllMission");
+
+        scene.SetStageData(1);
+        return grid.transform.Cast<Transform>().Where(t => t.GetComponent<PointDisp>() != null).ToList();
+    }
+
     [Fact]
     public void TheMapListsTheAreasPointsWithTheirRunningEventsAndATapOpensPartySelect()
     {
@@ -74,24 +97,7 @@ public class MissionTests : GameFixture
             new PointEventMaster { PointMasterId = 1001, EventType = 1, Param = 40, StartDate = now.AddDays(-2), EndDate = now.AddDays(-1) },
         };
         var com = Com();
-        var mis = Obj("MissionData").AddComponent<MissionData>();
-        var top = Obj("Scene2-1", null, false);
-        var row = Obj("point", top);
-        Make<PointDisp>(row, "nameLabel", Label(row, "name"), "stNumlabel", Label(row, "st"), "pointStatus", new[] { Obj("new", row), Obj("clear", row) },
-            "eventObj", Obj("event", row), "beginnerEventObj", Obj("beginner", row), "eventLabel", Label(row, "eventLabel"));
-        Obj("Button2-2", row).AddComponent<UIButton>();
-        var grid = Obj("grid", top);
-        var list = Make<AreaList>(Obj("list", top), "misData", mis, "prefab", row, "lockedPrefub", Obj("locked", top), "gridObj", grid,
-            "gridScript", grid.AddComponent<UIGrid>(), "scrollScript", Obj("scroll", top).AddComponent<UIScrollView>(), "sceneScript", Obj("map", top, false).AddComponent<Scene2>());
-        var scene = Make<Scene2_1>(top, "misData", mis, "areaList", list);
-        scene.enabled = false;
-        // The map level's own downloader holds loading id 50, as every level's does past the title.
-        top.AddComponent<AssetBundleDownloader>();
-        top.SetActive(true);
-        Assert.True(EngineLoop.RunUntil(() => mis.MissionList != null && com.DataSetId == 3, 600), "GetAllMission");
-
-        scene.SetStageData(1);
-        var rows = grid.transform.Cast<Transform>().Where(t => t.GetComponent<PointDisp>() != null).ToList();
+        var rows = AreaOneRows(com, out AreaList list, out GameObject grid);
         Assert.Equal(new[] { "1001", "1002" }, rows.Select(t => t.name));
         Assert.Equal(new[] { "5", "3" }, rows.Select(t => t.Find("st").GetComponent<UILabel>().text));
         Assert.Equal(new[] { "", "消費Gエナジー 40% OFF" }, rows.Select(t => t.Find("eventLabel").GetComponent<UILabel>().text));
@@ -105,6 +111,19 @@ public class MissionTests : GameFixture
         Assert.Equal("1002", PlayerPrefs.GetString("MissionData3", ""));
         // The map's waves hold a boss: once its icons are looked up the overlay goes and the tap opens party select.
         Assert.True(EngineLoop.RunUntil(() => TitleTests.Level() == "p2-2_partySelect", 600), "party select");
+    }
+
+    [Fact]
+    public void StackedEnergyEventsShowTheCutTheCostIsChargedAt()
+    {
+        BootTitle();
+        DateTime now = DateTime.Now;
+        PointEventMaster Energy(long point, int param) => new PointEventMaster { PointMasterId = point, EventType = 1, Param = param, StartDate = now.AddDays(-1), EndDate = now.AddDays(1) };
+        Server.Masters.Tables["point_event_master"] = new[] { Energy(1001, 20), Energy(1001, 10), Energy(1002, 5), Energy(1002, 10), Energy(1002, 20) };
+        var rows = AreaOneRows(Com(), out _, out _);
+        // Cost 5 at 0.8 * 0.9 = 0.72 and at 0.95 * 0.9 * 0.8 = 0.684: 28% and 31.6% off.
+        Assert.Equal(new[] { "3", "3" }, rows.Select(t => t.Find("st").GetComponent<UILabel>().text));
+        Assert.Equal(new[] { "消費Gエナジー 28% OFF", "消費Gエナジー 32% OFF" }, rows.Select(t => t.Find("eventLabel").GetComponent<UILabel>().text));
     }
 
     [Fact]
@@ -227,6 +246,27 @@ public class MissionTests : GameFixture
         Assert.Equal(("Mission", "Awake Stone S  1\n\n\n以上のアイテムを入手しました。"), (Text(reward, "titleLabel"), Text(reward, "descriptionLabel")));
     }
 
+    /// <summary>A kaiju that the mission takes from level 1 to exactly level 2's exp, none into level 2, shows one level up, not two.</summary>
+    [Fact]
+    public void AKaijuEndingExactlyOnANewLevelShowsThatLevel()
+    {
+        var party = ConfirmedMission(out CommunicationDataController com);
+        var result = Answer<EndMissionResult>((ok, ng) => SceneManager.ComManager.GameApi.EndMission16(true, party, "0,0,0#0,0,0-1,0,0#0,0,0", false, 40, 0, 77, ok, ng));
+        com.missionPrizeInfo.beforeLevel = result.resMission["beforeLevel"];
+        com.missionPrizeInfo.afterLevel = result.resMission["afterLevle"];
+        com.missionPrizeInfo.isWin = true;
+        // The stand-in server credits the exp but keeps the level; level 2 starts at 100 exp.
+        var kaiju = Server.State.Users[SceneManager.ComManager.User.UserId].FindKaiju(party[0]);
+        (kaiju.Exp, kaiju.Level) = (100, 2);
+        // The stand-in's icon prefab has no level labels; the game's has.
+        var pf = (GameObject)Resources.Load("Prefabs/common/Icon/KaijuIcon2_M_Prefab");
+        (pf.GetComponent<KaijuIcon2>().Level, pf.GetComponent<KaijuIcon2>().LevelNum) = (Label(pf, "lv"), Label(pf, "num"));
+        var scene = ResultScreen(com);
+        var grid = (GameObject)Get(Get(scene, "kaijuStatusObjController"), "kaijuGridObj");
+        Assert.True(EngineLoop.RunUntil(() => ((GameObject)Get(scene, "rewardBox")).activeSelf, 900), "the exp gauges end and the reward box opens");
+        Assert.Equal(new[] { "2", "1", "1" }, grid.transform.Cast<Transform>().Select(t => ((KaijuIcon2)Get(t.GetComponent<KaijuStatusAnimation>(), "icon")).LevelNum.text));
+    }
+
     /// <summary>The result level (Scene2_4 with its prize, kaiju rows, level-up and reward dialogs) set up for the mission in com.</summary>
     internal static Scene2_4 ResultScreen(CommunicationDataController com)
     {
@@ -237,7 +277,12 @@ public class MissionTests : GameFixture
         var prize = Make<PrizeAnimationController>(Obj("prize", t), "winMessage", Obj("win", t), "loseMessage", Obj("lose", t), "stLabel", Label(t, "l"),
             "moneyLabel", Label(t, "l"), "goldPointLabel", Label(t, "l"), "moneyLabelDestroyBonus", Label(t, "l"), "userExpLabel", Label(t, "l"), "userLevelLabel", Label(t, "l"));
         var row = Obj("monster", null, false);
-        Make<KaijuStatusAnimation>(row, "expBar", Obj("bar", row).AddComponent<UISprite>(), "levelUpObj", Obj("up", row), "levelMaxObj", Obj("max", row), "kaijuName", Label(row, "l"), "expNum", Label(row, "expNum"));
+        var up = Obj("up", row);
+        var anim = Make<KaijuStatusAnimation>(row, "expBar", Obj("bar", row).AddComponent<UISprite>(), "levelUpObj", up, "levelMaxObj", Obj("max", row, false), "kaijuName", Label(row, "l"), "expNum", Label(row, "expNum"));
+        // The level-up effect's end hands back to its row, as the level wires it.
+        var pop = up.AddComponent<TweenScale>();
+        pop.enabled = false;
+        pop.onFinished.Add(new EventDelegate(anim, nameof(KaijuStatusAnimation.OnFinishLevelUpTween)));
         var grid = Obj("grid", t);
         grid.AddComponent<UIGrid>();
         var levelUp = Make<UserLevelupDialog>(Obj("DialogLevelUp", t), "beforeLevelLabel", Label(t, "l"), "afterLevelLabel", Label(t, "l"), "detaillabel", Label(t, "l"));
@@ -368,5 +413,23 @@ public class MissionTests : GameFixture
         }
         Assert.True(EngineLoop.RunUntil(() => (long)Get(pay, "useMonthly") == 3000, 600), "payment");
         Assert.Equal((15, (long)birthday), ((int)Get(pay, "userAge"), me.Birthday));
+    }
+
+    /// <summary>The connection is lost as the shop is asked for: the error shows, the loading screen goes and no payment opens.</summary>
+    [Fact]
+    public void AFailedBirthdayOrMonthlyRequestReleasesTheLoadingAndOpensNoPayment()
+    {
+        BootTitle();
+        var com = MissionData(1001);
+        var me = Server.State.Users[SceneManager.ComManager.User.UserId];
+        me.User.UserStatus.St = 0;
+        SceneManager.ComManager.User.UserStatus.GoldPoint = 9;
+        var scene = ShortOfStamina(com, out _);
+        RunUntilDialog("Gオパールを購入して回復しますか？");
+        Server.Stop();
+        PressOk();
+        RunUntilDialog("通信環境の良いところで再度お試しください");
+        Assert.True(EngineLoop.RunUntil(() => !SceneManager.sceneController.IsLoading(2419), 600), "the loading screen stayed on");
+        Assert.False(scene.PaymentDialog.IsOnShow());
     }
 }

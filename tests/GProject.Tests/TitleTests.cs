@@ -48,6 +48,28 @@ public class TitleTests : GameFixture
         Assert.False(dialog.IsOnShow());
     }
 
+    /// <summary>A level's dialogController with Dialog1: its dlg1 button opens the dialog, a second press closes it, and it stays closed.</summary>
+    [Fact]
+    public void ADialogControllersButtonPressedAgainClosesItsDialogForGood()
+    {
+        var dialog = Obj("Dialog1", null, false);
+        Obj("Bg", dialog);
+        var window = Obj("WindowSize", dialog);
+        Obj("Mask", window).AddComponent<BoxCollider>();
+        Obj("Window", window).AddComponent<UISprite>();
+        dialog.AddComponent<Dialog>();
+        var level = Obj("dialogController", null, false);
+        var controller = Make<DialogController>(level, "obj", new[] { dialog });
+        level.SetActive(true);
+        var button = Obj("dlg1");
+        controller.OnClicked(button);
+        Run(2);
+        Assert.True(dialog.activeSelf);
+        controller.OnClicked(button);
+        Run(10);
+        Assert.False(dialog.activeSelf, "the dialog opened again");
+    }
+
     [Theory]
     [InlineData(1, "6-65")]
     [InlineData(2, "6-65_6-60")]
@@ -185,6 +207,18 @@ public class TitleTests : GameFixture
     }
 
     [Fact]
+    public void ALevelsDownloaderWithAVoiceInItsFileListEndsItsLoading()
+    {
+        Boot();
+        var go = Obj("level", null, false);
+        var downloader = go.AddComponent<AssetBundleDownloader>();
+        downloader.Filename.Add("101_1-1-voice");
+        go.SetActive(true);
+        Assert.True(EngineLoop.RunUntil(() => !downloader.Downloading, 600), "the level kept downloading");
+        Assert.False(SceneManager.sceneController.IsLoading(50));
+    }
+
+    [Fact]
     public void ADestroyTutorialAlreadyPaidGoesStraightToTheFirstDraw()
     {
         Boot();
@@ -263,6 +297,18 @@ public class TitleTests : GameFixture
         Assert.False(File.Exists(Path.Combine(tables, "kaiju_master.protobuf")));
         Assert.True(File.Exists(Path.Combine(tables, "download_list_2_master.protobuf")));
         Assert.False(Caching.IsVersionCached(url, 1));
+    }
+
+    /// <summary>Enter an hour on, with the version list's download failing: the connection error shows, once.</summary>
+    [Fact]
+    public void EnterWithTheVersionListFailingShowsTheConnectionError()
+    {
+        Scene6 title = Title();
+        Server.Masters.Tables.Remove("download_masters_master");
+        typeof(Cache).GetField("LastDownloadMastersMasterLoaded", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        title.OnClickEnter();
+        Assert.True(EngineLoop.RunUntil(() => Dialog() == "通信環境の良いところで再度お試しください", 600), "no error shown");
+        Assert.False(Cache.HasError);
     }
 
     [Fact]
