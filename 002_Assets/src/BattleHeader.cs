@@ -178,14 +178,14 @@ public class BattleHeader : MonoBehaviour
         
         List<long> characterMasterIds = new List<long>();
         List<long> variationIds = new List<long>();
-        Monster[] array = (mainMembers as Monster[] ?? mainMembers.ToArray<Monster>());
-        Monster[] array2 = (subMonsters as Monster[] ?? subMonsters.ToArray<Monster>());
-        KaijuMaster[] array3 = (enemyFront as KaijuMaster[] ?? enemyFront.ToArray<KaijuMaster>());
-        KaijuMaster[] array4 = (enemyRear as KaijuMaster[] ?? enemyRear.ToArray<KaijuMaster>());
+        Monster[] mainTeam = (mainMembers as Monster[] ?? mainMembers.ToArray<Monster>());
+        Monster[] subTeam = (subMonsters as Monster[] ?? subMonsters.ToArray<Monster>());
+        KaijuMaster[] enemyFrontRow = (enemyFront as KaijuMaster[] ?? enemyFront.ToArray<KaijuMaster>());
+        KaijuMaster[] enemyRearRow = (enemyRear as KaijuMaster[] ?? enemyRear.ToArray<KaijuMaster>());
 
         if (!isLocal)
         {
-            foreach (Monster monster in array)
+            foreach (Monster monster in mainTeam)
             {
                 if (monster.KaijuMaster == null)
                 {
@@ -194,16 +194,16 @@ public class BattleHeader : MonoBehaviour
                 characterMasterIds.Add(monster.KaijuMaster.CharacterMasterId);
                 variationIds.Add(monster.KaijuMaster.VariationId);
             }
-            foreach (Monster monster2 in array2)
+            foreach (Monster subMonster in subTeam)
             {
-                if (monster2.KaijuMaster == null)
+                if (subMonster.KaijuMaster == null)
                 {
                     continue;
                 }
-                characterMasterIds.Add(monster2.KaijuMaster.CharacterMasterId);
-                variationIds.Add(monster2.KaijuMaster.VariationId);
+                characterMasterIds.Add(subMonster.KaijuMaster.CharacterMasterId);
+                variationIds.Add(subMonster.KaijuMaster.VariationId);
             }
-            foreach (KaijuMaster kaijuMaster in array3)
+            foreach (KaijuMaster kaijuMaster in enemyFrontRow)
             {
                 if (kaijuMaster == null)
                 {
@@ -212,27 +212,27 @@ public class BattleHeader : MonoBehaviour
                 characterMasterIds.Add(kaijuMaster.CharacterMasterId);
                 variationIds.Add(kaijuMaster.VariationId);
             }
-            foreach (KaijuMaster kaijuMaster2 in array4)
+            foreach (KaijuMaster rearKaiju in enemyRearRow)
             {
-                if (kaijuMaster2 == null)
+                if (rearKaiju == null)
                 {
                     continue;
                 }
-                characterMasterIds.Add(kaijuMaster2.CharacterMasterId);
-                variationIds.Add(kaijuMaster2.VariationId);
+                characterMasterIds.Add(rearKaiju.CharacterMasterId);
+                variationIds.Add(rearKaiju.VariationId);
             }
         }
         else
         {
             // In local mode every main and sub slot is forced to character 118 with BERSERK
-            // element. array2 is indexed with the main array's bounds, so the sub team must be at
+            // element. subTeam is indexed with mainTeam's bounds, so the sub team must be at
             // least as long.
-            for (int j = 0; j < array.Length; j++)
+            for (int j = 0; j < mainTeam.Length; j++)
             {
-                array[j].CharacrterId = 118L;
-                array[j].Element = Monster.ELEMENT.BERSERK;
-                array2[j].CharacrterId = 118L;
-                array2[j].Element = Monster.ELEMENT.BERSERK;
+                mainTeam[j].CharacrterId = 118L;
+                mainTeam[j].Element = Monster.ELEMENT.BERSERK;
+                subTeam[j].CharacrterId = 118L;
+                subTeam[j].Element = Monster.ELEMENT.BERSERK;
             }
             // characterMasterIds is still empty here, so this loop does not run.
             for (int l = 0; l < characterMasterIds.Count; l++)
@@ -244,26 +244,26 @@ public class BattleHeader : MonoBehaviour
         Debug.Log("BattleHeader.SetUpIcons:3");
         GameObject[] iconMainPlForTagAnimation = new GameObject[this.mainMemberIconArray.Length];
         GameObject[] iconSubPlForTagAnimation = new GameObject[this.subMemberIconArray.Length];
-        GameObject[] iconMainNonPlForTagAnimation = new GameObject[array3.Length];
-        GameObject[] iconSubNonPlForTagAnimation = new GameObject[array4.Length];
+        GameObject[] iconMainNonPlForTagAnimation = new GameObject[enemyFrontRow.Length];
+        GameObject[] iconSubNonPlForTagAnimation = new GameObject[enemyRearRow.Length];
         int iconIdx = 0;
 
-        foreach (Monster monster3 in array)
+        foreach (Monster mainMonster in mainTeam)
         {
-            if (monster3.KaijuMaster == null)
+            if (mainMonster.KaijuMaster == null)
             {
                 iconIdx++;
                 continue;
             }
             // iconIdx is captured by reference. The callbacks read it when they run, so this only
             // stores into the right slot if the factory calls back before the loop increments.
-            CreateIcon(monster3, (KaijuIcon2 icon) =>
+            CreateIcon(mainMonster, (KaijuIcon2 icon) =>
             {
                 icon.SetActive(false);
                 this.mainMemberIconArray[iconIdx] = icon.gameObject;
             });
 
-            CreateIconForTagChange(monster3.KaijuMaster, true, (KaijuIcon2 icon) =>
+            CreateIconForTagChange(mainMonster.KaijuMaster, true, (KaijuIcon2 icon) =>
             {
                 icon.SetScale(1.3f, 1.3f);
                 iconMainPlForTagAnimation[iconIdx] = icon.gameObject;
@@ -272,18 +272,18 @@ public class BattleHeader : MonoBehaviour
         }
         iconIdx = 0;
 
-        foreach (Monster monster4 in array2)
+        foreach (Monster subMonster in subTeam)
         {
-            if (monster4.KaijuMaster == null)
+            if (subMonster.KaijuMaster == null)
             {
                 iconIdx++;
                 continue;
             }
-            CreateIcon(monster4, (KaijuIcon2 icon) =>
+            CreateIcon(subMonster, (KaijuIcon2 icon) =>
             {
                 this.subMemberIconArray[iconIdx] = icon.gameObject;
             });
-            CreateIconForTagChange(monster4.KaijuMaster, true, (KaijuIcon2 icon) =>
+            CreateIconForTagChange(subMonster.KaijuMaster, true, (KaijuIcon2 icon) =>
             {
                 icon.SetScale(1.3f, 1.3f);
                 iconSubPlForTagAnimation[iconIdx] = icon.gameObject;
@@ -292,14 +292,14 @@ public class BattleHeader : MonoBehaviour
         }
         iconIdx = 0;
 
-        foreach (KaijuMaster kaijuMaster3 in array3)
+        foreach (KaijuMaster frontKaiju in enemyFrontRow)
         {
-            if (kaijuMaster3 == null)
+            if (frontKaiju == null)
             {
                 iconIdx++;
                 continue;
             }
-            CreateIconForTagChange(kaijuMaster3, false, (KaijuIcon2 icon) =>
+            CreateIconForTagChange(frontKaiju, false, (KaijuIcon2 icon) =>
             {
                 icon.SetScale(1.3f, 1.3f);
                 iconMainNonPlForTagAnimation[iconIdx] = icon.gameObject;
@@ -308,14 +308,14 @@ public class BattleHeader : MonoBehaviour
         }
         iconIdx = 0;
 
-        foreach (KaijuMaster kaijuMaster4 in array4)
+        foreach (KaijuMaster rearKaiju in enemyRearRow)
         {
-            if (kaijuMaster4 == null)
+            if (rearKaiju == null)
             {
                 iconIdx++;
                 continue;
             }
-            CreateIconForTagChange(kaijuMaster4, false, (KaijuIcon2 icon) =>
+            CreateIconForTagChange(rearKaiju, false, (KaijuIcon2 icon) =>
             {
                 icon.SetScale(1.3f, 1.3f);
                 iconSubNonPlForTagAnimation[iconIdx] = icon.gameObject;
@@ -428,26 +428,26 @@ public class BattleHeader : MonoBehaviour
         UserActionController.instance.ChangeIconActive(this.tagChangeWaitObjs[idx]);
         UserActionController.instance.SetAction(delegate ()
         {
-            string text2 = o.name;
-            if (text2.Contains("main"))
+            string swapName = o.name;
+            if (swapName.Contains("main"))
             {
-                text2 = text2.Replace("main", string.Empty);
+                swapName = swapName.Replace("main", string.Empty);
             }
-            else if (text2.Contains("sub"))
+            else if (swapName.Contains("sub"))
             {
-                text2 = text2.Replace("sub", string.Empty);
+                swapName = swapName.Replace("sub", string.Empty);
             }
-            int idx2 = int.Parse(text2);
-            if (idx2 == -1)
+            int swapIdx = int.Parse(swapName);
+            if (swapIdx == -1)
             {
                 return;
             }
-            this.tagChangeWaitObjs[idx2].SetActive(false);
+            this.tagChangeWaitObjs[swapIdx].SetActive(false);
             // The marker is hidden before the effect starts. The monster swap runs as the effect's
             // callback, not right away.
-            this.StartTagChangeEffect(idx2, true, delegate ()
+            this.StartTagChangeEffect(swapIdx, true, delegate ()
             {
-                this.monsterController.SwapOnIconToutch(idx2);
+                this.monsterController.SwapOnIconToutch(swapIdx);
             });
         });
     }
@@ -509,13 +509,13 @@ public class BattleHeader : MonoBehaviour
             }
             gameObject.GetComponentsInChildren<UIButton>(true)[0].isEnabled = canTouch;
         }
-        foreach (GameObject gameObject2 in this.subMemberIconArray)
+        foreach (GameObject subIcon in this.subMemberIconArray)
         {
-            if (gameObject2 == null)
+            if (subIcon == null)
             {
                 continue;
             }
-            gameObject2.GetComponentsInChildren<UIButton>(true)[0].isEnabled = canTouch;
+            subIcon.GetComponentsInChildren<UIButton>(true)[0].isEnabled = canTouch;
         }
     }
 }
