@@ -196,8 +196,8 @@ public class ShopItems : MonoBehaviour
 	{
 		string[] array = PlayerPrefs.GetString("shopNewIcon", "0").Split(',');
 		int num = 0;
-		ShopDisplayMaster[] array2 = shopDisplayMaster;
-		foreach (ShopDisplayMaster item in array2)
+		ShopDisplayMaster[] displayMasters = shopDisplayMaster;
+		foreach (ShopDisplayMaster item in displayMasters)
 		{
 			// A price of 0 means that currency is not offered. An entry with both prices set
 			// produces an opal row and a coin row, each counting toward the grid index.
@@ -206,10 +206,10 @@ public class ShopItems : MonoBehaviour
 				GameObject gameObject = ItemPrefabCreator.CreateItemPf(ShopItemPF, item.ItemName, num, 0, shopList);
 				if (gameObject != null)
 				{
-					GameObject gameObject2 = ItemPrefabCreator.SetOpalButton(gameObject, num, string.Empty + item.OpalPrice);
+					GameObject opalButton = ItemPrefabCreator.SetOpalButton(gameObject, num, string.Empty + item.OpalPrice);
 					EventDelegate eventDelegate = new EventDelegate(this, "OnClickItem");
 					eventDelegate.parameters[0].obj = gameObject;
-					gameObject2.GetComponent<UIButton>().onClick.Add(eventDelegate);
+					opalButton.GetComponent<UIButton>().onClick.Add(eventDelegate);
 					ShopItem component = gameObject.GetComponent<ShopItem>();
 					component.DispMaster = item;
 					component.Price.text = string.Empty + item.OpalPrice;
@@ -217,11 +217,11 @@ public class ShopItems : MonoBehaviour
 					// CurrencyType 2 and 3 are sent with BuyItem to tell the server which price
 					// was chosen.
 					component.CurrencyType = 2;
-					GameObject gameObject3 = component.SelectRewardIcon(PowerCoreMasterDic, AwakeItemMasterDic, KaijuMasterDic, Enumerable.FirstOrDefault(shopItemGroupMaster, delegate(ShopItemGroupMaster x)
+					GameObject opalRewardIcon = component.SelectRewardIcon(PowerCoreMasterDic, AwakeItemMasterDic, KaijuMasterDic, Enumerable.FirstOrDefault(shopItemGroupMaster, delegate(ShopItemGroupMaster x)
 					{
 						long shopItemGroupMasterId = x.ShopItemGroupMasterId;
-						long shopItemGroupMasterId2 = item.ShopItemGroupMasterId;
-						return shopItemGroupMasterId == shopItemGroupMasterId2;
+						long offeredGroupMasterId = item.ShopItemGroupMasterId;
+						return shopItemGroupMasterId == offeredGroupMasterId;
 					}));
 					displayDataList.Add(item);
 					displayObjectList.Add(gameObject);
@@ -230,36 +230,36 @@ public class ShopItems : MonoBehaviour
 			}
 			if (item.CoinPrice > 0)
 			{
-				GameObject gameObject4 = ItemPrefabCreator.CreateItemPf(ShopItemPF, item.ItemName, num, 0, shopList);
-				if (gameObject4 != null)
+				GameObject coinItem = ItemPrefabCreator.CreateItemPf(ShopItemPF, item.ItemName, num, 0, shopList);
+				if (coinItem != null)
 				{
-					GameObject gameObject5 = ItemPrefabCreator.SetCoinButton(gameObject4, num, string.Empty + item.CoinPrice);
-					EventDelegate eventDelegate2 = new EventDelegate(this, "OnClickItem");
-					eventDelegate2.parameters[0].obj = gameObject4;
-					gameObject5.GetComponent<UIButton>().onClick.Add(eventDelegate2);
-					ShopItem component2 = gameObject4.GetComponent<ShopItem>();
-					component2.DispMaster = item;
-					component2.Price.text = string.Empty + item.CoinPrice;
-					component2.ItemName.text = item.ItemName;
-					component2.CurrencyType = 3;
-					GameObject gameObject6 = component2.SelectRewardIcon(PowerCoreMasterDic, AwakeItemMasterDic, KaijuMasterDic, Enumerable.FirstOrDefault(shopItemGroupMaster, delegate(ShopItemGroupMaster x)
+					GameObject coinButton = ItemPrefabCreator.SetCoinButton(coinItem, num, string.Empty + item.CoinPrice);
+					EventDelegate coinClick = new EventDelegate(this, "OnClickItem");
+					coinClick.parameters[0].obj = coinItem;
+					coinButton.GetComponent<UIButton>().onClick.Add(coinClick);
+					ShopItem coinShopItem = coinItem.GetComponent<ShopItem>();
+					coinShopItem.DispMaster = item;
+					coinShopItem.Price.text = string.Empty + item.CoinPrice;
+					coinShopItem.ItemName.text = item.ItemName;
+					coinShopItem.CurrencyType = 3;
+					GameObject coinRewardIcon = coinShopItem.SelectRewardIcon(PowerCoreMasterDic, AwakeItemMasterDic, KaijuMasterDic, Enumerable.FirstOrDefault(shopItemGroupMaster, delegate(ShopItemGroupMaster x)
 					{
 						long shopItemGroupMasterId = x.ShopItemGroupMasterId;
-						long shopItemGroupMasterId2 = item.ShopItemGroupMasterId;
-						return shopItemGroupMasterId == shopItemGroupMasterId2;
+						long offeredGroupMasterId = item.ShopItemGroupMasterId;
+						return shopItemGroupMasterId == offeredGroupMasterId;
 					}));
 					displayDataList.Add(item);
-					displayObjectList.Add(gameObject4);
+					displayObjectList.Add(coinItem);
 					num++;
 				}
 			}
 		}
-		BoxCollider component3 = shopList.GetComponent<BoxCollider>();
+		BoxCollider listCollider = shopList.GetComponent<BoxCollider>();
 		// The collider must span every grid child so that drags anywhere on the list scroll it.
 		// The centre is offset by half the child count times the cell height; the division is
 		// integer division, so with 5 children the offset is 2 cells.
-		component3.center = new Vector3(0f, -(float)(shopList.GetChildList().Count / 2) * shopList.cellHeight, 0f);
-		component3.size = new Vector3(shopList.cellWidth, (float)shopList.cellHeight * (float)shopList.GetChildList().Count);
+		listCollider.center = new Vector3(0f, -(float)(shopList.GetChildList().Count / 2) * shopList.cellHeight, 0f);
+		listCollider.size = new Vector3(shopList.cellWidth, (float)shopList.cellHeight * (float)shopList.GetChildList().Count);
 		shopList.repositionNow = true;
 		shopList.Reposition();
 		scroll.ResetPosition();
@@ -272,8 +272,8 @@ public class ShopItems : MonoBehaviour
 		// The current server time is converted to local time before the period check. StartTime
 		// and EndTime are compared against this local value.
 		DateTime utc = SceneManager.ComManager.UserData.User.CurrentServerTime.ToLocalTime();
-		ShopDisplayMaster[] array2 = shopDisplayMaster;
-		foreach (ShopDisplayMaster sdm in array2)
+		ShopDisplayMaster[] displayMasters = shopDisplayMaster;
+		foreach (ShopDisplayMaster sdm in displayMasters)
 		{
 			if (!utc.IsBetween(sdm.StartTime, sdm.EndTime))
 			{
@@ -292,17 +292,17 @@ public class ShopItems : MonoBehaviour
 						GameObject gameObject = ItemPrefabCreator.CreateLimitItemPf(ShopItemLimitPF, sdm, count, 0, shopLimitedList);
 						if (gameObject != null)
 						{
-							GameObject gameObject2 = ItemPrefabCreator.SetOpalButton(gameObject, count, string.Empty + sdm.OpalPrice);
+							GameObject opalButton = ItemPrefabCreator.SetOpalButton(gameObject, count, string.Empty + sdm.OpalPrice);
 							EventDelegate eventDelegate = new EventDelegate(this, "OnClickItemLimited");
 							eventDelegate.parameters[0].obj = gameObject;
-							gameObject2.GetComponent<UIButton>().onClick.Add(eventDelegate);
+							opalButton.GetComponent<UIButton>().onClick.Add(eventDelegate);
 							ShopItem component = gameObject.GetComponent<ShopItem>();
 							component.DispMaster = sdm;
 							component.Price.text = string.Empty + sdm.OpalPrice;
 							component.SpecialPrice.text = string.Empty + sdm.OpalSpecialPrice;
 							component.ItemName.text = sdm.ItemName;
 							component.CurrencyType = 2;
-							GameObject gameObject3 = component.SelectRewardIcon(PowerCoreMasterDic, AwakeItemMasterDic, KaijuMasterDic, Enumerable.FirstOrDefault(shopItemGroupMaster, (ShopItemGroupMaster x) => x.ShopItemGroupMasterId == sdm.ShopItemGroupMasterId));
+							GameObject opalRewardIcon = component.SelectRewardIcon(PowerCoreMasterDic, AwakeItemMasterDic, KaijuMasterDic, Enumerable.FirstOrDefault(shopItemGroupMaster, (ShopItemGroupMaster x) => x.ShopItemGroupMasterId == sdm.ShopItemGroupMasterId));
 							displayDataList.Add(sdm);
 							displayObjectList.Add(gameObject);
 							count++;
@@ -310,31 +310,31 @@ public class ShopItems : MonoBehaviour
 					}
 					if (sdm.CoinPrice > 0)
 					{
-						GameObject gameObject4 = ItemPrefabCreator.CreateLimitItemPf(ShopItemLimitPF, sdm, count, 0, shopLimitedList);
-						if (gameObject4 != null)
+						GameObject coinItem = ItemPrefabCreator.CreateLimitItemPf(ShopItemLimitPF, sdm, count, 0, shopLimitedList);
+						if (coinItem != null)
 						{
-							GameObject gameObject5 = ItemPrefabCreator.SetCoinButton(gameObject4, count, string.Empty + sdm.CoinPrice);
-							EventDelegate eventDelegate2 = new EventDelegate(this, "OnClickItemLimited");
-							eventDelegate2.parameters[0].obj = gameObject4;
-							gameObject5.GetComponent<UIButton>().onClick.Add(eventDelegate2);
-							ShopItem component2 = gameObject4.GetComponent<ShopItem>();
-							component2.DispMaster = sdm;
-							component2.Price.text = string.Empty + sdm.CoinPrice;
-							component2.SpecialPrice.text = string.Empty + sdm.CoinSpecialPrice;
-							component2.ItemName.text = sdm.ItemName;
-							component2.CurrencyType = 3;
-							GameObject gameObject6 = component2.SelectRewardIcon(PowerCoreMasterDic, AwakeItemMasterDic, KaijuMasterDic, Enumerable.FirstOrDefault(shopItemGroupMaster, (ShopItemGroupMaster x) => x.ShopItemGroupMasterId == sdm.ShopItemGroupMasterId));
+							GameObject coinButton = ItemPrefabCreator.SetCoinButton(coinItem, count, string.Empty + sdm.CoinPrice);
+							EventDelegate coinClick = new EventDelegate(this, "OnClickItemLimited");
+							coinClick.parameters[0].obj = coinItem;
+							coinButton.GetComponent<UIButton>().onClick.Add(coinClick);
+							ShopItem coinShopItem = coinItem.GetComponent<ShopItem>();
+							coinShopItem.DispMaster = sdm;
+							coinShopItem.Price.text = string.Empty + sdm.CoinPrice;
+							coinShopItem.SpecialPrice.text = string.Empty + sdm.CoinSpecialPrice;
+							coinShopItem.ItemName.text = sdm.ItemName;
+							coinShopItem.CurrencyType = 3;
+							GameObject coinRewardIcon = coinShopItem.SelectRewardIcon(PowerCoreMasterDic, AwakeItemMasterDic, KaijuMasterDic, Enumerable.FirstOrDefault(shopItemGroupMaster, (ShopItemGroupMaster x) => x.ShopItemGroupMasterId == sdm.ShopItemGroupMasterId));
 							displayDataList.Add(sdm);
-							displayObjectList.Add(gameObject4);
+							displayObjectList.Add(coinItem);
 							count++;
 						}
 					}
 				}
 				// Layout is recomputed after every response, including ones that add no row, so
 				// the collider always matches the children added so far.
-				BoxCollider component3 = shopLimitedList.GetComponent<BoxCollider>();
-				component3.center = new Vector3(0f, -(float)(shopLimitedList.GetChildList().Count / 2) * shopLimitedList.cellHeight, 0f);
-				component3.size = new Vector3(shopLimitedList.cellWidth, (float)shopLimitedList.cellHeight * (float)shopLimitedList.GetChildList().Count);
+				BoxCollider listCollider = shopLimitedList.GetComponent<BoxCollider>();
+				listCollider.center = new Vector3(0f, -(float)(shopLimitedList.GetChildList().Count / 2) * shopLimitedList.cellHeight, 0f);
+				listCollider.size = new Vector3(shopLimitedList.cellWidth, (float)shopLimitedList.cellHeight * (float)shopLimitedList.GetChildList().Count);
 				shopLimitedList.repositionNow = true;
 				shopLimitedList.Reposition();
 				scroll.ResetPosition();
