@@ -109,16 +109,16 @@ public class Header : MonoBehaviour
 		// Stamina above the maximum is allowed. For example, St 30 + OverSt 10 with MaxSt 30 gives
 		// a rate of 1.33. The label is then tinted and the gauge clamps at 1. A MaxSt of 0 yields
 		// infinity or NaN here.
-		float num = (float)(status.St + status.OverSt) / (float)status.MaxSt;
-		UnityUtil.SetTextIfNotNull(this.staminaLabel, (num <= 1f) ? string.Format("{0} / {1}", status.St + status.OverSt, status.MaxSt) : string.Format("[{2}]{0}[-] / {1}", status.St + status.OverSt, status.MaxSt, this.overStLabelColor));
+		float stRate = (float)(status.St + status.OverSt) / (float)status.MaxSt;
+		UnityUtil.SetTextIfNotNull(this.staminaLabel, (stRate <= 1f) ? string.Format("{0} / {1}", status.St + status.OverSt, status.MaxSt) : string.Format("[{2}]{0}[-] / {1}", status.St + status.OverSt, status.MaxSt, this.overStLabelColor));
 		if (this.stRateTo < 0f)
 		{
-			this.stGauge.fillAmount = ((num <= 1f) ? num : 1f);
+			this.stGauge.fillAmount = ((stRate <= 1f) ? stRate : 1f);
 			this.stRateTo = this.stGauge.fillAmount;
 		}
 		else
 		{
-			this.stRateTo = ((num > 1f) ? 1f : num);
+			this.stRateTo = ((stRate > 1f) ? 1f : stRate);
 			if (this.stRateTo != this.stGauge.fillAmount)
 			{
 				// Each call that changes the target starts a new coroutine, and none of them stop
@@ -127,25 +127,25 @@ public class Header : MonoBehaviour
 				base.StartCoroutine(this.MoveStGauge(-1000));
 			}
 		}
-		this.stMaxEffect.SetActive(num >= 1f);
+		this.stMaxEffect.SetActive(stRate >= 1f);
 		if (this.pvpStaminaLabel != null)
 		{
-			float num2 = (float)(status.PvpSt + status.OverPvpSt) / (float)status.MaxPvpSt;
-			UnityUtil.SetTextIfNotNull(this.pvpStaminaLabel, (num2 <= 1f) ? string.Format("{0} / {1}", status.PvpSt + status.OverPvpSt, status.MaxPvpSt) : string.Format("[{2}]{0}[-] / {1}", status.PvpSt + status.OverPvpSt, status.MaxPvpSt, this.overBpLabelColor));
+			float bpRate = (float)(status.PvpSt + status.OverPvpSt) / (float)status.MaxPvpSt;
+			UnityUtil.SetTextIfNotNull(this.pvpStaminaLabel, (bpRate <= 1f) ? string.Format("{0} / {1}", status.PvpSt + status.OverPvpSt, status.MaxPvpSt) : string.Format("[{2}]{0}[-] / {1}", status.PvpSt + status.OverPvpSt, status.MaxPvpSt, this.overBpLabelColor));
 			if (this.bpRateTo < 0f)
 			{
-				this.bpGauge.fillAmount = ((num2 <= 1f) ? num2 : 1f);
+				this.bpGauge.fillAmount = ((bpRate <= 1f) ? bpRate : 1f);
 				this.bpRateTo = this.bpGauge.fillAmount;
 			}
 			else
 			{
-				this.bpRateTo = ((num2 > 1f) ? 1f : num2);
+				this.bpRateTo = ((bpRate > 1f) ? 1f : bpRate);
 				if (this.bpRateTo != this.bpGauge.fillAmount)
 				{
 					base.StartCoroutine(this.MoveBpGauge(-1000));
 				}
 			}
-			this.bpMaxEffect.SetActive(num2 >= 1f);
+			this.bpMaxEffect.SetActive(bpRate >= 1f);
 		}
 		// The current values are cached after the gauges are drawn. MoveStGauge/MoveBpGauge and
 		// SetStText/SetBpText read them later.
@@ -169,12 +169,12 @@ public class Header : MonoBehaviour
 		// This treats the last entry of the master list as the highest level, so it assumes the
 		// list is ordered by level.
 		bool isMaxLevel = Enumerable.Last<int>(Enumerable.Select<PlayerLevelMaster, int>(this.playerLevelMasterList, (PlayerLevelMaster x) => x.Level)) <= playerLevelMaster.Level;
-		int num3 = playerLevelMaster.ExpAdd;
+		int expPerLevel = playerLevelMaster.ExpAdd;
 		UnityUtil.SetTextIfNotNull(this.levelLabel, isMaxLevel ? "MAX" : user.Level.ToString());
 		// At max level the gauge cycles through OverExp in steps of ExpAdd. For example, OverExp
 		// 250 with ExpAdd 100 gives 50/100 and a fill of 0.5. Otherwise the fill is the progress
 		// into the current level.
-		this.levelGauge.fillAmount = (isMaxLevel ? ((float)(status.OverExp % num3) / (float)num3) : ((float)(status.Exp - playerLevelMaster.Exp) / (float)playerLevelMaster.ExpAdd));
+		this.levelGauge.fillAmount = (isMaxLevel ? ((float)(status.OverExp % expPerLevel) / (float)expPerLevel) : ((float)(status.Exp - playerLevelMaster.Exp) / (float)playerLevelMaster.ExpAdd));
 		if (this.levelArrow != null)
 		{
 			this.levelArrow.transform.SetLocalEulerAnglesZ(-this.levelGauge.fillAmount * 360f);
@@ -182,7 +182,7 @@ public class Header : MonoBehaviour
 		UnityUtil.SetTextIfNotNull(this.expInfoLabel[0], string.Format("{0}", playerLevelMaster.Level));
 		if (isMaxLevel)
 		{
-			UnityUtil.SetTextIfNotNull(this.expInfoLabel[1], string.Format("{0}/{1}", status.OverExp % num3, num3));
+			UnityUtil.SetTextIfNotNull(this.expInfoLabel[1], string.Format("{0}/{1}", status.OverExp % expPerLevel, expPerLevel));
 		}
 		else
 		{
@@ -196,18 +196,18 @@ public class Header : MonoBehaviour
 		else
 		{
 			// One stamina point recovers every 300 seconds.
-			int num4 = 300;
-			long num5 = new DateTime(1970, 1, 1).Ticks;
-			num5 = user.CurrentServerTime.Ticks - num5;
+			int stRecoverSeconds = 300;
+			long serverUnixTicks = new DateTime(1970, 1, 1).Ticks;
+			serverUnixTicks = user.CurrentServerTime.Ticks - serverUnixTicks;
 			// Seconds until the next point: the last recovery time in Unix seconds plus 300, minus
 			// the current server time in Unix seconds.
-			long num6 = status.LastStRecoverTime + (long)num4 - num5 / 10000000L;
-			UnityUtil.SetTextIfNotNull(this.staminaInfoLabel[0], string.Format("{0:D2}:{1:D2}:{2:D2}", num6 / 3600L, num6 / 60L % 60L, num6 % 60L));
+			long secondsToNextSt = status.LastStRecoverTime + (long)stRecoverSeconds - serverUnixTicks / 10000000L;
+			UnityUtil.SetTextIfNotNull(this.staminaInfoLabel[0], string.Format("{0:D2}:{1:D2}:{2:D2}", secondsToNextSt / 3600L, secondsToNextSt / 60L % 60L, secondsToNextSt % 60L));
 			// Time until stamina is full adds 300 s for each missing point after the next one. For
 			// example, with 3 points missing and 120 s to the next, this gives 120 + 2×300 = 720
 			// s, shown as 00:12:00.
-			long num7 = num6 + (long)((status.MaxSt - status.St - status.OverSt - 1) * num4);
-			UnityUtil.SetTextIfNotNull(this.staminaInfoLabel[1], string.Format("{0:D2}:{1:D2}:{2:D2}", num7 / 3600L, num7 / 60L % 60L, num7 % 60L));
+			long secondsToFullSt = secondsToNextSt + (long)((status.MaxSt - status.St - status.OverSt - 1) * stRecoverSeconds);
+			UnityUtil.SetTextIfNotNull(this.staminaInfoLabel[1], string.Format("{0:D2}:{1:D2}:{2:D2}", secondsToFullSt / 3600L, secondsToFullSt / 60L % 60L, secondsToFullSt % 60L));
 		}
 		// The PvP stamina block is only shown from level 5 up.
 		if (user.Level >= 5)
@@ -225,20 +225,20 @@ public class Header : MonoBehaviour
 			else
 			{
 				// One PvP stamina point recovers every 1800 seconds.
-				int num8 = 1800;
-				long num9 = new DateTime(1970, 1, 1).Ticks;
-				num9 = user.CurrentServerTime.Ticks - num9;
-				long num10 = status.LastPvpStRecoverTime + (long)num8 - num9 / 10000000L;
-				UnityUtil.SetTextIfNotNull(this.bpInfoLabel[0], string.Format("{0:D2}:{1:D2}:{2:D2}", num10 / 3600L, num10 / 60L % 60L, num10 % 60L));
-				long num11 = num10 + (long)((status.MaxPvpSt - status.PvpSt - status.OverPvpSt - 1) * num8);
-				UnityUtil.SetTextIfNotNull(this.bpInfoLabel[1], string.Format("{0:D2}:{1:D2}:{2:D2}", num11 / 3600L, num11 / 60L % 60L, num11 % 60L));
+				int bpRecoverSeconds = 1800;
+				long serverUnixTicks = new DateTime(1970, 1, 1).Ticks;
+				serverUnixTicks = user.CurrentServerTime.Ticks - serverUnixTicks;
+				long secondsToNextBp = status.LastPvpStRecoverTime + (long)bpRecoverSeconds - serverUnixTicks / 10000000L;
+				UnityUtil.SetTextIfNotNull(this.bpInfoLabel[0], string.Format("{0:D2}:{1:D2}:{2:D2}", secondsToNextBp / 3600L, secondsToNextBp / 60L % 60L, secondsToNextBp % 60L));
+				long secondsToFullBp = secondsToNextBp + (long)((status.MaxPvpSt - status.PvpSt - status.OverPvpSt - 1) * bpRecoverSeconds);
+				UnityUtil.SetTextIfNotNull(this.bpInfoLabel[1], string.Format("{0:D2}:{1:D2}:{2:D2}", secondsToFullBp / 3600L, secondsToFullBp / 60L % 60L, secondsToFullBp % 60L));
 			}
 		}
 		else
 		{
-			foreach (GameObject gameObject2 in this.overLvObj)
+			foreach (GameObject overLvPart in this.overLvObj)
 			{
-				gameObject2.SetActive(false);
+				overLvPart.SetActive(false);
 			}
 			this.underLvObj.SetActive(true);
 		}
