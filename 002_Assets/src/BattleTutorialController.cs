@@ -60,13 +60,13 @@ public class BattleTutorialController : MonoBehaviour
 
     public void CheckAndStartTutrial()
     {
-        bool flag = BattleTutorialController.CheckTutrialEnable();
+        bool tutorialEnabled = BattleTutorialController.CheckTutrialEnable();
         // The dialog shows if either prefs flag is unset, so a player who has never set
         // "isAccessedOn2.0" sees it again. The static flag stays true until the dialog finishes.
-        bool flag2 = PlayerPrefs.GetInt("isBattleAccessed", 0) <= 0;
-        flag2 = (flag2 || !(PlayerPrefs.GetInt("isAccessedOn2.0", 0) > 0));
-        BattleTutorialController.isOnBattleTutrialAction = flag2;
-        if (flag2)
+        bool showDialog = PlayerPrefs.GetInt("isBattleAccessed", 0) <= 0;
+        showDialog = (showDialog || !(PlayerPrefs.GetInt("isAccessedOn2.0", 0) > 0));
+        BattleTutorialController.isOnBattleTutrialAction = showDialog;
+        if (showDialog)
         {
             this.tutorialDialog.OnFinish = delegate ()
             {
@@ -74,17 +74,17 @@ public class BattleTutorialController : MonoBehaviour
             };
             DialogManager.ShowDialogAtName(this.tutorialDialog.DialogName, true, true);
         }
-        this.pauseButton.isEnabled = !flag;
-        this.pauseBtnNormalObj.SetActive(!flag);
-        this.pauseBtnOffObj.SetActive(flag);
+        this.pauseButton.isEnabled = !tutorialEnabled;
+        this.pauseBtnNormalObj.SetActive(!tutorialEnabled);
+        this.pauseBtnOffObj.SetActive(tutorialEnabled);
         // In auto mode the auto button is left as it is, so auto can't be cut off mid-battle.
         if (Grader2AttackBtn.IsAutoMode)
         {
             return;
         }
-        this.autoBtnNormalObj.SetActive(!flag);
-        this.autoButton.isEnabled = !flag;
-        this.autoBtnOffObj.SetActive(flag);
+        this.autoBtnNormalObj.SetActive(!tutorialEnabled);
+        this.autoButton.isEnabled = !tutorialEnabled;
+        this.autoBtnOffObj.SetActive(tutorialEnabled);
     }
 
     public void ClearTutrial()
