@@ -78,36 +78,36 @@ public class DrawFaq : MonoBehaviour
 			var scrollView = parentTrans.GetComponent<UIScrollView>();
 			foreach (var helpCategory in helpList.HelpCategory)
 			{
-				var obj1 = (GameObject)Instantiate(titlePf, new Vector3(0f, 0f, 0f), Quaternion.identity);
-				obj1.transform.parent = parentTrans;
-				obj1.transform.SetLocalPosition(0, posY, 0);
-				obj1.transform.SetLocalScale(1f, 1f, 1f);
-				var category = obj1.GetComponent<FaqTitle>();
+				var titleRow = (GameObject)Instantiate(titlePf, new Vector3(0f, 0f, 0f), Quaternion.identity);
+				titleRow.transform.parent = parentTrans;
+				titleRow.transform.SetLocalPosition(0, posY, 0);
+				titleRow.transform.SetLocalScale(1f, 1f, 1f);
+				var category = titleRow.GetComponent<FaqTitle>();
 				if (category != null)
 				{
 					category.Set(helpCategory.CategoryName);
 				}
-				faqList.Add(obj1);
-				faqTween.Add(obj1.GetComponent<TweenPosition>());
+				faqList.Add(titleRow);
+				faqTween.Add(titleRow.GetComponent<TweenPosition>());
 				posY = posY - titleWidth;
 				foreach (var helpMaster in helpCategory.HelpList)
 				{
-					var obj2 = (GameObject)Instantiate(bodyPf, new Vector3(0f, 0f, 0f), Quaternion.identity);
-					obj2.transform.parent = parentTrans;
-					obj2.transform.SetLocalPosition(0, posY, 0);
-					obj2.transform.SetLocalScale(1f, 1f, 1f);
-					var dragScroll = obj2.GetComponent<UIDragScrollView>();
+					var questionRow = (GameObject)Instantiate(bodyPf, new Vector3(0f, 0f, 0f), Quaternion.identity);
+					questionRow.transform.parent = parentTrans;
+					questionRow.transform.SetLocalPosition(0, posY, 0);
+					questionRow.transform.SetLocalScale(1f, 1f, 1f);
+					var dragScroll = questionRow.GetComponent<UIDragScrollView>();
 					if (dragScroll != null)
 					{
 						dragScroll.scrollView = scrollView;
 					}
-					var body = obj2.GetComponent<FaqBody>();
+					var body = questionRow.GetComponent<FaqBody>();
 					if (body != null)
 					{
 						body.Set(helpMaster, this);
 					}
-					faqList.Add(obj2);
-					var tween = obj2.GetComponent<TweenPosition>();
+					faqList.Add(questionRow);
+					var tween = questionRow.GetComponent<TweenPosition>();
 					// Only question rows get the finish handler that clears inAnimation; title
 					// rows do not.
 					tween.onFinished.Add(new EventDelegate(this, "OnFinished"));
