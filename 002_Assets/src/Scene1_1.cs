@@ -593,16 +593,16 @@ public class Scene1_1 : Scene
                 // no more materials can be added.
                 if (isLevelMax)
                 {
-                    int i2 = 0;
+                    int filledSlots = 0;
                     foreach (long id in setCustomId)
                     {
                         if (id > 0)
                         {
-                            i2++;
+                            filledSlots++;
                         }
                     }
 
-                    if (!UpdateMaterialForLevelMax() && userDataScript.CurrentUK.Rank <= i2 - 1)
+                    if (!UpdateMaterialForLevelMax() && userDataScript.CurrentUK.Rank <= filledSlots - 1)
                     {
                         userDataScript.SetButtonEnableAll(false);
                     }
