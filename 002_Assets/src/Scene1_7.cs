@@ -468,20 +468,20 @@ public class Scene1_7 : Scene {
 		long skillId = skillData.GetSkillId(sl, idx);
 		SkillStatusMaster ssm = userDataScript.SkillStatusDic[skillId];
 		var maxLv = ssm.MaxLevel;
-		var idx2 = skillData.GetSkillLevel(idx);
+		var skillLv = skillData.GetSkillLevel(idx);
 		string lvString = "";
 		// A level of 0 shows no level suffix. A level equal to MaxLevel shows "Lv.MAX".
-		if (idx2 == 0) {
+		if (skillLv == 0) {
 			lvString = "";
-		} else if (idx2 == maxLv) {
+		} else if (skillLv == maxLv) {
 			lvString = " Lv.MAX";
 		} else {
-			lvString = " Lv." + idx2;
+			lvString = " Lv." + skillLv;
 		}
 
 		// The key has the form "<SkillAttributeId>-<level>", for example "12-3". The indexer
 		// throws if that entry is missing.
-		SkillLevelMaster slm = userDataScript.SkillLevelDic[ssm.SkillAttributeId + "-" + idx2];
+		SkillLevelMaster slm = userDataScript.SkillLevelDic[ssm.SkillAttributeId + "-" + skillLv];
 
 		var duration = SceneManager.sceneManager.Comon.GetSkillDuration(ssm, slm);
 		string turnString = "発動ターン数:" + SceneManager.sceneManager.Comon.GetSkillStandbyTurn(ssm, slm);
