@@ -1799,17 +1799,17 @@ public class Scene2_2 : Scene
         }
 
         var ret = new List<int>();
-        int num2 = sortIdx.Count;
-        int i2 = 0;
+        int sortedCount = sortIdx.Count;
+        int sortPos = 0;
         // The result always has exactly num entries: the best kaiju with one per character, then
         // -1 for each remaining slot.
         while (ret.Count < num)
         {
-            if (num2 > i2)
+            if (sortedCount > sortPos)
             {
                 // This indexes userKaijuList while the sort indices come from the array passed in,
                 // so both have to list the same kaiju in the same order.
-                var target = kaijuMasterList[userKaijuList.UserKaiju[sortIdx[i2]].KaijuMasterId];
+                var target = kaijuMasterList[userKaijuList.UserKaiju[sortIdx[sortPos]].KaijuMasterId];
                 int count = ret.Count;
                 bool add = false;
                 for (int j = 0; j < count; j++)
@@ -1823,14 +1823,14 @@ public class Scene2_2 : Scene
                 }
                 if (!add)
                 {
-                    ret.Add(sortIdx[i2]);
+                    ret.Add(sortIdx[sortPos]);
                 }
             }
             else
             {
                 ret.Add(-1);
             }
-            i2++;
+            sortPos++;
         }
         return ret;
     }
