@@ -435,10 +435,10 @@ public partial class Scene6_45 : Scene {
                 detailTitleLabel[0].text = master.AchievementTextBody;
                 detailTitleLabel[1].text = string.Format("進捗度({0}/{1})", res, achieveMent);
 
-                var list2 = achievementDataList.Where(x => (x.AchievementMasterId == achievementId));
+                var matchingData = achievementDataList.Where(x => (x.AchievementMasterId == achievementId));
                 // Returning here leaves the loading shown and no dialog opened.
-                if (!list2.Any()) return;
-                AchievementData achievementData = list2.First();
+                if (!matchingData.Any()) return;
+                AchievementData achievementData = matchingData.First();
 
                 GameObject icon = achievementData.ItemIconObj;
                 // 既存のアイコンを削除
