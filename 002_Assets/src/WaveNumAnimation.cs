@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 public class WaveNumAnimation : MonoBehaviour {
 
@@ -8,8 +9,7 @@ public class WaveNumAnimation : MonoBehaviour {
     [SerializeField] private TweenPosition currentOldTweenPos;
     [SerializeField] private TweenPosition currentNewTweenPos;
 
-    private bool baseTimingCaptured;
-    private float oldBaseDelay, oldBaseDuration, newBaseDelay, newBaseDuration;
+    private Dictionary<UITweener, float[]> baseTweenTimes = new Dictionary<UITweener, float[]>();  //tweenの元のduration/delay
 
     public void Start() {
 
@@ -33,18 +33,8 @@ public class WaveNumAnimation : MonoBehaviour {
 
         // Scales the serialized values captured on the first call, so the scaling does not compound
         // across calls.
-        if (!baseTimingCaptured) {
-            oldBaseDelay = currentOldTweenPos.delay;
-            oldBaseDuration = currentOldTweenPos.duration;
-            newBaseDelay = currentNewTweenPos.delay;
-            newBaseDuration = currentNewTweenPos.duration;
-            baseTimingCaptured = true;
-        }
-        currentOldTweenPos.delay = oldBaseDelay * timeRate;
-        currentOldTweenPos.duration = oldBaseDuration * timeRate;
-
-        currentNewTweenPos.delay = newBaseDelay * timeRate;
-        currentNewTweenPos.duration = newBaseDuration * timeRate;
+        DropInfoAnimation.ScaleTweenTime(baseTweenTimes, currentOldTweenPos, timeRate);
+        DropInfoAnimation.ScaleTweenTime(baseTweenTimes, currentNewTweenPos, timeRate);
 
         currentOldTweenPos.PlayForward();
         currentNewTweenPos.PlayForward();

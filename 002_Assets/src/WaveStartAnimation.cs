@@ -13,16 +13,13 @@ public class WaveStartAnimation : MonoBehaviour
 	/// 終了時間(delay + duration)の昇順でソートしている
 	/// </summary>
 	List<UITweener> tweens;
-	Dictionary<UITweener, float> baseDurations;
-	Dictionary<UITweener, float> baseDelays;
+	Dictionary<UITweener, float[]> baseTweenTimes = new Dictionary<UITweener, float[]>();  //tweenの元のduration/delay
 	public void Start (){
 
 		tweens = new List<UITweener> (this.transform.GetComponentsInChildren<UITweener> (true));
 		// Sorting by end time (delay + duration) leaves the tween that finishes last at the end of
 		// the list, which SetOnFinish relies on.
 		tweens = tweens.OrderBy (x => x.delay + x.duration).ToList ();
-		baseDurations = tweens.ToDictionary (x => x, x => x.duration);
-		baseDelays = tweens.ToDictionary (x => x, x => x.delay);
 	}
 
 	/// <summary>
@@ -48,10 +45,9 @@ public class WaveStartAnimation : MonoBehaviour
 		foreach (UITweener tw in tweens) {
 			tw.ResetToBeginning ();
 			tw.enabled = true;
-			// Scaling starts from the original values stored in Start, so replays do not
-			// compound the time rate.
-			tw.duration = baseDurations [tw] * tr;
-			tw.delay = baseDelays [tw] * tr;
+			// Scaling starts from the values of the first play, so replays do not compound the
+			// time rate.
+			DropInfoAnimation.ScaleTweenTime (baseTweenTimes, tw, tr);
 		}
 
 		SetWaveSprite (currentWave);
