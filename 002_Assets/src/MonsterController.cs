@@ -1544,10 +1544,10 @@ public class MonsterController : MonoBehaviour
 		for (int i = 0; i < (waveNum - 1) * NUM_ENEMY_MAX_ON_ONE_WAVE; i++)
 		{
 			if (enemyFrontInfoArray[i] == null) continue;
-			ret += enemyFrontInfoArray[i].enemyMaster.MoneyPoint;
+			ret += enemyFrontInfoArray[i].dropKaijuExp;
 
 			if (enemyRearInfoArray[i] == null) continue;
-			ret += enemyRearInfoArray[i].enemyMaster.MoneyPoint;
+			ret += enemyRearInfoArray[i].dropKaijuExp;
 		}
 
 		var fNni = mainMembersNonPl.Where(m => !m.IsAlive() && m.enemyInfo != null);

@@ -220,8 +220,8 @@ namespace GameServerStub
                     for (var i = 0; wave > 0 && i < wave * 3; i++)
                     {
                         if (enemies[half + i] == 0) continue;
-                        lost += money[half + i];
-                        if (enemies[i] != 0) lost += money[i];
+                        lost += exps[half + i];
+                        if (enemies[i] != 0) lost += exps[i];
                     }
                     foreach (var i in new[] { 0, half }.SelectMany(side => Enumerable.Range(side + wave * 3, 3)))
                         if (wave > 0 && enemies[i] != 0 && i < dead.Length && dead[i] == 1) lost += exps[i];

@@ -239,13 +239,13 @@ public class BattleTests : GameFixture
 
     /// <summary>
     /// The party clears wave 1 and falls to wave 2's level-2 boss, then retires: EndMission16 credits the money and the kaiju
-    /// exp that the lose screen then shows (5% of the mission's money; 5% of the cleared wave's money for each kaiju).
+    /// exp that the lose screen then shows (5% of the mission's money; 5% of the cleared wave's kaiju exp for each kaiju).
     /// </summary>
     [Fact]
     public void ARetireCreditsWhatTheLoseScreenShows()
     {
         foreach (KaijuLevelMaster l in Server.Masters.Tables["kaiju_level_master"]) if (l.Level == 2) l.Attack = l.Hp = 1000000;
-        foreach (EnemyMaster e in Server.Masters.Tables["enemy_master"]) e.MoneyPoint *= 100;
+        foreach (EnemyMaster e in Server.Masters.Tables["enemy_master"]) (e.MoneyPoint, e.ExpMonster) = (e.MoneyPoint * 100, e.ExpMonster * 200);
         var battle = OpenBattle(out CommunicationDataController com);
         var player = Player;
         long money = player.User.UserStatus.MoneyPoint;
@@ -264,9 +264,9 @@ public class BattleTests : GameFixture
         Assert.Equal("" + (player.User.UserStatus.MoneyPoint - money), Get<UILabel>(prize, "moneyLabel").text);
         var rows = Get<GameObject>(Get<KaijuStatusObjectController>(scene, "kaijuStatusObjController"), "kaijuGridObj").transform.Cast<Transform>().ToList();
         Assert.Equal(3, rows.Count);
-        Assert.All(rows, r => Assert.Equal("+50", r.Find("expNum").GetComponent<UILabel>().text));
-        Assert.Equal((150L, 50L), (player.User.UserStatus.MoneyPoint - money, player.Kaiju.First().Exp - exps[player.Kaiju.First().KaijuId]));
-        Assert.All(com.PartyMember.Where(k => k != null), k => Assert.Equal(exps[k.KaijuId] + 50, player.FindKaiju(k.KaijuId).Exp));
+        Assert.All(rows, r => Assert.Equal("+100", r.Find("expNum").GetComponent<UILabel>().text));
+        Assert.Equal((150L, 100L), (player.User.UserStatus.MoneyPoint - money, player.Kaiju.First().Exp - exps[player.Kaiju.First().KaijuId]));
+        Assert.All(com.PartyMember.Where(k => k != null), k => Assert.Equal(exps[k.KaijuId] + 100, player.FindKaiju(k.KaijuId).Exp));
     }
 
     static MonsterController Controller() => new GameObject("Controller").AddComponent<MonsterController>();
