@@ -104,7 +104,7 @@ public class HelpTop : MonoBehaviour
 	public void OnClickedContact()
 	{
 		// If there is no user, UserId 0 is sent. The version string has its line breaks removed so
-		// it fits on one line of the query.
+		// it fits on one line of the query, and the system info is URL-encoded as one query value.
 		Ixvorio.GProject.Client.Models.User user = SceneManager.ComManager.UserData.User;
 		long num = Device.DeviceId;
 		string authCode = Device.AuthCode;
@@ -112,7 +112,7 @@ public class HelpTop : MonoBehaviour
 		text = text.Replace("\n", string.Empty);
 		text = string.Format("v{0}", text);
 		string deviceModel = SystemInfo.deviceModel;
-		Application.OpenURL((user == null) ? string.Format("https://contact.example/gproj/Contact/?UserId={0}&ContactCase.SystemInfo={1}", 0, "DeviceId-" + num + "AuthCode-" + authCode + "version-" + text + "deviceModel-" + deviceModel + "deviceName-android") : string.Format("https://contact.example/gproj/Contact/?UserId={0}&ContactCase.SystemInfo={1}", user.UserId, string.Concat(new object[]
+		Application.OpenURL((user == null) ? string.Format("https://contact.example/gproj/Contact/?UserId={0}&ContactCase.SystemInfo={1}", 0, WWW.EscapeURL("DeviceId-" + num + "AuthCode-" + authCode + "version-" + text + "deviceModel-" + deviceModel + "deviceName-android")) : string.Format("https://contact.example/gproj/Contact/?UserId={0}&ContactCase.SystemInfo={1}", user.UserId, WWW.EscapeURL(string.Concat(new object[]
 		{
 			"DeviceId-",
 			num,
@@ -125,7 +125,7 @@ public class HelpTop : MonoBehaviour
 			"deviceModel-",
 			deviceModel,
 			"deviceName-android"
-		})));
+		}))));
 	}
 
 	public void OnFinishAnimation()
