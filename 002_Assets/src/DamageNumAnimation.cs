@@ -297,11 +297,12 @@ public class DamageNumAnimation : MonoBehaviour
             {
                 tween.ResetToBeginning();
                 tween.enabled = true;
+                // The duration is scaled from the first play's, so replays do not compound timeRate.
+                DropInfoAnimation.ScaleTweenTime(baseTweenTimes, tween, invokeInterval);
                 tween.delay = (currentDisit - 1 - i) * duration;
                 // After the loop this holds the delay of the ones digit, so the oku sprite follows
                 // one step after the last digit.
                 delay = (currentDisit - 1 - i) * duration;
-                tween.duration *= invokeInterval;
                 tween.PlayForward();
             }
 
@@ -318,8 +319,8 @@ public class DamageNumAnimation : MonoBehaviour
         {
             tween.ResetToBeginning();
             tween.enabled = true;
+            DropInfoAnimation.ScaleTweenTime(baseTweenTimes, tween, invokeInterval);
             tween.delay = delay + duration;
-            tween.duration *= invokeInterval;
             tween.PlayForward();
         }
 
@@ -404,8 +405,13 @@ public class DamageNumAnimation : MonoBehaviour
     {
         // The alpha check acts as a "first shown" marker. Each digit gets its pop tweens stopped
         // and its scale reset only once, but its alpha tweens keep running so the later fade-out
-        // still works.
+        // still works. Digits above the counted value's length, left from a longer base value when
+        // counting down, are made transparent.
         int keta = value.ToString().Length;
+        for (int i = keta; i < numberSprites.Length; i++)
+        {
+            numberSprites[i].alpha = 0f;
+        }
         for (int i = 0; i < keta; i++)
         {
             var sprite = numberSprites[i].gameObject;
