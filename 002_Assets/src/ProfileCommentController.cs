@@ -125,8 +125,8 @@ public class ProfileCommentController : MonoBehaviour
 		loadingIcon.transform.SetLocalScale (1.2f, 1.2f, 1f);
         loadingIcon.transform.SetLocalPosition(0, 0, 0);
 
-        // Both coroutines run side by side, but DrawCommentList does nothing until hostUserProfile
-        // is set by LoadMasterData, so the comment board depends on the profile request.
+        // Both coroutines run side by side, but DrawCommentList waits until hostUserProfile is set
+        // by LoadMasterData, so the comment board depends on the profile request.
         StartCoroutine(this.LoadMasterData());
         StartCoroutine(this.LoadCommentData());
     }
@@ -223,8 +223,8 @@ public class ProfileCommentController : MonoBehaviour
     // 必要なコメントデータの読み込み
     private IEnumerator LoadCommentData(Action onFinish = null)
     {
-        // This loading id belongs to the comment load and is released only when the whole list has
-        // been drawn.
+        // This loading id belongs to the comment load and is released once the lists have been
+        // started drawing; they wait for the host profile, whose loading id stays until it comes.
         SceneManager.sceneController.EnableLoading(2932, 2);
 
         // A non-null list means the page is already loaded, so callers that want a reload must
@@ -442,6 +442,7 @@ public class ProfileCommentController : MonoBehaviour
     // コメントリスト生成処理
     private IEnumerator DrawCommentList(UIScrollView parentScroll, int length, int posY, int offsetY = 0, bool isBack = false)
     {
+        while (this.hostUserProfile == null) { yield return null; }
         if (this.hostUserProfile != null)
         {
             // Earlier entries are destroyed before redrawing, so repeated loads do not stack
