@@ -225,8 +225,9 @@ public class FriendList : MonoBehaviour
 		FriendController frinedCtrl = GetComponentInParent<FriendController>();
 
 		// Newest update first; each friend is stored by UserId, so a duplicate ID keeps the later
-		// entry.
+		// entry. A reload starts from an empty list, so friends gone from the server go too.
 		var friends = sortFriend(res);
+		this.friendList.Clear();
 		int n =0; int assignCount = 0;
 		foreach( var friend in friends)
 		{
@@ -248,19 +249,19 @@ public class FriendList : MonoBehaviour
 				{
 					EventDelegate ev = new EventDelegate(this, "OnClickHello");
 					ev.parameters[0].obj = go;
-					item.helloButton.onClick.Add(ev);
+					EventDelegate.Add(item.helloButton.onClick, ev);
 				}
 
 				{
 					EventDelegate ev = new EventDelegate(this, "OnClickFriendProfile");
 					ev.parameters[0].obj = go;
-					item.profileButton.onClick.Add(ev);
+					EventDelegate.Add(item.profileButton.onClick, ev);
 				}
 
 				{
 					EventDelegate ev = new EventDelegate(this, "OnClickFriendDelete");
 					ev.parameters[0].obj = go;
-					item.deleteButton.onClick.Add(ev);
+					EventDelegate.Add(item.deleteButton.onClick, ev);
 				}
 
 				item.helloButton.gameObject.SetActive(true);

@@ -95,6 +95,12 @@ public class EventDelegate
         list.Add(del);
     }
 
+    /// <summary>Appends del unless the list holds an equal delegate (the same callback, or target and method) already.</summary>
+    public static void Add(List<EventDelegate> list, EventDelegate del)
+    {
+        if (!list.Contains(del)) list.Add(del);
+    }
+
     public static bool Remove(List<EventDelegate> list, Callback callback)
     {
         return list != null && list.RemoveAll(d => d != null && d.Equals(callback)) > 0;
