@@ -421,7 +421,8 @@ public class BattleHeader : MonoBehaviour
             text = text.Replace("sub", string.Empty);
         }
         int idx = int.Parse(text);
-        if (idx == -1)
+        // A slot without a main icon holds no main monster, so there is nobody to swap with.
+        if (idx == -1 || this.mainMemberIconArray[idx] == null)
         {
             return;
         }
