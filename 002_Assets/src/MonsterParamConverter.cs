@@ -447,9 +447,9 @@ public partial class MonsterParamConverter : MonoBehaviour
 			{
 				if (mst.KaijuMasterId == userKaiju.KaijuMasterId)
 				{
-					// Add throws if the party holds two kaiju of the same master, or an enemy
-					// shares a master with one.
-					retval.Add(mst.KaijuMasterId, mst);
+					// Stored by master id, so two kaiju of the same master, or an enemy sharing a
+					// master with one, keep one entry.
+					retval[mst.KaijuMasterId] = mst;
 					break;
 				}
 			}
@@ -465,7 +465,7 @@ public partial class MonsterParamConverter : MonoBehaviour
 			{
 				if (mst.KaijuMasterId == enMst.KaijuMasterId)
 				{
-					retval.Add(mst.KaijuMasterId, mst);
+					retval[mst.KaijuMasterId] = mst;
 					break;
 				}
 			}
