@@ -132,6 +132,21 @@ public class NewsTests : GameFixture
         Assert.Equal("Login bonus campaign now on", ticker.text[0].text);
     }
 
+    /// <summary>The help menu's contact link carries the system info, the device model's space included, as one query value.</summary>
+    [Fact]
+    public void TheContactLinkSendsTheSystemInfoAsOneQueryValue()
+    {
+        Boot();
+        string url = null;
+        Application.RegisterLogCallback((text, stack, type) => { if (text.StartsWith("OpenURL: ")) url = text.Substring(9); });
+        new GameObject("help").AddComponent<HelpTop>().OnClickedContact();
+        Application.RegisterLogCallback(null);
+        string version = Assets.Scripts.lib.Options.VersionName.Replace("\r", "").Replace("\n", "");
+        Assert.DoesNotContain(" ", url);
+        Assert.Equal($"DeviceId-{Device.DeviceId}AuthCode-{Device.AuthCode}UserId-{SceneManager.ComManager.User.UserId}version-v{version}deviceModel-GProject PlayerdeviceName-android",
+            System.Web.HttpUtility.ParseQueryString(url.Substring(url.IndexOf('?')))["ContactCase.SystemInfo"]);
+    }
+
     [Theory]
     [InlineData(51203L, 12, -1, "first")]
     [InlineData(10900L, 9, 0, "other")]
