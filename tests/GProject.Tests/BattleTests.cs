@@ -95,11 +95,12 @@ public class BattleTests : GameFixture
     static T Get<T>(object o, string field) => (T)o.GetType().GetField(field, All).GetValue(o);
 
     /// <summary>Point 1001 from Scene2_2's StartMission into the battle level, through the navi, to the first wave's turns.</summary>
-    BattleController OpenBattle(out CommunicationDataController com)
+    BattleController OpenBattle(out CommunicationDataController com, Func<UserKaiju[], UserKaiju[]> slots = null)
     {
         BootTitle();
         PastTutorial(Server);
         com = MissionTests.MissionData(1001);
+        if (slots != null) com.PartyMember = slots(com.PartyMember);
         com.gameObject.AddComponent<MonsterParamConverter>();
         UserKaijuList kaiju = null;
         SceneManager.ComManager.GetUserKaijuList(l => kaiju = l);
@@ -267,6 +268,54 @@ public class BattleTests : GameFixture
         Assert.All(rows, r => Assert.Equal("+100", r.Find("expNum").GetComponent<UILabel>().text));
         Assert.Equal((150L, 100L), (player.User.UserStatus.MoneyPoint - money, player.Kaiju.First().Exp - exps[player.Kaiju.First().KaijuId]));
         Assert.All(com.PartyMember.Where(k => k != null), k => Assert.Equal(exps[k.KaijuId] + 100, player.FindKaiju(k.KaijuId).Exp));
+    }
+
+    /// <summary>Main slot 1 empty, its sub filled: a touch on that sub icon is ignored, so no swap is left queued and nothing throws.</summary>
+    [Fact]
+    public void ATouchOnASubIconBehindAnEmptyMainSlotIsIgnored()
+    {
+        OpenBattle(out _, p => new[] { p[0], null, p[2], null, p[1], null });
+        var header = (BattleHeader)made[typeof(BattleHeader)];
+        var thrown = new List<string>();
+        Application.RegisterLogCallback((text, stack, type) => { if (type == LogType.Exception) thrown.Add(text); });
+        try
+        {
+            header.OnKaijuIconToutch(Get<GameObject[]>(header, "subMemberIconArray")[1]);
+            Run(120);
+        }
+        finally { Application.RegisterLogCallback(null); }
+        Assert.Equal((false, 0), (UserActionController.instance.HasAction(), thrown.Count));
+    }
+
+    /// <summary>A popup replayed at time rate 0.5 scales its digit and oku tweens from the first play's times; a count from 1000 down to 900 hides the thousands digit.</summary>
+    [Fact]
+    public void DamagePopupKeepsItsTweenTimesOnReplayAndHidesDigitsACountDownDrops()
+    {
+        var popup = Build(Controller(), "damageLabel", typeof(DamageNumAnimation), 2).GetComponent<DamageNumAnimation>();
+        var digits = Get<UISprite[]>(popup, "numberSprites");
+        var pops = new[] { digits[0], Get<UISprite>(popup, "okuSprite") }.Select(s => s.gameObject.AddComponent<TweenScale>()).ToArray();
+        Grader2AttackBtn.timeRate = 0.5f;
+        try
+        {
+            for (int play = 0; play < 2; play++)
+            {
+                popup.StartAnimation(1000, 900, false, 0, false);
+                Run(60);
+            }
+        }
+        finally { Grader2AttackBtn.timeRate = 1f; }
+        Assert.Equal((0.5f, 0.5f, 0f), (pops[0].duration, pops[1].duration, digits[3].alpha));
+    }
+
+    /// <summary>Two party kaiju of one master and an enemy of that master give it one entry.</summary>
+    [Fact]
+    public void KaijuMastersOnAMissionHoldASharedMasterOnce()
+    {
+        var master = new KaijuMaster { KaijuMasterId = 7 };
+        var kaiju = new UserKaiju { KaijuMasterId = 7 };
+        var masters = new GameObject("converter").AddComponent<MonsterParamConverter>()
+            .SelectKaijuMasterOnMission(new[] { master }, new[] { kaiju, kaiju }, new[] { new EnemyMaster { KaijuMasterId = 7 } });
+        Assert.Same(master, masters.Values.Single());
     }
 
     static MonsterController Controller() => new GameObject("Controller").AddComponent<MonsterController>();
