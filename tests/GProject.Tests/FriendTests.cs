@@ -92,6 +92,15 @@ public class FriendTests : GameFixture
         list.OnClickHello(row);
         Run();
         Assert.Equal("このフレンドにはすでに挨拶を送信しています", Dialog());
+
+        // The tab entered again reloads the list; one tap greets once.
+        scene.Reset();
+        Run();
+        int sent = 0;
+        WWW.Hold = url => { sent += url.EndsWith("/AddHello") ? 1 : 0; return false; };
+        EventDelegate.Execute(RowButton(list.FriendObject.First(r => r.activeSelf && r != row), "FriendHello").onClick);
+        Run();
+        Assert.Equal(1, sent);
     }
 
     /// <summary>Another user who is (accepted) the player's friend.</summary>
@@ -108,7 +117,12 @@ public class FriendTests : GameFixture
     {
         User b = Boot();
         Answer<ResultMassage>((ok, ng) => api.SetFriendAccept(b.UserId, ok, ng));
+        User c = NewFriend();
         FriendList list = FriendScreen(out _);
+        list.LoadFriendList();
+        Run();
+        // c is dropped on the server and the list reloaded: c stays out of it.
+        Answer<ResultMassage>((ok, ng) => api.SetFriendReject(c.UserId, ok, ng));
         list.LoadFriendList();
         Run();
         list.OnClickFriendDelete(list.FriendObject.First(r => r.name == "" + b.UserId));
@@ -117,6 +131,7 @@ public class FriendTests : GameFixture
         PressOk();
         Assert.Null(Server.State.ByUserId(b.UserId).Friends.Values.FirstOrDefault(f => f.FriendUserId == me.UserId));
         Assert.Equal("1 / 1", list.PageText.text);
+        Assert.Equal(1, list.FriendObject.Count(r => r.activeSelf));
 
         list.OnClickFriendDelete(list.FriendObject[0]);
         list.FriendDelete();
@@ -391,7 +406,11 @@ public class FriendTests : GameFixture
         Boot();
         var host = Server.State.ByUserId(me.UserId);
         for (int i = 0; i < 41; i++) host.Comments.Add(new UserComment { UserId = me.UserId, CommentId = 5000 + i, CommentUserId = me.UserId, Body = "c" + i, Created = DateTime.Now.AddHours(-i) });
+        // The host profile answers after the comments; the board is drawn still.
+        WWW.Hold = url => url.EndsWith("/GetUserProfile");
         ProfileCommentController profile = ProfileScreen(0);
+        Run();
+        WWW.Hold = null;
         Run();
         Assert.Equal(40, profile.longParentObj.GetComponentsInChildren<ProfileComment>().Length);
         Assert.True(profile.prevBtnObj.activeSelf);

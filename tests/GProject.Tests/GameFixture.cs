@@ -38,6 +38,7 @@ public abstract class GameFixture : IDisposable
 
     public void Dispose()
     {
+        WWW.Hold = null;
         EngineLoop.Clear();
         Server.Stop();
     }

@@ -22,8 +22,13 @@ namespace UnityEngine
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
             this.url = url;
+            held = Hold != null && Hold(url);
             Start(postData, headers);
         }
+
+        /// <summary>Test hook, not Unity's: asked with each request's url as it is sent; one it answers true for is not done while Hold is set (a late answer).</summary>
+        public static Func<string, bool> Hold;
+        readonly bool held;
 
         WWW(string url, int version)
         {
@@ -35,7 +40,7 @@ namespace UnityEngine
 
         internal string url { get; }
 
-        public bool isDone { get { return finished; } }
+        public bool isDone { get { return finished && !(held && Hold != null); } }
 
         public byte[] bytes { get { return finished ? body : new byte[0]; } }
 
